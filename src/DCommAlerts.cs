@@ -591,7 +591,7 @@ namespace GalvoZa.iCare
         {
             string strSQLQueryEMR064;
 
-            strSQLQueryEMR064 = "FENRAZO GET COMM ALERTS SPLASH" + "^";
+            strSQLQueryEMR064 = "BQI GET COMM ALERTS SPLASH" + "^";
 
             if (ds.Tables.IndexOf("CommAlerts") != -1)
                 ds.Tables.Remove("CommAlerts");

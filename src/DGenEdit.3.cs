@@ -8,7 +8,6 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
 
-using BMXNet;
 using iCareControlLibrary1;
 
 namespace GalvoZa.iCare

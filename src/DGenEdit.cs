@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
-using GalvoZa.ClarityControlLibrary;
 using Infragistics.UltraChart.Shared.Serialization;
 
 namespace GalvoZa.iCare
@@ -55,11 +54,10 @@ namespace GalvoZa.iCare
         DMsgBox dmb;
 
         /// <summary>
-        /// Holds UNDEF until a mode is assigned.
+        /// Holds SingleRecordAddEdit (0) until a mode is assigned.
         /// </summary>
         private FormEditModes m_enmFormEditMode;
 
-        private System.ComponentModel.IContainer components;
 
         /// <summary>
         /// Managed components are released only when disposing is true, that is, on an explicit
@@ -78,16 +76,6 @@ namespace GalvoZa.iCare
         }
 
         #region ENUMs
-        /// <summary>
-        /// UNDEF must stay 0. It is the value any unassigned FormEditModes field holds, so an unset
-        /// mode is never read as ADD or EDIT.
-        /// </summary>
-        protected enum FormEditModes
-        {
-            UNDEF = 0,
-            ADD = 1,
-            EDIT = 2	
-        }
         
         #endregion
 

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTree;
-using BMX = BMX_Net_2_0_2;
 
 #endregion
 

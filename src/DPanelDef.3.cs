@@ -7,18 +7,7 @@ using System.Drawing.Printing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-using GalvoZa.ClinicalReporting.Base;
-using GalvoZa.ClinicalReporting.Construction;
-using GalvoZa.ClinicalReporting.Construction.ReportTypes;
-using GalvoZa.ClinicalReporting.Construction.ElementTypes;
-using GalvoZa.ClinicalReporting.Construction.SubElementTypes;
-using GalvoZa.ClinicalReporting.Objects;
-using GalvoZa.ClinicalReporting.Exchange;
-using GalvoZa.ClinicalReporting.Containers;
-using GalvoZa.ClinicalReporting.Controls;
-using GalvoZa.ClinicalReporting;
 
-using PELDERIX.Logging;
 
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.Odbc;
 using System.Windows.Forms;
-using iCare;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinTree;

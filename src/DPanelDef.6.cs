@@ -495,7 +495,7 @@ namespace GalvoZa.iCare
                         // being copied, so Rows.Find can look up the saved IDs.
                         if (m_dsPanelDef.Tables.IndexOf("Panels") == -1)
                         {
-                            strCmd = "FENRAZO GET PANEL LIST";
+                            strCmd = "BQI GET PANEL LIST";
                             tablePanels = iCareDocumentManager.Current.RPMSDataTable(strCmd, "Panels");
                             DC = new DataColumn();
                             PrimaryKey = new DataColumn[1];
@@ -533,7 +533,7 @@ namespace GalvoZa.iCare
                         {
                             if (m_dsPanelDef.Tables.IndexOf("Panels") == -1)
                             {
-                                strCmd = "FENRAZO GET PANEL LIST";
+                                strCmd = "BQI GET PANEL LIST";
                                 tablePanels = iCareDocumentManager.Current.RPMSDataTable(strCmd, "Panels");
                                 DC = new DataColumn();
                                 PrimaryKey = new DataColumn[1];
@@ -580,7 +580,7 @@ namespace GalvoZa.iCare
                         {
                             if (m_dsPanelDef.Tables.IndexOf("Panels") == -1)
                             {
-                                strCmd = "FENRAZO GET PANEL LIST";
+                                strCmd = "BQI GET PANEL LIST";
                                 tablePanels = iCareDocumentManager.Current.RPMSDataTable(strCmd, "Panels");
                                 DC = new DataColumn();
                                 PrimaryKey = new DataColumn[1];

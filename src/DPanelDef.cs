@@ -10,7 +10,6 @@ using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.Misc;
 using System.Drawing.Drawing2D;
 using Infragistics.Win.UltraWinDataSource;
-using VA.ReportManager;
 
 namespace GalvoZa.iCare
 {
@@ -277,13 +276,7 @@ namespace GalvoZa.iCare
         /// This works like blnMessageShown, but is kept separately for the age and gender warning.
         /// </summary>
         private bool blnAgeGenderMessageShown = false;
-        /// <summary>
-        /// The constructors always assign this before returning, but it has a public setter, so
-        /// callers can replace it afterwards.
-        /// </summary>
-        public PnlDocument Panel { get; set; }
         
-        public bool NewPanel { get; set; }
         /// <summary>
         /// General constructor for new, ad-hoc panel
         /// </summary>

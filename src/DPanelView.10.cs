@@ -294,7 +294,7 @@ namespace GalvoZa.iCare
 						if (m_dsPanelView.Tables.IndexOf("tmp_GPRADetail") != -1) { m_dsPanelView.Tables.Remove("tmp_GPRADetail"); }
 						m_dsPanelView.Tables.Add(new DataTable("tmp_GPRADetail"));
 						bwsa.TargetDataTable = m_dsPanelView.Tables["tmp_GPRADetail"];
-						bwsa.ProcessingCompleteDelegate = AsyncGPRAProcessComplete;
+						bwsa.ProcessingCompleteDelegate = new delPanelbwComplete(AsyncGPRAProcessComplete);
 						bw1.RunWorkerAsync(bwsa);
 						}
 					else
@@ -359,7 +359,7 @@ namespace GalvoZa.iCare
 						if (m_dsPanelView.Tables.IndexOf("tmp_Reminders") != -1) { m_dsPanelView.Tables.Remove("tmp_Reminders"); }
 						m_dsPanelView.Tables.Add(new DataTable("tmp_Reminders"));
 						bwsa.TargetDataTable = m_dsPanelView.Tables["tmp_Reminders"];
-						bwsa.ProcessingCompleteDelegate = AsyncRemindersProcessComplete;
+						bwsa.ProcessingCompleteDelegate = new delPanelbwComplete(AsyncRemindersProcessComplete);
 						bw1.RunWorkerAsync(bwsa);
 						}
 					else
@@ -420,7 +420,7 @@ namespace GalvoZa.iCare
 							if (m_dsPanelView.Tables.IndexOf("tmp_RegisterReminders") != -1) { m_dsPanelView.Tables.Remove("tmp_RegisterReminders"); }
 							m_dsPanelView.Tables.Add(new DataTable("tmp_RegisterReminders"));
 							bwsa.TargetDataTable = m_dsPanelView.Tables["tmp_RegisterReminders"];
-							bwsa.ProcessingCompleteDelegate = AsyncRegRemindersProcessComplete;
+							bwsa.ProcessingCompleteDelegate = new delPanelbwComplete(AsyncRegRemindersProcessComplete);
 							bw1.RunWorkerAsync(bwsa);
 							}
 						else
@@ -479,7 +479,7 @@ namespace GalvoZa.iCare
 							if (m_dsPanelView.Tables.IndexOf("tmp_RegisterMain") != -1) { m_dsPanelView.Tables.Remove("tmp_RegisterMain"); }
 							m_dsPanelView.Tables.Add(new DataTable("tmp_RegisterMain"));
 							bwsa.TargetDataTable = m_dsPanelView.Tables["tmp_RegisterMain"];
-							bwsa.ProcessingCompleteDelegate = AsyncRegDataProcessComplete;
+							bwsa.ProcessingCompleteDelegate = new delPanelbwComplete(AsyncRegDataProcessComplete);
 							bw1.RunWorkerAsync(bwsa);
 							}
 						else
@@ -535,7 +535,7 @@ namespace GalvoZa.iCare
 						if (m_dsPanelView.Tables.IndexOf("PanelDxCats") != -1) { m_dsPanelView.Tables.Remove("PanelDxCats"); }
 						m_dsPanelView.Tables.Add(new DataTable("PanelDxCats"));
 						bwsa.TargetDataTable = m_dsPanelView.Tables["PanelDxCats"];
-						bwsa.ProcessingCompleteDelegate = AsyncDXCatProcessComplete;
+						bwsa.ProcessingCompleteDelegate = new delPanelbwComplete(AsyncDXCatProcessComplete);
 						bw1.RunWorkerAsync(bwsa);
 						}
 					else

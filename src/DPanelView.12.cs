@@ -6,7 +6,6 @@ using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using System.Data;
-using GalvoZa.iCare.iCareControlLibrary;
 
 using Microsoft.Win32;
 using ColumnHeader = Infragistics.Win.UltraWinGrid.ColumnHeader;

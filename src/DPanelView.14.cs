@@ -172,17 +172,29 @@ namespace GalvoZa.iCare
                 string strTableScreen = iCareUtilities.RowToValStr(dr, "TABLE_SCREEN");
                 string strScreen = cell.Text;
 
-                this.ExecuteLookup(strTable, strTableScreen, strScreen);
+                LabelLookup llBkmLoc = new LabelLookup(null, null);
+                DataTable dtBkmLoc = new DataTable("BKMLOC");
+                dtBkmLoc.Columns.Add("IEN");
+                dtBkmLoc.Columns.Add("LOOK_DISPLAY");
+                llBkmLoc.ValueMember = "IEN";
+                llBkmLoc.DisplayMember = "LOOK_DISPLAY";
+                llBkmLoc.DataSource = dtBkmLoc;
+                llBkmLoc.ExecuteLookup(strTable, strTableScreen, strScreen);
+                foreach (DataRow drBkmLoc in dtBkmLoc.Rows) this.AddListItem(drBkmLoc[0].ToString(), drBkmLoc[1].ToString());
 
-                cell.Value = this.KeyValue;
+                cell.Value = llBkmLoc.KeyValue;
                 e.Cancel = true;
                 return;
             }
         }
+    }
+
+    public partial class LabelLookup : UserControl
+    {
 
         /// <summary>
-        /// Only a single chosen row is used. Its IEN is added to the BKMLOC value list so the cell
-        /// can show its display text, and it becomes KeyValue.
+        /// Only a single chosen row is used. Its IEN is added to the list so the label can show
+        /// its display text, and it becomes KeyValue.
         /// </summary>
         public void ExecuteLookup(string strTable, string strTableScreen, string strScreen)
         {
@@ -369,6 +381,10 @@ namespace GalvoZa.iCare
                 this.m_DisplayMember = value;
             }
         }
+    }
+
+    public partial class DPanelView
+    {
 
         internal void AddListItem(string strKeyVal, string strDisplayVal)
         {

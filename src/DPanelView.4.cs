@@ -10,7 +10,6 @@ using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinChart;
 using Infragistics.Win.UltraWinTree;
 using Infragistics.Win.Printing;
-using Shared;
 
 namespace GalvoZa.iCare
 {

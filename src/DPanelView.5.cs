@@ -15,8 +15,6 @@ namespace GalvoZa.iCare
         
         #endregion
         #region Accessor Procedure Declarations
-        public iCareDocumentManager DocManager { get; set; }
-        public PnlDocument Panel { get; set; }
         public object DataSource { get; set; }
 
         #endregion

@@ -13,8 +13,6 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTree;
-using com.fenrazo.e7;
-using com.fenrazo.object_model;
 using iCareControlLibrary1;
 
 
@@ -194,7 +192,7 @@ namespace GalvoZa.iCare
 
             //get the data for any register type-specific report selections
             DataTable dtTarget2 = iCareDocumentManager.Current.RPMSDataTable(
-                "FENRAZO GET TABLE^CARE", "RegisterType");
+                "BQI GET TABLE^CARE", "RegisterType");
             dtTarget2.DefaultView.RowFilter = "REGISTER = " +
                                               "'" + sRegisterType + "'";
             DataTable dtTarget3 = dtTarget2.DefaultView.ToTable();
@@ -348,7 +346,7 @@ namespace GalvoZa.iCare
 
             // The lookup RPC is keyed by register type with the "R" suffix. It runs after the sort
             // is built, on the final column set.
-            iCareUtilities.ConvertLookupColumns(ugdRegisterMain, "FENRAZO GET VFILE DISPLAY^" + sRegisterType + "^R");
+            iCareUtilities.ConvertLookupColumns(ugdRegisterMain, "BQI GET VFILE DISPLAY^" + sRegisterType + "^R");
 
             //create a named layout when it is the first "load" of this layout definition
             //defined baseline for later possible "Export Layout"
@@ -383,7 +381,7 @@ namespace GalvoZa.iCare
             }
 
             //import reports by register specific data then clone the menu(s) 
-            string sSQL = "FENRAZO REPORT LIST^" + sRegisterType;
+            string sSQL = "BQI REPORT LIST^" + sRegisterType;
 
             if (m_dsPanelView.Tables.IndexOf("tmp_RegReportTypes") != -1)
                 m_dsPanelView.Tables.Remove("tmp_RegReportTypes");
@@ -465,7 +463,7 @@ namespace GalvoZa.iCare
 
             //load reminders
 
-            string sSQLString = "FENRAZO REGISTER REMIND BY PANEL^";
+            string sSQLString = "BQI REGISTER REMIND BY PANEL^";
             // This string is built but later overwritten and never sent; the reminder data arrives
             // already loaded in dtTarget.
             sSQLString = sSQLString + this.Panel.Owner + "^" +
@@ -661,7 +659,7 @@ namespace GalvoZa.iCare
 
             //ok now we can update the current remind date
 
-            sSQLString = "FENRAZO GET LAST REMINDER RUN";
+            sSQLString = "BQI GET LAST REMINDER RUN";
 
             DataTable dt1 = DocManager.RPMSDataTable(sSQLString, "tmp_RemindersRun");
 
@@ -690,7 +688,7 @@ namespace GalvoZa.iCare
                 //update panel info 
                 string sOwner = Convert.ToString(Panel.Owner);
                 string sPanelIEN = Convert.ToString(Panel.PanelIEN);
-                string sSQL = "FENRAZO GET PANEL DEF^" + sOwner + "^" + sPanelIEN;
+                string sSQL = "BQI GET PANEL DEF^" + sOwner + "^" + sPanelIEN;
                 DataTable dtPanel = iCareDocumentManager.Current.RPMSDataTable(sSQL, "PanelDef");
                 // This assumes the panel definition RPC always returns a row. An empty result
                 // throws, and the finally block still restores the cursor.

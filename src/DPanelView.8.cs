@@ -11,7 +11,6 @@ using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolbars;
 
-using iCoreClasses;
 
 // This class "manages" a set of patients to show a single view (common etc) on.  A "panel" can be a cliniic, policlinic etc.;
 namespace GalvoZa.iCare

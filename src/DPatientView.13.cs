@@ -19,7 +19,6 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinChart;
 using System.Runtime.InteropServices;
-using System.Windows.Documents;
 using Infragistics.Win.UltraWinTabbedMdi;
 using iCareControlLibrary1;
 

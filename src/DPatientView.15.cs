@@ -776,7 +776,7 @@ namespace GalvoZa.iCare
                     case "Add Problem":
                         if (this.utcPatientView.SelectedTab != null)
                         {
-                            if (this.utcPatientView.SelectedTab.Key.ToString() == "Problem List")
+                            if (this.utcPatientView.SelectedTab.Key.ToString() == "Problems")
                             {
                                 this.AddProblem();
                             }
@@ -785,7 +785,7 @@ namespace GalvoZa.iCare
                     case "Edit Problem":
                         if (this.utcPatientView.SelectedTab != null)
                         {
-                            if (this.utcPatientView.SelectedTab.Key.ToString() == "Problem List")
+                            if (this.utcPatientView.SelectedTab.Key.ToString() == "Problems")
                             {
                                 this.EditSelectedProblem();
                             }
@@ -794,7 +794,7 @@ namespace GalvoZa.iCare
                     case "Delete Problem":
                         if (this.utcPatientView.SelectedTab != null)
                         {
-                            if (this.utcPatientView.SelectedTab.Key.ToString() == "Problem List")
+                            if (this.utcPatientView.SelectedTab.Key.ToString() == "Problems")
                             {
                                 // Check if user has the proper right - iCare Editor (BQIZCMED) or iCare Package Manager (BQIZMGR)
                                 if (!iCareUtilities.CurrentUserHasEditorKey() &&

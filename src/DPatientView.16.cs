@@ -6,7 +6,6 @@ using Infragistics.Win.UltraWinToolbars;
 using System.Windows.Forms;
 using Infragistics.Shared;
 using System.ComponentModel;
-using BMXNet;
 using Infragistics.Win.Printing;
 using Infragistics.Win.UltraWinTabControl;
 using System.Collections.Generic;

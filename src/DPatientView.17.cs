@@ -9,11 +9,7 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinChart;
-using org.iichp.emr.cp;
-using GalvoZa.ClinicalMaintenance;
 using RichTextBoxPrintCtrl;
-using GalvoZa.ExceptionHandling;
-using GalvoZa.Services;
 
 namespace GalvoZa.iCare
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 using System.Collections.Generic;
-using BMX;
 
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win;
@@ -14,43 +13,11 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinTree;
 
-using GalvoZa.ClinicalElements;
 
 namespace GalvoZa.iCare
 {
 	public partial class DPatientView : Form
 	{
-		public UltraToolbarsManager utbmPatientMain;
-		private DMsgBox dmb;
-		private ComboBox cboTimeframe;
-		private ComboBox cboType;
-
-		private UltraGrid ugdPCC;
-		private UltraToolbarsManager utbmPCC;
-
-		private ComboBox cboGenRptType;
-		private ComboBox cboGenRptSubType;
-        private RichTextBoxPrintCtrl.RichTextBoxPrintCtrl rtbpGenReports;
-
-        private UltraToolbarsManager utbmRegisters;
-        private ComboBox cboRegisters;
-        private UltraTabControl utcRegisters;
-        private UltraToolbarsManager utbmRegMain;
-        private UltraGrid ugdRegReminders;
-        private UltraStatusBar ustsRegReminders;
-        private BindingSource bsRegData;
-        private Panel pnlRegDataFill;
-        private Infragistics.Win.Misc.UltraLabel ulblRegMain;
-        private CheckedListBox clstClinicalGroup2;
-        private Infragistics.Win.Misc.UltraLabel ulblRegistersHeader;
-        private Infragistics.Win.UltraWinTree.UltraTree utrPCCFilters;
-        private RichTextBoxPrintCtrl.RichTextBoxPrintCtrl rtbpRegMain;        
-
-        private DataSet m_dsPatientView = new DataSet();
-		private string m_strCurrentRegister = string.Empty;
-
-        public iCareDocumentManager DocManager { get; set; }
-        public PtDocument Patient { get; set; }
                 
 		#region Patient Tab
 

@@ -16,7 +16,6 @@ using Infragistics.Shared;
 
 // iCare specific includes
 using iCareControlLibrary1; // PiCare specific controls
-using ATAC.XENTIVED;
 
 #endregion
 

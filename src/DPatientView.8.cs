@@ -9,7 +9,6 @@ namespace GalvoZa.iCare
     using Infragistics.Win.UltraWinTabbedMdi;
     using Infragistics.Win.UltraWinToolbars;
     using iCareControlLibrary1;
-    using RPMS.BMXNet;
     using System;
     using System.Collections.Generic;
     using System.Data;

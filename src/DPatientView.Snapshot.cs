@@ -11,7 +11,6 @@ using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win;
 using Infragistics.Win.Misc;
-using RPMSStructures;
 
 namespace GalvoZa.iCare
 {

@@ -14,8 +14,6 @@ using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.Printing;
 using Infragistics.Win.UltraWinDataSource;
 using Infragistics.Shared;
-using ultraGridToolBar;
-using GalvoZa.ExceptionHandling;
 
 namespace GalvoZa.iCare
 {

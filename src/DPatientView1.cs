@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 
-using BMXNet;
 
 using Infragistics.Documents.Report.Report;
 using Infragistics.Documents.Report.Text;

@@ -1,4 +1,4 @@
-using Infragistics.Win.UltraWinTabControl;using GalvoZa.ClinicalInfoResourceService;using Infragistics.Win.UltraWinGrid;using Infragistics.Win;using GalvoZa.iCare;
+using Infragistics.Win.UltraWinTabControl;using Infragistics.Win.UltraWinGrid;using Infragistics.Win;using GalvoZa.iCare;
 
 
 using System;
@@ -8,7 +8,6 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using bqi.iCare.UltraGridCommon;
 using Infragistics.Win.UltraWinToolbars;
 
 namespace GalvoZa.iCare

@@ -125,8 +125,8 @@ namespace GalvoZa.iCare
 				}
 				else
 				{
-					// fenrazo vfile table lookup^table_file_number^lookup_code^table_screen
-					strTemp = "FENRAZO VFILE TABLE LOOKUP^" + strTable + "^'" + strDefault + "^" + strTableScreen;
+					// bqi vfile table lookup^table_file_number^lookup_code^table_screen
+					strTemp = "BQI VFILE TABLE LOOKUP^" + strTable + "^'" + strDefault + "^" + strTableScreen;
 					// Exactly one match is needed. Zero or several matches drop the default, so an
 					// ambiguous code is never picked.
 					dt = DocManager.RPMSDataTable(strTemp, "tmp_Lookup");

@@ -11,10 +11,6 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.Misc;
-using BMX.BMXNetLib;
-using ICARE_DALC;
-using GalvoZa.Utility;
-using ICARE;
 
 #endregion
 

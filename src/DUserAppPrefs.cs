@@ -1,15 +1,8 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 // iCare Libraries
-using GalvoZa.iCare.Common;
-using GalvoZa.iCare.DataElements;
-using GalvoZa.iCare.GlobalDelegates;
-using GalvoZa.iCare.iCareXmlDoc;
-using GalvoZa.iCare.RPCBroker;
 // .Net Framework Support Libraries
 using System.Data;
-using GalvoZa.iCare.Security;
-using iCareControlLibrary;
 using Infragistics.Win;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinTabControl;
@@ -142,11 +135,6 @@ namespace GalvoZa.iCare
         private bool m_bWasFlagSaved = false;
         private bool m_bWasCommAlertsSaved = false;
         private bool m_bWizardMode = false;
-        /// <summary>
-        /// This auto-property starts out false. Only the overloaded constructor sets it before the
-        /// form is initialised.
-        /// </summary>
-        public bool WizardMode { get; set; }
         /// <summary>
         /// The m_strOrig fields hold the values that were in place when the dialog opened. They
         /// remain null until they are assigned.

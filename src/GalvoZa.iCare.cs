@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using iCareControlLibrary1;
-using BMX;
-using iCareBMX;
 using Infragistics.Win;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinTabControl;
@@ -12,7 +10,6 @@ using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Shared;
 using Infragistics.Documents.Word;
-using fenrazo_UltraGridToolBar;
 using System.Drawing.Printing;
 using System.Data.SqlClient;
 

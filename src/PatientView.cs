@@ -11,9 +11,6 @@ using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinTabbedMdi;
 using iCareControlLibrary1;
-using iCareUtilities;
-using Pellania.Rpms;
-using RPMSHelper.iCareSSO;
 
 namespace GalvoZa.iCare
 {
@@ -36,7 +33,7 @@ namespace GalvoZa.iCare
 				// A deceased patient gets no query; the dataset and grid keep whatever they held,
 				// and only the row counts are refreshed.
 				System.Windows.Forms.MessageBox.Show(this, "This patient is deceased.  Best Practice prompt data not available.");
-				iCareUtilities.iCareUtilities.UpdateStatusBarRowCounts(ugdTxPrompts, ustsTxPrompts);
+				iCareUtilities.UpdateStatusBarRowCounts(ugdTxPrompts, ustsTxPrompts);
 				return;
 			}
 
@@ -74,7 +71,7 @@ namespace GalvoZa.iCare
 
 			ugdTxPrompts.Tag = null;
 
-			iCareUtilities.iCareUtilities.SetUGDisplayFormats(ugdTxPrompts);	// descriptions, tool tips, etc.	
+			iCareUtilities.SetUGDisplayFormats(ugdTxPrompts);	// descriptions, tool tips, etc.	
 			
 			ugdTxPrompts.Selected.Rows.Clear();
 
@@ -94,7 +91,7 @@ namespace GalvoZa.iCare
 			}
 
 			//update the new row counts of the grids
-			iCareUtilities.iCareUtilities.UpdateStatusBarRowCounts(ugdTxPrompts, ustsTxPrompts);
+			iCareUtilities.UpdateStatusBarRowCounts(ugdTxPrompts, ustsTxPrompts);
 
 			//These are the sort orders for the treatment grid - they're always the same and
 			//that's why they need to be handled here
@@ -105,7 +102,7 @@ namespace GalvoZa.iCare
 			ugdTxPrompts.DisplayLayout.Bands[ 0 ].SortedColumns.Add ("DISPLAY_ORDER",false);
 
 			//set ultragrid column/row grouping
-			iCareUtilities.iCareUtilities.SetUGGroupByFormat(ugdTxPrompts);
+			iCareUtilities.SetUGGroupByFormat(ugdTxPrompts);
 
 			//remove the layout, add it back, and load the grid state
 			if(ugdTxPrompts.Layouts.Exists("DesignTime"))
@@ -125,11 +122,11 @@ namespace GalvoZa.iCare
 			{
 				//if the returned date/time is empty: '{Not Available}' gets passed,
 				//but in case the RPMS code every changes
-				if(iCareUtilities.iCareUtilities.RowToValDT(dtLastRun.Rows[0], "LAST_UPDATE_DATETIME") != System.DateTime.MinValue)
+				if(iCareUtilities.RowToValDT(dtLastRun.Rows[0], "LAST_UPDATE_DATETIME") != System.DateTime.MinValue)
 				{
 					// RowToValDT returning DateTime.MinValue is treated as no date, so only a real
 					// date is formatted for display.
-					strLastRun = iCareUtilities.iCareUtilities.RowToValDT(dtLastRun.Rows[0], "LAST_UPDATE_DATETIME").ToString(iCareUtilities.iCareUtilities.DateTimeDispFormat());
+					strLastRun = iCareUtilities.RowToValDT(dtLastRun.Rows[0], "LAST_UPDATE_DATETIME").ToString(iCareUtilities.DateTimeDispFormat());
 				}
 				else
 				{
@@ -174,20 +171,20 @@ namespace GalvoZa.iCare
                 // are joined with a blank line between them.
                 for (int nIndex = 0; nIndex < ugdDocuments.Selected.Rows.Count; nIndex++)
                 {
-                    strDocContentQuery = iCareUtilities.iCareUtilities.UGCToStr(ugdDocuments.Selected.Rows[nIndex], "TIUDA");
+                    strDocContentQuery = iCareUtilities.UGCToStr(ugdDocuments.Selected.Rows[nIndex], "TIUDA");
                     strDocContentQuery = "BQI GET TIU DOC TEXT^" + strDocContentQuery;
                     dtDocument = iCareDocumentManager.Current.RPMSDataTable(strDocContentQuery, "tmp_Document");
 
                     if (nIndex > 0) strReportText += "\n\n";
                     // Each query is expected to return at least one row; an empty table would
                     // throw on Rows[0].
-                    strReportText += iCareUtilities.iCareUtilities.RowToValStr(dtDocument.Rows[0], "REPORT_TEXT");
+                    strReportText += iCareUtilities.RowToValStr(dtDocument.Rows[0], "REPORT_TEXT");
                 }
 
                 // The dialog title comes from the double-clicked row even when several notes are
                 // joined.
                 DTextView dtvDocument = new DTextView(
-                    iCareUtilities.iCareUtilities.UGCToStr(e.Row, "TITLE"), 
+                    iCareUtilities.UGCToStr(e.Row, "TITLE"), 
                     strReportText, 
                     false);
 
@@ -201,7 +198,7 @@ namespace GalvoZa.iCare
 
 		private void ugdDocuments_AfterSelectChange(object sender, Infragistics.Win.UltraWinGrid.AfterSelectChangeEventArgs e)
 		{
-			iCareUtilities.iCareUtilities.UpdateStatusBarRowCounts(ugdDocuments, ustsDocuments);
+			iCareUtilities.UpdateStatusBarRowCounts(ugdDocuments, ustsDocuments);
 		}
 
 		/// <summary>
@@ -255,13 +252,13 @@ namespace GalvoZa.iCare
                         // Notes" because no single row is picked out.
                         for (int nIndex = 0; nIndex < ugdDocuments.Selected.Rows.Count; nIndex++)
                         {
-                            strDocContentQuery = iCareUtilities.iCareUtilities.UGCToStr(ugdDocuments.Selected.Rows[nIndex], "TIUDA");
+                            strDocContentQuery = iCareUtilities.UGCToStr(ugdDocuments.Selected.Rows[nIndex], "TIUDA");
                             strDocContentQuery = "BQI GET TIU DOC TEXT^" + strDocContentQuery;
                             dtDocument = iCareDocumentManager.Current.RPMSDataTable(strDocContentQuery, "tmp_Document");
                                                        
 
                             if (nIndex > 0) strReportText += "\n\n";
-                             strReportText += iCareUtilities.iCareUtilities.RowToValStr(dtDocument.Rows[0], "REPORT_TEXT");
+                             strReportText += iCareUtilities.RowToValStr(dtDocument.Rows[0], "REPORT_TEXT");
                         }
 
                         DTextView dtvDocument = new DTextView("Multiple Notes", strReportText, false);

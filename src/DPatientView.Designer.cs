@@ -1,0 +1,1040 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Win;
+using Infragistics.Win.Misc;
+using Infragistics.Win.Printing;
+using Infragistics.Win.UltraWinDataSource;
+using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinStatusBar;
+using Infragistics.Win.UltraWinTabControl;
+using Infragistics.Win.UltraWinToolbars;
+using Infragistics.Win.UltraWinTree;
+
+namespace GalvoZa.iCare
+{
+    public partial class DPatientView
+    {
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.SuspendLayout();
+            this.Name = "DPatientView";
+
+            #region Components
+            this.ilstPatientView = new ImageList(this.components);
+            this.ilstPatientView.ImageSize = new Size(16, 16);
+            this.hlpPrvPatientView = new HelpProvider();
+            this.hlpPrvPatientView.HelpNamespace = "iCare_Population_Management_GUI.chm";
+            this.ttpGPRA = new ToolTip(this.components);
+            this.ttpCoverSheet = new ToolTip(this.components);
+            this.ttpReminders = new ToolTip(this.components);
+            this.ttpPCC = new ToolTip(this.components);
+            this.ttpHRNs = new ToolTip(this.components);
+            this.ttpRegister = new ToolTip(this.components);
+            this.ttpDemographics = new ToolTip(this.components);
+            this.errorProvider1 = new ErrorProvider(this.components);
+            this.errorProvider1.ContainerControl = this;
+            this.bsRegData = new BindingSource(this.components);
+            this.udsFamilyHistDemo = new UltraDataSource();
+            this.uprintDocument = new UltraPrintDocument();
+            this.uprintDocument.BeginPrint += this.uprintDocument_BeginPrint;
+            this.uprintDocument.PrintPage += this.uprintDocument_PrintPage;
+            this.uprintDocument.EndPrint += this.uprintDocument_EndPrint;
+            this.uprintDocument.PagePrinting += this.uprintDocument_PagePrinting;
+            this.uprintDocument.PageFooterPrinting += this.uprintDocument_PageFooterPrinting;
+            this.udlgPrintPreview = new Infragistics.Win.Printing.UltraPrintPreviewDialog(this.components);
+            this.udlgPrintPreview.Name = "udlgPrintPreview";
+            this.udlgPrintPreview.Document = this.uprintDocument;
+            this.udlgPrintPreview.Printing += this.udlgPrintPreview_Printing;
+            this.pageSetupDialogHS = new PageSetupDialog();
+            this.pageSetupDialogHS.Document = this.uprintDocument;
+            this.dlgPrint = new PrintDialog();
+            this.dlgPrint.Document = this.uprintDocument;
+            this.dlgPrint.UseEXDialog = true;
+            this.copyToolStripMenuItem = new ToolStripMenuItem("&Copy");
+            this.copyToolStripMenuItem.Name = "copyToolStripMenuItem";
+            this.copyToolStripMenuItem.Click += this.copyToolStripMenuItem_Click;
+            this.cmnuRichTextBox = new ContextMenuStrip(this.components);
+            this.cmnuRichTextBox.Name = "cmnuRichTextBox";
+            this.cmnuRichTextBox.Items.AddRange(new ToolStripItem[] { this.copyToolStripMenuItem });
+            #endregion
+
+            #region Grids and grid toolbars
+            this.ugdProviders = NewGrid("ugdProviders");
+            this.ugdRecentVisits = NewGrid("ugdRecentVisits");
+            this.ugdSchedAppts = NewGrid("ugdSchedAppts");
+            this.ugdRegisters = NewGrid("ugdRegisters");
+            this.ugdPanels = NewGrid("ugdPanels");
+            this.ugdInsurance = NewGrid("ugdInsurance");
+            this.ugdBarriers = NewGrid("ugdBarriers");
+            this.ugdPatAllergies = NewGrid("ugdPatAllergies");
+            this.ugdSnapDiagTags = NewGrid("ugdSnapDiagTags");
+            this.ugdLastRoutineEvents = NewGrid("ugdLastRoutineEvents");
+            this.ugdFamilyHistory = NewGrid("ugdFamilyHistory");
+            this.ugdLastMeasurements = NewGrid("ugdLastMeasurements");
+            this.ugdReproductiveFactors = NewGrid("ugdReproductiveFactors");
+            this.ugdAlerts = NewGrid("ugdAlerts");
+            this.ugdReminders = NewGrid("ugdReminders");
+            this.ugdTxPrompts = NewGrid("ugdTxPrompts");
+            this.ugdPatientGPRA = NewGrid("ugdPatientGPRA");
+            this.ugdRefs = NewGrid("ugdRefs");
+            this.ugdProblemList = NewGrid("ugdProblemList");
+            this.ugdPCC = NewGrid("ugdPCC");
+            this.ugdDxTagFactors = NewGrid("ugdDxTagFactors");
+            this.ugdRegReminders = NewGrid("ugdRegReminders");
+            this.ugdFamilyHistoryTab = NewGrid("ugdFamilyHistoryTab");
+            this.ugdDocuments = NewGrid("ugdDocuments");
+
+            this.ugdtProviders = NewGridToolbar("ugdtProviders", this.ugdProviders);
+            this.ugdtRecentVisits = NewGridToolbar("ugdtRecentVisits", this.ugdRecentVisits);
+            this.ugdtSchedAppts = NewGridToolbar("ugdtSchedAppts", this.ugdSchedAppts);
+            this.ugdtRegisters = NewGridToolbar("ugdtRegisters", this.ugdRegisters);
+            this.ugdtPanels = NewGridToolbar("ugdtPanels", this.ugdPanels);
+            this.ugdtInsurance = NewGridToolbar("ugdtInsurance", this.ugdInsurance);
+            this.ugdtSnapDiagTags = NewGridToolbar("ugdtSnapDiagTags", this.ugdSnapDiagTags);
+            this.ugdtLastRoutineEvents = NewGridToolbar("ugdtLastRoutineEvents", this.ugdLastRoutineEvents);
+            this.ugdtFamilyHistory = NewGridToolbar("ugdtFamilyHistory", this.ugdFamilyHistory);
+            this.ugdtLastMeasurements = NewGridToolbar("ugdtLastMeasurements", this.ugdLastMeasurements);
+            this.ugdtReproductiveFactors = NewGridToolbar("ugdtReproductiveFactors", this.ugdReproductiveFactors);
+            this.ugdtAlerts = NewGridToolbar("ugdtAlerts", this.ugdAlerts);
+            this.ugdtReminders = NewGridToolbar("ugdtReminders", this.ugdReminders);
+            this.ugdtTxPrompts = NewGridToolbar("ugdtTxPrompts", this.ugdTxPrompts);
+            this.ugdtGPRA = NewGridToolbar("ugdtGPRA", this.ugdPatientGPRA);
+            this.ugdtRefs = NewGridToolbar("ugdtRefs", this.ugdRefs);
+            this.ugdtProblemList = NewGridToolbar("ugdtProblemList", this.ugdProblemList);
+            this.ugdtProblemList.Visible = false;
+            this.ugdtProblemList2 = NewGridToolbar("ugdtProblemList2", this.ugdProblemList);
+            this.ugdtPCC = NewGridToolbar("ugdtPCC", this.ugdPCC);
+            this.ugdtDxTagFactors = NewGridToolbar("ugdtDxTagFactors", this.ugdDxTagFactors);
+            this.ugdtRegReminders = NewGridToolbar("ugdtRegReminders", this.ugdRegReminders);
+            this.ugdtFamilyHistoryTab = NewGridToolbar("ugdtFamilyHistoryTab", this.ugdFamilyHistoryTab);
+            this.ugdtDocuments = NewGridToolbar("ugdtDocuments", this.ugdDocuments);
+
+            // Cover sheet and snapshot lists select one whole row; the tab grids select rows freely.
+            foreach (UltraGrid ugd in new UltraGrid[] { this.ugdProviders, this.ugdRecentVisits, this.ugdSchedAppts, this.ugdRegisters,
+                this.ugdPanels, this.ugdInsurance, this.ugdBarriers, this.ugdPatAllergies, this.ugdSnapDiagTags, this.ugdLastRoutineEvents,
+                this.ugdFamilyHistory, this.ugdLastMeasurements, this.ugdReproductiveFactors })
+            {
+                ugd.BeforeCellActivate += this.ugd_BeforeCellActivate;
+                ugd.Enter += this.ugd_Enter;
+                ugd.Leave += this.ugd_Leave;
+            }
+            foreach (UltraGrid ugd in new UltraGrid[] { this.ugdAlerts, this.ugdReminders, this.ugdTxPrompts, this.ugdPatientGPRA,
+                this.ugdRefs, this.ugdProblemList, this.ugdPCC, this.ugdDxTagFactors, this.ugdRegReminders, this.ugdFamilyHistoryTab,
+                this.ugdDocuments })
+            {
+                ugd.DisplayLayout.Override.SelectTypeRow = SelectType.Extended;
+                ugd.Enter += this.ugd_Enter;
+                ugd.Leave += this.ugd_Leave;
+                ugd.BeforeRowFilterDropDown += this.ugd_BeforeRowFilterDropDown;
+                ugd.BeforeCustomRowFilterDialog += this.ugd_BeforeCustomFilterDialog;
+                ugd.AfterColPosChanged += this.ugd_AfterColPosChanged;
+                if (ugd != this.ugdDxTagFactors)
+                {
+                    ugd.AfterSortChange += this.ugd_AfterSortChange;
+                }
+            }
+            foreach (UltraGrid ugd in new UltraGrid[] { this.ugdPCC, this.ugdTxPrompts, this.ugdFamilyHistoryTab, this.ugdDocuments })
+            {
+                ugd.AfterRowFilterChanged += this.ugd_AfterRowFilterChanged;
+            }
+            foreach (UltraGrid ugd in new UltraGrid[] { this.ugdPatAllergies, this.ugdSnapDiagTags, this.ugdRecentVisits, this.ugdSchedAppts,
+                this.ugdPanels, this.ugdRegisters, this.ugdFamilyHistory, this.ugdDxTagFactors, this.ugdTxPrompts })
+            {
+                ugd.MouseEnterElement += this.ugd_Common_MouseEnterElement;
+                ugd.MouseLeaveElement += this.ugd_Common_MouseLeaveElement;
+            }
+            this.ugdAlerts.AfterSelectChange += this.ugdAlerts_AfterSelectChange;
+            this.ugdAlerts.AfterRowFilterChanged += this.ugdAlerts_AfterRowFilterChanged;
+            this.ugdReminders.AfterSelectChange += this.ugdReminders_AfterSelectChange;
+            this.ugdReminders.AfterRowFilterChanged += this.ugdReminders_AfterRowFilterChanged;
+            this.ugdReminders.MouseEnterElement += this.ugdReminders_MouseEnterElement;
+            this.ugdReminders.MouseLeaveElement += this.ugdReminders_MouseLeaveElement;
+            this.ugdPatientGPRA.AfterSelectChange += this.ugdPatientGPRA_AfterSelectChange;
+            this.ugdPatientGPRA.AfterRowFilterChanged += this.ugdPatientGPRA_AfterRowFilterChanged;
+            this.ugdPatientGPRA.MouseEnterElement += this.ugdPatientGPRA_MouseEnterElement;
+            this.ugdPatientGPRA.MouseLeaveElement += this.ugdPatientGPRA_MouseLeaveElement;
+            this.ugdRefs.AfterSelectChange += this.ugdRefs_AfterSelectChange;
+            this.ugdRefs.AfterRowFilterChanged += this.ugdRefs_AfterRowFilterChanged;
+            this.ugdProblemList.AfterSelectChange += this.ugdProblemList_AfterSelectChange;
+            this.ugdProblemList.AfterRowFilterChanged += this.ugdProblemList_AfterRowFilterChanged;
+            this.ugdProblemList.AfterRowInsert += this.ugdProblemList_AfterRowInsert;
+            this.ugdProblemList.DoubleClickRow += this.ugdProblemList_DoubleClickRow;
+            this.ugdProblemList.InitializePrint += this.ugdProblemList_InitializePrint;
+            this.ugdRegReminders.AfterSelectChange += this.ugdRegReminders_AfterSelectChange;
+            this.ugdRegReminders.AfterRowFilterChanged += this.ugdRegReminders_AfterRowFilterChanged;
+            this.ugdRegReminders.MouseEnterElement += this.ugdRegReminders_MouseEnterElement;
+            this.ugdRegReminders.MouseLeaveElement += this.ugdRegReminders_MouseLeaveElement;
+            this.ugdFamilyHistoryTab.AfterSelectChange += this.ugdFamilyHistoryTab_AfterSelectChange;
+            this.ugdFamilyHistoryTab.DoubleClickRow += this.ugdFamilyHistoryTab_DoubleClickRow;
+            this.ugdPCC.DoubleClickRow += this.ugdPCC_DoubleClickRow;
+            this.ugdPCC.MouseEnterElement += this.ugdPCC_MouseEnterElement;
+            this.ugdPCC.MouseLeaveElement += this.ugdPCC_MouseLeaveElement;
+            this.ugdDxTagFactors.DoubleClickRow += this.ugdDiagnosisCategories_DoubleClickRow;
+            this.ugdDxTagFactors.AfterRowFilterChanged += this.ugdDiagnosisCategories_AfterRowFilterChanged;
+            this.ugdDxTagFactors.AfterSortChange += this.ugdDiagnosisCategories_AfterSortChange;
+            this.ugdTxPrompts.AfterSortChange += this.ugdPatTreatmentPrompts_AfterSortChange;
+            this.ugdDocuments.DoubleClickRow += this.ugdDocuments_DoubleClickRow;
+            this.ugdDocuments.AfterSelectChange += this.ugdDocuments_AfterSelectChange;
+            this.ugdSnapDiagTags.DoubleClickRow += this.ugdSnapDiagTags_DoubleClickRow;
+            this.ugdSnapDiagTags.AfterSortChange += this.ugdSnapDiagTags_AfterSortChange;
+            this.ugdRecentVisits.DoubleClickRow += this.ugdRecentVisits_DoubleClickRow;
+            this.ugdLastMeasurements.DoubleClickRow += this.ugdLastMeasurements_DoubleClickRow;
+            this.ugdLastMeasurements.AfterSortChange += this.ugdLastMeasurements_AfterSortChange;
+            this.ugdProviders.DoubleClickRow += this.ugdProviders_DoubleClickRow;
+            this.ugdLastRoutineEvents.DoubleClickRow += this.ugdLastRoutineEvents_DoubleClickRow;
+            this.ugdLastRoutineEvents.AfterSortChange += this.ugdLastRoutineEvents_AfterSortChange;
+            this.ugdLastRoutineEvents.InitializeLayout += this.ugdLastRoutineEvents_InitializeLayout;
+            this.ugdLastRoutineEvents.InitializeRow += this.ugdLastRoutineEvents_InitializeRow;
+            this.ugdPatAllergies.AfterSortChange += this.ugdPatAllergies_AfterSortChange;
+            this.ugdFamilyHistory.AfterSortChange += this.ugdFamilyHistory_AfterSortChange;
+            #endregion
+
+            #region Combos, lists, text and labels
+            this.cboNextAppt = NewCombo("cboNextAppt");
+            this.cboNextAppt.SelectedIndexChanged += this.cboNextAppt_SelectedIndexChanged;
+            this.cboLastVisit = NewCombo("cboLastVisit");
+            this.cboLastVisit.SelectedIndexChanged += this.cboLastVisit_SelectedIndexChanged;
+            this.cboProbListTimeframe = NewCombo("cboProbListTimeframe");
+            this.cboProbListTimeframe.SelectedIndexChanged += this.cboProbListTimeframe_SelectedIndexChanged;
+            this.cboRefTimeframe = NewCombo("cboRefTimeframe");
+            this.cboRefTimeframe.SelectedIndexChanged += this.cboRefTimeframe_SelectedIndexChanged;
+            this.cboHealthSummType = NewCombo("cboHealthSummType");
+            this.cboHealthSummType.Visible = false;
+            this.cboFlagView = NewCombo("cboFlagView");
+            this.cboFlagView.SelectedIndexChanged += this.cboFlagView_SelectedIndexChanged;
+            this.cboTimeframe = NewCombo("cboTimeframe");
+            this.cboTimeframe.SelectedIndexChanged += this.cboTimeframe_SelectedIndexChanged;
+            this.cboType = NewCombo("cboType");
+            this.cboType.SelectedIndexChanged += this.cboType_SelectedIndexChanged;
+            this.cboGenRptType = NewCombo("cboGenRptType");
+            this.cboGenRptType.Width = 260;
+            this.cboGenRptType.SelectedIndexChanged += this.cboGenRptType_SelectedIndexChanged;
+            this.cboGenRptSubType = NewCombo("cboGenRptSubType");
+            this.cboGenRptSubType.Width = 260;
+            this.cboGenRptSubType.SelectedIndexChanged += this.cboGenRptSubType_SelectedIndexChanged;
+            this.cboRegisters = NewCombo("cboRegisters");
+            this.cboRegisters.Width = 260;
+            this.cboRegisters.SelectedIndexChanged += this.cboRegisters_SelectedIndexChanged;
+            this.cboBPPromptFilter = NewCombo("cboBPPromptFilter");
+            this.cboBPPromptFilter.Items.AddRange(new object[] { "ALL", "TOP 5" });
+            this.cboBPPromptFilter.SelectedIndexChanged += this.cboBPPromptFilter_SelectedIndexChanged;
+            this.cboDocumentTimeFrame = NewCombo("cboDocumentTimeFrame");
+            this.cboDocumentTimeFrame.SelectedIndexChanged += this.cboDocumentTimeFrame_SelectedIndexChanged;
+
+            this.clstClinicalGroup = NewCheckedList("clstClinicalGroup");
+            this.clstClinicalGroup.ItemCheck += this.clstClinicalGroup_ItemCheck;
+            this.clstClinicalGroup.SelectedValueChanged += this.clstClinicalGroup_SelectedValueChanged;
+            this.clstClinicalGroup.KeyPress += this.clstClinicalGroup_KeyPress;
+            this.clstClinicalGroup2 = NewCheckedList("clstClinicalGroup2");
+            this.clstClinicalGroup2.Visible = false;
+            this.clstClinicalGroup2.SelectedIndexChanged += this.clstClinicalGroup2_SelectedIndexChanged;
+            this.clstTagFilters = NewCheckedList("clstTagFilters");
+            this.clstTagFilters.Dock = DockStyle.Top;
+            this.clstTagFilters.Height = 60;
+            this.clstTagFilters.Visible = false;
+            this.clstTagFilters.SelectedIndexChanged += this.clstTagFilters_SelectedIndexChanged;
+
+            this.utrPCCFilters = new UltraTree();
+            this.utrPCCFilters.Name = "utrPCCFilters";
+            this.utrPCCFilters.Dock = DockStyle.Top;
+            this.utrPCCFilters.Height = 0;
+            this.utrPCCFilters.HideSelection = false;
+            this.utrPCCFilters.Override.NodeStyle = NodeStyle.CheckBox;
+            this.utrPCCFilters.AfterCheck += this.utrPCCFilters_AfterCheck;
+
+            this.rtbpGenReports = NewRichText("rtbpGenReports");
+            this.rtbpRegMain = NewRichText("rtbpRegMain");
+            this.rtbpRegMain.Visible = false;
+
+            this.tftFlags = NewTabText("tftFlags");
+            this.tftReminders = NewTabText("tftReminders");
+            this.tftTreatmentPrompts = NewTabText("tftTreatmentPrompts");
+            this.tftNatlMeasures = NewTabText("tftNatlMeasures");
+            this.tftDiagnosticTags = NewTabText("tftDiagnosticTags");
+            this.tftbRegReminders = NewTabText("tftbRegReminders");
+
+            this.lblFlagHeader = NewUltraLabel("lblFlagHeader");
+            this.lblGPRAHeader = NewUltraLabel("lblGPRAHeader");
+            this.ulblRemindersHeader = NewUltraLabel("ulblRemindersHeader");
+            this.ulblDxTagHeader = NewUltraLabel("ulblDxTagHeader");
+            this.ulblRegMain = NewUltraLabel("ulblRegMain");
+            this.ulblRegistersHeader = NewUltraLabel("ulblRegistersHeader");
+            this.ulblRegReminders = NewUltraLabel("ulblRegReminders");
+            this.ulblTxPromptsLabel = NewUltraLabel("ulblTxPromptsLabel");
+            #endregion
+
+            #region Demographics header
+            this.lblSensitiveImg = NewLabel("lblSensitiveImg", "!", 8, 18, false);
+            this.lblSensitiveImg.AutoSize = false;
+            this.lblSensitiveImg.Size = new Size(18, 18);
+            this.lblSensitiveImg.ForeColor = Color.Red;
+            this.lblSensitiveImg.Visible = false;
+            this.lblPatientName = NewLabel("lblPatientName", "", 26, 18, true);
+            this.lblPatientName.Font = new Font(this.Font.FontFamily, 11F, FontStyle.Bold);
+            this.lblName = NewLabel("lblName", "", 26, 18, false);
+            this.lblName.Visible = false;
+            this.lblHRN = NewLabel("lblHRN", "HRN:", 8, 42, false);
+            this.lblHRNData = NewLabel("lblHRNData", "", 90, 42, true);
+            this.lblHRNData.MouseHover += this.lblHRNData_MouseHover;
+            this.lblSSN = NewLabel("lblSSN", "SSN:", 8, 60, false);
+            this.lblSSNData = NewLabel("lblSSNData", "", 90, 60, true);
+            this.lblDOB = NewLabel("lblDOB", "DOB:", 8, 78, false);
+            this.lblDOBData = NewLabel("lblDOBData", "", 90, 78, true);
+            this.lblAge = NewLabel("lblAge", "Age:", 8, 96, false);
+            this.lblAgeData = NewLabel("lblAgeData", "", 90, 96, true);
+            this.lblGender = NewLabel("lblGender", "Sex:", 8, 114, false);
+            this.lblGenderData = NewLabel("lblGenderData", "", 90, 114, true);
+            this.lblAddress = NewLabel("lblAddress", "Address:", 250, 42, false);
+            this.lblAddressData = NewLabel("lblAddressData", "", 330, 42, true);
+            this.lblCSZData = NewLabel("lblCSZData", "", 330, 60, true);
+            this.lblPhone = NewLabel("lblPhone", "Home Phone:", 250, 78, false);
+            this.lblPhoneData = NewLabel("lblPhoneData", "", 330, 78, true);
+            this.lblWorkPhone = NewLabel("lblWorkPhone", "Work Phone:", 250, 96, false);
+            this.lblWorkPhone.Click += this.lblWorkPhone_Click;
+            this.lblWorkPhoneData = NewLabel("lblWorkPhoneData", "", 330, 96, true);
+            this.lblAltPhone = NewLabel("lblAltPhone", "Alt Phone:", 250, 114, false);
+            this.lblAltPhoneData = NewLabel("lblAltPhoneData", "", 330, 114, true);
+            this.lblCommunity = NewLabel("lblCommunity", "Community:", 520, 42, false);
+            this.lblCommunityData = NewLabel("lblCommunityData", "", 600, 42, true);
+            this.lblDPCP = NewLabel("lblDPCP", "DPCP:", 520, 60, false);
+            this.lblDPCPData = NewLabel("lblDPCPData", "", 600, 60, true);
+            this.lblDOD = NewLabel("lblDOD", "DOD:", 520, 78, false);
+            this.lblDODData = NewLabel("lblDODData", "", 600, 78, true);
+            this.lblLastUpdated = NewLabel("lblLastUpdated", "", 520, 114, false);
+
+            this.ubtnEditDemo = NewButton("ubtnEditDemo", "Edit", 8, 134);
+            this.ubtnEditDemo.Click += this.ubtnEditDemo_Click;
+            this.ubtnHouseHold = NewButton("ubtnHouseHold", "Household", 96, 134);
+            this.ubtnHouseHold.Click += this.ubtnHouseHold_Click;
+            this.ubtnCommunity = NewButton("ubtnCommunity", "Community Alerts", 520, 134);
+            this.ubtnCommunity.Width = 120;
+            this.ubtnCommunity.Click += this.ubtnCommunity_Click;
+            this.ubtnCommunity.MouseHover += this.ubtnCommunity_MouseHover;
+            this.ubtnDPCPEdit = NewButton("ubtnDPCPEdit", "Edit DPCP", 648, 134);
+            this.ubtnDPCPEdit.Click += this.ubtnDPCPEdit_Click;
+            this.ubtnCancel = NewButton("ubtnCancel", "Close", 0, 0);
+            this.ubtnCancel.Visible = false;
+            this.ubtnCancel.Click += this.ubtnCancel_Click;
+
+            this.ugdPatAllergies.Dock = DockStyle.Right;
+            this.ugdPatAllergies.Width = 280;
+            this.ugdBarriers.Dock = DockStyle.Right;
+            this.ugdBarriers.Width = 200;
+
+            this.ugbDemographics = new UltraGroupBox();
+            this.ugbDemographics.Name = "ugbDemographics";
+            this.ugbDemographics.Text = "Demographics";
+            this.ugbDemographics.Dock = DockStyle.Top;
+            this.ugbDemographics.Height = 166;
+            this.ugbDemographics.Controls.AddRange(new Control[] { this.ugdPatAllergies, this.ugdBarriers, this.lblSensitiveImg,
+                this.lblPatientName, this.lblName, this.lblHRN, this.lblHRNData, this.lblSSN, this.lblSSNData, this.lblDOB, this.lblDOBData,
+                this.lblAge, this.lblAgeData, this.lblGender, this.lblGenderData, this.lblAddress, this.lblAddressData, this.lblCSZData,
+                this.lblPhone, this.lblPhoneData, this.lblWorkPhone, this.lblWorkPhoneData, this.lblAltPhone, this.lblAltPhoneData,
+                this.lblCommunity, this.lblCommunityData, this.lblDPCP, this.lblDPCPData, this.lblDOD, this.lblDODData, this.lblLastUpdated,
+                this.ubtnEditDemo, this.ubtnHouseHold, this.ubtnCommunity, this.ubtnDPCPEdit, this.ubtnCancel });
+            #endregion
+
+            #region Cover Sheet
+            this.uegbVisitsPanel = NewExpPanel("uegbVisitsPanel", this.ugdRecentVisits, Header(this.ugdtRecentVisits, this.cboLastVisit));
+            this.uegbVisits = NewExpGroup("uegbVisits", "Recent Visits", this.uegbVisitsPanel);
+            this.uegbSchedApptsPanel = NewExpPanel("uegbSchedApptsPanel", this.ugdSchedAppts, Header(this.ugdtSchedAppts, this.cboNextAppt));
+            this.uegbSchedAppts = NewExpGroup("uegbSchedAppts", "Scheduled Appointments", this.uegbSchedApptsPanel);
+            this.ubtnProviderEdit = NewButton("ubtnProviderEdit", "Edit", 0, 0);
+            this.ubtnProviderEdit.Dock = DockStyle.Left;
+            this.ubtnProviderEdit.Click += this.ubtnProviderEdit_Click;
+            this.uegbProvidersPanel = NewExpPanel("uegbProvidersPanel", this.ugdProviders, Header(this.ugdtProviders, this.ubtnProviderEdit));
+            this.uegbProviders = NewExpGroup("uegbProviders", "Providers", this.uegbProvidersPanel);
+            this.uegbInsurancePanel = NewExpPanel("uegbInsurancePanel", this.ugdInsurance, Header(this.ugdtInsurance));
+            this.uegbInsurance = NewExpGroup("uegbInsurance", "Insurance", this.uegbInsurancePanel);
+            this.ubtnAddToPanel = NewButton("ubtnAddToPanel", "Add/Remove", 0, 0);
+            this.ubtnAddToPanel.Dock = DockStyle.Left;
+            this.ubtnAddToPanel.Click += this.ubtnAddToPanel_Click;
+            this.uegbPanelsPanel = NewExpPanel("uegbPanelsPanel", this.ugdPanels, Header(this.ugdtPanels, this.ubtnAddToPanel));
+            this.uegbPanels = NewExpGroup("uegbPanels", "Panels", this.uegbPanelsPanel);
+            this.uegbPanelsRegistersPanel = NewExpPanel("uegbPanelsRegistersPanel", this.ugdRegisters, Header(this.ugdtRegisters));
+            this.uegbRegisters = NewExpGroup("uegbRegisters", "Registers", this.uegbPanelsRegistersPanel);
+
+            this.splCoverSheetLeftColTop = NewSplit("splCoverSheetLeftColTop", Orientation.Horizontal, this.uegbVisits, this.uegbSchedAppts);
+            this.splCoverSheetLeftCol = NewSplit("splCoverSheetLeftCol", Orientation.Horizontal, this.splCoverSheetLeftColTop, this.uegbProviders);
+            this.splCoverSheetLeftCol.SplitterDistance = 380;
+            this.splCoverSheetRightColTop = NewSplit("splCoverSheetRightColTop", Orientation.Horizontal, this.uegbInsurance, this.uegbPanels);
+            this.splCoverSheetRightCol = NewSplit("splCoverSheetRightCol", Orientation.Horizontal, this.splCoverSheetRightColTop, this.uegbRegisters);
+            this.splCoverSheetRightCol.SplitterDistance = 380;
+            this.splCoverSheet = NewSplit("splCoverSheet", Orientation.Vertical, this.splCoverSheetLeftCol, this.splCoverSheetRightCol);
+            this.splCoverSheet.SplitterMoved += this.splCoverSheet_SplitterMoved;
+
+            this.utpcCoverSheet_Fill_Panel = NewPanel("utpcCoverSheet_Fill_Panel", this.splCoverSheet);
+            this.utpcCoverSheet_Fill_Panel.SizeChanged += this.utpcCoverSheet_Fill_Panel_SizeChanged;
+            this.utpcCoverSheet = NewPage("utpcCoverSheet", this.utpcCoverSheet_Fill_Panel);
+            #endregion
+
+            #region Patient Snapshot
+            this.ubtnDXTags = NewButton("ubtnDXTags", "Details", 0, 0);
+            this.ubtnDXTags.Dock = DockStyle.Left;
+            this.ubtnDXTags.Click += this.ubtnDXTags_Click;
+            this.uegbpSnapDiagTagsPanel = NewExpPanel("uegbpSnapDiagTagsPanel", this.ugdSnapDiagTags, Header(this.ugdtSnapDiagTags, this.ubtnDXTags));
+            this.uegbSnapDiagTags = NewExpGroup("uegbSnapDiagTags", "Diagnostic Tags", this.uegbpSnapDiagTagsPanel);
+            this.ubtnFamHXDetails = NewButton("ubtnFamHXDetails", "Details", 0, 0);
+            this.ubtnFamHXDetails.Dock = DockStyle.Left;
+            this.ubtnFamHXDetails.Click += this.ubtnEditFamHX_Click;
+            this.uegbpFamilyHistoryPanel = NewExpPanel("uegbpFamilyHistoryPanel", this.ugdFamilyHistory, Header(this.ugdtFamilyHistory, this.ubtnFamHXDetails));
+            this.uegbFamilyHistory = NewExpGroup("uegbFamilyHistory", "Family History", this.uegbpFamilyHistoryPanel);
+            this.uegbpReproductiveFactors = NewExpPanel("uegbpReproductiveFactors", this.ugdReproductiveFactors, Header(this.ugdtReproductiveFactors));
+            this.uegbReproductiveFactors = NewExpGroup("uegbReproductiveFactors", "Reproductive Factors", this.uegbpReproductiveFactors);
+            this.uegbpLastMeasurements = NewExpPanel("uegbpLastMeasurements", this.ugdLastMeasurements, Header(this.ugdtLastMeasurements));
+            this.uegbLastMeasurements = NewExpGroup("uegbLastMeasurements", "Last Measurements", this.uegbpLastMeasurements);
+            this.uegbpLastRoutineEventsPanel = NewExpPanel("uegbpLastRoutineEventsPanel", this.ugdLastRoutineEvents, Header(this.ugdtLastRoutineEvents));
+            this.uegbLastRoutineEvents = NewExpGroup("uegbLastRoutineEvents", "Last Routine Events", this.uegbpLastRoutineEventsPanel);
+
+            this.splSnapShotLeftColTop = NewSplit("splSnapShotLeftColTop", Orientation.Horizontal, this.uegbSnapDiagTags, this.uegbFamilyHistory);
+            this.splSnapShotLeftCol = NewSplit("splSnapShotLeftCol", Orientation.Horizontal, this.splSnapShotLeftColTop, this.uegbReproductiveFactors);
+            this.splSnapShotLeftCol.SplitterDistance = 380;
+            this.splSnapShotRightCol = NewSplit("splSnapShotRightCol", Orientation.Horizontal, this.uegbLastMeasurements, this.uegbLastRoutineEvents);
+            this.splSnapShot = NewSplit("splSnapShot", Orientation.Vertical, this.splSnapShotLeftCol, this.splSnapShotRightCol);
+            this.splSnapShot.SplitterMoved += this.splSnapShot_SplitterMoved;
+
+            this.pnlPatientSnapshot_Fill_Panel = NewPanel("pnlPatientSnapshot_Fill_Panel", this.splSnapShot);
+            this.pnlPatientSnapshot_Fill_Panel.SizeChanged += this.pnlPatientSnapshot_Fill_Panel_SizeChanged;
+            this.utpcSnapshot = NewPage("utpcSnapshot", this.pnlPatientSnapshot_Fill_Panel);
+            #endregion
+
+            #region Alerts
+            this.ustsFlags = NewStatusBar("ustsFlags");
+            this.utpcFlags_Fill_Panel = NewPanel("utpcFlags_Fill_Panel", this.ugdAlerts, Header(this.ugdtAlerts, this.tftFlags, this.cboFlagView, this.lblFlagHeader));
+            this.utpcFlags = NewPage("utpcFlags", this.utpcFlags_Fill_Panel, this.ustsFlags);
+            this.utbmFlags = NewManager(this.utpcFlags);
+            this.utbmFlags.Tools.AddRange(new ToolBase[] { NewPopupTool("Flags", "Flags"), NewButtonTool("Clear", "Hide Flag"),
+                NewButtonTool("Show", "Show Flag"), NewButtonTool("Refresh", "Refresh"), NewButtonTool("Background Jobs", "Background Jobs"),
+                NewLabelTool("Total Flags", "") });
+            this.utbmFlags.Tools["Clear"].SharedProps.Shortcut = Shortcut.F3;
+            this.utbmFlags.Tools["Show"].SharedProps.Shortcut = Shortcut.F4;
+            AddToolKeys(((PopupMenuTool)this.utbmFlags.Tools["Flags"]).Tools, "Clear", "Show");
+            AddToolbar(this.utbmFlags, "utbAlertsTools", "Flags", "Refresh", "Background Jobs", "Total Flags");
+            this.utbmFlags.ToolClick += this.utbmFlags_ToolClick;
+            this.utbmFlags.BeforeShortcutKeyProcessed += this.utbmFlags_BeforeShortcutKeyProcessed;
+            DockAreas(this.utpcFlags, this.utbmFlags, out this._utpcFlags_Toolbars_Dock_Area_Left, out this._utpcFlags_Toolbars_Dock_Area_Right,
+                out this._utpcFlags_Toolbars_Dock_Area_Top, out this._utpcFlags_Toolbars_Dock_Area_Bottom);
+            #endregion
+
+            #region Reminders
+            this.clstClinicalGroup.Dock = DockStyle.Left;
+            this.ustsReminders = NewStatusBar("ustsReminders");
+            Panel pnlReminders = NewPanel("pnlReminders", this.ugdReminders, Header(this.ugdtReminders, this.tftReminders, this.ulblRemindersHeader));
+            this.utpcReminders = NewPage("utpcReminders", pnlReminders, this.clstClinicalGroup, this.ustsReminders);
+            this.utbmReminders = NewManager(this.utpcReminders);
+            AddButtons(this.utbmReminders, "utbReminders", "Recalc", "Refresh", "Reset View", "Glossary", "Background Jobs");
+            this.utbmReminders.ToolClick += this.utbmReminders_ToolClick;
+            DockAreas(this.utpcReminders, this.utbmReminders, out this._utpcReminders_Toolbars_Dock_Area_Left, out this._utpcReminders_Toolbars_Dock_Area_Right,
+                out this._utpcReminders_Toolbars_Dock_Area_Top, out this._utpcReminders_Toolbars_Dock_Area_Bottom);
+            #endregion
+
+            #region Treatment Prompts
+            this.ustsTxPrompts = NewStatusBar("ustsTxPrompts");
+            Panel pnlTxPrompts = NewPanel("pnlTxPrompts", this.ugdTxPrompts, Header(this.ugdtTxPrompts, this.tftTreatmentPrompts, this.cboBPPromptFilter, this.ulblTxPromptsLabel));
+            this.utpcTxPrompts = NewPage("utpcTxPrompts", pnlTxPrompts, this.ustsTxPrompts);
+            this.utbmTxPrompts = NewManager(this.utpcTxPrompts);
+            AddButtons(this.utbmTxPrompts, "utbTxPrompts", "Recalc", "Refresh", "Reset View", "Glossary", "Background Jobs");
+            this.utbmTxPrompts.ToolClick += this.utbmTxPrompts_ToolClick;
+            DockAreas(this.utpcTxPrompts, this.utbmTxPrompts, out this._utpcTxPrompts_Toolbars_Dock_Area_Left, out this._utpcTxPrompts_Toolbars_Dock_Area_Right,
+                out this._utpcTxPrompts_Toolbars_Dock_Area_Top, out this._utpcTxPrompts_Toolbars_Dock_Area_Bottom);
+            #endregion
+
+            #region Patient GPRA
+            this.ustsPatientGPRA = NewStatusBar("ustsPatientGPRA");
+            Panel pnlGPRA = NewPanel("pnlGPRA", this.ugdPatientGPRA, Header(this.ugdtGPRA, this.tftNatlMeasures, this.lblGPRAHeader));
+            this.utpcGPRA = NewPage("utpcGPRA", pnlGPRA, this.ustsPatientGPRA);
+            this.utbmGPRA = NewManager(this.utpcGPRA);
+            AddButtons(this.utbmGPRA, "utbGPRA", "Recalc", "Refresh", "GPRA Help", "Background Jobs");
+            this.utbmGPRA.ToolClick += this.utbmGPRA_ToolClick;
+            DockAreas(this.utpcGPRA, this.utbmGPRA, out this._utpcGPRA_Toolbars_Dock_Area_Left, out this._utpcGPRA_Toolbars_Dock_Area_Right,
+                out this._utpcGPRA_Toolbars_Dock_Area_Top, out this._utpcGPRA_Toolbars_Dock_Area_Bottom);
+            #endregion
+
+            #region Referrals
+            this.ustsRefs = NewStatusBar("ustsRefs");
+            Panel pnlRefs = NewPanel("pnlRefs", this.ugdRefs, Header(this.ugdtRefs, this.cboRefTimeframe));
+            this.utpcReferrals = NewPage("utpcReferrals", pnlRefs, this.ustsRefs);
+            this.utbmReferrals = NewManager(this.utpcReferrals);
+            DockAreas(this.utpcReferrals, this.utbmReferrals, out this._utpcReferrals_Toolbars_Dock_Area_Left, out this._utpcReferrals_Toolbars_Dock_Area_Right,
+                out this._utpcReferrals_Toolbars_Dock_Area_Top, out this._utpcReferrals_Toolbars_Dock_Area_Bottom);
+            #endregion
+
+            #region Problems
+            this.ustsProblemList = NewStatusBar("ustsProblemList");
+            Panel pnlProblems = NewPanel("pnlProblems", this.ugdProblemList, Header(this.ugdtProblemList2, this.cboProbListTimeframe, this.ugdtProblemList));
+            this.utpcProblemList = NewPage("utpcProblemList", pnlProblems, this.ustsProblemList);
+            this.utbmProbList = NewManager(this.utpcProblemList);
+            AddButtons(this.utbmProbList, "utbProbList", "Add Problem", "Edit Problem", "Delete Problem", "Edit Problem List", "Reset View");
+            this.utbmProbList.Tools["Add Problem"].SharedProps.Shortcut = Shortcut.F3;
+            this.utbmProbList.Tools["Edit Problem"].SharedProps.Shortcut = Shortcut.F2;
+            this.utbmProbList.Tools["Delete Problem"].SharedProps.Shortcut = Shortcut.Del;
+            this.utbmProbList.ToolClick += this.utbmProbList_ToolClick;
+            this.utbmProbList.BeforeShortcutKeyProcessed += this.utbmProbList_BeforeShortcutKeyProcessed;
+            DockAreas(this.utpcProblemList, this.utbmProbList, out this._utpcProblemList_Toolbars_Dock_Area_Left, out this._utpcProblemList_Toolbars_Dock_Area_Right,
+                out this._utpcProblemList_Toolbars_Dock_Area_Top, out this._utpcProblemList_Toolbars_Dock_Area_Bottom);
+            #endregion
+
+            #region PCC
+            this.ustsPCC = NewStatusBar("ustsPCC");
+            Panel pnlPCCFilters = new Panel();
+            pnlPCCFilters.Name = "pnlPCCFilters";
+            pnlPCCFilters.Dock = DockStyle.Left;
+            pnlPCCFilters.Width = 220;
+            pnlPCCFilters.AutoScroll = true;
+            this.cboType.Dock = DockStyle.Top;
+            this.cboTimeframe.Dock = DockStyle.Top;
+            pnlPCCFilters.Controls.AddRange(new Control[] { this.clstTagFilters, this.utrPCCFilters, this.cboTimeframe, this.cboType });
+            this.utpcPCC_Fill_Panel = NewPanel("utpcPCC_Fill_Panel", this.ugdPCC, Header(this.ugdtPCC));
+            this.utpcPCC = NewPage("utpcPCC", this.utpcPCC_Fill_Panel, pnlPCCFilters, this.ustsPCC);
+            this.utbmPCC = NewManager(this.utpcPCC);
+            this.utbmPCC.Tools.AddRange(new ToolBase[] { NewButtonTool("Add Event", "Add Event"), NewButtonTool("Graph It!", "Graph It!"),
+                NewButtonTool("Reset View", "Reset View"), NewLabelTool("Related to", "Related to:"), NewLabelTool("Tag Related", "Tag Related") });
+            this.utbmPCC.Tools["Graph It!"].SharedProps.Visible = false;
+            this.utbmPCC.Tools["Related to"].SharedProps.Visible = false;
+            this.utbmPCC.Tools["Tag Related"].SharedProps.Visible = false;
+            this.utbmPCC.Tools["Add Event"].SharedProps.Enabled = false;
+            AddToolbar(this.utbmPCC, "utbPCC", "Add Event", "Graph It!", "Reset View", "Related to", "Tag Related");
+            this.utbmPCC.ToolClick += this.utbmPCC_ToolClick;
+            DockAreas(this.utpcPCC, this.utbmPCC, out this._utpcPCC_Toolbars_Dock_Area_Left, out this._utpcPCC_Toolbars_Dock_Area_Right,
+                out this._utpcPCC_Toolbars_Dock_Area_Top, out this._utpcPCC_Toolbars_Dock_Area_Bottom);
+            #endregion
+
+            #region Diagnostic Tags
+            this.ustsDxTagFactors = NewStatusBar("ustsDxTagFactors");
+            this.utpcDiagnosisCategories_Fill_Panel = NewPanel("utpcDiagnosisCategories_Fill_Panel", this.ugdDxTagFactors,
+                Header(this.ugdtDxTagFactors, this.tftDiagnosticTags, this.ulblDxTagHeader));
+            this.utpcDiagnosticTags = NewPage("utpcDiagnosticTags", this.utpcDiagnosisCategories_Fill_Panel, this.ustsDxTagFactors);
+            this.utbmDiagCat = NewManager(this.utpcDiagnosticTags);
+            AddButtons(this.utbmDiagCat, "utbDiagCat", "Accept", "Not Accept", "Propose", "Add", "History", "Recalc", "Reset View", "Glossary",
+                "Background Jobs");
+            this.utbmDiagCat.ToolClick += this.utbmDiagCat_ToolClick;
+            DockAreas(this.utpcDiagnosticTags, this.utbmDiagCat, out this._utpcDiagnosticTags_Toolbars_Dock_Area_Left,
+                out this._utpcDiagnosticTags_Toolbars_Dock_Area_Right, out this._utpcDiagnosticTags_Toolbars_Dock_Area_Top,
+                out this._utpcDiagnosticTags_Toolbars_Dock_Area_Bottom);
+            #endregion
+
+            #region Summ/Supp
+            this.utpcGenReports_Fill_Panel = NewPanel("utpcGenReports_Fill_Panel", this.rtbpGenReports, Header(null, this.cboGenRptSubType, this.cboGenRptType));
+            this.utpcGenReports = NewPage("utpcGenReports", this.utpcGenReports_Fill_Panel);
+            this.utbmGenReports = NewManager(this.utpcGenReports);
+            this.utbmGenReports.Tools.AddRange(new ToolBase[] { NewButtonTool("Print", "Print"), NewButtonTool("Print Preview", "Print Preview"),
+                NewButtonTool("Find", "Find"), NewButtonTool("Refresh", "Refresh"), NewLabelTool("cboGenRptType", "Report:"),
+                NewLabelTool("cboGenRptSubType", "Type:") });
+            this.utbmGenReports.Tools["cboGenRptSubType"].SharedProps.Visible = false;
+            AddToolbar(this.utbmGenReports, "utbGenReports", "Print", "Print Preview", "Find", "Refresh", "cboGenRptType", "cboGenRptSubType");
+            this.utbmGenReports.ToolClick += this.utbmGenReports_ToolClick;
+            DockAreas(this.utpcGenReports, this.utbmGenReports, out this._utpcGenReports_Toolbars_Dock_Area_Left, out this._utpcGenReports_Toolbars_Dock_Area_Right,
+                out this._utpcGenReports_Toolbars_Dock_Area_Top, out this._utpcGenReports_Toolbars_Dock_Area_Bottom);
+            this.utpcReports_Fill_Panel = NewPanel("utpcReports_Fill_Panel", null);
+            this.utpcReports = NewPage("utpcReports", this.utpcReports_Fill_Panel);
+            #endregion
+
+            #region Registers
+            this.pnlRegDataFill = new Panel();
+            this.pnlRegDataFill.Name = "pnlRegDataFill";
+            this.pnlRegDataFill.Dock = DockStyle.Fill;
+            this.pnlRegDataFill.AutoScroll = true;
+            this.pnlRegDataFill.Resize += this.pnlRegDataFill_Resize;
+            this.ugbRegisterData = new UltraGroupBox();
+            this.ugbRegisterData.Name = "ugbRegisterData";
+            this.ugbRegisterData.Dock = DockStyle.Fill;
+            this.ugbRegisterData.Controls.AddRange(new Control[] { this.pnlRegDataFill, this.rtbpRegMain });
+            this.ulblRegMain.Dock = DockStyle.Top;
+            this.utpcRegData_Fill_Panel = NewPanel("utpcRegData_Fill_Panel", this.ugbRegisterData, this.ulblRegMain, this.clstClinicalGroup2);
+            this.utbmRegMain = NewManager(this.utpcRegData_Fill_Panel);
+            this.utbmRegMain.Tools.AddRange(new ToolBase[] { NewButtonTool("Save", "Save"), NewButtonTool("Refresh", "Refresh"),
+                NewButtonTool("Print", "Print"), NewButtonTool("Print Preview", "Print Preview"), NewButtonTool("Find", "Find"),
+                NewButtonTool("Glossary", "Glossary"), NewPopupTool("Reports", "Reports") });
+            AddToolbar(this.utbmRegMain, "utbRegMain", "Save", "Refresh", "Print", "Print Preview", "Find", "Glossary", "Reports");
+            this.utbmRegMain.ToolClick += this.utbmRegData_ToolClick;
+            DockAreas(this.utpcRegData_Fill_Panel, this.utbmRegMain, out this._utpcRegData_Fill_Panel_Toolbars_Dock_Area_Left,
+                out this._utpcRegData_Fill_Panel_Toolbars_Dock_Area_Right, out this._utpcRegData_Fill_Panel_Toolbars_Dock_Area_Top,
+                out this._utpcRegData_Fill_Panel_Toolbars_Dock_Area_Bottom);
+            this.utpcRegMain = NewPage("utpcRegMain", this.utpcRegData_Fill_Panel);
+
+            this.ustsRegReminders = NewStatusBar("ustsRegReminders");
+            this.utpcRegReminders_Fill_Panel = NewPanel("utpcRegReminders_Fill_Panel", this.ugdRegReminders,
+                Header(this.ugdtRegReminders, this.tftbRegReminders, this.ulblRegReminders));
+            this.utpcRegReminders = NewPage("utpcRegReminders", this.utpcRegReminders_Fill_Panel, this.ustsRegReminders);
+            this.utbmRegReminders = NewManager(this.utpcRegReminders);
+            AddButtons(this.utbmRegReminders, "utbRegReminders", "Recalc", "Refresh", "Reset View", "Glossary");
+            this.utbmRegReminders.ToolClick += this.utbmRegReminders_ToolClick;
+            DockAreas(this.utpcRegReminders, this.utbmRegReminders, out this._utpcRegReminders_Toolbars_Dock_Area_Left,
+                out this._utpcRegReminders_Toolbars_Dock_Area_Right, out this._utpcRegReminders_Toolbars_Dock_Area_Top,
+                out this._utpcRegReminders_Toolbars_Dock_Area_Bottom);
+            this.utpcRegReports = NewPage("utpcRegReports", null);
+
+            this.utcRegisters = NewTabControl("utcRegisters", out this.ultraTabSharedControlsPage2);
+            AddTab(this.utcRegisters, this.utpcRegMain, "Main", "Main");
+            AddTab(this.utcRegisters, this.utpcRegReminders, "Reminders", "Reminders");
+            this.utcRegisters.SelectedTab = this.utcRegisters.Tabs["Main"];
+            this.utcRegisters.SelectedTabChanging += this.utcRegisters_SelectedTabChanging;
+
+            this.cboRegisters.Dock = DockStyle.Left;
+            this.utpcRegisters_Fill_Panel = NewPanel("utpcRegisters_Fill_Panel", this.utcRegisters, Header(null, this.ulblRegistersHeader, this.cboRegisters));
+            this.utpcRegisters = NewPage("utpcRegisters", this.utpcRegisters_Fill_Panel);
+            this.utbmRegisters = NewManager(this.utpcRegisters);
+            AddButtons(this.utbmRegisters, "utbRegisters", "Enter", "Accept", "Add Tag");
+            this.utbmRegisters.ToolClick += this.utbmRegisters_ToolClick;
+            DockAreas(this.utpcRegisters, this.utbmRegisters, out this._utpcRegisters_Toolbars_Dock_Area_Left, out this._utpcRegisters_Toolbars_Dock_Area_Right,
+                out this._utpcRegisters_Toolbars_Dock_Area_Top, out this._utpcRegisters_Toolbars_Dock_Area_Bottom);
+            #endregion
+
+            #region Family History
+            this.ustsFamilyHistoryTab = NewStatusBar("ustsFamilyHistoryTab");
+            this.ultraTabPageControl1_Fill_Panel = NewPanel("ultraTabPageControl1_Fill_Panel", this.ugdFamilyHistoryTab, Header(this.ugdtFamilyHistoryTab));
+            this.ultraTabPageControl1 = NewPage("ultraTabPageControl1", this.ultraTabPageControl1_Fill_Panel, this.ustsFamilyHistoryTab);
+            this.utbmFamilyHistory = NewManager(this.ultraTabPageControl1);
+            AddButtons(this.utbmFamilyHistory, "utbFamilyHistory", "Add Family History", "Edit Family History", "Delete Family History", "Reassign Condition");
+            this.utbmFamilyHistory.ToolClick += this.utbmFamilyHistory_ToolClick;
+            DockAreas(this.ultraTabPageControl1, this.utbmFamilyHistory, out this._ultraTabPageControl1_Toolbars_Dock_Area_Left,
+                out this._ultraTabPageControl1_Toolbars_Dock_Area_Right, out this._ultraTabPageControl1_Toolbars_Dock_Area_Top,
+                out this._ultraTabPageControl1_Toolbars_Dock_Area_Bottom);
+            #endregion
+
+            #region Documents
+            this.ustsDocuments = NewStatusBar("ustsDocuments");
+            this.utpcDocuments_Fill_Panel = NewPanel("utpcDocuments_Fill_Panel", this.ugdDocuments, Header(this.ugdtDocuments, this.cboDocumentTimeFrame));
+            this.utpcDocuments = NewPage("utpcDocuments", this.utpcDocuments_Fill_Panel, this.ustsDocuments);
+            this.utbmDocuments = NewManager(this.utpcDocuments);
+            AddButtons(this.utbmDocuments, "utbDocuments", "View Multiple Notes", "Refresh", "Reset View");
+            this.utbmDocuments.ToolClick += this.utbmDocuments_ToolClick;
+            DockAreas(this.utpcDocuments, this.utbmDocuments, out this._utpcDocuments_Toolbars_Dock_Area_Left, out this._utpcDocuments_Toolbars_Dock_Area_Right,
+                out this._utpcDocuments_Toolbars_Dock_Area_Top, out this._utpcDocuments_Toolbars_Dock_Area_Bottom);
+            this.ultraToolbarsManager1 = new UltraToolbarsManager(this.components);
+            #endregion
+
+            #region Patient view tabs
+            this.utcPatientView = NewTabControl("utcPatientView", out this.ultraTabSharedControlsPage1);
+            AddTab(this.utcPatientView, this.utpcCoverSheet, "Cover Sheet", "Cover Sheet");
+            AddTab(this.utcPatientView, this.utpcSnapshot, "Patient Snapshot", "Snapshot");
+            AddTab(this.utcPatientView, this.utpcFlags, "Alerts", "Flags");
+            AddTab(this.utcPatientView, this.utpcReminders, "Reminders", "Reminders");
+            AddTab(this.utcPatientView, this.utpcTxPrompts, "Treatment Prompts", "Best Practice Prompts");
+            AddTab(this.utcPatientView, this.utpcGPRA, "Patient GPRA", "Natl Measures");
+            AddTab(this.utcPatientView, this.utpcReferrals, "Referrals", "Referrals");
+            AddTab(this.utcPatientView, this.utpcProblemList, "Problems", "Problem List");
+            AddTab(this.utcPatientView, this.utpcPCC, "PCC", "PCC");
+            AddTab(this.utcPatientView, this.utpcDiagnosticTags, "Diagnostic Tags", "Diagnostic Tags");
+            AddTab(this.utcPatientView, this.utpcRegisters, "Registers", "Care Mgmt");
+            AddTab(this.utcPatientView, this.utpcDocuments, "Documents", "Notes");
+            AddTab(this.utcPatientView, this.ultraTabPageControl1, "Family History", "Family History");
+            AddTab(this.utcPatientView, this.utpcGenReports, "Summ/Supp", "Health Summary / Supplements");
+            this.utcPatientView.SelectedTab = this.utcPatientView.Tabs["Cover Sheet"];
+            this.utcPatientView.SelectedTabChanging += this.utcPatientView_SelectedTabChanging;
+            this.utcPatientView.SelectedTabChanged += this.utcPatientView_SelectedTabChanged;
+
+            this.DPatientView_Fill_Panel_Fill_Panel = NewPanel("DPatientView_Fill_Panel_Fill_Panel", this.utcPatientView);
+            this.DPatientView_Fill_Panel = NewPanel("DPatientView_Fill_Panel", this.DPatientView_Fill_Panel_Fill_Panel, this.ugbDemographics);
+            this.panel1_Fill_Panel = NewPanel("panel1_Fill_Panel", null);
+            #endregion
+
+            #region Main menu and toolbar
+            this.utbmPatientMain = NewManager(this);
+            this.utbmPatientMain.DockWithinContainerBaseType = typeof(System.Windows.Forms.Form);
+            this.utbmPatientMain.Tools.AddRange(new ToolBase[] {
+                NewPopupTool("File", "&File"), NewPopupTool("Edit", "&Edit"), NewPopupTool("Tools", "&Tools"), NewPopupTool("Flags", "F&lags"),
+                NewPopupTool("Reminders", "&Reminders"), NewPopupTool("Diagnostic Tags", "&Diagnostic Tags"), NewPopupTool("Registers", "Care &Mgmt"),
+                NewPopupTool("RegMain", "Main"), NewPopupTool("RegReminders", "Reminders"), NewPopupTool("RegReports", "Reports"),
+                NewPopupTool("PCC", "&PCC"), NewPopupTool("Treatment Prompts", "&Best Practice Prompts"), NewPopupTool("Problem List", "Problem &List"),
+                NewPopupTool("Notes", "&Notes"), NewPopupTool("Family HX", "Family &HX"), NewPopupTool("Web Links", "&Web Links"),
+                NewPopupTool("Window", "&Window"), NewPopupTool("Help", "&Help"), new ListTool("OpenWindowList"), new TextBoxTool("txtPatientSearch"),
+                NewButtonTool("btnPatientSearchGo", "Find Patient"), NewButtonTool("Refresh Tab", "&Refresh"), NewButtonTool("Find", "&Find"),
+                NewButtonTool("New Panel", "&New Panel..."), NewButtonTool("Print", "&Print..."), NewButtonTool("Print Preview", "Print Pre&view..."),
+                NewButtonTool("Page Setup", "Page Set&up..."), NewButtonTool("Close", "&Close"), NewButtonTool("Select All", "Select &All"),
+                NewButtonTool("Deselect All", "&Deselect All"), NewButtonTool("Quick Patient Search", "&Quick Patient Search"),
+                NewButtonTool("GridSearch", "&Search"), NewButtonTool("GridExcelExport", "&Excel Export"), NewButtonTool("GridPrint", "Print &Table"),
+                NewButtonTool("GridCopy", "&Copy Rows to Clipboard"), NewButtonTool("Reset View", "Reset &View"), NewButtonTool("Glossary", "&Glossary"),
+                NewButtonTool("Recalc", "Re&calc"), NewButtonTool("User Preferences...", "&User Preferences..."),
+                NewButtonTool("Background Jobs", "&Background Jobs"), NewButtonTool("Clear", "&Hide Flag"), NewButtonTool("Show", "&Show Flag"),
+                NewButtonTool("Accept", "&Accept"), NewButtonTool("Not Accept", "&Not Accept"), NewButtonTool("Propose", "&Propose"),
+                NewButtonTool("Add", "A&dd"), NewButtonTool("Activity", "Ac&tivity"), NewButtonTool("RegEnterData", "&Enter Data"),
+                NewButtonTool("RegSave", "&Save"), NewButtonTool("RegRefresh", "&Refresh"), NewButtonTool("RegAddTag", "Add &Tag"),
+                NewButtonTool("RegAcceptTag", "A&ccept Tag"), NewButtonTool("Add Event", "&Add Event"), NewButtonTool("Graph It!", "&Graph It!"),
+                NewButtonTool("Add Problem", "&Add Problem"), NewButtonTool("Edit Problem", "&Edit Problem"),
+                NewButtonTool("Delete Problem", "&Delete Problem"), NewButtonTool("View Multiple Notes", "&View Multiple Notes"),
+                NewButtonTool("Add Family HX", "&Add Family History"), NewButtonTool("Edit Family HX", "&Edit Family History"),
+                NewButtonTool("Delete Family HX", "&Delete Family History"), NewButtonTool("Reassign Condition", "&Reassign Condition"),
+                NewButtonTool("iCare Help", "iCare &Help"), NewButtonTool("GPRA Glossary", "&Natl Measures Glossary"),
+                NewButtonTool("Diagnostic Tag Glossary", "&Diagnostic Tag Glossary"), NewButtonTool("Reminders Glossary", "&Reminders Glossary"),
+                NewButtonTool("Treatment Prompts Glossary", "&Best Practice Prompts Glossary"), NewButtonTool("HMS Register Glossary", "&HMS Register Glossary"),
+                NewButtonTool("Asthma Glossary", "A&sthma Glossary"), NewButtonTool("HMS Help", "HMS Help"), NewButtonTool("About iCare", "&About iCare") });
+            this.utbmPatientMain.Tools["Delete Problem"].SharedProps.Shortcut = Shortcut.Del;
+            this.utbmPatientMain.Tools["HMS Help"].SharedProps.Visible = false;
+            this.utbmPatientMain.Tools["Graph It!"].SharedProps.Visible = false;
+            AddPopupKeys(this.utbmPatientMain, "File", "New Panel", "Print", "Print Preview", "Page Setup", "Close");
+            AddPopupKeys(this.utbmPatientMain, "Edit", "Select All", "Deselect All", "Find", "Quick Patient Search");
+            AddPopupKeys(this.utbmPatientMain, "Tools", "GridSearch", "GridExcelExport", "GridPrint", "GridCopy", "Reset View", "Refresh Tab",
+                "Glossary", "User Preferences...", "Background Jobs");
+            AddPopupKeys(this.utbmPatientMain, "Flags", "Clear", "Show");
+            AddPopupKeys(this.utbmPatientMain, "Reminders", "Recalc");
+            AddPopupKeys(this.utbmPatientMain, "Diagnostic Tags", "Accept", "Not Accept", "Propose", "Add", "Activity", "Recalc");
+            AddPopupKeys(this.utbmPatientMain, "RegMain", "RegEnterData", "RegSave", "RegRefresh", "RegAddTag", "RegAcceptTag", "RegReports");
+            AddPopupKeys(this.utbmPatientMain, "RegReminders", "Recalc");
+            AddPopupKeys(this.utbmPatientMain, "Registers", "RegMain", "RegReminders");
+            AddPopupKeys(this.utbmPatientMain, "PCC", "Add Event", "Graph It!");
+            AddPopupKeys(this.utbmPatientMain, "Treatment Prompts", "Recalc");
+            AddPopupKeys(this.utbmPatientMain, "Problem List", "Add Problem", "Edit Problem", "Delete Problem");
+            AddPopupKeys(this.utbmPatientMain, "Notes", "View Multiple Notes");
+            AddPopupKeys(this.utbmPatientMain, "Family HX", "Add Family HX", "Edit Family HX", "Delete Family HX", "Reassign Condition");
+            AddPopupKeys(this.utbmPatientMain, "Window", "OpenWindowList");
+            AddPopupKeys(this.utbmPatientMain, "Help", "iCare Help", "GPRA Glossary", "Diagnostic Tag Glossary", "Reminders Glossary",
+                "Treatment Prompts Glossary", "HMS Register Glossary", "Asthma Glossary", "HMS Help", "About iCare");
+            AddToolbar(this.utbmPatientMain, "MainMenu", "File", "Edit", "Tools", "Flags", "Reminders", "Diagnostic Tags", "Registers", "PCC",
+                "Treatment Prompts", "Problem List", "Notes", "Family HX", "Web Links", "Window", "Help");
+            this.utbmPatientMain.Toolbars["MainMenu"].IsMainMenuBar = true;
+            AddToolbar(this.utbmPatientMain, "PatientSearch", "txtPatientSearch", "btnPatientSearchGo", "Refresh Tab", "Print", "Reset View", "Find");
+            this.utbmPatientMain.Toolbars["PatientSearch"].DockedRow = 1;
+            this.utbmPatientMain.ToolClick += this.utbmPatientMain_ToolClick;
+            this.utbmPatientMain.ToolKeyPress += this.utbmPatientMain_ToolKeyPress;
+            this.utbmPatientMain.BeforeShortcutKeyProcessed += this.utbmPatientMain_BeforeShortcutKeyProcessed;
+            #endregion
+
+            // Fill first, then the edge bars, so docking leaves the fill the middle.
+            this.Controls.Add(this.DPatientView_Fill_Panel);
+            DockAreas(this, this.utbmPatientMain, out this._DPatientView_Toolbars_Dock_Area_Left, out this._DPatientView_Toolbars_Dock_Area_Right,
+                out this._DPatientView_Toolbars_Dock_Area_Top, out this._DPatientView_Toolbars_Dock_Area_Bottom);
+            this.ClientSize = new Size(1100, 760);
+            this.KeyPreview = true;
+            this.Text = "RPMS iCare - Patient Record";
+            this.hlpPrvPatientView.SetShowHelp(this, true);
+            if (iCareDocumentManager.DiCareMain != null && iCareDocumentManager.DiCareMain.IsMdiContainer)
+            {
+                this.MdiParent = iCareDocumentManager.DiCareMain;
+            }
+            this.Load += this.DPatientView_Load;
+            this.Load += this.DPatientView_LoadDefaultTab;
+            this.Resize += this.DPatientView_Resize;
+            this.ResizeBegin += this.DPatientView_ResizeBegin;
+            this.ResizeEnd += this.DPatientView_ResizeEnd;
+            this.KeyPress += this.DPatientView_KeyPress;
+            this.FormClosing += this.DPatientView_FormClosing;
+            this.HelpRequested += this.DPatientView_HelpRequested;
+            this.ResumeLayout(false);
+        }
+
+        #region Designer helpers
+        private static UltraGrid NewGrid(string strName)
+        {
+            UltraGrid ugd = new UltraGrid();
+            ugd.Name = strName;
+            ugd.Dock = DockStyle.Fill;
+            ugd.DisplayLayout.Override.AllowUpdate = DefaultableBoolean.False;
+            ugd.DisplayLayout.Override.AllowRowFiltering = DefaultableBoolean.True;
+            ugd.DisplayLayout.Override.HeaderClickAction = HeaderClickAction.SortMulti;
+            ugd.DisplayLayout.Override.CellClickAction = CellClickAction.RowSelect;
+            ugd.DisplayLayout.Override.SelectTypeRow = SelectType.Single;
+            return ugd;
+        }
+
+        private static ultraGridToolbar NewGridToolbar(string strName, UltraGrid ugd)
+        {
+            ultraGridToolbar ugdt = new ultraGridToolbar();
+            ugdt.Name = strName;
+            ugdt.ultraGridBinding = ugd;
+            ugdt.IsAutoPositioning = false;
+            ugdt.Dock = DockStyle.Right;
+            ugdt.Size = new Size(60, 26);
+            return ugdt;
+        }
+
+        private static ComboBox NewCombo(string strName)
+        {
+            ComboBox cbo = new ComboBox();
+            cbo.Name = strName;
+            cbo.DropDownStyle = ComboBoxStyle.DropDownList;
+            cbo.Dock = DockStyle.Left;
+            cbo.Width = 180;
+            return cbo;
+        }
+
+        private static CheckedListBox NewCheckedList(string strName)
+        {
+            CheckedListBox clst = new CheckedListBox();
+            clst.Name = strName;
+            clst.CheckOnClick = true;
+            clst.Width = 180;
+            return clst;
+        }
+
+        private RichTextBoxPrintCtrl.RichTextBoxPrintCtrl NewRichText(string strName)
+        {
+            RichTextBoxPrintCtrl.RichTextBoxPrintCtrl rtbp = new RichTextBoxPrintCtrl.RichTextBoxPrintCtrl();
+            rtbp.Name = strName;
+            rtbp.Dock = DockStyle.Fill;
+            rtbp.ReadOnly = true;
+            rtbp.Font = new Font(FontFamily.GenericMonospace, 9F);
+            rtbp.ContextMenuStrip = this.cmnuRichTextBox;
+            return rtbp;
+        }
+
+        private static iCareControlLibrary1.TabFormattedTextBox NewTabText(string strName)
+        {
+            iCareControlLibrary1.TabFormattedTextBox tft = new iCareControlLibrary1.TabFormattedTextBox();
+            tft.Name = strName;
+            tft.Dock = DockStyle.Fill;
+            tft.ReadOnly = true;
+            tft.TabStop = false;
+            return tft;
+        }
+
+        private static UltraLabel NewUltraLabel(string strName)
+        {
+            UltraLabel ulbl = new UltraLabel();
+            ulbl.Name = strName;
+            ulbl.Dock = DockStyle.Left;
+            ulbl.AutoSize = true;
+            return ulbl;
+        }
+
+        private static Label NewLabel(string strName, string strText, int x, int y, bool bData)
+        {
+            Label lbl = new Label();
+            lbl.Name = strName;
+            lbl.Text = strText;
+            lbl.Location = new Point(x, y);
+            lbl.AutoSize = true;
+            if (bData)
+            {
+                lbl.Font = new Font(lbl.Font, FontStyle.Bold);
+            }
+            return lbl;
+        }
+
+        private static UltraButton NewButton(string strName, string strText, int x, int y)
+        {
+            UltraButton ubtn = new UltraButton();
+            ubtn.Name = strName;
+            ubtn.Text = strText;
+            ubtn.Location = new Point(x, y);
+            ubtn.Size = new Size(80, 24);
+            return ubtn;
+        }
+
+        private static UltraStatusBar NewStatusBar(string strName)
+        {
+            UltraStatusBar usts = new UltraStatusBar();
+            usts.Name = strName;
+            usts.Dock = DockStyle.Bottom;
+            foreach (string strKey in new string[] { "Layout", "Spring", "Selected", "Visible", "Total" })
+            {
+                UltraStatusPanel panel = new UltraStatusPanel();
+                panel.Key = strKey;
+                panel.SizingMode = strKey == "Spring" ? PanelSizingMode.Spring : PanelSizingMode.Automatic;
+                panel.Text = string.Empty;
+                usts.Panels.AddRange(new UltraStatusPanel[] { panel });
+            }
+            return usts;
+        }
+
+        /// <summary>
+        /// A header row: the grid toolbar on the right, then the other controls in the order given
+        /// (the first one fills what is left).
+        /// </summary>
+        private static Panel Header(ultraGridToolbar ugdt, params Control[] ctls)
+        {
+            Panel pnl = new Panel();
+            pnl.Dock = DockStyle.Top;
+            pnl.Height = 28;
+            pnl.Controls.AddRange(ctls);
+            if (ugdt != null)
+            {
+                pnl.Controls.Add(ugdt);
+            }
+            return pnl;
+        }
+
+        /// <summary>
+        /// A panel holding a filling control and, docked around it, the edge controls given
+        /// (later ones outermost).
+        /// </summary>
+        private static Panel NewPanel(string strName, Control ctlFill, params Control[] ctlEdges)
+        {
+            Panel pnl = new Panel();
+            pnl.Name = strName;
+            pnl.Dock = DockStyle.Fill;
+            if (ctlFill != null)
+            {
+                pnl.Controls.Add(ctlFill);
+            }
+            pnl.Controls.AddRange(ctlEdges);
+            return pnl;
+        }
+
+        private static UltraTabPageControl NewPage(string strName, Control ctlFill, params Control[] ctlEdges)
+        {
+            UltraTabPageControl page = new UltraTabPageControl();
+            page.Name = strName;
+            if (ctlFill != null)
+            {
+                page.Controls.Add(ctlFill);
+            }
+            page.Controls.AddRange(ctlEdges);
+            return page;
+        }
+
+        private static UltraExpandableGroupBoxPanel NewExpPanel(string strName, Control ctlFill, Control ctlHeader)
+        {
+            UltraExpandableGroupBoxPanel pnl = new UltraExpandableGroupBoxPanel();
+            pnl.Name = strName;
+            pnl.Dock = DockStyle.Fill;
+            pnl.Controls.Add(ctlFill);
+            pnl.Controls.Add(ctlHeader);
+            return pnl;
+        }
+
+        private static UltraExpandableGroupBox NewExpGroup(string strName, string strText, UltraExpandableGroupBoxPanel pnl)
+        {
+            UltraExpandableGroupBox uegb = new UltraExpandableGroupBox();
+            uegb.Name = strName;
+            uegb.Text = strText;
+            uegb.Dock = DockStyle.Fill;
+            uegb.ExpandedSize = new Size(500, 250);
+            uegb.Controls.Add(pnl);
+            return uegb;
+        }
+
+        private static SplitContainer NewSplit(string strName, Orientation orientation, Control ctlPanel1, Control ctlPanel2)
+        {
+            SplitContainer spl = new SplitContainer();
+            spl.Name = strName;
+            spl.Dock = DockStyle.Fill;
+            spl.Orientation = orientation;
+            spl.Size = new Size(1000, 760);
+            spl.SplitterWidth = 5;
+            spl.Panel1MinSize = 25;
+            spl.Panel2MinSize = 25;
+            spl.SplitterDistance = orientation == Orientation.Vertical ? 500 : 380;
+            spl.Panel1.Controls.Add(ctlPanel1);
+            spl.Panel2.Controls.Add(ctlPanel2);
+            return spl;
+        }
+
+        private static UltraTabControl NewTabControl(string strName, out UltraTabSharedControlsPage shared)
+        {
+            UltraTabControl utc = new UltraTabControl();
+            utc.Name = strName;
+            utc.Dock = DockStyle.Fill;
+            shared = new UltraTabSharedControlsPage();
+            shared.Name = strName + "SharedControlsPage";
+            utc.SharedControlsPage = shared;
+            utc.Controls.Add(shared);
+            return utc;
+        }
+
+        private static void AddTab(UltraTabControl utc, UltraTabPageControl page, string strKey, string strText)
+        {
+            UltraTab tab = new UltraTab();
+            tab.Key = strKey;
+            tab.Text = strText;
+            tab.TabPage = page;
+            utc.Controls.Add(page);
+            utc.Tabs.AddRange(new UltraTab[] { tab });
+        }
+
+        private UltraToolbarsManager NewManager(ScrollableControl ctlContainer)
+        {
+            UltraToolbarsManager utbm = new UltraToolbarsManager(this.components);
+            utbm.DockWithinContainer = ctlContainer;
+            utbm.ImageListSmall = this.ilstPatientView;
+            utbm.LockToolbars = true;
+            utbm.ShowQuickCustomizeButton = false;
+            return utbm;
+        }
+
+        /// <summary>
+        /// Adds the manager's four dock areas to its container, after the container's own
+        /// controls, so they take the edges.
+        /// </summary>
+        private static void DockAreas(Control ctlContainer, UltraToolbarsManager utbm, out UltraToolbarsDockArea left,
+            out UltraToolbarsDockArea right, out UltraToolbarsDockArea top, out UltraToolbarsDockArea bottom)
+        {
+            string strPrefix = "_" + ctlContainer.Name + "_Toolbars_Dock_Area_";
+            left = NewDockArea(strPrefix + "Left", utbm, DockedPosition.Left, DockStyle.Left);
+            right = NewDockArea(strPrefix + "Right", utbm, DockedPosition.Right, DockStyle.Right);
+            bottom = NewDockArea(strPrefix + "Bottom", utbm, DockedPosition.Bottom, DockStyle.Bottom);
+            top = NewDockArea(strPrefix + "Top", utbm, DockedPosition.Top, DockStyle.Top);
+            ctlContainer.Controls.AddRange(new Control[] { left, right, bottom, top });
+        }
+
+        private static UltraToolbarsDockArea NewDockArea(string strName, UltraToolbarsManager utbm, DockedPosition position, DockStyle dock)
+        {
+            UltraToolbarsDockArea area = new UltraToolbarsDockArea();
+            area.Name = strName;
+            area.DockedPosition = position;
+            area.ToolbarsManager = utbm;
+            area.Dock = dock;
+            area.Size = new Size(0, 0);
+            return area;
+        }
+
+        private static ButtonTool NewButtonTool(string strKey, string strCaption)
+        {
+            ButtonTool tool = new ButtonTool(strKey);
+            tool.SharedProps.Caption = strCaption;
+            return tool;
+        }
+
+        private static PopupMenuTool NewPopupTool(string strKey, string strCaption)
+        {
+            PopupMenuTool tool = new PopupMenuTool(strKey);
+            tool.SharedProps.Caption = strCaption;
+            return tool;
+        }
+
+        private static LabelTool NewLabelTool(string strKey, string strCaption)
+        {
+            LabelTool tool = new LabelTool(strKey);
+            tool.SharedProps.Caption = strCaption;
+            return tool;
+        }
+
+        /// <summary>
+        /// Adds a button tool per key to the manager and shows them all on one toolbar.
+        /// </summary>
+        private static void AddButtons(UltraToolbarsManager utbm, string strToolbar, params string[] strKeys)
+        {
+            foreach (string strKey in strKeys)
+            {
+                utbm.Tools.Add(NewButtonTool(strKey, strKey));
+            }
+            AddToolbar(utbm, strToolbar, strKeys);
+        }
+
+        private static void AddToolbar(UltraToolbarsManager utbm, string strToolbar, params string[] strKeys)
+        {
+            UltraToolbar utb = new UltraToolbar(strToolbar);
+            utb.Text = strToolbar;
+            utb.DockedColumn = 0;
+            utb.DockedRow = 0;
+            utbm.Toolbars.AddRange(new UltraToolbar[] { utb });
+            AddToolKeys(utb.Tools, strKeys);
+        }
+
+        private static void AddToolKeys(ToolsCollectionBase tools, params string[] strKeys)
+        {
+            foreach (string strKey in strKeys)
+            {
+                tools.AddTool(strKey);
+            }
+        }
+
+        private static void AddPopupKeys(UltraToolbarsManager utbm, string strPopup, params string[] strKeys)
+        {
+            AddToolKeys(((PopupMenuTool)utbm.Tools[strPopup]).Tools, strKeys);
+        }
+        #endregion
+    }
+}

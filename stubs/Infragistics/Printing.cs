@@ -1,0 +1,249 @@
+// Stand-in for Infragistics.Win.Printing (print document with header/footer, preview dialog) and the grid's print document.
+using System;
+using System.ComponentModel;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+using Infragistics.Win;
+using Infragistics.Win.Printing;
+
+namespace Infragistics.Win.Printing
+{
+    public enum ZoomMode { Standard, PageWidth, MarginsWidth, WholePage, AutoFlow }
+
+    public class PageSection
+    {
+        private readonly Appearance appearance = new Appearance();
+        public Appearance Appearance { get { return appearance; } }
+        public string TextLeft { get; set; }
+        public string TextCenter { get; set; }
+        public string TextRight { get; set; }
+        public int Height { get; set; }
+        public object Tag { get; set; }
+    }
+
+    public class PageHeaderSection : PageSection { }
+    public class PageFooterSection : PageSection { }
+    public class PageBodySection : PageSection { }
+
+    public class PagePrintingEventArgs : EventArgs
+    {
+        public PagePrintingEventArgs(UltraPrintDocument document, PrintPageEventArgs page)
+        {
+            Document = document;
+            Graphics = page.Graphics;
+            PageSettings = page.PageSettings;
+            RectInsideMargins = page.MarginBounds;
+            RectInsideBorders = page.MarginBounds;
+        }
+
+        public UltraPrintDocument Document { get; private set; }
+        public Graphics Graphics { get; private set; }
+        public PageSettings PageSettings { get; private set; }
+        public Rectangle RectInsideMargins { get; private set; }
+        public Rectangle RectInsideBorders { get; private set; }
+    }
+
+    public class HeaderFooterPrintingEventArgs : EventArgs
+    {
+        public HeaderFooterPrintingEventArgs(PageSection section) { Section = section; }
+        public PageSection Section { get; private set; }
+    }
+
+    public class PrintingEventArgs : CancelEventArgs { }
+
+    public delegate void PagePrintingEventHandler(object sender, PagePrintingEventArgs e);
+    public delegate void HeaderFooterPrintingEventHandler(object sender, HeaderFooterPrintingEventArgs e);
+    public delegate void PrintingEventHandler(object sender, PrintingEventArgs e);
+
+    // A PrintDocument that prints a header, the body (PrintPage handlers) and a footer on every page.
+    public class UltraPrintDocument : PrintDocument
+    {
+        private readonly PageHeaderSection header = new PageHeaderSection();
+        private readonly PageFooterSection footer = new PageFooterSection();
+        private readonly PageBodySection body = new PageBodySection();
+
+        public UltraPrintDocument() { }
+        public UltraPrintDocument(IContainer container) { container.Add(this); }
+
+        public event PagePrintingEventHandler PagePrinting;
+        public event HeaderFooterPrintingEventHandler PageHeaderPrinting;
+        public event HeaderFooterPrintingEventHandler PageFooterPrinting;
+
+        public PageHeaderSection Header { get { return header; } }
+        public PageFooterSection Footer { get { return footer; } }
+        public PageBodySection PageBody { get { return body; } }
+
+        protected override void OnPrintPage(PrintPageEventArgs e)
+        {
+            if (PagePrinting != null) PagePrinting(this, new PagePrintingEventArgs(this, e));
+            if (PageHeaderPrinting != null) PageHeaderPrinting(this, new HeaderFooterPrintingEventArgs(header));
+            DrawSection(e.Graphics, header, new Rectangle(e.MarginBounds.Left, e.PageBounds.Top + 10, e.MarginBounds.Width, e.MarginBounds.Top - e.PageBounds.Top - 10), StringAlignment.Far);
+            PrintBody(e);
+            if (PageFooterPrinting != null) PageFooterPrinting(this, new HeaderFooterPrintingEventArgs(footer));
+            DrawSection(e.Graphics, footer, new Rectangle(e.MarginBounds.Left, e.MarginBounds.Bottom, e.MarginBounds.Width, e.PageBounds.Bottom - e.MarginBounds.Bottom - 10), StringAlignment.Near);
+        }
+
+        protected virtual void PrintBody(PrintPageEventArgs e)
+        {
+            base.OnPrintPage(e);
+        }
+
+        internal static Font FontOf(Appearance appearance, Font fallback)
+        {
+            FontData data = appearance.FontData;
+            FontStyle style = (data.Bold == DefaultableBoolean.True ? FontStyle.Bold : 0) | (data.Italic == DefaultableBoolean.True ? FontStyle.Italic : 0) | (data.Underline == DefaultableBoolean.True ? FontStyle.Underline : 0);
+            return new Font(data.Name ?? fallback.FontFamily.Name, data.SizeInPoints > 0 ? data.SizeInPoints : fallback.SizeInPoints, style);
+        }
+
+        private static void DrawSection(Graphics g, PageSection section, Rectangle area, StringAlignment vertical)
+        {
+            if (area.Height <= 0) return;
+            using (Font font = FontOf(section.Appearance, Control.DefaultFont))
+            {
+                string[] texts = { section.TextLeft, section.TextCenter, section.TextRight };
+                StringAlignment[] aligns = { StringAlignment.Near, StringAlignment.Center, StringAlignment.Far };
+                for (int i = 0; i < 3; i++)
+                {
+                    if (string.IsNullOrEmpty(texts[i])) continue;
+                    using (StringFormat format = new StringFormat { Alignment = aligns[i], LineAlignment = vertical })
+                    {
+                        g.DrawString(texts[i], font, Brushes.Black, area, format);
+                    }
+                }
+            }
+        }
+    }
+
+    public class PreviewSettings
+    {
+        public ZoomMode ZoomMode { get; set; }
+        public double Zoom { get; set; }
+    }
+
+    // A preview window over a PrintPreviewControl, with Print (raising Printing first) and Close buttons.
+    public class UltraPrintPreviewDialog : Form
+    {
+        private readonly PrintPreviewControl preview = new PrintPreviewControl();
+        private readonly PreviewSettings settings = new PreviewSettings();
+
+        public UltraPrintPreviewDialog()
+        {
+            Text = "Print Preview";
+            Size = new Size(800, 600);
+            StartPosition = FormStartPosition.CenterParent;
+            preview.Dock = DockStyle.Fill;
+            ToolStrip strip = new ToolStrip();
+            strip.Items.Add("Print", null, (s, e) => PrintDocument());
+            strip.Items.Add("Close", null, (s, e) => Close());
+            Controls.Add(preview);
+            Controls.Add(strip);
+        }
+
+        public UltraPrintPreviewDialog(IContainer container) : this()
+        {
+            container.Add(this);
+        }
+
+        public event PrintingEventHandler Printing;
+
+        public PreviewSettings PreviewSettings { get { return settings; } }
+
+        public PrintDocument Document
+        {
+            get { return preview.Document; }
+            set { preview.Document = value; }
+        }
+
+        public override void Refresh()
+        {
+            base.Refresh();
+            preview.InvalidatePreview();
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            preview.AutoZoom = settings.ZoomMode != ZoomMode.Standard || settings.Zoom <= 0;
+            if (!preview.AutoZoom) preview.Zoom = settings.Zoom;
+        }
+
+        private void PrintDocument()
+        {
+            PrintingEventArgs e = new PrintingEventArgs();
+            if (Printing != null) Printing(this, e);
+            if (!e.Cancel && Document != null) Document.Print();
+        }
+    }
+}
+
+namespace Infragistics.Win.UltraWinPrintPreviewDialog
+{
+    internal static class StandIn { }
+}
+
+namespace Infragistics.Win.UltraWinGrid
+{
+    // Prints a grid's visible columns and rows as text, page by page.
+    public class UltraGridPrintDocument : UltraPrintDocument
+    {
+        private int nextRow;
+        private List<UltraGridColumn> columns;
+        private List<UltraGridRow> rows;
+
+        public UltraGridPrintDocument() { }
+        public UltraGridPrintDocument(IContainer container) : base(container) { }
+
+        public UltraGrid Grid { get; set; }
+        public int FitWidthToPages { get; set; }
+        public ColumnClipMode ColumnClipMode { get; set; }
+
+        protected override void OnBeginPrint(PrintEventArgs e)
+        {
+            base.OnBeginPrint(e);
+            nextRow = 0;
+            if (Grid == null) return;
+            Grid.RaiseInitializePrint(this);
+            columns = Grid.VisibleColumns;
+            rows = Grid.VisibleRows;
+        }
+
+        protected override void PrintBody(PrintPageEventArgs e)
+        {
+            base.PrintBody(e);
+            if (Grid == null || columns == null || columns.Count == 0) return;
+            Rectangle area = e.MarginBounds;
+            int total = 0;
+            foreach (UltraGridColumn column in columns) total += Math.Max(column.Width, 1);
+            float scale = FitWidthToPages > 0 || total > area.Width ? (float)area.Width / total : 1f;
+            using (Font font = new Font(Grid.Font.FontFamily, Math.Max(6f, Grid.Font.SizeInPoints * Math.Min(1f, scale + 0.2f))))
+            using (Font bold = new Font(font, FontStyle.Bold))
+            using (StringFormat format = new StringFormat(StringFormatFlags.NoWrap) { Trimming = StringTrimming.EllipsisCharacter })
+            {
+                float lineHeight = font.GetHeight(e.Graphics) + 2;
+                float y = area.Top;
+                DrawLine(e.Graphics, bold, format, area.Left, y, scale, lineHeight, c => c.Header.Caption);
+                y += lineHeight;
+                e.Graphics.DrawLine(Pens.Black, area.Left, y - 1, area.Right, y - 1);
+                while (nextRow < rows.Count && y + lineHeight <= area.Bottom)
+                {
+                    UltraGridRow row = rows[nextRow++];
+                    DrawLine(e.Graphics, font, format, area.Left, y, scale, lineHeight, c => row.Cells[c].Text);
+                    y += lineHeight;
+                }
+            }
+            e.HasMorePages = nextRow < rows.Count;
+        }
+
+        private void DrawLine(Graphics g, Font font, StringFormat format, float x, float y, float scale, float height, Func<UltraGridColumn, string> text)
+        {
+            foreach (UltraGridColumn column in columns)
+            {
+                float width = Math.Max(column.Width, 1) * scale;
+                g.DrawString(text(column), font, Brushes.Black, new RectangleF(x, y, width - 2, height), format);
+                x += width;
+            }
+        }
+    }
+}

@@ -1,0 +1,38 @@
+// Stand-in for the outside RichTextBoxPrintCtrl control: a RichTextBox that prints its plain text page by page.
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+
+namespace RichTextBoxPrintCtrl
+{
+    public class RichTextBoxPrintCtrl : RichTextBox
+    {
+        /// <summary>
+        /// Lays out the text from charFrom up to charTo in the page's margin bounds, draws it
+        /// unless measureOnly, and returns the index of the first character that did not fit
+        /// (charTo when all of it did).
+        /// </summary>
+        public int Print(int charFrom, int charTo, PrintPageEventArgs e, bool measureOnly)
+        {
+            string text = this.Text;
+            charTo = Math.Min(charTo, text.Length);
+            if (charFrom >= charTo) return charTo;
+
+            string part = text.Substring(charFrom, charTo - charFrom);
+            RectangleF bounds = e.MarginBounds;
+            using (StringFormat format = new StringFormat(StringFormatFlags.LineLimit))
+            {
+                int charsFitted;
+                int linesFilled;
+                e.Graphics.MeasureString(part, this.Font, bounds.Size, format, out charsFitted, out linesFilled);
+                if (!measureOnly)
+                {
+                    e.Graphics.DrawString(part.Substring(0, charsFitted), this.Font, Brushes.Black, bounds, format);
+                }
+                // A page that fits nothing still moves on by one character, so printing ends.
+                return charFrom + Math.Max(charsFitted, 1);
+            }
+        }
+    }
+}
