@@ -590,7 +590,7 @@ namespace GalvoZa.iCare
         /// Edits the patient's demographic fields in the generic edit form; true unless the user
         /// cancelled, so the caller reloads the header.
         /// </summary>
-        private bool EditDemographicInfo()
+        public bool EditDemographicInfo()
         {
             if (!iCareUtilities.CurrentUserHasEditorKey() && !iCareUtilities.CurrentUserHasPackageManagerKey())
             {

@@ -26,6 +26,8 @@ namespace GalvoZa.iCare
 
     public partial class LabelLookup : UserControl
     {
+        public delegate string delTokenParseMethod(string strSource);
+
         private LabelLookupValueEditedEventHandler d;
         private LabelLookupKeyValueChangedEventHandler f;
         private string m_strKeyValue;

@@ -420,6 +420,8 @@ namespace Infragistics.Win.UltraWinGrid
         public void PerformAutoResize(PerformAutoSizeType type) { PerformAutoResize(type, true); }
         public void PerformAutoResize() { PerformAutoResize(PerformAutoSizeType.AllRows, true); }
 
+        internal void SetWidth(int value) { width = value; }
+
         internal void Changed(bool order)
         {
             if (Band != null) Band.Changed(order);

@@ -224,9 +224,9 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 TextBoxTool root = (TextBoxTool)RootOrSelf;
                 root.text = value ?? "";
-                foreach (ToolStripTextBox box in root.SharedProps.Items.OfType<ToolStripTextBox>())
+                foreach (ToolStripControlHost box in root.SharedProps.Items.OfType<ToolStripControlHost>())
                 {
-                    if (box.Text != root.text) box.Text = root.text;
+                    if (box.Control.Text != root.text) box.Control.Text = root.text;
                 }
             }
         }
@@ -793,6 +793,11 @@ namespace Infragistics.Win.UltraWinToolbars
             foreach (ToolStrip old in area.Controls.OfType<ToolStrip>().ToList())
             {
                 area.Controls.Remove(old);
+                foreach (FixedWidthHost host in old.Items.OfType<FixedWidthHost>().ToList())
+                {
+                    old.Items.Remove(host);
+                    if (host.OwnsControl) host.Dispose();
+                }
                 old.Items.Clear();
                 old.Dispose();
             }
@@ -852,20 +857,18 @@ namespace Infragistics.Win.UltraWinToolbars
             else if (tool is TextBoxTool)
             {
                 TextBoxTool tb = (TextBoxTool)tool;
-                ToolStripTextBox box = new ToolStripTextBox();
+                TextBox box = new TextBox();
                 box.Text = tb.Text;
-                int width = tool.InstanceProps.Width > 0 ? tool.InstanceProps.Width : tool.SharedProps.Width;
-                if (width > 0) box.Width = width;
                 box.TextChanged += (s, e) => tb.Text = box.Text;
-                box.GotFocus += (s, e) => ((TextBoxTool)tb.RootOrSelf).Editing = true;
-                box.LostFocus += (s, e) => ((TextBoxTool)tb.RootOrSelf).Editing = false;
+                box.Enter += (s, e) => ((TextBoxTool)tb.RootOrSelf).Editing = true;
+                box.Leave += (s, e) => ((TextBoxTool)tb.RootOrSelf).Editing = false;
                 box.KeyPress += (s, e) =>
                 {
                     ToolKeyPressEventArgs args = new ToolKeyPressEventArgs(tb, e.KeyChar);
                     if (ToolKeyPress != null) ToolKeyPress(this, args);
                     e.Handled = args.Handled;
                 };
-                item = box;
+                item = new FixedWidthHost(box, ToolWidth(tool, 100), true);
             }
             else if (tool is ComboBoxTool)
             {
@@ -878,6 +881,8 @@ namespace Infragistics.Win.UltraWinToolbars
                         combo.Items.Add(vli.DisplayText);
                     }
                 }
+                combo.AutoSize = false;
+                combo.Width = ToolWidth(tool, 120);
                 combo.Text = cb.Text;
                 combo.SelectedIndexChanged += (s, e) =>
                 {
@@ -893,7 +898,14 @@ namespace Infragistics.Win.UltraWinToolbars
             else if (tool is ControlContainerTool)
             {
                 Control control = FindControl((ControlContainerTool)tool);
-                item = control != null ? (ToolStripItem)new ToolStripControlHost(control) : new ToolStripLabel();
+                if (control != null)
+                {
+                    item = new FixedWidthHost(control, ToolWidth(tool, control.Width), false);
+                }
+                else
+                {
+                    item = new ToolStripLabel();
+                }
             }
             else
             {
@@ -910,6 +922,12 @@ namespace Infragistics.Win.UltraWinToolbars
             tool.SharedProps.Items.Add(item);
             ApplyProps(item);
             return item;
+        }
+
+        private static int ToolWidth(ToolBase tool, int fallback)
+        {
+            int width = tool.InstanceProps.Width > 0 ? tool.InstanceProps.Width : tool.SharedProps.Width;
+            return width > 0 ? width : fallback;
         }
 
         private bool AllowAllUp(StateButtonTool state)
@@ -1017,6 +1035,31 @@ namespace Infragistics.Win.UltraWinToolbars
             }
             if (container != null) container.HandleCreated -= Container_HandleCreated;
             base.Dispose(disposing);
+        }
+
+        // Hosts a control at the tool's width (a hosted TextBox would otherwise ask for almost none).
+        // It disposes only a control it made, and never from the finalizer; a container tool's control stays with its form.
+        private sealed class FixedWidthHost : ToolStripControlHost
+        {
+            private readonly int width;
+
+            public FixedWidthHost(Control control, int width, bool ownsControl) : base(control)
+            {
+                this.width = width;
+                OwnsControl = ownsControl;
+            }
+
+            public bool OwnsControl { get; private set; }
+
+            protected override void Dispose(bool disposing)
+            {
+                if (disposing && OwnsControl) base.Dispose(true);
+            }
+
+            public override Size GetPreferredSize(Size constrainingSize)
+            {
+                return new Size(width, base.GetPreferredSize(constrainingSize).Height);
+            }
         }
 
         private sealed class ShortcutFilter : IMessageFilter

@@ -1,0 +1,133 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using GalvoZa.BMXNet;
+using Xunit;
+
+namespace GalvoZa.iCare.Tests
+{
+    /// <summary>
+    /// Starts the stand-in server on a free loopback port, then the program itself through
+    /// iCareDocumentManager.Main on its own UI thread, and signs on as the shipped manager user.
+    /// Tests then act on the running program through its own windows.
+    /// </summary>
+    public sealed class ProgramFixture : IDisposable
+    {
+        public Process Server;
+        public int Port;
+        private Thread m_uiThread;
+
+        public ProgramFixture()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            Server = StartServer(dir, out Port);
+            File.WriteAllLines(Path.Combine(dir, "BMXNet.settings"), new[] { "Address=127.0.0.1", "Port=" + Port, "NameSpace=" });
+            m_uiThread = new Thread(() => typeof(iCareDocumentManager).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null));
+            m_uiThread.SetApartmentState(ApartmentState.STA);
+            m_uiThread.IsBackground = true;
+            m_uiThread.Start();
+            DLoginInfo login = WaitForForm<DLoginInfo>(120);
+            OnUi(login, () => { login.AccessCode = "mary"; login.VerifyCode = "mary123"; login.DialogResult = DialogResult.OK; });
+            WaitUntil(() => MainWindow.IsHandleCreated && OnUi(MainWindow, () => MainWindow.Visible), 120);
+        }
+
+        public static DiCareMain MainWindow
+        {
+            get { return iCareDocumentManager.DiCareMain; }
+        }
+
+        public static Process StartServer(string dir, out int port)
+        {
+            Process p = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(dir, "RpmsServer.exe") + "\" 0")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                WorkingDirectory = dir
+            });
+            string line = p.StandardOutput.ReadLine() ?? "";
+            port = int.Parse(line.Substring(line.LastIndexOf(' ') + 1));
+            return p;
+        }
+
+        /// <summary>Runs f on the thread of control c and returns its result.</summary>
+        public static T OnUi<T>(Control c, Func<T> f)
+        {
+            return (T)c.Invoke(f);
+        }
+
+        public static void OnUi(Control c, Action a)
+        {
+            c.Invoke(a);
+        }
+
+        public static T WaitForForm<T>(int seconds, Func<T, bool> match = null) where T : Form
+        {
+            T found = null;
+            WaitUntil(() => (found = OpenForms().OfType<T>().FirstOrDefault(f => match == null || match(f))) != null, seconds);
+            return found;
+        }
+
+        public static Form[] OpenForms()
+        {
+            try
+            {
+                return Application.OpenForms.Cast<Form>().ToArray();
+            }
+            catch (InvalidOperationException)
+            {
+                return new Form[0];
+            }
+        }
+
+        /// <summary>Waits for a message box (any form of Mono's message box class) and presses the button whose caption is given.</summary>
+        public static string AnswerMessageBox(string button, int seconds = 30)
+        {
+            Form box = WaitForForm<Form>(seconds, f => f.GetType().Name == "MessageBoxForm");
+            return OnUi(box, () =>
+            {
+                string text = string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text));
+                foreach (Button b in box.Controls.OfType<Button>())
+                {
+                    if (b.Text.Replace("&", "") == button)
+                    {
+                        b.PerformClick();
+                    }
+                }
+                return text;
+            });
+        }
+
+        public static void WaitUntil(Func<bool> condition, int seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                {
+                    throw new TimeoutException("Timed out; open forms: " + string.Join(", ", OpenForms().Select(f => f.GetType().Name + " '" + f.Text + "'")));
+                }
+                Thread.Sleep(100);
+            }
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                Server.Kill();
+            }
+            catch (InvalidOperationException)
+            {
+            }
+        }
+    }
+
+    [CollectionDefinition("Program")]
+    public class ProgramCollection : ICollectionFixture<ProgramFixture>
+    {
+    }
+}
