@@ -407,7 +407,7 @@ namespace GalvoZa.iCare
             ugdt.ultraGridBinding = ugd;
             ugdt.IsAutoPositioning = false;
             ugdt.Dock = DockStyle.Right;
-            ugdt.Size = new Size(60, 26);
+            ugdt.Size = new Size(100, 26);
             return ugdt;
         }
 
@@ -537,7 +537,7 @@ namespace GalvoZa.iCare
             System.Windows.Forms.Panel pnlHeader = new System.Windows.Forms.Panel();
             pnlHeader.Name = page.Name + "_Header";
             pnlHeader.Dock = DockStyle.Top;
-            pnlHeader.Height = 30;
+            pnlHeader.Height = 40;
             foreach (System.Windows.Forms.Control ctl in ctlHeader)
             {
                 pnlHeader.Controls.Add(ctl);
@@ -560,6 +560,7 @@ namespace GalvoZa.iCare
             panel.Key = strKey;
             panel.SizingMode = mode;
             panel.Text = string.Empty;
+            if (strKey == "Cancel") panel.Style = PanelStyle.Button;
             return panel;
         }
         #endregion

@@ -66,16 +66,17 @@ namespace GalvoZa.iCare
             UpdateTitle();
             m_DocManager.AddDiCareMaintoOpenList();
 
-            AddFixedTab(new mdiPanelList(), "PanelList");
-            AddFixedTab(new mdiAlerts(), "Flags");
-            AddFixedTab(new mdiCommunityAlerts(), "CommunityAlerts");
+            AddFixedTab(new mdiPanelList(), "PanelList", "Panel List");
+            AddFixedTab(new mdiAlerts(), "Flags", "Flags");
+            AddFixedTab(new mdiCommunityAlerts(), "CommunityAlerts", "Community Alerts");
 
             LoadMRUPanelList();
             RefreshView(true, true, false, false);
         }
 
-        private void AddFixedTab(Form frm, string strKey)
+        private void AddFixedTab(Form frm, string strKey, string strCaption)
         {
+            frm.Text = strCaption;
             frm.MdiParent = this;
             frm.FormClosing += new FormClosingEventHandler(this.FixedTab_FormClosing);
             frm.Show();
@@ -384,11 +385,16 @@ namespace GalvoZa.iCare
                     "RPMS iCare", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
+            DPanelView view = null;
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
                 args.Panel.PatientList = args.Patients;
-                DPanelView view = new DPanelView(m_DocManager, args.Panel, false);
+                view = new DPanelView(m_DocManager, args.Panel, false);
+                if (args.ReadOnly)
+                {
+                    view.ShareAccessLevel = "R";
+                }
                 view.InitializeForm();
                 if (args.ReadOnly)
                 {
@@ -396,6 +402,22 @@ namespace GalvoZa.iCare
                 }
                 view.Show();
                 view.Activate();
+            }
+            catch (Exception ex)
+            {
+                // A view that failed to build is taken out of the window lists again; the lock
+                // goes with it unless the panel was opened read-only.
+                if (view != null)
+                {
+                    m_DocManager.UnregisterDPanelView(args.Panel.PanelID);
+                    view.Dispose();
+                }
+                else if (!args.ReadOnly)
+                {
+                    m_DocManager.UnLockPanel(args.Panel.Owner.ToString(), args.Panel.PanelIEN.ToString());
+                }
+                MessageBox.Show(this, "Panel \"" + args.Panel.PanelName + "\" could not be opened.\n\n" + ex.Message,
+                    "RPMS iCare", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {

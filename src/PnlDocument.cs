@@ -487,6 +487,7 @@ namespace GalvoZa.iCare
 		private void LoadLayouts()
 		{
 			this.Layouts.Load();			
+			this.LoadMeasuresLayout();
 		}
 
 		private void LoadLayout()

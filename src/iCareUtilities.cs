@@ -505,11 +505,8 @@ namespace GalvoZa.iCare
 
         private static void SetPanelText(UltraStatusBar statusBar, string strKey, string strText)
         {
-            if (statusBar == null)
-                return;
-            UltraStatusPanel panel = statusBar.Panels[strKey];
-            if (panel != null)
-                panel.Text = strText;
+            if (statusBar != null && statusBar.Panels.Exists(strKey))
+                statusBar.Panels[strKey].Text = strText;
         }
 
         /// <summary>
@@ -872,9 +869,14 @@ namespace GalvoZa.iCare
             return null;
         }
 
+        /// <summary>
+        /// Caption of a column code: DISPLAY_NAME in the ...ColumnNames tables, DISPLAY_COLUMN in
+        /// tables shaped like field definitions.
+        /// </summary>
         private static string CodeName(string strTable, string strCode)
         {
-            return RowToValStr(FindRow(RPMSGetGlobalTable(strTable), "CODE", strCode), "DISPLAY_COLUMN");
+            DataTable dt = RPMSGetGlobalTable(strTable);
+            return RowToValStr(FindRow(dt, "CODE", strCode), dt.Columns.Contains("DISPLAY_NAME") ? "DISPLAY_NAME" : "DISPLAY_COLUMN");
         }
 
         private static int CodeSize(string strTable, string strCode)
@@ -968,23 +970,26 @@ namespace GalvoZa.iCare
             return RowToValStr(PCCRow(strPCCType, strColumn), "DISPLAY_COLUMN");
         }
 
+        /// <summary>
+        /// Width of a PCC column: its SIZE, 100 when none is defined.
+        /// </summary>
         public static int PCCColumnSize(string strPCCType, string strColumn)
         {
-            return RowToValInt(PCCRow(strPCCType, strColumn), "SIZE");
+            int iSize = RowToValInt(PCCRow(strPCCType, strColumn), "SIZE");
+            return iSize > 0 ? iSize : 100;
         }
 
         /// <summary>
-        /// Rows of the PCC type with a SORT_ORDER, in that order.
+        /// Rows of the PCC type that carry a SORT_DIRECTION, in definition order.
         /// </summary>
         private static List<DataRow> PCCSortRows(string strPCCType)
         {
             List<DataRow> lstRows = new List<DataRow>();
             foreach (DataRow dr in RPMSGetGlobalTable("PCCColumnNames").Rows)
             {
-                if (RowToValStr(dr, "VFILE_NAME") == strPCCType && RowToValInt(dr, "SORT_ORDER") > 0)
+                if (RowToValStr(dr, "VFILE_NAME") == strPCCType && RowToValStr(dr, "SORT_DIRECTION").Length > 0)
                     lstRows.Add(dr);
             }
-            lstRows.Sort((a, b) => RowToValInt(a, "SORT_ORDER").CompareTo(RowToValInt(b, "SORT_ORDER")));
             return lstRows;
         }
 

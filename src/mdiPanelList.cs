@@ -160,6 +160,10 @@ namespace GalvoZa.iCare
             {
                 if (band.Columns.Exists(strCol)) band.Columns[strCol].Hidden = true;
             }
+            if (band.Columns.Exists("PANEL_NAME"))
+            {
+                band.Columns["PANEL_NAME"].Header.VisiblePosition = 0;
+            }
             string[,] captions = { { "PANEL_NAME", "Panel Name" }, { "PANEL_DESCRIPTION", "Description" }, { "OWNER_NAME", "Owner" },
                 { "SOURCE_TYPE", "Type" }, { "SHARE_ACCESS", "Access" }, { "TOTAL_PATIENTS", "Patients" },
                 { "DT_LAST_POPULATED", "Last Populated" }, { "FLAGS", "Flags" }, { "AUTO_STATUS", "Status" } };

@@ -990,7 +990,11 @@ namespace Infragistics.Win.UltraWinToolbars
             SharedProps sp = tool.SharedProps;
             if (!(item is ToolStripControlHost)) item.Text = sp.Caption;
             item.Enabled = sp.Enabled;
-            item.Available = sp.Visible;
+            if (item.Available != sp.Visible)
+            {
+                item.Available = sp.Visible;
+                if (item.Owner != null) item.Owner.PerformLayout();
+            }
             item.ToolTipText = sp.ToolTipText;
             ToolStripMenuItem mi = item as ToolStripMenuItem;
             if (mi != null && sp.Shortcut != Shortcut.None) mi.ShortcutKeyDisplayString = TypeDescriptor.GetConverter(typeof(Keys)).ConvertToString((Keys)sp.Shortcut);
