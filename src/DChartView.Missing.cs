@@ -12,8 +12,8 @@ namespace GalvoZa.iCare
         /// <summary>
         /// Rebuilds the working table from FormDataTable for the measurement now chosen and binds
         /// it to the grid. Column 0 is the date, column 1 the value as shown; blood pressures also
-        /// get their two numbers in columns 2 and 3. The time window is applied by
-        /// RefreshUltraChart on the working table's view, so grid and chart show the same rows.
+        /// get their two numbers in columns 2 and 3. The chart is then redrawn; it applies the time
+        /// window to the working table's view, so grid and chart show the same rows.
         /// </summary>
         private void RefreshView()
         {
@@ -92,6 +92,7 @@ namespace GalvoZa.iCare
                     SetColumnHeaders();
                 }
                 iCareUtilities.SetUGDisplayFormats(ugdGeneric);
+                RefreshUltraChart();
             }
             finally
             {

@@ -259,7 +259,7 @@ namespace GalvoZa.iCare
             dt.AcceptChanges();
             if (m_dsUserPrefs.Tables.IndexOf("tmp_UserCommAlertPrefs") != -1) m_dsUserPrefs.Tables.Remove("tmp_UserCommAlertPrefs");
             m_dsUserPrefs.Tables.Add(dt);
-            ugdCommAlerts.DataSource = dt.DefaultView;
+            ugdCommAlerts.DataSource = dt;
             IsCommAlertsDirty = false;
             WasCommAlertsSaved = false;
         }

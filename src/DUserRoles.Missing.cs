@@ -36,6 +36,10 @@ namespace GalvoZa.iCare
                 utbm.Tools.Add(btnHelp);
                 utbm.Toolbars[0].Tools.AddTool("Help");
             }
+
+            // Key changes made outside the cell editor (BeforePerformAction switches this event
+            // off while it toggles cells itself) still keep manager and editor keys in step.
+            multipleItemEditor1.UltraGrid.AfterCellUpdate += new Infragistics.Win.UltraWinGrid.CellEventHandler(UltraGrid_AfterCellUpdate);
         }
     }
 }

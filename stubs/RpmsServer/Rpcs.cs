@@ -17,6 +17,10 @@ namespace GalvoZa.RpmsServer
         public static DataTable Run(Session s, string rpc)
         {
             string[] pieces = rpc.Split('^');
+            for (int i = 1; i < pieces.Length; i++)
+            {
+                if (pieces[i].Length > 2 && pieces[i][0] == '{' && pieces[i].IndexOf('}') == pieces[i].Length - 1) pieces[i] = "";
+            }
             string name = pieces[0];
             if (name.StartsWith("FENRAZO ") && name != "FENRAZO ADD NEW VFILE ENTRY") name = "BQI " + name.Substring(8);
             lock (s.Server.Sync)
@@ -92,6 +96,7 @@ namespace GalvoZa.RpmsServer
                     case "BQI UPDATE FLAGS": return UpdateFlags();
                     case "BQI GET FLAG IND BY DFN": return FlagIndByDfn();
                     case "BQI GET USER ROLES": return UserRoles();
+                    case "BQI GET USER PREFS": return UserPrefs();
                     case "BQI UPDATE USER ROLES": return UpdateUserRoles();
                     case "BQI UPDATE DX CAT": return UpdateDxCat();
                     case "BQI DX TAG VALIDATION": return DxTagValidation();
@@ -101,8 +106,9 @@ namespace GalvoZa.RpmsServer
                     case "BQI GET TAXONOMY ITEMS": return TaxonomyItems();
                     case "BQI ADD TAXONOMY ITEM": return AddTaxonomyItem();
                     case "BQI DELETE TAXONOMY ITEM": return DeleteTaxonomyItem();
-                    case "BQI GET TABLE":
-                    case "BQI GET VFILE TABLE": return GlobalTable(P(1));
+                    case "BQI GET TABLE": return GlobalTable(P(1));
+                    case "BQI GET VFILE TABLE": return Db.Tables["@" + P(1)] == null ? TableLookup(P(1), "") : GlobalTable(P(1));
+                    case "BQI GET FAM HIST DISPLAY": return FamilyHistoryDisplay();
                     case "BQI VFILE TABLE LOOKUP": return TableLookup(P(1), P(2));
                     case "BQI TAXONOMY LOOKUP": return TaxonomyLookup();
                     case "BQI GET SERVER DATETIME": return ServerDateTime();
@@ -129,6 +135,7 @@ namespace GalvoZa.RpmsServer
                         case "P": return PanelJoin(rule, false);
                         case "J": return PanelJoin(rule, true);
                         case "1": return Result(1, "");
+                        case "V": return ViewPrefs(rule);
                         default: return Read(rule);
                     }
                 }
@@ -283,6 +290,22 @@ namespace GalvoZa.RpmsServer
                 return t;
             }
 
+            /// <summary>A panel's saved view layout, else the user's default template of its TYPE, else the site default (OWNER 0).</summary>
+            private DataTable ViewPrefs(DataRow rule)
+            {
+                DataTable t = Read(rule);
+                if (t.Rows.Count > 0) return t;
+                int next = 1;
+                string view = Keys(rule["KEYS"].ToString(), ref next).First(k => k.Col == "VIEW").Value.Replace("'", "''");
+                string type = view == "P" ? "D" : view == "Asthma" ? "A" : view == "HIV Management System" ? "H" : view;
+                DataRow src = T("Layouts").Select("DUZ = '" + S.Duz + "' AND [DEFAULT] = 'Y' AND TYPE = '" + type + "'").FirstOrDefault()
+                    ?? T("PanelViews").Select("OWNER = 0 AND PANEL_IEN = 0 AND VIEW = '" + view + "'").FirstOrDefault();
+                DataRow o = t.NewRow();
+                foreach (DataColumn c in t.Columns) o[c] = src != null && src.Table.Columns.Contains(c.ColumnName) ? src[c.ColumnName] : "";
+                t.Rows.Add(o);
+                return t;
+            }
+
             /// <summary>KEYS pick the row (added when missing); COLS take the next parameters ("*" = CODE=value pairs, "@" clears).</summary>
             private DataTable Upsert(DataRow rule)
             {
@@ -341,6 +364,7 @@ namespace GalvoZa.RpmsServer
                 {
                     foreach (DataRow dr in src.Rows) if (Database.Text(dr[idCol]) == id) row = dr;
                 }
+                if (trans == "A" && row != null) trans = "E";
                 if (trans != "A" && row == null) return Result(0, "Record " + id + " was not found.");
                 if (trans == "D")
                 {
@@ -356,6 +380,10 @@ namespace GalvoZa.RpmsServer
                     src.Rows.Add(row);
                 }
                 SetPairs(row, pairs);
+                foreach (DataColumn c in src.Columns)
+                {
+                    if (c.DataType == typeof(DateTime) && (c.ColumnName == "DT_UPDATED" || (trans == "A" && row[c] == DBNull.Value))) row[c] = DateTime.Now;
+                }
                 DataTable t = Result(1, "");
                 t.Columns.Add(idCol, src.Columns[idCol].DataType);
                 t.Rows[0][idCol] = row[idCol];
@@ -389,7 +417,8 @@ namespace GalvoZa.RpmsServer
                 Type type = dr.Table.Columns[col].DataType;
                 if (v == "@") v = "";
                 if (type == typeof(string) && v.IndexOf(FS) > 0 && col != "PARMS" && col != "FILTERS" && col != "PARAMS") v = v.Substring(0, v.IndexOf(FS));
-                dr[col] = Database.Parse(v, type);
+                object o = Database.Parse(v, type);
+                dr[col] = o is DateTime && ((DateTime)o).Year == 1 ? DBNull.Value : o;
             }
 
             private static void SetPairs(DataRow dr, string pairs)
@@ -1017,6 +1046,19 @@ namespace GalvoZa.RpmsServer
                 return Result(1, "");
             }
 
+            /// <summary>The user's preferences; PANEL_ID names the start-up panel.</summary>
+            private DataTable UserPrefs()
+            {
+                DataTable t = Read(T("Rules").Rows.Find(Name));
+                t.Columns.Add("PANEL_ID").SetOrdinal(3);
+                foreach (DataRow dr in t.Rows)
+                {
+                    int owner, ien;
+                    dr["PANEL_ID"] = int.TryParse(dr["OWNER"].ToString(), out owner) && int.TryParse(dr["PANEL_IEN"].ToString(), out ien) ? PanelId(owner, ien) : "";
+                }
+                return t;
+            }
+
             // ---------- clinical writes ----------
 
             /// <summary>dfn^tagIEN^status^^^commentIEN^freeText: sets the tag status and adds a history row.</summary>
@@ -1162,12 +1204,46 @@ namespace GalvoZa.RpmsServer
                 DataRow dr = pcc.NewRow();
                 dr["DFN"] = int.Parse(P(1));
                 dr["KIND"] = kind["KIND"];
-                dr["VISIT_IEN"] = (NextId(pcc, "VISIT_IEN") + 1000).ToString();
-                dr["VISIT_DATE"] = DateTime.Now;
+                dr["VISIT_IEN"] = NextId(T("Visits"), "VST_IEN").ToString();
+                dr["PROVIDER"] = S.UserName;
                 SetPairs(dr, P(4));
                 SetPairs(dr, P(5));
+                if (dr["VISIT_DATE"] == DBNull.Value) dr["VISIT_DATE"] = DateTime.Now;
+                if (kind["KIND"].ToString() == "Lab")
+                {
+                    dr["PANEL_FLAG"] = "N";
+                    dr["LAB_DATE"] = dr["VISIT_DATE"];
+                }
                 pcc.Rows.Add(dr);
+                DataRow div = T("Divisions").Rows.Find(S.Duz2);
+                T("Visits").Rows.Add(dr["DFN"], dr["VISIT_IEN"], dr["VISIT_DATE"], "", S.UserName, div == null ? "" : div["NAME"],
+                    kind["KIND"] + ": " + dr["NAME"] + " " + dr["VALUE"] + " " + dr["UNITS"] + "\nProvider: " + S.UserName);
                 return Result(1, "");
+            }
+
+            /// <summary>dfn: the patient's relatives, one row per condition (a relative without one has a row of its own).</summary>
+            private DataTable FamilyHistoryDisplay()
+            {
+                DataTable rel = T("FamRelations");
+                DataTable cond = T("FamConditions");
+                DataTable t = rel.Clone();
+                t.TableName = "Result";
+                foreach (DataColumn c in cond.Columns)
+                {
+                    if (!t.Columns.Contains(c.ColumnName)) t.Columns.Add(c.ColumnName, c.DataType).DefaultValue = c.DefaultValue;
+                }
+                foreach (DataRow r in rel.Select("DFN = " + int.Parse(P(1))))
+                {
+                    DataRow[] conds = cond.Select("FHRIEN = " + r["FHRIEN"]);
+                    foreach (DataRow c in conds.Length == 0 ? new DataRow[] { null } : conds)
+                    {
+                        DataRow o = t.NewRow();
+                        foreach (DataColumn col in rel.Columns) o[col.ColumnName] = r[col];
+                        if (c != null) foreach (DataColumn col in cond.Columns) if (col.ColumnName != "FHRIEN") o[col.ColumnName] = c[col];
+                        t.Rows.Add(o);
+                    }
+                }
+                return t;
             }
 
             // ---------- lookups, validation, reports ----------
@@ -1306,7 +1382,8 @@ namespace GalvoZa.RpmsServer
             private DataTable Report(DataRow report)
             {
                 List<DataRow> pats = new List<DataRow>();
-                foreach (string piece in Pieces.Skip(1))
+                int first;
+                foreach (string piece in int.TryParse(P(1), out first) && Patient(first) != null ? new string[] { P(1) } : Pieces.Skip(1))
                 {
                     foreach (string dfn in piece.Split(FS))
                     {
@@ -1322,7 +1399,7 @@ namespace GalvoZa.RpmsServer
                     sb.Append('\n').Append(pat["PATIENT_NAME"]).Append("  HRN ").Append(pat["HRN"]).Append("  ").Append(pat["SEX"]).Append("  ").Append(Age(pat)).Append('\n');
                     foreach (DataRow v in T("Visits").Select("DFN = " + pat["DFN"], "VST_DT DESC")) sb.Append("  Visit ").Append(Database.Text(v["VST_DT"])).Append("  ").Append(v["VST_ICD"].ToString().Replace('\n', ';')).Append("  ").Append(v["VST_PROV"]).Append('\n');
                     foreach (DataRow pr in T("Problems").Select("DFN = " + pat["DFN"])) sb.Append("  Problem ").Append(pr["APCDTPRN"]).Append(" (").Append(pr["APCDSTAT"]).Append(")\n");
-                    foreach (DataRow m in T("Pcc").Select("DFN = " + pat["DFN"] + " AND KIND = 'MEASUREMENTS'")) sb.Append("  ").Append(m["NAME"]).Append(' ').Append(m["VALUE"]).Append('\n');
+                    foreach (DataRow m in T("Pcc").Select("DFN = " + pat["DFN"] + " AND KIND = 'Measurement'")) sb.Append("  ").Append(m["NAME"]).Append(' ').Append(m["VALUE"]).Append('\n');
                 }
                 DataTable t = new DataTable("Result");
                 t.Columns.Add("REPORT_TEXT");

@@ -114,8 +114,25 @@ namespace GalvoZa.iCare.Tests
             }
         }
 
+        /// <summary>
+        /// Ends the program's message loop without its exit path (which ends the whole process),
+        /// then stops the server.
+        /// </summary>
         public void Dispose()
         {
+            try
+            {
+                OnUi(MainWindow, () =>
+                {
+                    iCareDocumentManager.Current.ConnectInfo.EventPollingEnabled = false;
+                    typeof(DiCareMain).GetField("m_DocManager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(MainWindow, null);
+                    Application.ExitThread();
+                });
+                m_uiThread.Join(10000);
+            }
+            catch (Exception)
+            {
+            }
             try
             {
                 Server.Kill();
