@@ -122,8 +122,9 @@ namespace iCareControlLibrary1
         {
             get
             {
-                if (m_DataSource is DataView) return ((DataView)m_DataSource).Table;
-                return m_DataSource as DataTable;
+                object source = m_DataSource ?? ugdItems.DataSource;
+                if (source is DataView) return ((DataView)source).Table;
+                return source as DataTable;
             }
         }
 
