@@ -53,15 +53,31 @@ namespace GalvoZa.iCare.Tests
             return p;
         }
 
-        /// <summary>Runs f on the thread of control c and returns its result.</summary>
+        private static bool s_uiStuck;
+
+        /// <summary>
+        /// Runs f on the thread of control c and returns its result. A UI thread that doesn't
+        /// answer within a minute fails the test, and every later call at once, instead of
+        /// hanging the run.
+        /// </summary>
         public static T OnUi<T>(Control c, Func<T> f)
         {
-            return (T)c.Invoke(f);
+            if (s_uiStuck)
+            {
+                throw new TimeoutException("The program's UI thread stopped answering in an earlier test.");
+            }
+            IAsyncResult ar = c.BeginInvoke(f);
+            if (!ar.AsyncWaitHandle.WaitOne(60000))
+            {
+                s_uiStuck = true;
+                throw new TimeoutException("The program's UI thread did not answer; open forms: " + string.Join(", ", OpenForms().Select(x => x.GetType().Name)));
+            }
+            return (T)c.EndInvoke(ar);
         }
 
         public static void OnUi(Control c, Action a)
         {
-            c.Invoke(a);
+            OnUi<object>(c, () => { a(); return null; });
         }
 
         public static T WaitForForm<T>(int seconds, Func<T, bool> match = null) where T : Form
@@ -128,10 +144,14 @@ namespace GalvoZa.iCare.Tests
                     typeof(DiCareMain).GetField("m_DocManager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(MainWindow, null);
                     Application.ExitThread();
                 });
-                m_uiThread.Join(10000);
             }
             catch (Exception)
             {
+            }
+            if (!m_uiThread.Join(10000))
+            {
+                m_uiThread.Abort();
+                m_uiThread.Join(10000);
             }
             try
             {
