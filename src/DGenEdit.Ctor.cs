@@ -183,6 +183,8 @@ namespace GalvoZa.iCare
                 {
                     iCount = CreateControl(drDef, iCount);
                 }
+                // Spare rows let a full-width field wrap to a new row (Mono does not add one).
+                tblpGenEditPanel.RowCount = Math.Max(tblpGenEditPanel.RowCount, tblpGenEditPanel.Controls.Count);
 
                 ugdGenEdit.DataSource = bsGenEdit;
                 int iPos = 0;

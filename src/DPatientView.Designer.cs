@@ -223,6 +223,8 @@ namespace GalvoZa.iCare
             this.cboGenRptType.SelectedIndexChanged += this.cboGenRptType_SelectedIndexChanged;
             this.cboGenRptSubType = NewCombo("cboGenRptSubType");
             this.cboGenRptSubType.Width = 260;
+            this.cboGenRptType.Dock = DockStyle.None;
+            this.cboGenRptSubType.Dock = DockStyle.None;
             this.cboGenRptSubType.SelectedIndexChanged += this.cboGenRptSubType_SelectedIndexChanged;
             this.cboRegisters = NewCombo("cboRegisters");
             this.cboRegisters.Width = 260;
@@ -306,32 +308,32 @@ namespace GalvoZa.iCare
             this.lblWorkPhoneData = NewLabel("lblWorkPhoneData", "", 330, 96, true);
             this.lblAltPhone = NewLabel("lblAltPhone", "Alt Phone:", 250, 114, false);
             this.lblAltPhoneData = NewLabel("lblAltPhoneData", "", 330, 114, true);
-            this.lblCommunity = NewLabel("lblCommunity", "Community:", 520, 42, false);
-            this.lblCommunityData = NewLabel("lblCommunityData", "", 600, 42, true);
-            this.lblDPCP = NewLabel("lblDPCP", "DPCP:", 520, 60, false);
-            this.lblDPCPData = NewLabel("lblDPCPData", "", 600, 60, true);
-            this.lblDOD = NewLabel("lblDOD", "DOD:", 520, 78, false);
-            this.lblDODData = NewLabel("lblDODData", "", 600, 78, true);
-            this.lblLastUpdated = NewLabel("lblLastUpdated", "", 520, 114, false);
+            this.lblCommunity = NewLabel("lblCommunity", "Community:", 480, 42, false);
+            this.lblCommunityData = NewLabel("lblCommunityData", "", 555, 42, true);
+            this.lblDPCP = NewLabel("lblDPCP", "DPCP:", 480, 60, false);
+            this.lblDPCPData = NewLabel("lblDPCPData", "", 555, 60, true);
+            this.lblDOD = NewLabel("lblDOD", "DOD:", 480, 78, false);
+            this.lblDODData = NewLabel("lblDODData", "", 555, 78, true);
+            this.lblLastUpdated = NewLabel("lblLastUpdated", "", 480, 114, false);
 
             this.ubtnEditDemo = NewButton("ubtnEditDemo", "Edit", 8, 134);
             this.ubtnEditDemo.Click += this.ubtnEditDemo_Click;
             this.ubtnHouseHold = NewButton("ubtnHouseHold", "Household", 96, 134);
             this.ubtnHouseHold.Click += this.ubtnHouseHold_Click;
-            this.ubtnCommunity = NewButton("ubtnCommunity", "Community Alerts", 520, 134);
+            this.ubtnCommunity = NewButton("ubtnCommunity", "Community Alerts", 250, 134);
             this.ubtnCommunity.Width = 120;
             this.ubtnCommunity.Click += this.ubtnCommunity_Click;
             this.ubtnCommunity.MouseHover += this.ubtnCommunity_MouseHover;
-            this.ubtnDPCPEdit = NewButton("ubtnDPCPEdit", "Edit DPCP", 648, 134);
+            this.ubtnDPCPEdit = NewButton("ubtnDPCPEdit", "Edit DPCP", 378, 134);
             this.ubtnDPCPEdit.Click += this.ubtnDPCPEdit_Click;
             this.ubtnCancel = NewButton("ubtnCancel", "Close", 0, 0);
             this.ubtnCancel.Visible = false;
             this.ubtnCancel.Click += this.ubtnCancel_Click;
 
             this.ugdPatAllergies.Dock = DockStyle.Right;
-            this.ugdPatAllergies.Width = 280;
+            this.ugdPatAllergies.Width = 200;
             this.ugdBarriers.Dock = DockStyle.Right;
-            this.ugdBarriers.Width = 200;
+            this.ugdBarriers.Width = 130;
 
             this.ugbDemographics = new UltraGroupBox();
             this.ugbDemographics.Name = "ugbDemographics";
@@ -368,10 +370,10 @@ namespace GalvoZa.iCare
 
             this.splCoverSheetLeftColTop = NewSplit("splCoverSheetLeftColTop", Orientation.Horizontal, this.uegbVisits, this.uegbSchedAppts);
             this.splCoverSheetLeftCol = NewSplit("splCoverSheetLeftCol", Orientation.Horizontal, this.splCoverSheetLeftColTop, this.uegbProviders);
-            this.splCoverSheetLeftCol.SplitterDistance = 380;
+            this.splCoverSheetLeftCol.SplitterDistance = 265;
             this.splCoverSheetRightColTop = NewSplit("splCoverSheetRightColTop", Orientation.Horizontal, this.uegbInsurance, this.uegbPanels);
             this.splCoverSheetRightCol = NewSplit("splCoverSheetRightCol", Orientation.Horizontal, this.splCoverSheetRightColTop, this.uegbRegisters);
-            this.splCoverSheetRightCol.SplitterDistance = 380;
+            this.splCoverSheetRightCol.SplitterDistance = 265;
             this.splCoverSheet = NewSplit("splCoverSheet", Orientation.Vertical, this.splCoverSheetLeftCol, this.splCoverSheetRightCol);
             this.splCoverSheet.SplitterMoved += this.splCoverSheet_SplitterMoved;
 
@@ -400,7 +402,7 @@ namespace GalvoZa.iCare
 
             this.splSnapShotLeftColTop = NewSplit("splSnapShotLeftColTop", Orientation.Horizontal, this.uegbSnapDiagTags, this.uegbFamilyHistory);
             this.splSnapShotLeftCol = NewSplit("splSnapShotLeftCol", Orientation.Horizontal, this.splSnapShotLeftColTop, this.uegbReproductiveFactors);
-            this.splSnapShotLeftCol.SplitterDistance = 380;
+            this.splSnapShotLeftCol.SplitterDistance = 265;
             this.splSnapShotRightCol = NewSplit("splSnapShotRightCol", Orientation.Horizontal, this.uegbLastMeasurements, this.uegbLastRoutineEvents);
             this.splSnapShot = NewSplit("splSnapShot", Orientation.Vertical, this.splSnapShotLeftCol, this.splSnapShotRightCol);
             this.splSnapShot.SplitterMoved += this.splSnapShot_SplitterMoved;
@@ -526,12 +528,17 @@ namespace GalvoZa.iCare
             #endregion
 
             #region Summ/Supp
-            this.utpcGenReports_Fill_Panel = NewPanel("utpcGenReports_Fill_Panel", this.rtbpGenReports, Header(null, this.cboGenRptSubType, this.cboGenRptType));
+            // The report combos move onto the toolbar; until then they wait, unseen, in a 1-pixel holder.
+            this.panel1_Fill_Panel = new Panel();
+            this.panel1_Fill_Panel.Name = "panel1_Fill_Panel";
+            this.panel1_Fill_Panel.Size = new Size(1, 1);
+            this.panel1_Fill_Panel.Controls.AddRange(new Control[] { this.cboGenRptType, this.cboGenRptSubType });
+            this.utpcGenReports_Fill_Panel = NewPanel("utpcGenReports_Fill_Panel", this.rtbpGenReports, this.panel1_Fill_Panel);
             this.utpcGenReports = NewPage("utpcGenReports", this.utpcGenReports_Fill_Panel);
             this.utbmGenReports = NewManager(this.utpcGenReports);
             this.utbmGenReports.Tools.AddRange(new ToolBase[] { NewButtonTool("Print", "Print"), NewButtonTool("Print Preview", "Print Preview"),
-                NewButtonTool("Find", "Find"), NewButtonTool("Refresh", "Refresh"), NewLabelTool("cboGenRptType", "Report:"),
-                NewLabelTool("cboGenRptSubType", "Type:") });
+                NewButtonTool("Find", "Find"), NewButtonTool("Refresh", "Refresh"), NewControlTool("cboGenRptType", "Report:"),
+                NewControlTool("cboGenRptSubType", "Type:") });
             this.utbmGenReports.Tools["cboGenRptSubType"].SharedProps.Visible = false;
             AddToolbar(this.utbmGenReports, "utbGenReports", "Print", "Print Preview", "Find", "Refresh", "cboGenRptType", "cboGenRptSubType");
             this.utbmGenReports.ToolClick += this.utbmGenReports_ToolClick;
@@ -638,7 +645,6 @@ namespace GalvoZa.iCare
 
             this.DPatientView_Fill_Panel_Fill_Panel = NewPanel("DPatientView_Fill_Panel_Fill_Panel", this.utcPatientView);
             this.DPatientView_Fill_Panel = NewPanel("DPatientView_Fill_Panel", this.DPatientView_Fill_Panel_Fill_Panel, this.ugbDemographics);
-            this.panel1_Fill_Panel = NewPanel("panel1_Fill_Panel", null);
             #endregion
 
             #region Main menu and toolbar
@@ -912,11 +918,11 @@ namespace GalvoZa.iCare
             spl.Name = strName;
             spl.Dock = DockStyle.Fill;
             spl.Orientation = orientation;
-            spl.Size = new Size(1000, 760);
+            spl.Size = new Size(1000, 400);
             spl.SplitterWidth = 5;
             spl.Panel1MinSize = 25;
             spl.Panel2MinSize = 25;
-            spl.SplitterDistance = orientation == Orientation.Vertical ? 500 : 380;
+            spl.SplitterDistance = orientation == Orientation.Vertical ? 500 : 200;
             spl.Panel1.Controls.Add(ctlPanel1);
             spl.Panel2.Controls.Add(ctlPanel2);
             return spl;
@@ -990,6 +996,17 @@ namespace GalvoZa.iCare
         private static PopupMenuTool NewPopupTool(string strKey, string strCaption)
         {
             PopupMenuTool tool = new PopupMenuTool(strKey);
+            tool.SharedProps.Caption = strCaption;
+            return tool;
+        }
+
+        /// <summary>
+        /// A tool that shows the form's control of the same name on the toolbar.
+        /// </summary>
+        private static ControlContainerTool NewControlTool(string strKey, string strCaption)
+        {
+            ControlContainerTool tool = new ControlContainerTool(strKey);
+            tool.ControlName = strKey;
             tool.SharedProps.Caption = strCaption;
             return tool;
         }
