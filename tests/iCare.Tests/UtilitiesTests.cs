@@ -8,7 +8,10 @@ namespace GalvoZa.iCare.Tests
 {
     /// <summary>
     /// iCareUtilities: the null-safe row and cell readers, the value checks and the date formats.
+    /// In the program's collection, because touching iCareUtilities first on the test thread
+    /// would build the program's main window there, before the fixture starts the program.
     /// </summary>
+    [Collection("Program")]
     public class UtilitiesTests
     {
         private static DataRow[] Rows(params object[] values)
