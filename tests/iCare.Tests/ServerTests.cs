@@ -34,12 +34,12 @@ namespace GalvoZa.iCare.Tests
             BMXNetConnectInfo paul = SignOnPaul();
             try
             {
-                Assert.Equal(1, Convert.ToInt32(paul.RPMSDataTable("BQI LOCK PANEL^1^1", "L").Rows[0]["RESULT"]));
+                Assert.Equal(1, Convert.ToInt32(paul.RPMSDataTable("BQI LOCK PANEL^1^2", "L").Rows[0]["RESULT"]));
                 DiCareMain main = ProgramFixture.MainWindow;
-                Assert.Equal("PROVIDER,PAUL", ProgramFixture.OnUi(main, () => iCareDocumentManager.Current.LockPanel("1", "1")));
-                paul.RPMSDataTable("BQI UNLOCK PANEL^1^1", "L");
-                Assert.Equal("", ProgramFixture.OnUi(main, () => iCareDocumentManager.Current.LockPanel("1", "1")));
-                Assert.True(ProgramFixture.OnUi(main, () => iCareDocumentManager.Current.UnLockPanel("1", "1")));
+                Assert.Equal("PROVIDER,PAUL", ProgramFixture.OnUi(main, () => iCareDocumentManager.Current.LockPanel("1", "2")));
+                paul.RPMSDataTable("BQI UNLOCK PANEL^1^2", "L");
+                Assert.Equal("", ProgramFixture.OnUi(main, () => iCareDocumentManager.Current.LockPanel("1", "2")));
+                Assert.True(ProgramFixture.OnUi(main, () => iCareDocumentManager.Current.UnLockPanel("1", "2")));
             }
             finally
             {
