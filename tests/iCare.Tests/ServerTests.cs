@@ -57,19 +57,19 @@ namespace GalvoZa.iCare.Tests
                 ManualResetEvent got = new ManualResetEvent(false);
                 paul.BMXNetEvent += (s, e) =>
                 {
-                    if (e.BMXEvent == "BQI REFRESH PANEL LIST" || e.BMXEvent == "PAUL ASYNC")
+                    if (e.BMXEvent == "PAUL TEST EVENT" || e.BMXEvent == "PAUL ASYNC")
                     {
                         received = e.BMXEvent + "|" + e.BMXParam;
                         got.Set();
                     }
                 };
-                paul.SubscribeEvent("BQI REFRESH PANEL LIST");
+                paul.SubscribeEvent("PAUL TEST EVENT");
                 paul.SubscribeEvent("PAUL ASYNC");
                 paul.EventPollingEnabled = true;
 
-                ProgramFixture.OnUi(ProgramFixture.MainWindow, () => iCareDocumentManager.Current.ConnectInfo.RaiseEvent("BQI REFRESH PANEL LIST", "2^1", false));
+                ProgramFixture.OnUi(ProgramFixture.MainWindow, () => iCareDocumentManager.Current.ConnectInfo.RaiseEvent("PAUL TEST EVENT", "2^1", false));
                 Assert.True(got.WaitOne(15000));
-                Assert.Equal("BQI REFRESH PANEL LIST|2^1", received);
+                Assert.Equal("PAUL TEST EVENT|2^1", received);
 
                 got.Reset();
                 int task = paul.RPMSDataTableAsyncQue("BQI GET PANEL LIST", "PAUL ASYNC");
