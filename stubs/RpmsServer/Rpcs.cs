@@ -662,13 +662,15 @@ namespace GalvoZa.RpmsServer
                 t.Columns.Add("HIDE_MANUAL");
                 t.Columns.Add("MFLG");
                 t.Columns.Add("PADD", typeof(DateTime));
-                List<string> wanted = dfns == "" ? null : dfns.Split(FS).ToList();
-                foreach (DataRow m in Members(p, false))
+                List<DataRow> members = Members(p, false).ToList();
+                IEnumerable<string> wanted = dfns == "" ? members.Select(m => m["DFN"].ToString()) : dfns.Split(FS);
+                foreach (string dfn in wanted)
                 {
-                    if (wanted != null && !wanted.Contains(m["DFN"].ToString())) continue;
-                    DataRow pat = Patient(m["DFN"]);
+                    DataRow pat = Patient(dfn);
                     if (pat == null) continue;
                     AddRow(t, spec, null, pat);
+                    DataRow m = members.FirstOrDefault(x => x["DFN"].ToString() == dfn);
+                    if (m == null) continue;
                     DataRow o = t.Rows[t.Rows.Count - 1];
                     o["HIDE_MANUAL"] = m["HIDE_MANUAL"];
                     o["MFLG"] = m["MFLG"];
@@ -1438,8 +1440,7 @@ namespace GalvoZa.RpmsServer
             private DataTable Unlock(string key)
             {
                 Session holder;
-                if (S.Server.Locks.TryGetValue(key, out holder) && holder != S) return LockResult(0, holder.UserName, "The lock is held by " + holder.UserName);
-                S.Server.Locks.Remove(key);
+                if (!S.Server.Locks.TryGetValue(key, out holder) || holder == S) S.Server.Locks.Remove(key);
                 return LockResult(1, "", "");
             }
         }

@@ -256,7 +256,7 @@ namespace GalvoZa.iCare.Tests
 
         private static UltraGridRow Row(UltraGrid g, string col, string value)
         {
-            return OnUi(g, () => g.Rows.Cast<UltraGridRow>().FirstOrDefault(r => r.Cells[col].Text == value));
+            return g.Rows.Cast<UltraGridRow>().FirstOrDefault(r => r.Cells[col].Text == value);
         }
 
         [Fact]
@@ -270,6 +270,256 @@ namespace GalvoZa.iCare.Tests
             UltraGrid g = OnUi(gv, () => gv.GenericGrid);
             Assert.Equal(new[] { "12 RIVER RD", "3 OAK LN" }, Column(g, "ADDRESS").OrderBy(a => a).ToArray());
             OnUi(gv, () => gv.Close());
+        }
+
+        [Fact]
+        public void Job06_OpenPanelFromListShowsItsPatients()
+        {
+            DPanelView v = OpenPanel(1, 1);
+            UltraGrid g = Grid(v, "ugdPatients");
+            Assert.Equal(new[] { "ADAMS,ALICE", "EVANS,EVE", "HILL,HENRY" }, Column(g, "PN").OrderBy(n => n).ToArray());
+            Assert.Equal(3, Rpc("BQI GET PATIENT LIST BY PANEL^1^1").Select("HIDE_MANUAL <> 'R' OR HIDE_MANUAL IS NULL").Length);
+            Assert.Contains("Diabetes Clinic", OnUi(v, () => v.Text));
+            Run(v, () => Click(v, "Refresh Tab"));
+            WaitIdle(v);
+            Assert.Equal(3, Column(g, "PN").Length);
+        }
+
+        [Fact]
+        public void Job08_NationalMeasuresDetailAndAggregate()
+        {
+            DPanelView v = OpenPanel(1, 1);
+            SelectTab(v, "GPRA");
+            UltraGrid g = Grid(v, "ugdGPRA");
+            Rows(g, "PN", 3);
+            Assert.Equal("YES", Rpc("BQI GET GPRA RESULTS BY PANEL^1^1").Select("DFN = 1")[0]["DMGLU"]);
+            Assert.Equal("YES", OnUi(g, () => Row(g, "PN", "ADAMS,ALICE").Cells["DMGLU"].Text));
+            SelectTab(v, "GPRA Agg");
+            Assert.Contains("Glycemic control", Column(Grid(v, "ugdGPRAAgg"), "INDICATOR"));
+        }
+
+        [Fact]
+        public void Job09_RemindersDetailAndAggregate()
+        {
+            DPanelView v = OpenPanel(1, 1);
+            SelectTab(v, "Reminders");
+            Rows(Grid(v, "ugdReminders"), "PN", 3);
+            Assert.Equal(3, Rpc("BQI GET REMINDERS BY PANEL^1^1").Rows.Count);
+            SelectTab(v, "Reminders Agg");
+            Assert.Contains("Mammogram", Column(Grid(v, "ugdRemindersAgg"), "REMINDER"));
+        }
+
+        [Fact]
+        public void Job10_MyMeasures()
+        {
+            DPanelView v = OpenPanel(1, 1);
+            SelectTab(v, "My Measures");
+            UltraGrid g = Grid(v, "ugdMyMeasures");
+            Rows(g, "PN", 3);
+            Assert.Equal("CURRENT", OnUi(g, () => Row(g, "PN", "ADAMS,ALICE").Cells["DMFOOT"].Text));
+        }
+
+        [Fact]
+        public void Job11_AcceptAProposedDiagnosticTagAndSeeItsHistory()
+        {
+            DPanelView v = OpenPanel(1, 1);
+            SelectTab(v, "Diagnostic Tags");
+            UltraGrid g = Grid(v, "ugdDiagnosticTags");
+            Assert.Equal("P", OnUi(g, () => Row(g, "PATIENT_NAME", "HILL,HENRY").Cells["STATUS"].Value));
+            SelectRows(g, "PATIENT_NAME", "HILL,HENRY");
+            BeginClick(v, "Accept", Get<UltraToolbarsManager>(v, "utbmPanelView"));
+            DTagReason dlg = WaitForForm<DTagReason>(30);
+            OnUi(dlg, () =>
+            {
+                DBLayoutPanel input = Get<DBLayoutPanel>(dlg, "dblpTagInput");
+                ((ComboBox)input.Controls["cboNewStatus"]).SelectedValue = "A";
+                input.Controls["dblpReasons"].Controls.OfType<RadioButton>().First().Checked = true;
+                ((RichTextBox)input.Controls["rtbOther"]).Text = "Confirmed at review";
+                Call(dlg, "ubtnOK_Click", null, EventArgs.Empty);
+            });
+            WaitUntil(() => !OpenForms().OfType<DTagReason>().Any() || NoMessageBox(), 30);
+            Assert.Equal("A", Rpc("BQI PAT DX CAT^8").Select("DIAG_CAT_IEN = 3")[0]["STATUS"]);
+            WaitUntil(() => SignOnAgain() || "A".Equals(OnUi(g, () => Row(g, "PATIENT_NAME", "HILL,HENRY").Cells["STATUS"].Value)), 30);
+            SelectRows(g, "PATIENT_NAME", "HILL,HENRY");
+            BeginClick(v, "Activity", Get<UltraToolbarsManager>(v, "utbmPanelView"));
+            Form history = WaitForForm<Form>(30, f => f.GetType().Name == "DTagHistory");
+            OnUi(history, () => history.Close());
+        }
+
+        [Fact]
+        public void Job12_RegisterMainForASharedPanel()
+        {
+            DPanelView v = OpenPanel(2, 1);
+            Assert.Contains("(Read Only)", OnUi(v, () => v.Text));
+            SelectTab(v, "Registers", "Main");
+            Run(v, () =>
+            {
+                ComboBox cbo = Get<ComboBox>(v, "cboRegisters");
+                cbo.SelectedIndex = cbo.Items.Cast<DataRowView>().ToList().FindIndex(r => r.Row.ItemArray.Contains("Asthma"));
+            });
+            WaitIdle(v);
+            Assert.Equal(new[] { "DAVIS,DAN" }, Column(Grid(v, "ugdRegisterMain"), "PN"));
+            Assert.Equal("4", Rpc("BQI GET REG DATA BY PANEL^2^1^Asthma").Rows[0]["DFN"].ToString());
+        }
+
+        [Fact]
+        public void Job15_16_AddSaveRemovePatientsAndPasteBetweenPanels()
+        {
+            DPanelView v = OpenPanel(1, 1);
+            SelectTab(v, "Patient List");
+            UltraGrid g = Grid(v, "ugdPatients");
+            BeginClick(v, "Add Patient", Get<UltraToolbarsManager>(v, "utbmPatientList"));
+            WaitUntil(() => OpenForms().OfType<DSelectPatient>().Any() || NoMessageBox(), 30);
+            DSelectPatient dlg = WaitForForm<DSelectPatient>(30);
+            OnUi(dlg, () =>
+            {
+                Get<TextBox>(dlg, "txtSearch").Text = "CLARK";
+                Call(dlg, "ubtnSearch_Click", null, EventArgs.Empty);
+                Call(dlg, "ubtnOK_Click", null, EventArgs.Empty);
+            });
+            WaitUntil(() => OnUi(g, () => Row(g, "PN", "CLARK,CORA") != null) || NoMessageBox(), 30);
+            Assert.True(OnUi(v, () => v.Panel.IsPatListDirty));
+            Run(v, () => Click(v, "Save"));
+            Assert.Single(Rpc("BQI GET PATIENT LIST BY PANEL^1^1").Select("DFN = 3 AND HIDE_MANUAL <> 'R'"));
+
+            SelectRows(g, "PN", "CLARK,CORA");
+            BeginClick(v, "Remove Patient", Get<UltraToolbarsManager>(v, "utbmPatientList"));
+            Assert.Contains("remove 1 selected", Answer("Yes"));
+            WaitUntil(() => OnUi(g, () => Row(g, "PN", "CLARK,CORA") == null), 30);
+            Run(v, () => Click(v, "Save"));
+            Assert.Empty(Rpc("BQI GET PATIENT LIST BY PANEL^1^1").Select("DFN = 3 AND HIDE_MANUAL <> 'R'"));
+
+            // Copy HILL from this panel, paste into the other one, then close that one without saving.
+            SelectRows(g, "PN", "HILL,HENRY");
+            Run(v, () => Click(v, "Copy Patient(s)"));
+            DPanelView v2 = OpenPanel(1, 2);
+            UltraGrid g2 = Grid(v2, "ugdPatients");
+            Run(v2, () => Click(v2, "Paste Patient(s)", Get<UltraToolbarsManager>(v2, "utbmPatientList")));
+            WaitUntil(() => OnUi(g2, () => Row(g2, "PN", "HILL,HENRY") != null) || NoMessageBox(), 30);
+            v2.BeginInvoke((MethodInvoker)(() => v2.Close()));
+            Assert.Contains("Patients have been added or removed", Answer("No"));
+            WaitUntil(() => FindView(1, 2) == null, 30);
+            Assert.Empty(Rpc("BQI GET PATIENT LIST BY PANEL^1^2").Select("DFN = 8"));
+        }
+
+        [Fact]
+        public void Job17_RepopulateFromTheDefinition()
+        {
+            DPanelView v = OpenPanel(1, 2);
+            BeginClick(v, "Repopulate", Get<UltraToolbarsManager>(v, "utbmPatientList"));
+            Assert.Contains("repopulation", Answer("Yes"));
+            // A panel built from a definition repopulates in the background once its window closes.
+            WaitUntil(() => FindView(1, 2) == null || NoMessageBox(), 60);
+            WaitUntil(() => ((DateTime)Rpc("BQI GET PANEL DEF^1^2").Rows[0]["DT_LAST_POPULATED"]).Date == DateTime.Today, 60);
+            Assert.Equal(new[] { "ADAMS,ALICE", "EVANS,EVE" }, Rpc("BQI GET PATIENT LIST BY PANEL^1^2").Rows.Cast<DataRow>().Select(r => r["PN"].ToString()).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void Job18_PanelPropertiesFromTheOpenPanel()
+        {
+            DPanelView v = OpenPanel(1, 1);
+            BeginClick(v, "Properties");
+            Form props = WaitForForm<Form>(30, f => f is DPanelProperties);
+            string text = OnUi(props, () => props.Text);
+            props.BeginInvoke((MethodInvoker)(() => props.DialogResult = DialogResult.OK));
+            WaitUntil(() => !OpenForms().Contains(props), 30);
+            Assert.Equal("Panel Properties - Diabetes Clinic", text);
+        }
+
+        [Fact]
+        public void Job19_OpenPatientRecordsFromThePanel()
+        {
+            DPanelView v = OpenPanel(1, 1);
+            SelectTab(v, "Patient List");
+            SelectRows(Grid(v, "ugdPatients"), "PN", "ADAMS,ALICE");
+            Run(v, () => Click(v, "Open Patient"));
+            WaitUntil(() => OpenForms().OfType<DPatientView>().Any() || NoMessageBox(), 60);
+            DPatientView pv = OpenForms().OfType<DPatientView>().First();
+            Assert.Contains("ADAMS,ALICE", OnUi(pv, () => pv.Text));
+            Run(pv, () => pv.Close());
+        }
+
+        [Fact]
+        public void Job20_QuickSearchInThePanelThenOnTheServer()
+        {
+            DPanelView v = OpenPanel(1, 1);
+            SelectTab(v, "Patient List");
+            UltraGrid g = Grid(v, "ugdPatients");
+            OnUi(v, () => ((TextBoxTool)Get<UltraToolbarsManager>(v, "utbmPanelView").Tools["txtPatientSearch"]).Text = "EVANS");
+            Run(v, () => Click(v, "btnPatientSearchGo"));
+            Assert.Equal("EVANS,EVE", OnUi(g, () => g.ActiveRow.Cells["PN"].Text));
+            OpenForms().OfType<DPanelSearch>().ToList().ForEach(f => OnUi(f, () => f.Hide()));
+            OnUi(v, () => ((TextBoxTool)Get<UltraToolbarsManager>(v, "utbmPanelView").Tools["txtPatientSearch"]).Text = "FOSTER");
+            BeginClick(v, "btnPatientSearchGo");
+            Assert.Contains("search all of RPMS", Answer("Yes"));
+            DSelectPatient dlg = WaitForForm<DSelectPatient>(30);
+            WaitUntil(() => OnUi(dlg, () => Get<UltraGrid>(dlg, "ugdResults").Rows.Count == 1), 30);
+            OnUi(dlg, () => dlg.Close());
+        }
+
+        [Fact]
+        public void Job22_SelectAllAndCopyTheGrid()
+        {
+            DPanelView v = OpenPanel(1, 1);
+            SelectTab(v, "Patient List");
+            UltraGrid g = Grid(v, "ugdPatients");
+            Run(v, () => Click(v, "Select All"));
+            Assert.Equal(3, OnUi(g, () => g.Selected.Rows.Count));
+            Run(v, () => Click(v, "GridCopy"));
+            Assert.Contains("HILL,HENRY", OnUi(v, () => Clipboard.GetText()));
+            Run(v, () => Click(v, "Deselect All"));
+            Assert.Equal(0, OnUi(g, () => g.Selected.Rows.Count));
+        }
+
+        [Fact]
+        public void PanelLockedByAnotherSessionIsOfferedReadOnly()
+        {
+            OpenPanel(1, 1);
+            DPanelView open = FindView(1, 2);
+            if (open != null)
+            {
+                open.BeginInvoke((MethodInvoker)(() => open.Close()));
+                WaitUntil(() => FindView(1, 2) == null || NoMessageBoxAnswered(), 30);
+            }
+            GalvoZa.BMXNet.BMXNetConnectInfo paul = new GalvoZa.BMXNet.BMXNetConnectInfo();
+            OnUi(MainWindow, () =>
+            {
+                paul.LoadConnectInfo("127.0.0.1", iCareDocumentManager.Current.ConnectInfo.MServerPort, "paul", "paul123", "");
+                paul.AppContext = "BQIRPC";
+            });
+            try
+            {
+                // mary's open panel is locked to her session; paul's session is refused it.
+                DataTable refused = OnUi(MainWindow, () => iCareDocumentManager.Current.RPMSDataTable("BQI LOCK PANEL^1^1", "Lock", paul));
+                Assert.Equal(0, refused.Rows[0]["RESULT"]);
+                Assert.Equal("MANAGER,MARY", refused.Rows[0]["NAME"]);
+                // paul takes the other panel; mary opening it is offered read-only and says Yes.
+                Assert.Equal(1, OnUi(MainWindow, () => iCareDocumentManager.Current.RPMSDataTable("BQI LOCK PANEL^1^2", "Lock", paul)).Rows[0]["RESULT"]);
+                mdiPanelList list = OnUi(MainWindow, () => (mdiPanelList)MainWindow.ultraMDIDiCareMain.TabFromKey("PanelList").Form);
+                OnUi(list, () =>
+                {
+                    list.ugdPanelList.Selected.Rows.Clear();
+                    list.ugdPanelList.Rows.Cast<UltraGridRow>().First(r => r.Cells["OWNER"].Text == "1" && r.Cells["PANEL_IEN"].Text == "2").Selected = true;
+                });
+                BeginClick(list, "Open");
+                Assert.Contains("PROVIDER,PAUL", Answer("Yes"));
+                WaitUntil(() => FindView(1, 2) != null || SignOnAgain(), 60);
+                DPanelView v = FindView(1, 2);
+                WaitUntil(() => OnUi(v, () => v.Visible), 30);
+                Assert.Contains("(Read Only)", OnUi(v, () => v.Text));
+                Assert.False(OnUi(v, () => Get<UltraToolbarsManager>(v, "utbmPanelView").Tools["Add Patient"].SharedProps.Visible));
+                // Closing a view opened read-only leaves paul's lock alone, without complaint.
+                v.BeginInvoke((MethodInvoker)(() => v.Close()));
+                WaitUntil(() => FindView(1, 2) == null || NoMessageBox(), 30);
+                System.Threading.Thread.Sleep(1000);
+                NoMessageBox();
+                Assert.Equal(0, OnUi(MainWindow, () => iCareDocumentManager.Current.RPMSDataTable("BQI LOCK PANEL^1^2", "Lock")).Rows[0]["RESULT"]);
+            }
+            finally
+            {
+                OnUi(MainWindow, () => iCareDocumentManager.Current.RPMSDataTable("BQI UNLOCK PANEL^1^2", "Lock", paul));
+                OnUi(MainWindow, () => paul.CloseConnection());
+            }
         }
 
         private static bool NoMessageBoxAnswered()

@@ -31,6 +31,7 @@ namespace GalvoZa.iCare.Tests
             m_uiThread.IsBackground = true;
             m_uiThread.Start();
             DLoginInfo login = WaitForForm<DLoginInfo>(120);
+            Thread.Sleep(1500);
             OnUi(login, () => { login.AccessCode = "mary"; login.VerifyCode = "mary123"; login.DialogResult = DialogResult.OK; });
             WaitUntil(() => MainWindow.IsHandleCreated && OnUi(MainWindow, () => MainWindow.Visible), 120);
         }
