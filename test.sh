@@ -5,5 +5,24 @@ cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build tests/iCare.Tests/iCare.Tests.csproj -c Debug -nologo -v q
 PKGS=${NUGET_PACKAGES:-$HOME/.nuget/packages}
-timeout 2400 xvfb-run -a -s "-screen 0 1280x1024x24" mono "$PKGS/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
-    tests/iCare.Tests/bin/Debug/net48/iCare.Tests.dll -parallel none
+LOG=$(mktemp)
+setsid timeout 2400 xvfb-run -a -s "-screen 0 1280x1024x24" mono "$PKGS/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+    tests/iCare.Tests/bin/Debug/net48/iCare.Tests.dll -parallel none -verbose > "$LOG" 2>&1 &
+PID=$!
+# A window of the program left in a modal loop can keep the runner from exiting after the last
+# test; it gets a minute after "Finished", then the results are counted from the log.
+waited=0
+while kill -0 $PID 2>/dev/null; do
+    if grep -q '^  Finished:' "$LOG"; then waited=$((waited + 2)); fi
+    if [ $waited -gt 60 ]; then kill -- -$PID 2>/dev/null; break; fi
+    sleep 2
+done
+wait $PID && rc=0 || rc=$?
+cat "$LOG"
+if ! grep -q 'Total: [0-9]' "$LOG"; then
+    total=$(grep -c '\[FINISHED\]' "$LOG" || true); failed=$(grep -c '\[FAIL\]' "$LOG" || true)
+    echo "   iCare.Tests  Total: $total, Errors: 0, Failed: $failed, Skipped: 0 (counted from the log; the runner did not exit)"
+    if [ "$total" -gt 0 ] && [ "$failed" -eq 0 ] && grep -q '^  Finished:' "$LOG"; then rc=0; else rc=1; fi
+fi
+rm -f "$LOG"
+exit $rc

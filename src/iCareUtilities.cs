@@ -383,13 +383,27 @@ namespace GalvoZa.iCare
             dtList.Columns.Add("VALUE");
             dtList.Columns.Add("DISPLAY");
             dtList.PrimaryKey = new DataColumn[] { dtList.Columns["VALUE"] };
+            UltraDropDown uddOld = column.ValueList as UltraDropDown;
+            if (uddOld != null && uddOld.DataSource is DataView && ((DataView)uddOld.DataSource).Table.Columns.Contains("VALUE"))
+                foreach (DataRow drOld in ((DataView)uddOld.DataSource).Table.Rows)
+                    dtList.Rows.Add(drOld["VALUE"], drOld["DISPLAY"]);
             foreach (DataRow dr in dtSource.Rows)
             {
-                string strValue = RowToValStr(dr, column.Key);
-                if (strValue.Length == 0 || dtList.Rows.Find(strValue) != null)
+                if (dr.RowState == DataRowState.Deleted)
                     continue;
+                string strValue = RowToValStr(dr, column.Key);
                 int iPos = strValue.IndexOf(FS);
-                dtList.Rows.Add(strValue, iPos >= 0 ? strValue.Substring(iPos + 1) : strValue);
+                string strKey = iPos >= 0 ? strValue.Substring(0, iPos) : strValue;
+                if (iPos >= 0)
+                {
+                    // The cell keeps the internal value; the list shows the text after FS.
+                    bool bUnchanged = dr.RowState == DataRowState.Unchanged;
+                    dr[column.Key] = strKey;
+                    if (bUnchanged) dr.AcceptChanges();
+                }
+                if (strKey.Length == 0 || dtList.Rows.Find(strKey) != null)
+                    continue;
+                dtList.Rows.Add(strKey, iPos >= 0 ? strValue.Substring(iPos + 1) : strValue);
             }
             UltraDropDown uddList = new UltraDropDown();
             uddList.Name = "udd" + column.Key;

@@ -283,6 +283,10 @@ namespace GalvoZa.BMXNet
                 {
                     return;
                 }
+                catch (IOException) when (!m_pollingEnabled)
+                {
+                    return;
+                }
                 for (int i = 0; i + 1 < events.Length; i += 2)
                 {
                     BMXNetEventDelegate handlers = BMXNetEvent;

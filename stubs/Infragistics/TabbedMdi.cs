@@ -21,7 +21,12 @@ namespace Infragistics.Win.UltraWinTabbedMdi
         public Form Form { get; private set; }
         public string Text { get { return Form.Text; } }
 
-        public void Activate() { Form.Activate(); }
+        // A tab's form made before it joined the parent can still be hidden; activating the tab shows it.
+        public void Activate()
+        {
+            if (!Form.Visible) Form.Show();
+            Form.Activate();
+        }
         public void Close() { Form.Close(); }
     }
 
@@ -77,7 +82,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
             if (tab != null || form.MdiParent != mdiParent || mdiParent == null) return tab;
             tab = new MdiTab(form);
             tab.Button = new ToolStripButton(form.Text);
-            tab.Button.Click += (s, e) => tab.Form.Activate();
+            tab.Button.Click += (s, e) => tab.Activate();
             form.TextChanged += (s, e) => tab.Button.Text = form.Text;
             form.FormClosed += (s, e) =>
             {

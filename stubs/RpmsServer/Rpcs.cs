@@ -1022,6 +1022,7 @@ namespace GalvoZa.RpmsServer
                 {
                     if (P(1) != "" && u["DUZ"].ToString() != P(1)) continue;
                     List<string> keys = u["KEYS"].ToString().Split(',').ToList();
+                    if (P(1) == "" && !keys.Contains("BQIZACCESS")) continue;
                     DataRow o = t.NewRow();
                     o["BQIUSER"] = u["DUZ"] + FS.ToString() + u["NAME"];
                     o["BQIRPC"] = keys.Contains("BQIRPC") ? "Y" : "N";
@@ -1295,7 +1296,7 @@ namespace GalvoZa.RpmsServer
                 if (tax == null) return Result(0, "Taxonomy " + P(1) + " does not exist.");
                 DataTable t = new DataTable("Result");
                 t.Columns.Add("IEN");
-                t.Columns.Add("Column1");
+                t.Columns.Add(tax["LOOKUP_FILE"].ToString() == "50" ? "GENERIC NAME" : "Column1");
                 t.Columns.Add("CODE");
                 foreach (DataRow dr in T("Lookups").Select("FILE = '" + tax["LOOKUP_FILE"] + "'"))
                 {

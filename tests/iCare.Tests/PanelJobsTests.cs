@@ -57,7 +57,12 @@ namespace GalvoZa.iCare.Tests
         {
             DPanelView view = FindView(owner, ien);
             if (view != null) return view;
-            mdiPanelList list = OnUi(MainWindow, () => (mdiPanelList)MainWindow.ultraMDIDiCareMain.TabFromKey("PanelList").Form);
+            mdiPanelList list = OnUi(MainWindow, () =>
+            {
+                // The panel list tab is brought to the front first, as a person clicks it.
+                MainWindow.ultraMDIDiCareMain.TabFromKey("PanelList").Activate();
+                return (mdiPanelList)MainWindow.ultraMDIDiCareMain.TabFromKey("PanelList").Form;
+            });
             OnUi(list, () =>
             {
                 list.ugdPanelList.Selected.Rows.Clear();
@@ -520,6 +525,122 @@ namespace GalvoZa.iCare.Tests
                 OnUi(MainWindow, () => iCareDocumentManager.Current.RPMSDataTable("BQI UNLOCK PANEL^1^2", "Lock", paul));
                 OnUi(MainWindow, () => paul.CloseConnection());
             }
+        }
+
+        /// <summary>Shows the Registers tab's Main sub-tab with the named register picked in cboRegisters.</summary>
+        private static UltraGrid RegisterMain(DPanelView v, string register)
+        {
+            SelectTab(v, "Registers", "Main");
+            Run(v, () =>
+            {
+                ComboBox cbo = Get<ComboBox>(v, "cboRegisters");
+                cbo.SelectedIndex = cbo.Items.Cast<DataRowView>().ToList().FindIndex(r => r.Row.ItemArray.Contains(register));
+            });
+            WaitIdle(v);
+            return Grid(v, "ugdRegisterMain");
+        }
+
+        private static void CloseView(int owner, int ien)
+        {
+            DPanelView v = FindView(owner, ien);
+            v.BeginInvoke((MethodInvoker)(() => v.Close()));
+            WaitUntil(() => FindView(owner, ien) == null || NoMessageBoxAnswered(), 30);
+        }
+
+        [Fact]
+        public void Job13_BatchUpdateRegisterDataForTheSelectedPatients()
+        {
+            DPanelView v = OpenPanel(1, 50);
+            UltraGrid g = RegisterMain(v, "Asthma");
+            Assert.Equal(new[] { "ROWE,AARON", "ROWE,BRIAN" }, Column(g, "PN").OrderBy(n => n).ToArray());
+            SelectRows(g, "PN", "ROWE,AARON", "ROWE,BRIAN");
+            BeginClick(v, "Update", Get<UltraToolbarsManager>(v, "utbmRegisterMain"));
+            DRegBatchEdit dlg = WaitForForm<DRegBatchEdit>(30);
+            OnUi(dlg, () =>
+            {
+                DBLayoutPanel input = Get<DBLayoutPanel>(dlg, "dblpInput");
+                ((ComboBox)input.Controls["cboRegisterParam"]).SelectedValue = "ASTSEV";
+                ((ComboBox)input.Controls["ASTSEV"]).SelectedValue = "4";
+                Call(dlg, "ubtnOK_Click", null, EventArgs.Empty);
+            });
+            Assert.Contains("Asthma data has been saved successfully", Answer("OK"));
+            Assert.Equal(new[] { "4", "4" }, Rpc("BQI GET REG DATA BY PANEL^1^50^Asthma").Rows.Cast<DataRow>().Select(r => r["ASTSEV"].ToString()));
+            // Only the edited rows are fetched again and merged into the grid.
+            WaitUntil(() => Column(g, "ASTSEV").SequenceEqual(new[] { "SEVERE PERSISTENT", "SEVERE PERSISTENT" }) || NoMessageBox(), 30);
+            CloseView(1, 50);
+        }
+
+        [Fact]
+        public void Job14_RegisterReportForTheSelectedPatients()
+        {
+            DPanelView v = OpenPanel(1, 50);
+            UltraGrid g = RegisterMain(v, "Asthma");
+            SelectRows(g, "PN", "ROWE,AARON", "ROWE,BRIAN");
+            BeginClick(v, "Quality of Care", Get<UltraToolbarsManager>(v, "utbmRegisterMain"));
+            DGenEditForm def = WaitForForm<DGenEditForm>(30);
+            ComboBox population = OnUi(def, () => (ComboBox)def.GenEditControl.TableLayoutPanel.Controls["BKMRPOP"]);
+            int selected = OnUi(def, () => population.FindStringExact("SELECTED PATIENTS (2 selected)"));
+            Assert.True(selected > 0);
+            OnUi(def, () =>
+            {
+                population.SelectedIndex = selected;
+                Get<Button>(def.GenEditControl, "ubtnApply").PerformClick();
+            });
+            DTextView tv = WaitForForm<DTextView>(30, f => f.Text.EndsWith("Quality of Care"));
+            string text = OnUi(tv, () => Get<RichTextBox>(tv, "rtbText").Text);
+            OnUi(tv, () => tv.Close());
+            Assert.Contains("ROWE,AARON", text);
+            Assert.Contains("ROWE,BRIAN", text);
+            Assert.DoesNotContain("ROWE,CALEB", text);
+            CloseView(1, 50);
+        }
+
+        [Fact]
+        public void Job19_AtMostTenRecordsOpenFromOnePanel()
+        {
+            DPanelView v = OpenPanel(1, 50);
+            SelectTab(v, "Patient List");
+            UltraGrid g = Grid(v, "ugdPatients");
+            Rows(g, "PN", 11);
+            int open = OpenForms().OfType<DPatientView>().Count();
+            Run(v, () => Click(v, "Select All"));
+            BeginClick(v, "Open Patient");
+            Assert.Contains("You have selected 11 patients to open.\n\niCare is limited to 10 open patient records.", Answer("OK"));
+            Assert.Equal(open, OpenForms().OfType<DPatientView>().Count());
+            CloseView(1, 50);
+        }
+
+        [Fact]
+        public void Job22_ExportTheGridToAFileAndSearchIt()
+        {
+            DPanelView v = OpenPanel(1, 50);
+            SelectTab(v, "Patient List");
+            UltraGrid g = Grid(v, "ugdPatients");
+            Rows(g, "PN", 11);
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pn-export-" + Guid.NewGuid().ToString("N") + ".csv");
+            BeginClick(v, "GridExcelExport");
+            Form save = WaitForForm<Form>(30, f => f.GetType().Name == "DialogForm");
+            OnUi(save, () =>
+            {
+                FileDialog fd = (FileDialog)save.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(save);
+                Get<ComboBox>(fd, "fileNameComboBox").Text = file;
+                Get<Button>(fd, "openSaveButton").PerformClick();
+            });
+            string[] lines = null;
+            WaitUntil(() => System.IO.File.Exists(file) && (lines = System.IO.File.ReadAllLines(file)).Count(l => l.Contains(",\"ROWE,")) == 11, 30);
+            System.IO.File.Delete(file);
+            Assert.Equal("\"Patient list for panel: Outreach Roster\"", lines[1]);
+
+            BeginClick(v, "GridSearch");
+            DPanelSearch search = WaitForForm<DPanelSearch>(30, f => f.Visible && f.SearchGrid == g);
+            OnUi(search, () =>
+            {
+                Get<ComboBox>(search, "cboFindWhat").Text = "DH2108";
+                Get<Button>(search, "cmdFindNext").PerformClick();
+            });
+            Assert.Equal("ROWE,HOMER", OnUi(g, () => g.ActiveRow.Cells["PN"].Text));
+            OnUi(search, () => Get<Button>(search, "cmdCancel").PerformClick());
+            CloseView(1, 50);
         }
 
         private static bool NoMessageBoxAnswered()

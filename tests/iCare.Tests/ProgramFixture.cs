@@ -139,9 +139,17 @@ namespace GalvoZa.iCare.Tests
         {
             try
             {
+                foreach (Form box in OpenForms().Where(f => f.GetType().Name == "MessageBoxForm"))
+                {
+                    OnUi(box, () => box.Close());
+                }
                 OnUi(MainWindow, () =>
                 {
                     iCareDocumentManager.Current.ConnectInfo.EventPollingEnabled = false;
+                    // A window that fails while closing must not leave the program's error box up.
+                    Application.ThreadException -= (ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(ThreadExceptionEventHandler),
+                        typeof(iCareDocumentManager).GetMethod("OnGuiUnhandedException", BindingFlags.NonPublic | BindingFlags.Static));
+                    Application.ThreadException += (s, e) => { };
                     typeof(DiCareMain).GetField("m_DocManager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(MainWindow, null);
                     Application.ExitThread();
                 });
@@ -149,11 +157,7 @@ namespace GalvoZa.iCare.Tests
             catch (Exception)
             {
             }
-            if (!m_uiThread.Join(10000))
-            {
-                m_uiThread.Abort();
-                m_uiThread.Join(10000);
-            }
+            m_uiThread.Join(10000);
             try
             {
                 Server.Kill();

@@ -1,0 +1,590 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinToolbars;
+using Infragistics.Win.UltraWinTree;
+using Xunit;
+using static GalvoZa.iCare.Tests.ProgramFixture;
+
+namespace GalvoZa.iCare.Tests
+{
+    /// <summary>
+    /// The main window's dialogs (jobs.md section E, jobs 42-45 and the chart window), opened
+    /// from the main window's menus as a person does, checked on screen and on the stand-in server.
+    /// </summary>
+    [Collection("Program")]
+    public class DialogJobsTests : IDisposable
+    {
+        public DialogJobsTests()
+        {
+            CloseLeftovers();
+        }
+
+        public void Dispose()
+        {
+            CloseLeftovers();
+        }
+
+        #region Helpers
+        private static readonly Type[] s_dialogs = { typeof(DTableLookup), typeof(DInputBox), typeof(DTextView), typeof(DGridView), typeof(DUserAppPrefs),
+            typeof(DUserRoles), typeof(DTaxonomyMaint), typeof(DCommAlerts), typeof(DChartView) };
+
+        /// <summary>Closes what a failed test left open, the newest first, declining to save.</summary>
+        private static void CloseLeftovers()
+        {
+            for (int n = 0; n < 30; n++)
+            {
+                Form box = MessageBoxForm();
+                if (box != null)
+                {
+                    foreach (string button in new[] { "No", "OK" })
+                    {
+                        try
+                        {
+                            AnswerMessageBox(button, 1);
+                        }
+                        catch (TimeoutException)
+                        {
+                        }
+                    }
+                }
+                Form f = OpenForms().LastOrDefault(x => s_dialogs.Any(t => t.IsInstanceOfType(x)) && !x.IsDisposed && x.IsHandleCreated);
+                if (f == null && box == null) return;
+                if (f != null)
+                {
+                    f.BeginInvoke((MethodInvoker)(() =>
+                    {
+                        f.DialogResult = DialogResult.Cancel;
+                        f.Close();
+                    }));
+                }
+                System.Threading.Thread.Sleep(500);
+            }
+        }
+
+        private static T Get<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null) return (T)f.GetValue(o);
+                PropertyInfo p = t.GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (p != null) return (T)p.GetValue(o);
+            }
+            throw new MissingMemberException(o.GetType().Name, name);
+        }
+
+        private static object Call(object o, string name, params object[] args)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
+                if (m != null) return m.Invoke(o, args);
+            }
+            throw new MissingMethodException(o.GetType().Name, name);
+        }
+
+        private static DataTable Rpc(string rpc)
+        {
+            return OnUi(MainWindow, () => iCareDocumentManager.Current.RPMSDataTable(rpc, "T"));
+        }
+
+        private static UltraToolbarsManager MainTools
+        {
+            get { return MainWindow.utbmDiCareMain; }
+        }
+
+        /// <summary>Clicks the toolbar or menu item built for the tool key of the manager given (on the UI thread).</summary>
+        private static void Click(Control form, string key, UltraToolbarsManager utbm = null)
+        {
+            ToolStripItem item = Items(form).FirstOrDefault(i => i.Name == key && i.Tag is ToolBase && i.Enabled
+                && (utbm == null || utbm.Tools.Exists(key) && ((ToolBase)i.Tag).SharedProps == utbm.Tools[key].SharedProps));
+            Assert.True(item != null, "No enabled item for tool " + key + "; items: " + string.Join(",", Items(form).Where(i => i.Name == key)
+                .Select(i => i.Enabled + "/" + i.Available + "/" + (utbm != null && i.Tag is ToolBase && utbm.Tools.Exists(key) && ((ToolBase)i.Tag).SharedProps == utbm.Tools[key].SharedProps)))
+                + "; all: " + string.Join(",", Items(form).Select(i => i.Name).Distinct()));
+            item.PerformClick();
+        }
+
+        private static Exception s_uiError;
+
+        /// <summary>Starts an action on the UI thread (one that opens a modal dialog); its exception fails the next wait.</summary>
+        private static void Begin(Control c, Action a)
+        {
+            s_uiError = null;
+            c.BeginInvoke((MethodInvoker)(() =>
+            {
+                try
+                {
+                    a();
+                }
+                catch (Exception e)
+                {
+                    s_uiError = e;
+                }
+            }));
+        }
+
+        private static void BeginClick(Control form, string key, UltraToolbarsManager utbm = null)
+        {
+            Begin(form, () => Click(form, key, utbm));
+        }
+
+        private static bool UiFailed()
+        {
+            if (s_uiError != null) throw new Exception("UI action failed: " + s_uiError.Message, s_uiError);
+            return false;
+        }
+
+        private static T Wait<T>(Func<T, bool> match = null) where T : Form
+        {
+            T f = null;
+            WaitUntil(() => UiFailed() || NoMessageBox() || (f = OpenForms().OfType<T>().FirstOrDefault(x => !x.IsDisposed && x.Visible && (match == null || match(x)))) != null, 60);
+            return f;
+        }
+
+        private static void WaitClosed<T>() where T : Form
+        {
+            WaitUntil(() => UiFailed() || NoMessageBox() || !OpenForms().OfType<T>().Any(x => x.Visible), 60);
+        }
+
+        private static IEnumerable<ToolStripItem> Items(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                ToolStrip strip = child as ToolStrip;
+                if (strip != null)
+                {
+                    foreach (ToolStripItem i in Items(strip.Items)) yield return i;
+                }
+                foreach (ToolStripItem i in Items(child)) yield return i;
+            }
+        }
+
+        private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+        {
+            foreach (ToolStripItem i in items)
+            {
+                yield return i;
+                ToolStripDropDownItem dd = i as ToolStripDropDownItem;
+                if (dd != null)
+                {
+                    foreach (ToolStripItem j in Items(dd.DropDownItems)) yield return j;
+                }
+            }
+        }
+
+        private static Form MessageBoxForm()
+        {
+            return OpenForms().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+        }
+
+        private static string MessageText(Form box)
+        {
+            FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            return text == null ? "" : (string)text.GetValue(box);
+        }
+
+        /// <summary>Presses the button of the next message box and returns the box's message.</summary>
+        private static string Answer(string button)
+        {
+            WaitUntil(() => UiFailed() || MessageBoxForm() != null, 60);
+            string msg = MessageText(MessageBoxForm());
+            AnswerMessageBox(button);
+            WaitUntil(() => MessageBoxForm() == null, 30);
+            return msg;
+        }
+
+        /// <summary>Fails with the text of a message box the program put up unasked.</summary>
+        private static bool NoMessageBox()
+        {
+            Form box = MessageBoxForm();
+            if (box != null)
+            {
+                string msg = MessageText(box);
+                AnswerMessageBox("OK", 1);
+                Assert.True(false, "Message box: " + msg);
+            }
+            return false;
+        }
+
+        private static UltraGridRow Row(UltraGrid g, string col, string text)
+        {
+            return g.Rows.Cast<UltraGridRow>().FirstOrDefault(r => r.Cells[col].Text.Contains(text));
+        }
+
+        private static string[] Column(UltraGrid g, string col)
+        {
+            return OnUi(g, () => g.Rows.Cast<UltraGridRow>().Where(r => !r.IsFilteredOut).Select(r => r.Cells[col].Text).ToArray());
+        }
+
+        /// <summary>Clicks a cell of the grid with the mouse, as a person does (the grid must be on screen).</summary>
+        private static void ClickCell(UltraGrid g, UltraGridRow row, string col)
+        {
+            DataGridView view = g.Controls.OfType<DataGridView>().First();
+            int r = view.Rows.Cast<DataGridViewRow>().First(x => x.Tag == row).Index;
+            int c = view.Columns.Cast<DataGridViewColumn>().First(x => x.Tag is UltraGridColumn && ((UltraGridColumn)x.Tag).Key == col).Index;
+            System.Drawing.Rectangle rect = view.GetCellDisplayRectangle(c, r, false);
+            MouseEventArgs me = new MouseEventArgs(MouseButtons.Left, 1, rect.X + rect.Width / 2, rect.Y + rect.Height / 2, 0);
+            foreach (string name in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+            {
+                typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { me });
+            }
+        }
+
+        /// <summary>Types into a lookup dialog's search box, searches and takes the first match.</summary>
+        private static void LookUp(DTableLookup dlg, string text)
+        {
+            OnUi(dlg, () =>
+            {
+                Get<TextBox>(dlg, "txtSearch").Text = text;
+                Call(dlg, "ubtnSearch_Click", null, EventArgs.Empty);
+                Call(dlg, "ubtnOK_Click", null, EventArgs.Empty);
+            });
+        }
+
+        private static DUserAppPrefs OpenPrefs()
+        {
+            BeginClick(MainWindow, "User Preferences...", MainTools);
+            return Wait<DUserAppPrefs>();
+        }
+
+        private static void SelectIndex(ComboBox cbo, Func<DataRowView, bool> match)
+        {
+            cbo.SelectedIndex = Enumerable.Range(0, cbo.Items.Count).First(i => match((DataRowView)cbo.Items[i]));
+        }
+        #endregion
+
+        [Fact]
+        public void Job42_UserPreferencesSaveEachTabAndOfferMyPatientsRepopulation()
+        {
+            try
+            {
+                DUserAppPrefs dlg = OpenPrefs();
+                OnUi(dlg, () => UltraTabControlSelect(dlg, "Comm Alert Setup"));
+                OnUi(dlg, () => Application.DoEvents());
+                string patientTab = OnUi(dlg, () =>
+                {
+                    Get<CheckBox>(dlg, "chkERVisit").Checked = false;
+                    Get<RadioButton>(dlg, "radFlagView").Checked = true;
+                    ComboBox cboTab = Get<ComboBox>(dlg, "cboPatientView");
+                    SelectIndex(cboTab, r => r["IEN"].ToString() != "1");
+                    UltraGrid alerts = Get<UltraGrid>(dlg, "ugdCommAlerts");
+                    ClickCell(alerts, Row(alerts, "LABEL", "E. coli"), "ON_OFF");
+                    Get<CheckBox>(dlg, "chkPrimary").Checked = true;
+                    foreach (string name in new[] { "cboPrimNumOfVisits", "cboPrimTimeframe" })
+                    {
+                        ComboBox cbo = Get<ComboBox>(dlg, name);
+                        if (cbo.SelectedIndex == -1) cbo.SelectedIndex = 0;
+                    }
+                    return ((DataRowView)cboTab.SelectedItem)["IEN"].ToString();
+                });
+                Begin(dlg, () => Call(dlg, "ubtnOK_Click", null, EventArgs.Empty));
+                Assert.Contains("repopulate the 'My Patients of Mary' panel", Answer("OK"));
+                WaitClosed<DUserAppPrefs>();
+
+                DataTable flags = Rpc("BQI GET FLAG PREFS");
+                Assert.Equal("", flags.Select("SOURCE_NAME = 'EMERGENCY ROOM VISIT'")[0]["PARMS"]);
+                Assert.Equal("TMFRAME=T-1M", flags.Select("SOURCE_NAME = 'ABNORMAL LAB'")[0]["PARMS"]);
+                DataRow prefs = Rpc("BQI GET USER PREFS").Rows[0];
+                Assert.Equal("F", prefs["DEFAULT_VIEW"]);
+                Assert.Equal(patientTab, prefs["PATIENT_VIEW"].ToString());
+                Assert.Equal("ON", Rpc("BQI GET COMM ALERTS VIEW").Select("LABEL = 'E. coli'")[0]["STATUS"]);
+                Assert.Contains("VISITS=", Rpc("BQI GET USER MY PATIENTS DEF").Select("SOURCE_NAME = 'MY PATIENTS-PRIMARY'")[0]["PARMS"].ToString());
+                WaitUntil(() => Rpc("BQI GET PATIENT LIST BY PANEL^1^3").Rows.Count == 5, 30);
+
+                // Opened again, the dialog shows what was saved.
+                dlg = OpenPrefs();
+                Assert.True(OnUi(dlg, () => Get<RadioButton>(dlg, "radFlagView").Checked && !Get<CheckBox>(dlg, "chkERVisit").Checked && Get<CheckBox>(dlg, "chkPrimary").Checked));
+                OnUi(dlg, () => dlg.Close());
+                WaitClosed<DUserAppPrefs>();
+            }
+            finally
+            {
+                Rpc("BQI SET FLAG PREFS^EMERGENCY ROOM VISIT^TMFRAME=T-1M");
+                Rpc("BQI SET USER PREFS^S^^^X^1");
+                Rpc("BQI SET COMM ALERTS VIEW^E. coli^TMFRAME=T-1M\u001cSTATUS=OFF");
+                Rpc("BQI SET USER MY PATIENTS DEF^MY PATIENTS-PRIMARY^");
+                OnUi(MainWindow, () => MainWindow.RefreshView(false, true, false, false));
+            }
+        }
+
+        [Fact]
+        public void Job43_CommunityAlertsTabDetailCreatePanelAndSplash()
+        {
+            mdiCommunityAlerts tab = OnUi(MainWindow, () =>
+            {
+                Infragistics.Win.UltraWinTabbedMdi.MdiTab t = MainWindow.ultraMDIDiCareMain.TabFromKey("CommunityAlerts");
+                t.Activate();
+                return (mdiCommunityAlerts)t.Form;
+            });
+            UltraGrid g = tab.ugdCommunityAlerts;
+            UltraToolbarsManager utbm = Get<UltraToolbarsManager>(tab, "utbmCommunityAlerts");
+            OnUi(tab, () => Application.DoEvents());
+            // A load still pending (from sign-on or a preferences save) would drop the one Refresh starts.
+            WaitUntil(() => !CommAlertsLoading(tab), 30);
+            OnUi(tab, () => Click(tab, "Refresh"));
+            WaitUntil(() => UiFailed() || OnUi(tab, () => utbm.Tools["View Detail"].SharedProps.Enabled), 30);
+            Assert.Equal(new[] { "ALPHA", "BETA" }, Column(g, "COMMUNITY").OrderBy(c => c));
+            Assert.Equal(2, Rpc("BQI GET COMM ALERTS GRID^").Rows.Count);
+
+            BeginClick(tab, "View Detail");
+            DGridView detail = Wait<DGridView>();
+            UltraGrid dg = OnUi(detail, () => detail.GenericGrid);
+            Assert.Equal(Rpc("BQI GET COMM ALERTS PATIENTS").Rows.Count, Column(dg, "DFN").Length);
+            OnUi(dg, () =>
+            {
+                dg.Selected.Rows.Clear();
+                foreach (UltraGridRow r in dg.Rows.Cast<UltraGridRow>().Where(r => r.Cells["ALERT_TYPE"].Text == "Influenza")) r.Selected = true;
+            });
+            BeginClick(detail, "Create Panel");
+            DInputBox input = Wait<DInputBox>();
+            OnUi(input, () =>
+            {
+                Get<TextBox>(input, "txtInput").Text = "DJ Flu Cluster";
+                Get<Button>(input, "ubtnOK").PerformClick();
+            });
+            Assert.Contains("Panel created successfully", Answer("OK"));
+            DataRow panel = Rpc("BQI GET PANEL LIST").Select("PANEL_NAME = 'DJ Flu Cluster'").Single();
+            string ien = panel["PANEL_IEN"].ToString();
+            try
+            {
+                Assert.Equal(new[] { "1", "3" }, Rpc("BQI GET PATIENT LIST BY PANEL^1^" + ien).Rows.Cast<DataRow>().Select(r => r["DFN"].ToString()).OrderBy(d => d));
+                OnUi(detail, () => detail.Close());
+                WaitClosed<DGridView>();
+            }
+            finally
+            {
+                Rpc("BQI DELETE PANEL^1^" + ien);
+                OnUi(MainWindow, () => MainWindow.RefreshView(true, false, false, false));
+            }
+
+            // The splash dialog of the last 30 days, from the main menu, with its Refresh.
+            BeginClick(MainWindow, "Community Alerts", MainTools);
+            DCommAlerts splash = Wait<DCommAlerts>();
+            UltraGrid sg = Get<UltraGrid>(splash, "ugdCommAlerts");
+            Assert.Equal(Rpc("BQI GET COMM ALERTS SPLASH^").Rows.Count, Column(sg, "COMMUNITY").Length);
+            OnUi(splash, () => Click(splash, "Refresh"));
+            Assert.Contains("ALPHA", Column(sg, "COMMUNITY"));
+            OnUi(splash, () => splash.Close());
+        }
+
+        [Fact]
+        public void Job44_UserAccessAddUserFilterAndSave()
+        {
+            BeginClick(MainWindow, "User Access", MainTools);
+            DUserRoles dlg = Wait<DUserRoles>();
+            iCareControlLibrary1.MultipleItemEditor ed = Get<iCareControlLibrary1.MultipleItemEditor>(dlg, "multipleItemEditor1");
+            UltraGrid g = OnUi(dlg, () => ed.UltraGrid);
+            Assert.DoesNotContain(Column(g, "BQIUSER"), u => u.Contains("TESTER"));
+
+            BeginClick(dlg, "Add", OnUi(dlg, () => ed.UltraToolBarManager));
+            LookUp(Wait<DTableLookup>(), "TESTER");
+            WaitUntil(() => UiFailed() || NoMessageBox() || Column(g, "BQIUSER").Any(u => u.Contains("TESTER")), 30);
+            OnUi(g, () => Row(g, "BQIUSER", "TESTER").Cells["BQIZCMED_BOOL"].Value = true);
+
+            // Filtered to the care management editors: the manager and the new user.
+            OnUi(g, () => g.DisplayLayout.Bands[0].ColumnFilters["BQIZCMED_BOOL"].FilterConditions.Add(FilterComparisionOperator.Equals, true));
+            Assert.Equal(new[] { "MANAGER,MARY", "TESTER,TINA" }, Column(g, "BQIUSER").OrderBy(u => u));
+
+            Begin(dlg, () => Call(dlg, "ubtnOK_Click", null, EventArgs.Empty));
+            WaitClosed<DUserRoles>();
+            DataRow roles = Rpc("BQI GET USER ROLES^4").Rows[0];
+            Assert.Equal("Y", roles["BQIZCMED"]);
+            Assert.Equal("N", roles["BQIZMGR"]);
+        }
+
+        /// <summary>True while the tab waits for a community alerts result (its handler is still subscribed).</summary>
+        private static bool CommAlertsLoading(mdiCommunityAlerts tab)
+        {
+            Delegate d = (Delegate)typeof(GalvoZa.BMXNet.BMXNetConnectInfo).GetField("BMXNetEvent", BindingFlags.Instance | BindingFlags.NonPublic)
+                .GetValue(iCareDocumentManager.Current.ConnectInfo);
+            return d != null && d.GetInvocationList().Any(x => x.Target == tab);
+        }
+
+        private static List<UltraTreeNode> FindNodes(IEnumerable<UltraTreeNode> nodes, string text)
+        {
+            List<UltraTreeNode> found = new List<UltraTreeNode>();
+            foreach (UltraTreeNode n in nodes)
+            {
+                if (n.Text == text) found.Add(n);
+                found.AddRange(FindNodes(n.Nodes, text));
+            }
+            return found;
+        }
+
+        [Fact]
+        public void Job45_TaxonomyMaintenanceAddDeleteApplyAndReport()
+        {
+            BeginClick(MainWindow, "Taxonomy Maintenance", MainTools);
+            DTaxonomyMaint dlg = Wait<DTaxonomyMaint>();
+            UltraGrid items = Get<UltraGrid>(dlg, "ugdTaxItems");
+            // The taxonomy is listed under All and under its category.
+            string[] branches = OnUi(dlg, () =>
+            {
+                List<UltraTreeNode> nodes = FindNodes(Get<UltraTree>(dlg, "utrTaxonomies").Nodes, "DJ TEST INHALERS");
+                nodes[0].Selected = true;
+                return nodes.Select(n => n.Parent.Text).ToArray();
+            });
+            Assert.Contains("All", branches);
+            Assert.Contains(branches, b => b.EndsWith("Medications"));
+            Assert.Equal(new[] { "11" }, Column(items, "LOW_IEN"));
+
+            Begin(dlg, () => Call(dlg, "ubtnCommAdd_Click", null, EventArgs.Empty));
+            LookUp(Wait<DTaxonomyLookup>(), "FLUTICASONE");
+            WaitUntil(() => UiFailed() || Column(items, "LOW_IEN").Length == 2, 30);
+
+            OnUi(items, () =>
+            {
+                items.Selected.Rows.Clear();
+                Row(items, "LOW_IEN", "11").Selected = true;
+            });
+            Begin(dlg, () => Call(dlg, "ubtnCommDelete_Click", null, EventArgs.Empty));
+            Assert.Contains("remove 1 selected", Answer("Yes"));
+            WaitUntil(() => UiFailed() || Column(items, "LOW_IEN").Length == 1, 30);
+            Assert.Equal(new[] { "11" }, Rpc("BQI GET TAXONOMY ITEMS^4").Rows.Cast<DataRow>().Select(r => r["LOW_IEN"].ToString()));
+
+            OnUi(dlg, () => Call(dlg, "ubtnApply_Click", null, EventArgs.Empty));
+            Assert.Equal(new[] { "12" }, Rpc("BQI GET TAXONOMY ITEMS^4").Rows.Cast<DataRow>().Select(r => r["LOW_IEN"].ToString()));
+            Assert.Equal(new[] { "12" }, Column(items, "LOW_IEN"));
+
+            Begin(dlg, () => Call(dlg, "ubtnTaxonomyReport_Click", null, EventArgs.Empty));
+            DTextView report = Wait<DTextView>();
+            string text = OnUi(report, () => Get<RichTextBox>(report, "rtbText").Text);
+            Assert.Contains("DJ TEST INHALERS", text);
+            Assert.Contains("DM AUDIT LDL TAX", text);
+            OnUi(report, () => report.Close());
+            WaitClosed<DTextView>();
+            OnUi(dlg, () => dlg.Close());
+            WaitClosed<DTaxonomyMaint>();
+        }
+
+        [Fact]
+        public void ChartView_GraphOfMeasurementsSavedAsImage()
+        {
+            OnUi(MainWindow, () => MainWindow.OpenPatient(1, "PCC"));
+            DPatientView v = Wait<DPatientView>(f => f.Patient.DFN == 1);
+            OnUi(v, () =>
+            {
+                ComboBox cbo = Get<ComboBox>(v, "cboType");
+                cbo.SelectedIndex = Enumerable.Range(0, cbo.Items.Count).First(n => cbo.GetItemText(cbo.Items[n]) == "Measurement");
+            });
+            UltraGrid pcc = Get<UltraGrid>(v, "ugdPCC");
+            WaitUntil(() => Column(pcc, "VALUE").Contains("182"), 30);
+            OnUi(pcc, () =>
+            {
+                pcc.Selected.Rows.Clear();
+                Row(pcc, "VALUE", "182").Selected = true;
+            });
+            OnUi(v, () => Click(v, "Graph It!"));
+            DChartView chart = Wait<DChartView>();
+
+            string file = Path.Combine(Path.GetTempPath(), "dj_chart_" + Guid.NewGuid().ToString("N") + ".png");
+            BeginClick(chart, "Png");
+            SaveFileDialog save = Get<SaveFileDialog>(chart, "saveFileDialog1");
+            Form box = null;
+            WaitUntil(() => UiFailed() || (box = Get<Form>(save, "form")) != null && box.IsHandleCreated && OnUi(box, () => box.Visible), 30);
+            OnUi(box, () =>
+            {
+                Get<ComboBox>(save, "fileNameComboBox").Text = file;
+                Get<Button>(save, "openSaveButton").PerformClick();
+            });
+            try
+            {
+                WaitUntil(() => UiFailed() || File.Exists(file) && new FileInfo(file).Length > 8, 30);
+                byte[] head = File.ReadAllBytes(file).Take(4).ToArray();
+                Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, head);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+            OnUi(chart, () => chart.Close());
+        }
+
+        [Fact]
+        public void Rule_PreferencesRefuseAPanelViewWithoutAPanelAndAnEmptyMyPatients()
+        {
+            DUserAppPrefs dlg = OpenPrefs();
+            try
+            {
+                OnUi(dlg, () =>
+                {
+                    UltraTabControlSelect(dlg, "Startup View");
+                    Get<RadioButton>(dlg, "radPanelView").Checked = true;
+                    Get<ComboBox>(dlg, "cboPanelList").SelectedIndex = -1;
+                });
+                Begin(dlg, () => Call(dlg, "ubtnOK_Click", null, EventArgs.Empty));
+                Assert.Contains("Startup View setting is invalid", Answer("OK"));
+                Assert.True(OnUi(dlg, () => dlg.Visible));
+                Assert.Equal("S", Rpc("BQI GET USER PREFS").Rows[0]["DEFAULT_VIEW"]);
+
+                OnUi(dlg, () =>
+                {
+                    Get<RadioButton>(dlg, "radSplitView").Checked = true;
+                    UltraTabControlSelect(dlg, "Define My Patients");
+                    foreach (string name in new[] { "chkDPCP", "chkPrimary", "chkBoth", "chkCaseManager", "chkNoPatients" }) Get<CheckBox>(dlg, name).Checked = false;
+                });
+                Begin(dlg, () => Call(dlg, "ubtnOK_Click", null, EventArgs.Empty));
+                Assert.Contains("Define My Patients settings are invalid", Answer("OK"));
+                Assert.Equal("PROV=1", Rpc("BQI GET USER MY PATIENTS DEF").Select("SOURCE_NAME = 'MY PATIENTS-DPCP'")[0]["PARMS"]);
+            }
+            finally
+            {
+                Begin(dlg, () => dlg.Close());
+                Answer("No");
+                WaitClosed<DUserAppPrefs>();
+            }
+        }
+
+        [Fact]
+        public void Rule_CreatePanelFromCommunityAlertsRefusesATakenOrBlankName()
+        {
+            mdiCommunityAlerts tab = OnUi(MainWindow, () =>
+            {
+                Infragistics.Win.UltraWinTabbedMdi.MdiTab t = MainWindow.ultraMDIDiCareMain.TabFromKey("CommunityAlerts");
+                t.Activate();
+                return (mdiCommunityAlerts)t.Form;
+            });
+            WaitUntil(() => !CommAlertsLoading(tab), 30);
+            if (!OnUi(tab, () => Get<UltraToolbarsManager>(tab, "utbmCommunityAlerts").Tools["View Detail"].SharedProps.Enabled))
+            {
+                OnUi(tab, () => Click(tab, "Refresh"));
+                WaitUntil(() => UiFailed() || OnUi(tab, () => Get<UltraToolbarsManager>(tab, "utbmCommunityAlerts").Tools["View Detail"].SharedProps.Enabled), 30);
+            }
+            int panels = Rpc("BQI GET PANEL LIST").Rows.Count;
+            BeginClick(tab, "View Detail");
+            DGridView detail = Wait<DGridView>();
+            UltraGrid dg = OnUi(detail, () => detail.GenericGrid);
+            OnUi(dg, () => dg.Rows[0].Selected = true);
+            BeginClick(detail, "Create Panel");
+            foreach (string name in new[] { "diabetes clinic", "" })
+            {
+                DInputBox input = Wait<DInputBox>();
+                OnUi(input, () =>
+                {
+                    Get<TextBox>(input, "txtInput").Text = name;
+                    Get<Button>(input, "ubtnOK").PerformClick();
+                });
+                Assert.Contains(name == "" ? "cannot be blank" : "not unique", Answer("OK"));
+            }
+            DInputBox again = Wait<DInputBox>();
+            OnUi(again, () => Get<Button>(again, "ubtnCancel").PerformClick());
+            WaitClosed<DInputBox>();
+            Assert.Equal(panels, Rpc("BQI GET PANEL LIST").Rows.Count);
+            OnUi(detail, () => detail.Close());
+            WaitClosed<DGridView>();
+        }
+
+        private static void UltraTabControlSelect(DUserAppPrefs dlg, string key)
+        {
+            Infragistics.Win.UltraWinTabControl.UltraTabControl utc = Get<Infragistics.Win.UltraWinTabControl.UltraTabControl>(dlg, "utbcUserPrefs");
+            utc.SelectedTab = utc.Tabs[key];
+        }
+    }
+}

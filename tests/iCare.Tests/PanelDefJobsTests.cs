@@ -1,0 +1,540 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinToolbars;
+using Xunit;
+using static GalvoZa.iCare.Tests.ProgramFixture;
+
+namespace GalvoZa.iCare.Tests
+{
+    /// <summary>
+    /// Defining, previewing, sharing and laying out a panel (jobs.md section D, jobs 38-41), run
+    /// from the main window's panel list through the panel definition window, checked on screen and
+    /// on the stand-in server. Every panel made here is deleted again through the panel list.
+    /// </summary>
+    [Collection("Program")]
+    public class PanelDefJobsTests
+    {
+        #region Helpers
+        private static T Get<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null) return (T)f.GetValue(o);
+                PropertyInfo p = t.GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (p != null) return (T)p.GetValue(o);
+            }
+            throw new MissingMemberException(o.GetType().Name, name);
+        }
+
+        private static DataTable Rpc(string rpc)
+        {
+            return OnUi(MainWindow, () => iCareDocumentManager.Current.RPMSDataTable(rpc, "T"));
+        }
+
+        private static mdiPanelList List
+        {
+            get
+            {
+                return OnUi(MainWindow, () =>
+                {
+                    // The panel list tab is brought to the front first, as a person clicks it.
+                    MainWindow.ultraMDIDiCareMain.TabFromKey("PanelList").Activate();
+                    return (mdiPanelList)MainWindow.ultraMDIDiCareMain.TabFromKey("PanelList").Form;
+                });
+            }
+        }
+
+        /// <summary>Clicks a tool of the panel list's toolbar on the UI thread without waiting, so a modal dialog it opens can be answered.</summary>
+        private static void BeginClick(Control form, string key)
+        {
+            form.BeginInvoke((MethodInvoker)(() =>
+            {
+                ToolStripItem item = Items(form).First(i => i.Name == key && i.Tag is ToolBase && i.Enabled);
+                item.PerformClick();
+            }));
+        }
+
+        private static IEnumerable<ToolStripItem> Items(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                ToolStrip strip = child as ToolStrip;
+                if (strip != null)
+                {
+                    foreach (ToolStripItem i in Items(strip.Items)) yield return i;
+                }
+                foreach (ToolStripItem i in Items(child)) yield return i;
+            }
+        }
+
+        private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+        {
+            foreach (ToolStripItem i in items)
+            {
+                yield return i;
+                ToolStripDropDownItem dd = i as ToolStripDropDownItem;
+                if (dd != null)
+                {
+                    foreach (ToolStripItem j in Items(dd.DropDownItems)) yield return j;
+                }
+            }
+        }
+
+        private static string Answer(string button)
+        {
+            Form box = WaitForForm<Form>(60, f => f.GetType().Name == "MessageBoxForm");
+            string msg = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+            AnswerMessageBox(button);
+            return msg;
+        }
+
+        /// <summary>
+        /// Runs a on the UI thread and waits for it; a message box the program puts up meanwhile
+        /// is answered with OK and fails the test with its text instead of blocking the thread.
+        /// </summary>
+        private static void Ui(Control c, Action a)
+        {
+            bool done = false;
+            Exception error = null;
+            c.BeginInvoke((MethodInvoker)(() =>
+            {
+                try
+                {
+                    a();
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+                done = true;
+            }));
+            WaitUntil(() => done || OpenForms().Any(f => f.GetType().Name == "MessageBoxForm"), 60);
+            if (!done)
+            {
+                string msg = Answer("OK");
+                WaitUntil(() => done, 30);
+                Assert.True(false, "Message box: " + msg);
+            }
+            if (error != null) throw new Exception(error.Message, error);
+        }
+
+        /// <summary>Opens a new panel definition from the panel list's New tool.</summary>
+        private static DPanelDef NewPanel()
+        {
+            mdiPanelList list = List;
+            BeginClick(list, "New");
+            DPanelDef dlg = WaitForForm<DPanelDef>(30);
+            WaitUntil(() => OnUi(dlg, () => dlg.Visible), 30);
+            return dlg;
+        }
+
+        /// <summary>Clicks Save, answers the repopulate prompt with OK and waits for the window to close.</summary>
+        private static void Save(DPanelDef dlg, params string[] answers)
+        {
+            dlg.BeginInvoke((MethodInvoker)(() => Get<Button>(dlg, "ubtnSave").PerformClick()));
+            foreach (string a in answers) Answer(a);
+            WaitUntil(() => !OpenForms().Contains(dlg), 60);
+        }
+
+        /// <summary>The row of mary's panel of that name on the server, once it is there.</summary>
+        private static DataRow ServerPanel(string name)
+        {
+            DataRow row = null;
+            WaitUntil(() => (row = Rpc("BQI GET PANEL LIST").Rows.Cast<DataRow>().FirstOrDefault(r => r["PANEL_NAME"].ToString() == name && r["OWNER"].ToString() == "1")) != null, 30);
+            return row;
+        }
+
+        private static string[] Patients(DataRow panel)
+        {
+            return Rpc("BQI GET PATIENT LIST BY PANEL^" + panel["OWNER"] + "^" + panel["PANEL_IEN"]).Select("HIDE_MANUAL <> 'R' OR HIDE_MANUAL IS NULL")
+                .Select(r => r["PN"].ToString()).OrderBy(n => n).ToArray();
+        }
+
+        /// <summary>Waits until the panel has been populated today, then returns its patients.</summary>
+        private static string[] PopulatedPatients(DataRow panel)
+        {
+            WaitUntil(() => Rpc("BQI GET PANEL DEF^" + panel["OWNER"] + "^" + panel["PANEL_IEN"]).Rows[0]["DT_LAST_POPULATED"] is DateTime, 60);
+            return Patients(panel);
+        }
+
+        /// <summary>Deletes the named panels through the panel list's Delete tool, as a person does.</summary>
+        private static void DeletePanels(params string[] names)
+        {
+            mdiPanelList list = List;
+            OnUi(list, () => list.RefreshView());
+            WaitUntil(() => OnUi(list, () => list.ugdPanelList.Rows.Cast<UltraGridRow>().Count(r => names.Contains(r.Cells["PANEL_NAME"].Text)) == names.Length), 30);
+            OnUi(list, () =>
+            {
+                list.ugdPanelList.Selected.Rows.Clear();
+                foreach (UltraGridRow r in list.ugdPanelList.Rows)
+                {
+                    if (names.Contains(r.Cells["PANEL_NAME"].Text)) r.Selected = true;
+                }
+            });
+            BeginClick(list, "Delete");
+            Assert.Contains("Delete the following panel", Answer("Yes"));
+            WaitUntil(() => !Rpc("BQI GET PANEL LIST").Rows.Cast<DataRow>().Any(r => names.Contains(r["PANEL_NAME"].ToString())), 30);
+        }
+
+        private static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
+        }
+
+        /// <summary>The panel as the program loads it back from the server.</summary>
+        private static PnlDocument Load(DataRow panel)
+        {
+            return OnUi(MainWindow, () => new PnlDocument((int)panel["OWNER"], (int)panel["PANEL_IEN"], true));
+        }
+
+        private static string Values(PnlParams prm, string name)
+        {
+            return string.Join(",", prm[name].ParamValues.Cast<object>().Select(v => v.ToString()));
+        }
+        #endregion
+
+        [Fact]
+        public void Job38_MyPatientsWithAFilterAndPatientsAssignedToAProvider()
+        {
+            // My patients, women only.
+            DPanelDef dlg = NewPanel();
+            Ui(dlg, () =>
+            {
+                Get<TextBox>(dlg, "txtPanelName2").Text = "PD My Women";
+                Get<TextBox>(dlg, "txtPanelDesc2").Text = "My female patients";
+                Get<RadioButton>(dlg, "radMyPatients2").Checked = true;
+                Get<CheckBox>(dlg, "chkFilters2").Checked = true;
+                Get<ComboBox>(dlg, "cboGender2").SelectedItem = "Female";
+            });
+            Save(dlg, "OK");
+            // Patients assigned to a provider: PROVIDER,PAUL as designated primary care provider.
+            dlg = NewPanel();
+            Ui(dlg, () =>
+            {
+                Get<TextBox>(dlg, "txtPanelName2").Text = "PD Pauls DPCP";
+                Get<RadioButton>(dlg, "radPatsAssignedTo2").Checked = true;
+                ComboBox prov = Get<ComboBox>(dlg, "cboPatsAssignedProv2");
+                Call(dlg, "cboPatsAssignedProv2_DropDown", prov, EventArgs.Empty);
+                prov.SelectedValue = "2";
+                Get<CheckBox>(dlg, "chkDPCP2").Checked = true;
+            });
+            PnlParams saved = OnUi(dlg, () => dlg.Panel.Parameters);
+            Save(dlg, "OK");
+            try
+            {
+                DataRow mine = ServerPanel("PD My Women");
+                DataRow def = Rpc("BQI GET PANEL DEF^1^" + mine["PANEL_IEN"]).Rows[0];
+                Assert.Equal("Y", def["SOURCE_TYPE"]);
+                Assert.Equal("My female patients", def["PANEL_DESCRIPTION"]);
+                Assert.Contains("SEX=F", Rpc("BQI GET PANEL FILTERS^1^" + mine["PANEL_IEN"]).Rows[0]["FILTERS"].ToString());
+                string[] women = PopulatedPatients(mine);
+                Assert.Subset(new HashSet<string>(women), new HashSet<string> { "ADAMS,ALICE", "CLARK,CORA", "EVANS,EVE", "GREEN,GINA" });
+                Assert.DoesNotContain("HILL,HENRY", women);
+                Assert.DoesNotContain("PIKE,PIPER", women);
+
+                DataRow assigned = ServerPanel("PD Pauls DPCP");
+                Assert.Equal("PATIENTS ASSIGNED TO", Rpc("BQI GET PANEL DEF^1^" + assigned["PANEL_IEN"]).Rows[0]["SOURCE_NAME"]);
+                PnlDocument back = Load(assigned);
+                Assert.Equal("2", Values(back.Parameters, "PROV"));
+                Assert.Equal("DPCP", Values(back.Parameters, "TYPE"));
+                Assert.Equal(saved.BuildRPCString(), back.Parameters.BuildRPCString());
+                string[] pauls = PopulatedPatients(assigned);
+                Assert.Subset(new HashSet<string>(pauls), new HashSet<string> { "BROWN,BEN", "DAVIS,DAN", "FOSTER,FRANK" });
+                Assert.DoesNotContain("ADAMS,ALICE", pauls);
+
+            }
+            finally
+            {
+                DeletePanels("PD My Women", "PD Pauls DPCP");
+            }
+        }
+
+        /// <summary>A manual panel opens in its own window once saved; this closes it.</summary>
+        private static void CloseView(string name)
+        {
+            DPanelView v = null;
+            WaitUntil(() => (v = OpenForms().OfType<DPanelView>().FirstOrDefault(f => !f.IsDisposed && f.Panel.PanelName == name)) != null, 60);
+            WaitUntil(() => OnUi(v, () => v.Visible), 30);
+            v.BeginInvoke((MethodInvoker)(() => v.Close()));
+            WaitUntil(() => !OpenForms().Contains(v), 30);
+        }
+
+        [Fact]
+        public void Job38_SelectIndividuallyAndAdHocSearchWithFilters()
+        {
+            DPanelDef dlg = NewPanel();
+            Ui(dlg, () =>
+            {
+                Get<TextBox>(dlg, "txtPanelName2").Text = "PD Hand Picked";
+                Get<RadioButton>(dlg, "radManual2").Checked = true;
+            });
+            Save(dlg);
+            CloseView("PD Hand Picked");
+            dlg = NewPanel();
+            Ui(dlg, () =>
+            {
+                Get<TextBox>(dlg, "txtPanelName2").Text = "PD Men Over 30";
+                Get<RadioButton>(dlg, "radAdHoc2").Checked = true;
+                Get<ComboBox>(dlg, "cboGender2").SelectedItem = "Male";
+                Get<ComboBox>(dlg, "cboAgeQual2").SelectedItem = "greater than";
+                Get<TextBox>(dlg, "txtAgeFrom2").Text = "30";
+                Get<ComboBox>(dlg, "cboAgeFromType2").SelectedItem = "YRS";
+            });
+            Save(dlg, "OK");
+            try
+            {
+                DataRow manual = ServerPanel("PD Hand Picked");
+                Assert.Equal("M", Rpc("BQI GET PANEL DEF^1^" + manual["PANEL_IEN"]).Rows[0]["SOURCE_TYPE"]);
+                Assert.Empty(Patients(manual));
+                DataRow adhoc = ServerPanel("PD Men Over 30");
+                DataRow def = Rpc("BQI GET PANEL DEF^1^" + adhoc["PANEL_IEN"]).Rows[0];
+                Assert.Equal("AD HOC SEARCH", def["SOURCE_NAME"]);
+                string filters = Rpc("BQI GET PANEL FILTERS^1^" + adhoc["PANEL_IEN"]).Rows[0]["FILTERS"].ToString();
+                Assert.Contains("SEX=M", filters);
+                Assert.Contains("AGE=>30YRS", filters);
+                string[] men = PopulatedPatients(adhoc);
+                Assert.Subset(new HashSet<string>(men), new HashSet<string> { "BROWN,BEN", "FOSTER,FRANK", "HILL,HENRY" });
+                Assert.DoesNotContain("DAVIS,DAN", men);
+                Assert.DoesNotContain("ADAMS,ALICE", men);
+            }
+            finally
+            {
+                DeletePanels("PD Hand Picked", "PD Men Over 30");
+            }
+        }
+
+        [Fact]
+        public void Job39_PreviewThePatientListBeforeSaving()
+        {
+            DPanelDef dlg = NewPanel();
+            Ui(dlg, () =>
+            {
+                Get<TextBox>(dlg, "txtPanelName2").Text = "PD Preview Women";
+                Get<RadioButton>(dlg, "radAdHoc2").Checked = true;
+                Get<ComboBox>(dlg, "cboGender2").SelectedItem = "Female";
+            });
+            dlg.BeginInvoke((MethodInvoker)(() =>
+            {
+                Infragistics.Win.UltraWinTabControl.UltraTabControl utc = Get<Infragistics.Win.UltraWinTabControl.UltraTabControl>(dlg, "utcPanelDef");
+                utc.SelectedTab = utc.Tabs["Preview"];
+            }));
+            Assert.Contains("preview of the patient list", Answer("OK"));
+            UltraGrid g = Get<UltraGrid>(dlg, "ugdPreview");
+            WaitUntil(() => OnUi(g, () => g.Rows.Count) >= 4, 30);
+            string[] shown = OnUi(g, () => g.Rows.Cast<UltraGridRow>().Select(r => r.Cells["PN"].Text).OrderBy(n => n).ToArray());
+            Assert.Subset(new HashSet<string>(shown), new HashSet<string> { "ADAMS,ALICE", "CLARK,CORA", "EVANS,EVE", "GREEN,GINA" });
+            Assert.DoesNotContain("BROWN,BEN", shown);
+            // The preview is a temporary panel on the server until the definition is saved.
+            int ien = OnUi(dlg, () => dlg.Panel.PanelIEN);
+            Assert.Equal("PD Preview Women", Rpc("BQI GET PANEL DEF^1^" + ien).Rows[0]["PANEL_NAME"]);
+            Save(dlg);
+            CloseView("PD Preview Women");
+            try
+            {
+                DataRow p = ServerPanel("PD Preview Women");
+                Assert.Equal(ien, p["PANEL_IEN"]);
+                Assert.Equal(shown, Patients(p));
+            }
+            finally
+            {
+                DeletePanels("PD Preview Women");
+            }
+        }
+
+        [Fact]
+        public void PanelNameMustBeUniqueAndNotEmpty()
+        {
+            int before = Rpc("BQI GET PANEL LIST").Rows.Count;
+            DPanelDef dlg = NewPanel();
+            ErrorProvider err = Get<ErrorProvider>(dlg, "errDPanelDef");
+            TextBox name = Get<TextBox>(dlg, "txtPanelName2");
+            Ui(dlg, () =>
+            {
+                name.Text = "Diabetes Clinic";
+                Get<RadioButton>(dlg, "radManual2").Checked = true;
+            });
+            dlg.BeginInvoke((MethodInvoker)(() => Get<Button>(dlg, "ubtnSave").PerformClick()));
+            Assert.Contains("Complete or correct", Answer("OK"));
+            Assert.Contains("already have a panel with this name", OnUi(dlg, () => err.GetError(name)));
+            OnUi(dlg, () => name.Text = "");
+            dlg.BeginInvoke((MethodInvoker)(() => Get<Button>(dlg, "ubtnSave").PerformClick()));
+            Assert.Contains("Complete or correct", Answer("OK"));
+            Assert.Contains("at least 3 characters", OnUi(dlg, () => err.GetError(name)));
+            Assert.True(OpenForms().Contains(dlg));
+            dlg.BeginInvoke((MethodInvoker)(() => dlg.Close()));
+            Assert.Contains("save the changes", Answer("No"));
+            WaitUntil(() => !OpenForms().Contains(dlg), 30);
+            Assert.Equal(before, Rpc("BQI GET PANEL LIST").Rows.Count);
+        }
+
+        private static void SetValue(object control, object value)
+        {
+            control.GetType().GetProperty("Value").SetValue(control, value);
+        }
+
+        /// <summary>Opens the definition of one of mary's panels on its Sharing tab from the panel list's Share tool.</summary>
+        private static DPanelDef SharePanel(string name)
+        {
+            mdiPanelList list = List;
+            OnUi(list, () => list.RefreshView());
+            OnUi(list, () =>
+            {
+                list.ugdPanelList.Selected.Rows.Clear();
+                list.ugdPanelList.Rows.Cast<UltraGridRow>().First(r => r.Cells["PANEL_NAME"].Text == name).Selected = true;
+            });
+            BeginClick(list, "Share");
+            DPanelDef dlg = WaitForForm<DPanelDef>(30);
+            WaitUntil(() => OnUi(dlg, () => dlg.Visible), 30);
+            return dlg;
+        }
+
+        /// <summary>Picks the user in the Sharing tab's user box and selects the user's row in the share grid.</summary>
+        private static void SelectShareUser(DPanelDef dlg, string user)
+        {
+            ComboBox cbo = Get<ComboBox>(dlg, "cboUser");
+            cbo.SelectedIndex = cbo.Items.Cast<DataRowView>().ToList().FindIndex(r => r["Column1"].ToString() == user);
+            UltraGrid g = Get<UltraGrid>(dlg, "ugdShared");
+            g.Selected.Rows.Clear();
+            foreach (UltraGridRow r in g.Rows) r.Selected = true;
+        }
+
+        [Fact]
+        public void Job40_ShareAPanelThenChangeAndRemoveTheShare()
+        {
+            DPanelDef dlg = NewPanel();
+            DateTime end = DateTime.Today.AddDays(30);
+            Ui(dlg, () =>
+            {
+                Get<TextBox>(dlg, "txtPanelName2").Text = "PD Shared";
+                Get<RadioButton>(dlg, "radManual2").Checked = true;
+                Infragistics.Win.UltraWinTabControl.UltraTabControl utc = Get<Infragistics.Win.UltraWinTabControl.UltraTabControl>(dlg, "utcPanelDef");
+                utc.SelectedTab = utc.Tabs["Sharing"];
+                SelectShareUser(dlg, "PROVIDER,PAUL");
+                Get<RadioButton>(dlg, "radReadWrite").Checked = true;
+                Get<CheckBox>(dlg, "chkTemp").Checked = true;
+                SetValue(Get<object>(dlg, "udtShareStartDt"), DateTime.Today);
+                SetValue(Get<object>(dlg, "udtShareEndDt"), end);
+                Call(dlg, "ubtnAdd_Click", null, EventArgs.Empty);
+            });
+            Save(dlg);
+            CloseView("PD Shared");
+            try
+            {
+                DataRow p = ServerPanel("PD Shared");
+                string shares = "BQI GET SHARE LIST BY PANEL^1^" + p["PANEL_IEN"];
+                DataRow sh = Rpc(shares).Rows.Cast<DataRow>().Single();
+                Assert.Equal("2", sh["SHARE_DUZ"].ToString());
+                Assert.Equal("RW", sh["SHARE_ACCESS"]);
+                Assert.Equal(DateTime.Today, ((DateTime)sh["SHARE_START_DT"]).Date);
+                Assert.Equal(end, ((DateTime)sh["SHARE_END_DT"]).Date);
+
+                // Read-only from now on, with no end date.
+                dlg = SharePanel("PD Shared");
+                Assert.Equal(1, OnUi(dlg, () => Get<UltraGrid>(dlg, "ugdShared").Rows.Count));
+                Ui(dlg, () =>
+                {
+                    SelectShareUser(dlg, "PROVIDER,PAUL");
+                    Get<RadioButton>(dlg, "radReadOnly").Checked = true;
+                    Get<CheckBox>(dlg, "chkTemp").Checked = false;
+                    Call(dlg, "ubtnEdit_Click", null, EventArgs.Empty);
+                });
+                Save(dlg);
+                sh = Rpc(shares).Rows.Cast<DataRow>().Single();
+                Assert.Equal("R", sh["SHARE_ACCESS"]);
+                Assert.Equal(DBNull.Value, sh["SHARE_END_DT"]);
+
+                dlg = SharePanel("PD Shared");
+                dlg.BeginInvoke((MethodInvoker)(() =>
+                {
+                    SelectShareUser(dlg, "PROVIDER,PAUL");
+                    Call(dlg, "ubtnRemove_Click", null, EventArgs.Empty);
+                }));
+                Assert.Contains("1 row(s) for deletion", Answer("Yes"));
+                WaitUntil(() => OnUi(dlg, () => Get<UltraGrid>(dlg, "ugdShared").Rows.Count) == 0, 30);
+                Save(dlg);
+                Assert.Empty(Rpc(shares).Rows);
+            }
+            finally
+            {
+                DeletePanels("PD Shared");
+            }
+        }
+
+        /// <summary>Selects the layout column of that code in one of the layout window's lists.</summary>
+        private static void SelectColumn(DViewLayout v, string list, params string[] codes)
+        {
+            ListBox lst = Get<ListBox>(v, list);
+            lst.ClearSelected();
+            for (int i = 0; i < lst.Items.Count; i++)
+            {
+                if (codes.Contains(Get<string>(lst.Items[i], "Code"))) lst.SetSelected(i, true);
+            }
+        }
+
+        [Fact]
+        public void Job41_DefaultLayoutAndNightlyAutoRefresh()
+        {
+            DPanelDef dlg = NewPanel();
+            Ui(dlg, () =>
+            {
+                Get<TextBox>(dlg, "txtPanelName2").Text = "PD Nightly Layout";
+                Get<RadioButton>(dlg, "radMyPatients2").Checked = true;
+                Infragistics.Win.UltraWinTabControl.UltraTabControl utc = Get<Infragistics.Win.UltraWinTabControl.UltraTabControl>(dlg, "utcPanelDef");
+                utc.SelectedTab = utc.Tabs["Layouts"];
+            });
+            // Patient list layout: name, sex and age shown, age moved up one place and sorted descending.
+            dlg.BeginInvoke((MethodInvoker)(() => Get<Control>(dlg, "ubtnPatListLayout").GetType().GetMethod("PerformClick").Invoke(Get<Control>(dlg, "ubtnPatListLayout"), null)));
+            DViewLayout v = WaitForForm<DViewLayout>(30);
+            WaitUntil(() => OnUi(v, () => v.Visible), 30);
+            Ui(v, () =>
+            {
+                SelectColumn(v, "lstAvailable", "PN", "SEX", "AGE");
+                Call(v, "ubtnAdd_Click", null, EventArgs.Empty);
+                SelectColumn(v, "lstDisplayed", "AGE");
+                Call(v, "ubtnUp_Click", null, EventArgs.Empty);
+                SelectColumn(v, "lstDisplayed", "AGE");
+                Call(v, "ubtnSortAdd_Click", null, EventArgs.Empty);
+                SelectColumn(v, "lstSort", "AGE");
+                Call(v, "ubtnSortUp_Click", null, EventArgs.Empty);
+                SelectColumn(v, "lstSort", "AGE");
+                Call(v, "ubtnSortDir_Click", null, EventArgs.Empty);
+            });
+            string[] shown = OnUi(v, () => Get<ListBox>(v, "lstDisplayed").Items.Cast<object>().Select(o => Get<string>(o, "Code")).ToArray());
+            v.BeginInvoke((MethodInvoker)(() => Call(v, "ubtnOK_Click", null, EventArgs.Empty)));
+            WaitUntil(() => !OpenForms().Contains(v), 30);
+            string cols = v.ColumnOrder, sort = v.SortOrder, dir = v.SortDirection;
+            Assert.Equal(string.Join("\u001D", shown), cols);
+            Assert.StartsWith("AGE", sort);
+            Assert.StartsWith("D", dir);
+            Assert.Equal(cols, OnUi(dlg, () => dlg.Panel.ColumnOrder));
+            Ui(dlg, () =>
+            {
+                Infragistics.Win.UltraWinTabControl.UltraTabControl utc = Get<Infragistics.Win.UltraWinTabControl.UltraTabControl>(dlg, "utcPanelDef");
+                utc.SelectedTab = utc.Tabs["Auto Refresh"];
+                Get<CheckBox>(dlg, "chkAutoRefresh").Checked = true;
+                Get<RadioButton>(dlg, "radRefreshNightly").Checked = true;
+            });
+            Save(dlg, "OK");
+            try
+            {
+                DataRow p = ServerPanel("PD Nightly Layout");
+                Assert.Equal("N", Rpc("BQI GET PANEL DEF^1^" + p["PANEL_IEN"]).Rows[0]["AUTOPOPULATE_FLAG"]);
+                DataRow prefs = Rpc("BQI GET PANEL PREFS^1^" + p["PANEL_IEN"]).Rows[0];
+                Assert.Equal(cols, prefs["DISPLAY_ORDER"]);
+                Assert.Equal(sort, prefs["SORT_ORDER"]);
+                PnlLayout back = Load(p).Layouts.Cast<PnlLayout>().First(l => l.LayoutType == ViewLayoutType.PatientList);
+                Assert.Equal(new[] { cols, sort, dir }, new[] { back.ColumnOrder, back.SortOrder, back.SortDir });
+            }
+            finally
+            {
+                DeletePanels("PD Nightly Layout");
+            }
+        }
+    }
+}
