@@ -565,11 +565,7 @@ namespace GalvoZa.iCare
                 UpdateEditWindowButtons();
                 Control ctrlFormControl;
 
-                foreach (Control ctrlVisForm in tblpGenEditPanel.Controls)
-                {
-                    ctrlFormControl = ctrlVisForm;
-                    errorProvider1.SetError(ctrlFormControl, null);
-                }
+                errorProvider1.Clear();
 
                 if (FormDefTable != null)
                 {

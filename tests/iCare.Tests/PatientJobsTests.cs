@@ -109,7 +109,7 @@ namespace GalvoZa.iCare.Tests
             WaitUntil(() =>
             {
                 if (s_uiError != null) throw new Exception("UI action failed", s_uiError);
-                if (DateTime.Now > end) { System.Diagnostics.Process.Start("import", "-display " + Environment.GetEnvironmentVariable("DISPLAY") + " -window root /tmp/pj_fail.png").WaitForExit(); end = DateTime.MaxValue; }
+                if (DateTime.Now > end) { System.Diagnostics.Process.Start("import", "-display " + Environment.GetEnvironmentVariable("DISPLAY") + " -window root /tmp/pj_fail.png").WaitForExit(); System.Diagnostics.Process.Start("sh", "-c \"xwininfo -root -tree > /tmp/pj_win.txt\"").WaitForExit(); end = DateTime.MaxValue; }
                 return (f = OpenForms().OfType<T>().FirstOrDefault(x => match == null || match(x))) != null;
             }, 60);
             return f;
@@ -232,6 +232,50 @@ namespace GalvoZa.iCare.Tests
         {
             return Rpc(rpc).Select(filter);
         }
+
+        private static GalvoZa.BMXNet.BMXNetConnectInfo SignOn(string access, string verify)
+        {
+            GalvoZa.BMXNet.BMXNetConnectInfo c = new GalvoZa.BMXNet.BMXNetConnectInfo();
+            c.LoadConnectInfo("127.0.0.1", OnUi(MainWindow, () => iCareDocumentManager.Current.ConnectInfo.MServerPort), access, verify, "");
+            c.AppContext = "BQIRPC";
+            return c;
+        }
+
+        /// <summary>Answers the program's message box with the button given and returns the box's text.</summary>
+        private static string Answer(string button)
+        {
+            Form box = Wait<Form>(x => x.GetType().Name == "MessageBoxForm");
+            string msg = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+            AnswerMessageBox(button);
+            WaitUntil(() => !OpenForms().Contains(box), 30);
+            return msg;
+        }
+
+        private static void CloseRecord(DPatientView v)
+        {
+            Begin(v, () => v.Close());
+            WaitUntil(() => !OpenForms().Contains(v) || OpenForms().Any(x => x.GetType().Name == "MessageBoxForm"), 30);
+            if (OpenForms().Contains(v)) Assert.True(false, "Closing the record asked: " + Answer("No"));
+            Gone(v);
+        }
+
+        private static DPatientView OpenRegister(int dfn, string register)
+        {
+            DPatientView v = Open(dfn, "Patient Snapshot");
+            Tab(v, "Registers");
+            OnUi(v, () =>
+            {
+                ComboBox cbo = Get<ComboBox>(v, "cboRegisters");
+                cbo.SelectedIndex = Enumerable.Range(0, cbo.Items.Count).First(n => cbo.GetItemText(cbo.Items[n]) == register);
+            });
+            Idle(v);
+            return v;
+        }
+
+        private static Control Field(Control root, string code)
+        {
+            return OnUi(root, () => root.Controls.Find(code, true).First());
+        }
         #endregion
 
 
@@ -335,5 +379,264 @@ namespace GalvoZa.iCare.Tests
             Assert.Contains("Increase metformin", Shown(t));
             Close(t);
         }
+        [Fact]
+        public void Job24_EditDemographicsSavesToServerAndHeader()
+        {
+            DPatientView v = Open(6, "Cover Sheet");
+            DGenEditForm f = Dialog<DGenEditForm>(v, () => Get<Button>(v, "ubtnEditDemo").PerformClick());
+            EditAndSave(f, "HOME_PHONE", "555-7777", "MARITAL_STATUS", "DIVORCED");
+            Assert.Equal("555-7777", Server("BQI PATIENT EDIT DATA^6")[0]["HOME_PHONE"]);
+            Assert.Equal("DIVORCED", Server("BQI PATIENT EDIT DATA^6")[0]["MARITAL_STATUS"]);
+            WaitUntil(() => OnUi(v, () => Get<Label>(v, "lblPhoneData").Text) == "555-7777", 30);
+        }
+
+        [Fact]
+        public void Job25_AddPatientToPanelAndRemoveIt()
+        {
+            foreach (DPanelView pv in OpenForms().OfType<DPanelView>().Where(x => x.Panel.Owner == 1 && x.Panel.PanelIEN == 1)) Close(pv);
+            DPatientView v = Open(3, "Cover Sheet");
+            Assert.DoesNotContain("Diabetes Clinic", Column(v, "ugdPanels", "PANEL_NAME"));
+            foreach (bool add in new[] { true, false })
+            {
+                DPnlAddRemove d = Dialog<DPnlAddRemove>(v, () => Get<Button>(v, "ubtnAddToPanel").PerformClick());
+                OnUi(d, () =>
+                {
+                    ListBox lst = Get<ListBox>(d, add ? "lstAvailable" : "lstSelected");
+                    lst.SelectedIndex = Enumerable.Range(0, lst.Items.Count).First(n => lst.GetItemText(lst.Items[n]) == "Diabetes Clinic");
+                    Get<Button>(d, add ? "ubtnAdd" : "ubtnRemove").PerformClick();
+                    Get<Button>(d, "ubtnOK").PerformClick();
+                });
+                Gone(d);
+                Idle(v);
+                WaitUntil(() => Column(v, "ugdPanels", "PANEL_NAME").Contains("Diabetes Clinic") == add, 30);
+                Assert.Equal(add ? 1 : 0, Server("BQI GET PANELS BY PATIENT^3^1", "PANEL_NAME = 'Diabetes Clinic'").Length);
+            }
+        }
+
+        [Fact]
+        public void Job26_FlagsShownHiddenAndShownAgain()
+        {
+            DPatientView v = Open(5, "Alerts");
+            Assert.Equal(new[] { "EMERGENCY ROOM VISIT: chest pain" }, Column(v, "ugdAlerts", "FLAG_DESC"));
+            foreach (string action in new[] { "Clear", "Show" })
+            {
+                OnUi(v, () => Get<ComboBox>(v, "cboFlagView").SelectedValue = "A");
+                Select(v, "ugdAlerts", "FLAG_DESC", "EMERGENCY ROOM VISIT: chest pain");
+                OnUi(v, () => Click(v, action, "utbmPatientMain"));
+                Idle(v);
+                Assert.Equal(action == "Clear" ? "H" : "S", Server("BQI GET FLAGS^A^^^5", "FLAG_IEN = 2")[0]["FLAG_STATUS"]);
+            }
+        }
+
+        [Fact]
+        public void Job29_ProblemListAddEditDelete()
+        {
+            DPatientView v = Open(7, "Problems");
+            Assert.Empty(Column(v, "ugdProblemList", "APCDTPRN"));
+            DGenEditForm f = Dialog<DGenEditForm>(v, () => Click(v, "Add Problem", "utbmProbList"));
+            EditAndSave(f, "APCDTPRN", "Seasonal allergies", "APCDTPOV", "J30.2", "APCDSTAT", "ACTIVE");
+            Idle(v);
+            Assert.Equal(new[] { "Seasonal allergies" }, Column(v, "ugdProblemList", "APCDTPRN"));
+            Assert.Equal("J30.2", Server("BQI PATIENT PROBLEM LIST^7")[0]["APCDTPOV"]);
+
+            Select(v, "ugdProblemList", "APCDTPRN", "Seasonal allergies");
+            f = Dialog<DGenEditForm>(v, () => Click(v, "Edit Problem", "utbmPatientMain"));
+            EditAndSave(f, "APCDTPRN", "Allergic rhinitis");
+            Idle(v);
+            Assert.Equal(new[] { "Allergic rhinitis" }, Column(v, "ugdProblemList", "APCDTPRN"));
+
+            Select(v, "ugdProblemList", "APCDTPRN", "Allergic rhinitis");
+            Begin(v, () => Click(v, "Delete Problem", "utbmProbList"));
+            AnswerMessageBox("Yes");
+            Idle(v);
+            WaitUntil(() => Column(v, "ugdProblemList", "APCDTPRN").Length == 0, 30);
+            Assert.Empty(Server("BQI PATIENT PROBLEM LIST^7"));
+        }
+
+        [Fact]
+        public void Job30_ReferralsByTimeframe()
+        {
+            DPatientView v = Open(5, "Referrals");
+            Assert.Equal(new[] { "Cardiology consult for chest pain" }, Column(v, "ugdRefs", "PURPOSE"));
+        }
+
+        [Fact]
+        public void Job32_DiagnosticTagAcceptAndHistory()
+        {
+            DPatientView v = Open(4, "Diagnostic Tags");
+            Assert.Equal(new[] { "Asthma" }, Column(v, "ugdDxTagFactors", "DIAG_CAT"));
+            Select(v, "ugdDxTagFactors", "DIAG_CAT", "Asthma");
+            DTagReason r = Dialog<DTagReason>(v, () => Click(v, "Accept", "utbmDiagCat"));
+            OnUi(r, () =>
+            {
+                Control p = Get<Control>(r, "dblpTagInput").Controls["dblpReasons"];
+                p.Controls.OfType<RadioButton>().First(b => b.Text == "Confirmed by provider").Checked = true;
+                Get<Control>(r, "dblpTagInput").Controls["rtbOther"].Text = "Spirometry confirms";
+                Get<Button>(r, "ubtnOK").PerformClick();
+            });
+            Gone(r);
+            Idle(v);
+            DataRow tag = Server("BQI PAT DX CAT^4")[0];
+            Assert.Equal("A", tag["STATUS"]);
+            Assert.Equal("Confirmed by provider", tag["COMMENT"]);
+            Assert.Equal("Spirometry confirms", tag["OTHER_COMMENT"]);
+            Select(v, "ugdDxTagFactors", "DIAG_CAT", "Asthma");
+            Form h = Dialog<DTagHistory>(v, () => Click(v, "History", "utbmDiagCat"));
+            Assert.Contains("Confirmed by provider", Shown(h));
+            Close(h);
+        }
+
+        [Fact]
+        public void Job36_FamilyHistoryAddShownAndSaved()
+        {
+            DPatientView v = Open(8, "Family History");
+            Assert.Empty(Column(v, "ugdFamilyHistoryTab", "FHXRLTN"));
+            DGenEditForm f = Dialog<DGenEditForm>(v, () => Click(v, "Add Family History", "utbmFamilyHistory"));
+            EditAndSave(f, "FHXRLTN", "BROTHER", "FHXRLDS", "LIVING", "FHXAGE", "50");
+            Idle(v);
+            Assert.Equal(new[] { "BROTHER" }, Column(v, "ugdFamilyHistoryTab", "FHXRLTN"));
+            Assert.Equal("BROTHER", Server("BQI PATIENT FAMILY HISTORY^8")[0]["FHXRLTN"]);
+        }
+        [Fact]
+        public void Rule_ServerErrorTextsTheRecordActsOn()
+        {
+            // Reproductive factors: the server refuses a male patient and a girl under 10; the snapshot then leaves the grid empty.
+            foreach (Tuple<int, string> c in new[] { Tuple.Create(2, "RPC Failed: Patient is not Female"), Tuple.Create(201, "RPC Failed: Patient is less than 10 years of age") })
+            {
+                Exception e = Assert.ThrowsAny<Exception>(() => Rpc("BQI PATIENT REPRODUCTIVE FACS^" + c.Item1)).GetBaseException();
+                Assert.StartsWith(c.Item2, e.Message);
+                DPatientView pv = Open(c.Item1, "Patient Snapshot");
+                Assert.Null(OnUi(pv, () => Get<UltraGrid>(pv, "ugdReproductiveFactors").DataSource));
+            }
+            // A register report the server fails with "RPC Call Failed:" is shown as the server's text after that prefix.
+            DPatientView v = OpenRegister(201, "Asthma");
+            try
+            {
+                Begin(v, () => Click(v, "Asthma Patient Report", "utbmRegMain"));
+                string msg = Answer("OK");
+                Assert.Contains("no patient given for Asthma Patient Report.", msg);
+                Assert.DoesNotContain("RPC Call Failed", msg);
+                Idle(v);
+                Assert.Empty(OpenForms().OfType<DTextView>());
+            }
+            finally
+            {
+                CloseRecord(v);
+            }
+        }
+
+        [Fact]
+        public void Rule_RecordLockedByAnotherSessionIsRefused()
+        {
+            DPatientView v = Open(7, "Problems");
+            GalvoZa.BMXNet.BMXNetConnectInfo paul = SignOn("paul", "paul123");
+            try
+            {
+                Assert.Equal(1, Convert.ToInt32(paul.RPMSDataTable("BQI LOCK RECORD BY TYPE^7^Problem List", "L").Rows[0]["RESULT"]));
+                Begin(v, () => Click(v, "Add Problem", "utbmProbList"));
+                string msg = Answer("OK");
+                Assert.Contains("PROVIDER,PAUL is currently editing this patient's Problem List", msg);
+                Assert.Contains("Please try again when this user has finished working on the patient.", msg);
+                Idle(v);
+                Assert.Empty(OpenForms().OfType<DGenEditForm>());
+            }
+            finally
+            {
+                paul.RPMSDataTable("BQI UNLOCK RECORD BY TYPE^7^Problem List", "L");
+                paul.CloseConnection();
+            }
+        }
+
+        [Fact]
+        public void Rule_EditsNeedTheEditorOrManagerKey()
+        {
+            DPatientView v = Open(7, "Problems");
+            GalvoZa.BMXNet.BMXNetConnectInfo alex = SignOn("alex", "alex123");
+            string fs = ((char)28).ToString();
+            try
+            {
+                Assert.Equal(1, Convert.ToInt32(alex.RPMSDataTable("BQI UPDATE USER ROLES^1^BQIZCMED=N" + fs + "BQIZMGR=N", "R").Rows[0]["RESULT"]));
+                foreach (string[] tool in new[] { new[] { "Problems", "Add Problem", "utbmProbList" }, new[] { "Family History", "Add Family History", "utbmFamilyHistory" }, new[] { "Cover Sheet", null, null } })
+                {
+                    Tab(v, tool[0]);
+                    Begin(v, () =>
+                    {
+                        if (tool[1] != null) Click(v, tool[1], tool[2]);
+                        else Get<Button>(v, "ubtnEditDemo").PerformClick();
+                    });
+                    Assert.Contains("This option requires either the iCare Editor (BQIZCMED) or iCare Package Manager (BQIZMGR) security key.", Answer("OK"));
+                    Idle(v);
+                    Assert.Empty(OpenForms().OfType<DGenEditForm>());
+                }
+            }
+            finally
+            {
+                alex.RPMSDataTable("BQI UPDATE USER ROLES^1^BQIZCMED=Y" + fs + "BQIZMGR=Y", "R");
+                alex.CloseConnection();
+            }
+            Assert.Equal("Y", Rpc("BQI GET USER ROLES^1").Rows[0]["BQIZMGR"]);
+        }
+
+        [Fact]
+        public void Rule_GenEditRefusesToSaveWithARequiredFieldEmpty()
+        {
+            DPatientView v = Open(7, "Problems");
+            int before = Server("BQI PATIENT PROBLEM LIST^7").Length;
+            DGenEditForm f = Dialog<DGenEditForm>(v, () => Click(v, "Add Problem", "utbmProbList"));
+            Control problem = Field(f, "APCDTPRN");
+            OnUi(f, () =>
+            {
+                Control dx = f.GenEditControl.TableLayoutPanel.Controls["APCDTPOV"];
+                dx.Focus();
+                dx.Text = "J30.2";
+            });
+            OnUi(f, () => Get<Button>(f.GenEditControl, "ubtnApply").PerformClick());
+            Assert.True(OnUi(f, () => f.Visible));
+            Assert.Equal("A value is required in this field", OnUi(f, () => Get<ErrorProvider>(f.GenEditControl, "errorProvider1").GetError(problem)));
+            Begin(f, () => Get<Button>(f.GenEditControl, "ubtnCancel").PerformClick());
+            Gone(f);
+            Idle(v);
+            Assert.Equal(before, Server("BQI PATIENT PROBLEM LIST^7").Length);
+        }
+#if PJWIP
+        [Fact]
+        public void Job34_RegisterDataEnteredAndSavedWithItsTagAcceptedAndReport()
+        {
+            DPatientView v = OpenRegister(201, "Asthma");
+            try
+            {
+                Control note = Field(Get<Control>(v, "pnlRegDataFill"), "ASTNOTE");
+                Assert.Equal("Uses inhaler.", OnUi(v, () => note.Text));
+                OnUi(v, () =>
+                {
+                    note.Focus();
+                    note.Text = "Peak flow diary";
+                });
+                Begin(v, () => Click(v, "Save", "utbmRegMain"));
+                Assert.Contains("Do you want to continue?", Answer("Yes"));
+                Assert.Contains("Do you want to change to ACCEPTED?", Answer("Yes"));
+                DTagReason r = Wait<DTagReason>();
+                OnUi(r, () =>
+                {
+                    Control p = Get<Control>(r, "dblpTagInput").Controls["dblpReasons"];
+                    p.Controls.OfType<RadioButton>().First(b => b.Text == "Confirmed by provider").Checked = true;
+                    Get<Button>(r, "ubtnOK").PerformClick();
+                });
+                Gone(r);
+                WaitUntil(() => Server("BQI GET REG DATA BY PATIENT^201^Asthma")[0]["ASTNOTE"].ToString() == "Peak flow diary", 30);
+                Assert.Equal("A", Server("BQI PAT DX CAT^201")[0]["STATUS"]);
+                Idle(v);
+                Assert.Equal("Peak flow diary", OnUi(v, () => Field(Get<Control>(v, "pnlRegDataFill"), "ASTNOTE").Text));
+
+                DTextView t = Dialog<DTextView>(v, () => Click(v, "Asthma Action Plan", "utbmRegMain"));
+                Assert.Contains("PIKE,PIPER", Shown(t));
+                Close(t);
+            }
+            finally
+            {
+                CloseRecord(v);
+            }
+        }
+#endif
     }
 }
