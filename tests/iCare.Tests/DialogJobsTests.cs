@@ -505,6 +505,7 @@ namespace GalvoZa.iCare.Tests
                 File.Delete(file);
             }
             OnUi(chart, () => chart.Close());
+            OnUi(v, () => v.Close());
         }
 
         [Fact]

@@ -598,7 +598,6 @@ namespace GalvoZa.iCare.Tests
             Idle(v);
             Assert.Equal(before, Server("BQI PATIENT PROBLEM LIST^7").Length);
         }
-#if PJWIP
         [Fact]
         public void Job34_RegisterDataEnteredAndSavedWithItsTagAcceptedAndReport()
         {
@@ -623,10 +622,12 @@ namespace GalvoZa.iCare.Tests
                     Get<Button>(r, "ubtnOK").PerformClick();
                 });
                 Gone(r);
+                Assert.Contains("saved successfully", Answer("OK"));
                 WaitUntil(() => Server("BQI GET REG DATA BY PATIENT^201^Asthma")[0]["ASTNOTE"].ToString() == "Peak flow diary", 30);
                 Assert.Equal("A", Server("BQI PAT DX CAT^201")[0]["STATUS"]);
                 Idle(v);
-                Assert.Equal("Peak flow diary", OnUi(v, () => Field(Get<Control>(v, "pnlRegDataFill"), "ASTNOTE").Text));
+                note = Field(Get<Control>(v, "pnlRegDataFill"), "ASTNOTE");
+                Assert.Equal("Peak flow diary", OnUi(v, () => note.Text));
 
                 DTextView t = Dialog<DTextView>(v, () => Click(v, "Asthma Action Plan", "utbmRegMain"));
                 Assert.Contains("PIKE,PIPER", Shown(t));
@@ -637,6 +638,5 @@ namespace GalvoZa.iCare.Tests
                 CloseRecord(v);
             }
         }
-#endif
     }
 }
