@@ -367,13 +367,6 @@ namespace GalvoZa.iCare
         /// </summary>
         private void bwPanelLoad_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Under Mono a modal loop can leave the UI thread without its synchronization
-            // context, and the worker then reports here on a pool thread.
-            if (InvokeRequired)
-            {
-                BeginInvoke(new RunWorkerCompletedEventHandler(this.bwPanelLoad_RunWorkerCompleted), sender, e);
-                return;
-            }
             SetStatus(string.Empty);
             ((BackgroundWorker)sender).Dispose();
             if (e.Error != null)
