@@ -11,7 +11,12 @@ namespace GalvoZa.iCare.Tests
     /// <summary>
     /// The sort and filter comparers on bound grids, the reminder date data filter and the panel
     /// filter RPC string.
+    /// In the program's collection, so that the program's UI thread makes the first control of
+    /// the process: Mono's WindowsFormsSynchronizationContext posts to a control made by the
+    /// first thread that makes one, and a grid built here first would take every panel load's
+    /// completion to this thread, where nothing reads it.
     /// </summary>
+    [Collection("Program")]
     public class RulesTests
     {
         private static UltraGrid Grid(string strCols, params object[] cells)
