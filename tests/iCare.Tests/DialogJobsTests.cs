@@ -67,34 +67,6 @@ namespace GalvoZa.iCare.Tests
             }
         }
 
-        private static T Get<T>(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (f != null) return (T)f.GetValue(o);
-                PropertyInfo p = t.GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (p != null) return (T)p.GetValue(o);
-            }
-            throw new MissingMemberException(o.GetType().Name, name);
-        }
-
-        private static object Call(object o, string name, params object[] args)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly)
-                    .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
-                if (m != null) return m.Invoke(o, args);
-            }
-            throw new MissingMethodException(o.GetType().Name, name);
-        }
-
-        private static DataTable Rpc(string rpc)
-        {
-            return OnUi(MainWindow, () => iCareDocumentManager.Current.RPMSDataTable(rpc, "T"));
-        }
-
         private static UltraToolbarsManager MainTools
         {
             get { return MainWindow.utbmDiCareMain; }
@@ -153,32 +125,6 @@ namespace GalvoZa.iCare.Tests
             WaitUntil(() => UiFailed() || NoMessageBox() || !OpenForms().OfType<T>().Any(x => x.Visible), 60);
         }
 
-        private static IEnumerable<ToolStripItem> Items(Control c)
-        {
-            foreach (Control child in c.Controls)
-            {
-                ToolStrip strip = child as ToolStrip;
-                if (strip != null)
-                {
-                    foreach (ToolStripItem i in Items(strip.Items)) yield return i;
-                }
-                foreach (ToolStripItem i in Items(child)) yield return i;
-            }
-        }
-
-        private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
-        {
-            foreach (ToolStripItem i in items)
-            {
-                yield return i;
-                ToolStripDropDownItem dd = i as ToolStripDropDownItem;
-                if (dd != null)
-                {
-                    foreach (ToolStripItem j in Items(dd.DropDownItems)) yield return j;
-                }
-            }
-        }
-
         private static Form MessageBoxForm()
         {
             return OpenForms().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
@@ -216,11 +162,6 @@ namespace GalvoZa.iCare.Tests
         private static UltraGridRow Row(UltraGrid g, string col, string text)
         {
             return g.Rows.Cast<UltraGridRow>().FirstOrDefault(r => r.Cells[col].Text.Contains(text));
-        }
-
-        private static string[] Column(UltraGrid g, string col)
-        {
-            return OnUi(g, () => g.Rows.Cast<UltraGridRow>().Where(r => !r.IsFilteredOut).Select(r => r.Cells[col].Text).ToArray());
         }
 
         /// <summary>Clicks a cell of the grid with the mouse, as a person does (the grid must be on screen).</summary>

@@ -20,23 +20,6 @@ namespace GalvoZa.iCare.Tests
     public class PanelDefJobsTests
     {
         #region Helpers
-        private static T Get<T>(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (f != null) return (T)f.GetValue(o);
-                PropertyInfo p = t.GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (p != null) return (T)p.GetValue(o);
-            }
-            throw new MissingMemberException(o.GetType().Name, name);
-        }
-
-        private static DataTable Rpc(string rpc)
-        {
-            return OnUi(MainWindow, () => iCareDocumentManager.Current.RPMSDataTable(rpc, "T"));
-        }
-
         private static mdiPanelList List
         {
             get
@@ -58,32 +41,6 @@ namespace GalvoZa.iCare.Tests
                 ToolStripItem item = Items(form).First(i => i.Name == key && i.Tag is ToolBase && i.Enabled);
                 item.PerformClick();
             }));
-        }
-
-        private static IEnumerable<ToolStripItem> Items(Control c)
-        {
-            foreach (Control child in c.Controls)
-            {
-                ToolStrip strip = child as ToolStrip;
-                if (strip != null)
-                {
-                    foreach (ToolStripItem i in Items(strip.Items)) yield return i;
-                }
-                foreach (ToolStripItem i in Items(child)) yield return i;
-            }
-        }
-
-        private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
-        {
-            foreach (ToolStripItem i in items)
-            {
-                yield return i;
-                ToolStripDropDownItem dd = i as ToolStripDropDownItem;
-                if (dd != null)
-                {
-                    foreach (ToolStripItem j in Items(dd.DropDownItems)) yield return j;
-                }
-            }
         }
 
         private static string Answer(string button)
@@ -180,11 +137,6 @@ namespace GalvoZa.iCare.Tests
             BeginClick(list, "Delete");
             Assert.Contains("Delete the following panel", Answer("Yes"));
             WaitUntil(() => !Rpc("BQI GET PANEL LIST").Rows.Cast<DataRow>().Any(r => names.Contains(r["PANEL_NAME"].ToString())), 30);
-        }
-
-        private static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
         }
 
         /// <summary>The panel as the program loads it back from the server.</summary>

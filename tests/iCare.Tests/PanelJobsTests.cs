@@ -19,34 +19,6 @@ namespace GalvoZa.iCare.Tests
     public class PanelJobsTests
     {
         #region Helpers
-        private static T Get<T>(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (f != null) return (T)f.GetValue(o);
-                PropertyInfo p = t.GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (p != null) return (T)p.GetValue(o);
-            }
-            throw new MissingMemberException(o.GetType().Name, name);
-        }
-
-        private static object Call(object o, string name, params object[] args)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly)
-                    .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
-                if (m != null) return m.Invoke(o, args);
-            }
-            throw new MissingMethodException(o.GetType().Name, name);
-        }
-
-        private static DataTable Rpc(string rpc)
-        {
-            return OnUi(MainWindow, () => iCareDocumentManager.Current.RPMSDataTable(rpc, "T"));
-        }
-
         private static DPanelView FindView(int owner, int ien)
         {
             return OpenForms().OfType<DPanelView>().FirstOrDefault(v => !v.IsDisposed && v.Panel.Owner == owner && v.Panel.PanelIEN == ien);
@@ -123,32 +95,6 @@ namespace GalvoZa.iCare.Tests
             form.BeginInvoke((MethodInvoker)(() => Click(form, key, utbm)));
         }
 
-        private static System.Collections.Generic.IEnumerable<ToolStripItem> Items(Control c)
-        {
-            foreach (Control child in c.Controls)
-            {
-                ToolStrip strip = child as ToolStrip;
-                if (strip != null)
-                {
-                    foreach (ToolStripItem i in Items(strip.Items)) yield return i;
-                }
-                foreach (ToolStripItem i in Items(child)) yield return i;
-            }
-        }
-
-        private static System.Collections.Generic.IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
-        {
-            foreach (ToolStripItem i in items)
-            {
-                yield return i;
-                ToolStripDropDownItem dd = i as ToolStripDropDownItem;
-                if (dd != null)
-                {
-                    foreach (ToolStripItem j in Items(dd.DropDownItems)) yield return j;
-                }
-            }
-        }
-
         /// <summary>
         /// A panel loads on a connection of its own; when the sign-on codes were not kept from the
         /// first sign-on, the program asks for them again, and they are typed in as at sign-on.
@@ -195,11 +141,6 @@ namespace GalvoZa.iCare.Tests
         {
             WaitUntil(() => Column(g, col).Length == count || NoMessageBox(), 30);
             return Column(g, col);
-        }
-
-        private static string[] Column(UltraGrid g, string col)
-        {
-            return OnUi(g, () => g.Rows.Cast<UltraGridRow>().Where(r => !r.IsFilteredOut).Select(r => r.Cells[col].Text).ToArray());
         }
 
         private static void SelectTab(DPanelView v, string key, string subKey = null)

@@ -20,30 +20,6 @@ namespace GalvoZa.iCare.Tests
     public class PatientJobsTests
     {
         #region Helpers
-        private static T Get<T>(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (f != null) return (T)f.GetValue(o);
-                PropertyInfo p = t.GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (p != null) return (T)p.GetValue(o);
-            }
-            throw new MissingMemberException(o.GetType().Name, name);
-        }
-
-        private static object Call(object o, string name, params object[] args)
-        {
-            MethodInfo m = o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
-                .First(x => x.Name == name && x.GetParameters().Length == args.Length);
-            return m.Invoke(o, args);
-        }
-
-        private static DataTable Rpc(string rpc)
-        {
-            return OnUi(MainWindow, () => iCareDocumentManager.Current.RPMSDataTable(rpc, "T"));
-        }
-
         /// <summary>Opens the record through the main window as the panel and flags do, on the tab given.</summary>
         private static DPatientView Open(int dfn, string tab = null)
         {
@@ -113,32 +89,6 @@ namespace GalvoZa.iCare.Tests
                 return (f = OpenForms().OfType<T>().FirstOrDefault(x => match == null || match(x))) != null;
             }, 60);
             return f;
-        }
-
-        private static IEnumerable<ToolStripItem> Items(Control c)
-        {
-            foreach (Control child in c.Controls)
-            {
-                ToolStrip strip = child as ToolStrip;
-                if (strip != null)
-                {
-                    foreach (ToolStripItem i in Items(strip.Items)) yield return i;
-                }
-                foreach (ToolStripItem i in Items(child)) yield return i;
-            }
-        }
-
-        private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
-        {
-            foreach (ToolStripItem i in items)
-            {
-                yield return i;
-                ToolStripDropDownItem dd = i as ToolStripDropDownItem;
-                if (dd != null)
-                {
-                    foreach (ToolStripItem j in Items(dd.DropDownItems)) yield return j;
-                }
-            }
         }
 
         private static string[] Column(DPatientView v, string grid, string col)

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -97,6 +99,70 @@ namespace GalvoZa.iCare.Tests
             catch (InvalidOperationException)
             {
                 return new Form[0];
+            }
+        }
+
+        /// <summary>Reads a field or property of o by name, private ones and those of base classes too.</summary>
+        public static T Get<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null) return (T)f.GetValue(o);
+                PropertyInfo p = t.GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (p != null) return (T)p.GetValue(o);
+            }
+            throw new MissingMemberException(o.GetType().Name, name);
+        }
+
+        /// <summary>Calls a method of o by name and argument count, private ones and those of base classes too.</summary>
+        public static object Call(object o, string name, params object[] args)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
+                if (m != null) return m.Invoke(o, args);
+            }
+            throw new MissingMethodException(o.GetType().Name, name);
+        }
+
+        /// <summary>Sends an RPC through the program's own connection (on its UI thread).</summary>
+        public static DataTable Rpc(string rpc)
+        {
+            return OnUi(MainWindow, () => iCareDocumentManager.Current.RPMSDataTable(rpc, "T"));
+        }
+
+        /// <summary>The texts of a column in the grid's rows that its filters leave shown.</summary>
+        public static string[] Column(Infragistics.Win.UltraWinGrid.UltraGrid g, string col)
+        {
+            return OnUi(g, () => g.Rows.Cast<Infragistics.Win.UltraWinGrid.UltraGridRow>().Where(r => !r.IsFilteredOut).Select(r => r.Cells[col].Text).ToArray());
+        }
+
+        /// <summary>The items of every tool strip inside c, with their drop-down items.</summary>
+        public static IEnumerable<ToolStripItem> Items(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                ToolStrip strip = child as ToolStrip;
+                if (strip != null)
+                {
+                    foreach (ToolStripItem i in Items(strip.Items)) yield return i;
+                }
+                foreach (ToolStripItem i in Items(child)) yield return i;
+            }
+        }
+
+        public static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+        {
+            foreach (ToolStripItem i in items)
+            {
+                yield return i;
+                ToolStripDropDownItem dd = i as ToolStripDropDownItem;
+                if (dd != null)
+                {
+                    foreach (ToolStripItem j in Items(dd.DropDownItems)) yield return j;
+                }
             }
         }
 

@@ -23,40 +23,7 @@ namespace GalvoZa.iCare.Tests
     public class SessionJobsTests
     {
         #region Helpers
-        private static T Get<T>(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (f != null) return (T)f.GetValue(o);
-            }
-            throw new MissingMemberException(o.GetType().Name, name);
-        }
-
-        private static DataTable Rpc(string rpc)
-        {
-            return OnUi(MainWindow, () => iCareDocumentManager.Current.RPMSDataTable(rpc, "T"));
-        }
-
-        private static System.Collections.Generic.IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
-        {
-            foreach (ToolStripItem i in items)
-            {
-                yield return i;
-                ToolStripDropDownItem dd = i as ToolStripDropDownItem;
-                if (dd != null)
-                {
-                    foreach (ToolStripItem j in Items(dd.DropDownItems)) yield return j;
-                }
-            }
-        }
-
         /// <summary>The tool items on a window's own strips (not on the windows it holds).</summary>
-        private static ToolStripItem[] MenuItems(Control form)
-        {
-            return ControlItems(form).ToArray();
-        }
-
         private static System.Collections.Generic.IEnumerable<ToolStripItem> ControlItems(Control c)
         {
             foreach (Control child in c.Controls)
@@ -69,6 +36,11 @@ namespace GalvoZa.iCare.Tests
                 }
                 foreach (ToolStripItem i in ControlItems(child)) yield return i;
             }
+        }
+
+        private static ToolStripItem[] MenuItems(Control form)
+        {
+            return ControlItems(form).ToArray();
         }
 
         /// <summary>Clicks a main-window menu item (on the UI thread, without waiting); the returned check says whether the click's work has ended.</summary>
