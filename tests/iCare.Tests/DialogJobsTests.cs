@@ -72,47 +72,6 @@ namespace GalvoZa.iCare.Tests
             get { return MainWindow.utbmDiCareMain; }
         }
 
-        /// <summary>Clicks the toolbar or menu item built for the tool key of the manager given (on the UI thread).</summary>
-        private static void Click(Control form, string key, UltraToolbarsManager utbm = null)
-        {
-            ToolStripItem item = Items(form).FirstOrDefault(i => i.Name == key && i.Tag is ToolBase && i.Enabled
-                && (utbm == null || utbm.Tools.Exists(key) && ((ToolBase)i.Tag).SharedProps == utbm.Tools[key].SharedProps));
-            Assert.True(item != null, "No enabled item for tool " + key + "; items: " + string.Join(",", Items(form).Where(i => i.Name == key)
-                .Select(i => i.Enabled + "/" + i.Available + "/" + (utbm != null && i.Tag is ToolBase && utbm.Tools.Exists(key) && ((ToolBase)i.Tag).SharedProps == utbm.Tools[key].SharedProps)))
-                + "; all: " + string.Join(",", Items(form).Select(i => i.Name).Distinct()));
-            item.PerformClick();
-        }
-
-        private static Exception s_uiError;
-
-        /// <summary>Starts an action on the UI thread (one that opens a modal dialog); its exception fails the next wait.</summary>
-        private static void Begin(Control c, Action a)
-        {
-            s_uiError = null;
-            c.BeginInvoke((MethodInvoker)(() =>
-            {
-                try
-                {
-                    a();
-                }
-                catch (Exception e)
-                {
-                    s_uiError = e;
-                }
-            }));
-        }
-
-        private static void BeginClick(Control form, string key, UltraToolbarsManager utbm = null)
-        {
-            Begin(form, () => Click(form, key, utbm));
-        }
-
-        private static bool UiFailed()
-        {
-            if (s_uiError != null) throw new Exception("UI action failed: " + s_uiError.Message, s_uiError);
-            return false;
-        }
-
         private static T Wait<T>(Func<T, bool> match = null) where T : Form
         {
             T f = null;

@@ -33,16 +33,6 @@ namespace GalvoZa.iCare.Tests
             }
         }
 
-        /// <summary>Clicks a tool of the panel list's toolbar on the UI thread without waiting, so a modal dialog it opens can be answered.</summary>
-        private static void BeginClick(Control form, string key)
-        {
-            form.BeginInvoke((MethodInvoker)(() =>
-            {
-                ToolStripItem item = Items(form).First(i => i.Name == key && i.Tag is ToolBase && i.Enabled);
-                item.PerformClick();
-            }));
-        }
-
         private static string Answer(string button)
         {
             Form box = WaitForForm<Form>(60, f => f.GetType().Name == "MessageBoxForm");
@@ -57,28 +47,14 @@ namespace GalvoZa.iCare.Tests
         /// </summary>
         private static void Ui(Control c, Action a)
         {
-            bool done = false;
-            Exception error = null;
-            c.BeginInvoke((MethodInvoker)(() =>
-            {
-                try
-                {
-                    a();
-                }
-                catch (Exception ex)
-                {
-                    error = ex;
-                }
-                done = true;
-            }));
-            WaitUntil(() => done || OpenForms().Any(f => f.GetType().Name == "MessageBoxForm"), 60);
-            if (!done)
+            Func<bool> done = Begin(c, a);
+            WaitUntil(() => done() || OpenForms().Any(f => f.GetType().Name == "MessageBoxForm"), 60);
+            if (!done())
             {
                 string msg = Answer("OK");
-                WaitUntil(() => done, 30);
+                WaitUntil(done, 30);
                 Assert.True(false, "Message box: " + msg);
             }
-            if (error != null) throw new Exception(error.Message, error);
         }
 
         /// <summary>Opens a new panel definition from the panel list's New tool.</summary>

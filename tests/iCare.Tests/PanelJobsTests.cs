@@ -54,45 +54,15 @@ namespace GalvoZa.iCare.Tests
             return view;
         }
 
-        /// <summary>Clicks the toolbar or menu item built for the tool key (on the UI thread), as the stand-in's strips do.</summary>
-        private static void Click(Control form, string key, UltraToolbarsManager utbm = null)
-        {
-            ToolStripItem[] items = Items(form).Where(i => i.Name == key && i.Tag is ToolBase
-                && (utbm == null || utbm.Tools.Exists(key) && ((ToolBase)i.Tag).SharedProps == utbm.Tools[key].SharedProps)).ToArray();
-            Assert.True(items.Length > 0, "No item for tool " + key);
-            ToolStripItem item = items.FirstOrDefault(i => i.Enabled);
-            Assert.True(item != null, "Tool " + key + " is disabled");
-            item.PerformClick();
-        }
-
         /// <summary>
         /// Runs a on the UI thread and waits for it, answering a repeated sign-on on the way; an
         /// exception in a is thrown here.
         /// </summary>
         private static void Run(Control c, Action a, int seconds = 60)
         {
-            bool done = false;
-            Exception error = null;
-            c.BeginInvoke((MethodInvoker)(() =>
-            {
-                try
-                {
-                    a();
-                }
-                catch (Exception ex)
-                {
-                    error = ex;
-                }
-                done = true;
-            }));
-            WaitUntil(() => done || SignOnAgain(), seconds);
-            if (error != null) throw new Exception(error.Message, error);
-        }
-
-        /// <summary>Starts a click that opens a modal dialog; the dialog is answered from the test thread.</summary>
-        private static void BeginClick(Control form, string key, UltraToolbarsManager utbm = null)
-        {
-            form.BeginInvoke((MethodInvoker)(() => Click(form, key, utbm)));
+            Func<bool> done = Begin(c, a);
+            WaitUntil(() => done() || SignOnAgain(), seconds);
+            done();
         }
 
         /// <summary>

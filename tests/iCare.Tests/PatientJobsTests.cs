@@ -42,15 +42,10 @@ namespace GalvoZa.iCare.Tests
             Idle(v);
         }
 
-        /// <summary>Clicks the toolbar or menu item built for the tool key of the manager given (on the UI thread).</summary>
+        /// <summary>Clicks the tool of the form's toolbar manager named (on the UI thread).</summary>
         private static void Click(Control form, string key, string utbmName = null)
         {
-            UltraToolbarsManager utbm = utbmName == null ? null : Get<UltraToolbarsManager>(form, utbmName);
-            ToolStripItem item = Items(form).FirstOrDefault(i => i.Name == key && i.Tag is ToolBase
-                && (utbm == null || utbm.Tools.Exists(key) && ((ToolBase)i.Tag).SharedProps == utbm.Tools[key].SharedProps));
-            Assert.True(item != null, "No item for tool " + key);
-            Assert.True(item.Enabled, "Tool " + key + " is disabled");
-            item.PerformClick();
+            ProgramFixture.Click(form, key, utbmName == null ? null : Get<UltraToolbarsManager>(form, utbmName));
         }
 
         /// <summary>Starts a click that opens a modal dialog; the dialog is answered from the test thread.</summary>
@@ -59,35 +54,10 @@ namespace GalvoZa.iCare.Tests
             Begin(form, () => Click(form, key, utbmName));
         }
 
-        private static Exception s_uiError;
-
-        /// <summary>Starts an action on the UI thread; an exception it throws fails the test waiting on it.</summary>
-        private static void Begin(Control c, Action a)
-        {
-            s_uiError = null;
-            c.BeginInvoke((MethodInvoker)(() =>
-            {
-                try
-                {
-                    a();
-                }
-                catch (Exception e)
-                {
-                    s_uiError = e;
-                }
-            }));
-        }
-
         private static T Wait<T>(Func<T, bool> match = null) where T : Form
         {
             T f = null;
-            DateTime end = DateTime.Now.AddSeconds(20);
-            WaitUntil(() =>
-            {
-                if (s_uiError != null) throw new Exception("UI action failed", s_uiError);
-                if (DateTime.Now > end) { System.Diagnostics.Process.Start("import", "-display " + Environment.GetEnvironmentVariable("DISPLAY") + " -window root /tmp/pj_fail.png").WaitForExit(); System.Diagnostics.Process.Start("sh", "-c \"xwininfo -root -tree > /tmp/pj_win.txt\"").WaitForExit(); end = DateTime.MaxValue; }
-                return (f = OpenForms().OfType<T>().FirstOrDefault(x => match == null || match(x))) != null;
-            }, 60);
+            WaitUntil(() => UiFailed() || (f = OpenForms().OfType<T>().FirstOrDefault(x => match == null || match(x))) != null, 60);
             return f;
         }
 
@@ -393,7 +363,8 @@ namespace GalvoZa.iCare.Tests
             f = Dialog<DGenEditForm>(v, () => Click(v, "Edit Problem", "utbmPatientMain"));
             EditAndSave(f, "APCDTPRN", "Allergic rhinitis");
             Idle(v);
-            Assert.Equal(new[] { "Allergic rhinitis" }, Column(v, "ugdProblemList", "APCDTPRN"));
+            Assert.Equal("Allergic rhinitis", Server("BQI PATIENT PROBLEM LIST^7")[0]["APCDTPRN"]);
+            WaitUntil(() => Column(v, "ugdProblemList", "APCDTPRN").SequenceEqual(new[] { "Allergic rhinitis" }), 30);
 
             Select(v, "ugdProblemList", "APCDTPRN", "Allergic rhinitis");
             Begin(v, () => Click(v, "Delete Problem", "utbmProbList"));

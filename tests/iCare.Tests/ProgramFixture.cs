@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using GalvoZa.BMXNet;
+using Infragistics.Win.UltraWinToolbars;
 using Xunit;
 
 namespace GalvoZa.iCare.Tests
@@ -184,6 +185,60 @@ namespace GalvoZa.iCare.Tests
             });
         }
 
+        private static Func<bool> s_begun;
+
+        /// <summary>
+        /// Starts an action on the UI thread without waiting for it (one that opens a modal
+        /// dialog, answered from the test thread). The check returned says whether it has
+        /// finished, and throws what it threw.
+        /// </summary>
+        public static Func<bool> Begin(Control c, Action a)
+        {
+            bool done = false;
+            Exception error = null;
+            c.BeginInvoke((MethodInvoker)(() =>
+            {
+                try
+                {
+                    a();
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+                done = true;
+            }));
+            return s_begun = () =>
+            {
+                if (error != null) throw new Exception("UI action failed: " + error.Message, error);
+                return done;
+            };
+        }
+
+        /// <summary>Throws what the last action started by Begin threw; false otherwise, so that it can lead a wait's condition.</summary>
+        public static bool UiFailed()
+        {
+            if (s_begun != null) s_begun();
+            return false;
+        }
+
+        /// <summary>Clicks the toolbar or menu item built for the tool key, of the manager given if any (on the UI thread), as the stand-in's strips do.</summary>
+        public static void Click(Control form, string key, UltraToolbarsManager utbm = null)
+        {
+            ToolStripItem[] items = Items(form).Where(i => i.Name == key && i.Tag is ToolBase
+                && (utbm == null || utbm.Tools.Exists(key) && ((ToolBase)i.Tag).SharedProps == utbm.Tools[key].SharedProps)).ToArray();
+            Assert.True(items.Length > 0, "No item for tool " + key);
+            ToolStripItem item = items.FirstOrDefault(i => i.Enabled);
+            Assert.True(item != null, "Tool " + key + " is disabled");
+            item.PerformClick();
+        }
+
+        /// <summary>Starts a click that opens a modal dialog; the dialog is answered from the test thread.</summary>
+        public static void BeginClick(Control form, string key, UltraToolbarsManager utbm = null)
+        {
+            Begin(form, () => Click(form, key, utbm));
+        }
+
         public static void WaitUntil(Func<bool> condition, int seconds)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
@@ -209,9 +264,13 @@ namespace GalvoZa.iCare.Tests
                 {
                     OnUi(box, () => box.Close());
                 }
+                // The poll thread is let finish first: an event it hands on after the windows
+                // are gone would fail on a window without a handle and end the runner.
+                OnUi(MainWindow, () => iCareDocumentManager.Current.ConnectInfo.EventPollingEnabled = false);
+                Thread poll = Get<Thread>(iCareDocumentManager.Current.ConnectInfo, "m_pollThread");
+                if (poll != null) poll.Join(10000);
                 OnUi(MainWindow, () =>
                 {
-                    iCareDocumentManager.Current.ConnectInfo.EventPollingEnabled = false;
                     // A window that fails while closing must not leave the program's error box up.
                     Application.ThreadException -= (ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(ThreadExceptionEventHandler),
                         typeof(iCareDocumentManager).GetMethod("OnGuiUnhandedException", BindingFlags.NonPublic | BindingFlags.Static));

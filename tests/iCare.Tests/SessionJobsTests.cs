@@ -49,29 +49,6 @@ namespace GalvoZa.iCare.Tests
             return Begin(MainWindow, () => MenuItems(MainWindow).First(i => i.Name == key && i.Tag is ToolBase && i.Enabled).PerformClick());
         }
 
-        private static Func<bool> Begin(Control c, Action a)
-        {
-            bool done = false;
-            Exception error = null;
-            c.BeginInvoke((MethodInvoker)(() =>
-            {
-                try
-                {
-                    a();
-                }
-                catch (Exception ex)
-                {
-                    error = ex;
-                }
-                done = true;
-            }));
-            return () =>
-            {
-                if (error != null) throw new Exception(error.Message, error);
-                return done;
-            };
-        }
-
         /// <summary>Opens the menus in turn (so the list tool's items are built, as when a person opens them) and clicks the list item with the key.</summary>
         private static void ClickListItem(Form form, string key, params string[] menus)
         {
