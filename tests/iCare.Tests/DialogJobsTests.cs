@@ -84,40 +84,6 @@ namespace GalvoZa.iCare.Tests
             WaitUntil(() => UiFailed() || NoMessageBox() || !OpenForms().OfType<T>().Any(x => x.Visible), 60);
         }
 
-        private static Form MessageBoxForm()
-        {
-            return OpenForms().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-        }
-
-        private static string MessageText(Form box)
-        {
-            FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-            return text == null ? "" : (string)text.GetValue(box);
-        }
-
-        /// <summary>Presses the button of the next message box and returns the box's message.</summary>
-        private static string Answer(string button)
-        {
-            WaitUntil(() => UiFailed() || MessageBoxForm() != null, 60);
-            string msg = MessageText(MessageBoxForm());
-            AnswerMessageBox(button);
-            WaitUntil(() => MessageBoxForm() == null, 30);
-            return msg;
-        }
-
-        /// <summary>Fails with the text of a message box the program put up unasked.</summary>
-        private static bool NoMessageBox()
-        {
-            Form box = MessageBoxForm();
-            if (box != null)
-            {
-                string msg = MessageText(box);
-                AnswerMessageBox("OK", 1);
-                Assert.True(false, "Message box: " + msg);
-            }
-            return false;
-        }
-
         private static UltraGridRow Row(UltraGrid g, string col, string text)
         {
             return g.Rows.Cast<UltraGridRow>().FirstOrDefault(r => r.Cells[col].Text.Contains(text));

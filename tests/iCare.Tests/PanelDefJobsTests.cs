@@ -33,14 +33,6 @@ namespace GalvoZa.iCare.Tests
             }
         }
 
-        private static string Answer(string button)
-        {
-            Form box = WaitForForm<Form>(60, f => f.GetType().Name == "MessageBoxForm");
-            string msg = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
-            AnswerMessageBox(button);
-            return msg;
-        }
-
         /// <summary>
         /// Runs a on the UI thread and waits for it; a message box the program puts up meanwhile
         /// is answered with OK and fails the test with its text instead of blocking the thread.
@@ -48,7 +40,7 @@ namespace GalvoZa.iCare.Tests
         private static void Ui(Control c, Action a)
         {
             Func<bool> done = Begin(c, a);
-            WaitUntil(() => done() || OpenForms().Any(f => f.GetType().Name == "MessageBoxForm"), 60);
+            WaitUntil(() => done() || MessageBoxForm() != null, 60);
             if (!done())
             {
                 string msg = Answer("OK");

@@ -79,29 +79,6 @@ namespace GalvoZa.iCare.Tests
             return false;
         }
 
-        /// <summary>Presses the button of the next message box and returns the box's message.</summary>
-        private static string Answer(string button)
-        {
-            Form box = WaitForForm<Form>(60, f => f.GetType().Name == "MessageBoxForm");
-            string msg = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
-            AnswerMessageBox(button);
-            return msg;
-        }
-
-        /// <summary>Fails with the text of a message box the program put up.</summary>
-        private static bool NoMessageBox()
-        {
-            Form box = OpenForms().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-            if (box != null)
-            {
-                FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                string msg = text == null ? "" : (string)text.GetValue(box);
-                AnswerMessageBox("OK", 1);
-                Assert.True(false, "Message box: " + msg);
-            }
-            return false;
-        }
-
         private static UltraGrid Grid(DPanelView v, string name)
         {
             return Get<UltraGrid>(v, name);
@@ -556,7 +533,7 @@ namespace GalvoZa.iCare.Tests
 
         private static bool NoMessageBoxAnswered()
         {
-            if (OpenForms().Any(f => f.GetType().Name == "MessageBoxForm")) AnswerMessageBox("No");
+            if (MessageBoxForm() != null) AnswerMessageBox("No");
             return false;
         }
     }

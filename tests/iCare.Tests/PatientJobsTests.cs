@@ -161,20 +161,10 @@ namespace GalvoZa.iCare.Tests
             return c;
         }
 
-        /// <summary>Answers the program's message box with the button given and returns the box's text.</summary>
-        private static string Answer(string button)
-        {
-            Form box = Wait<Form>(x => x.GetType().Name == "MessageBoxForm");
-            string msg = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
-            AnswerMessageBox(button);
-            WaitUntil(() => !OpenForms().Contains(box), 30);
-            return msg;
-        }
-
         private static void CloseRecord(DPatientView v)
         {
             Begin(v, () => v.Close());
-            WaitUntil(() => !OpenForms().Contains(v) || OpenForms().Any(x => x.GetType().Name == "MessageBoxForm"), 30);
+            WaitUntil(() => !OpenForms().Contains(v) || MessageBoxForm() != null, 30);
             if (OpenForms().Contains(v)) Assert.True(false, "Closing the record asked: " + Answer("No"));
             Gone(v);
         }

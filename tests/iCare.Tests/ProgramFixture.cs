@@ -167,6 +167,42 @@ namespace GalvoZa.iCare.Tests
             }
         }
 
+        /// <summary>The message box (a form of Mono's message box class) that is open, or null.</summary>
+        public static Form MessageBoxForm()
+        {
+            return OpenForms().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+        }
+
+        public static string MessageText(Form box)
+        {
+            FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            return text == null ? "" : (string)text.GetValue(box);
+        }
+
+        /// <summary>Presses the button of the next message box and returns the box's message once it has closed.</summary>
+        public static string Answer(string button)
+        {
+            Form box = null;
+            WaitUntil(() => UiFailed() || (box = MessageBoxForm()) != null, 60);
+            string msg = MessageText(box);
+            AnswerMessageBox(button);
+            WaitUntil(() => !OpenForms().Contains(box), 30);
+            return msg;
+        }
+
+        /// <summary>Fails with the text of a message box the program put up unasked; false otherwise, so that it can lead a wait's condition.</summary>
+        public static bool NoMessageBox()
+        {
+            Form box = MessageBoxForm();
+            if (box != null)
+            {
+                string msg = MessageText(box);
+                AnswerMessageBox("OK", 1);
+                Assert.True(false, "Message box: " + msg);
+            }
+            return false;
+        }
+
         /// <summary>Waits for a message box (any form of Mono's message box class) and presses the button whose caption is given.</summary>
         public static string AnswerMessageBox(string button, int seconds = 30)
         {

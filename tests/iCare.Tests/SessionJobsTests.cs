@@ -93,16 +93,6 @@ namespace GalvoZa.iCare.Tests
             WaitUntil(() => !OpenForms().Contains(login), 30);
         }
 
-        /// <summary>Presses the button of the next message box and returns the box's message.</summary>
-        private static string Answer(string button)
-        {
-            Form box = WaitForForm<Form>(60, f => f.GetType().Name == "MessageBoxForm");
-            string msg = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
-            AnswerMessageBox(button);
-            WaitUntil(() => !OpenForms().Contains(box), 30);
-            return msg;
-        }
-
         /// <summary>Fills in the server dialog with this address and port and presses OK.</summary>
         private static void ServerDialog(int port)
         {
@@ -119,19 +109,14 @@ namespace GalvoZa.iCare.Tests
 
         private static bool Ask(Func<bool> done)
         {
-            Form box = OpenForms().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-            if (box != null)
-            {
-                Assert.True(false, "Message box: " + Answer("OK"));
-            }
-            return done();
+            return NoMessageBox() || done();
         }
 
         /// <summary>Answers the "close all open windows" question when the program asks it.</summary>
         private static void ConfirmCloseAll()
         {
-            WaitUntil(() => OpenForms().Any(f => f is DLoginInfo && f.Visible || f.GetType().Name == "MessageBoxForm"), 60);
-            if (OpenForms().Any(f => f.GetType().Name == "MessageBoxForm"))
+            WaitUntil(() => OpenForms().Any(f => f is DLoginInfo && f.Visible) || MessageBoxForm() != null, 60);
+            if (MessageBoxForm() != null)
             {
                 Assert.Contains("close all open windows", Answer("OK"));
             }
@@ -285,7 +270,7 @@ namespace GalvoZa.iCare.Tests
             BMXNetConnectInfo old = OnUi(MainWindow, () => iCareDocumentManager.Current.ConnectInfo);
             Func<bool> done = BeginMenu("RPMS Server");
             WaitUntil(() => OpenForms().Any(f => f.GetType().Name == "DServerInfo" || f.GetType().Name == "MessageBoxForm"), 60);
-            if (OpenForms().Any(f => f.GetType().Name == "MessageBoxForm")) Answer("OK");
+            if (MessageBoxForm() != null) Answer("OK");
             ServerDialog(port);
             SignOn("mary", "mary123");
             // The new connection signs on again while the program starts over on it.
