@@ -926,7 +926,10 @@ namespace GalvoZa.iCare
                 }
             }
             // A fresh delegate is stored in the field so the result handler can detach exactly
-            // this subscription.
+            // this subscription. One still attached from a load whose result has not come back is
+            // detached first: two handlers would both fetch the newest result, and the second
+            // fetch of a reference fails.
+            iCareDocumentManager.Current.ConnectInfo.BMXNetEvent -= delCommunityAlertsAsyncEventHandler;
             delCommunityAlertsAsyncEventHandler = new BMXNet.BMXNetConnectInfo.BMXNetEventDelegate(this.AsyncCommunityAlertsEventHandler);
             iCareDocumentManager.Current.ConnectInfo.BMXNetEvent += delCommunityAlertsAsyncEventHandler;
             // The event name carries the user's DUZ and this window's handle, so each open
