@@ -222,7 +222,7 @@ namespace GalvoZa.iCare
             }
         }
 
-        private Label CreateLabel(string strName, string strLabel)
+        internal static Label CreateLabel(string strName, string strLabel)
         {
             Label lbl = new Label();
             lbl.Name = "lbl" + strName;
@@ -451,7 +451,7 @@ namespace GalvoZa.iCare
         /// <summary>
         /// Widens a drop-down list to its longest entry, at most the screen's width.
         /// </summary>
-        private void setWidthForDropDown(ComboBox cboSizeCheck)
+        internal static void setWidthForDropDown(ComboBox cboSizeCheck)
         {
             System.Collections.IList list = cboSizeCheck.DataSource as System.Collections.IList;
             if (list == null) return;

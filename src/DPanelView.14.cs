@@ -172,17 +172,9 @@ namespace GalvoZa.iCare
                 string strTableScreen = iCareUtilities.RowToValStr(dr, "TABLE_SCREEN");
                 string strScreen = cell.Text;
 
-                LabelLookup llBkmLoc = new LabelLookup(null, null);
-                DataTable dtBkmLoc = new DataTable("BKMLOC");
-                dtBkmLoc.Columns.Add("IEN");
-                dtBkmLoc.Columns.Add("LOOK_DISPLAY");
-                llBkmLoc.ValueMember = "IEN";
-                llBkmLoc.DisplayMember = "LOOK_DISPLAY";
-                llBkmLoc.DataSource = dtBkmLoc;
-                llBkmLoc.ExecuteLookup(strTable, strTableScreen, strScreen);
-                foreach (DataRow drBkmLoc in dtBkmLoc.Rows) this.AddListItem(drBkmLoc[0].ToString(), drBkmLoc[1].ToString());
+                this.ExecuteLookup(strTable, strTableScreen, strScreen);
 
-                cell.Value = llBkmLoc.KeyValue;
+                cell.Value = this.KeyValue;
                 e.Cancel = true;
                 return;
             }
@@ -193,8 +185,8 @@ namespace GalvoZa.iCare
     {
 
         /// <summary>
-        /// Only a single chosen row is used. Its IEN is added to the list so the label can show
-        /// its display text, and it becomes KeyValue.
+        /// Only a single chosen row is used. Its IEN is added to the BKMLOC value list so the cell
+        /// can show its display text, and it becomes KeyValue.
         /// </summary>
         public void ExecuteLookup(string strTable, string strTableScreen, string strScreen)
         {

@@ -114,32 +114,7 @@ namespace GalvoZa.iCare
             }
 
             utcPanelView.Height = this.Height - 130;
-            if (Panel.PatientList != null)
-            {
-                // Rows with HIDE_MANUAL = 'R' are filtered out of the view before it is bound, so
-                // the grid never shows them.
-                Panel.PatientList.DefaultView.RowFilter = "NOT (HIDE_MANUAL = 'R')";
-            }
-
-            DateTime dts = System.DateTime.Now;
-            if (Panel.PatientList != null)
-            {
-                ugdPatients.DataSource = Panel.PatientList.DefaultView;
-            }
-            iCareUtilities.UpdateDebugLogText("Setting ugdPatients.DataSource duration was " + System.DateTime.Now.Subtract(dts));
-            iCareUtilities.UpdateStatusBarRowCounts(ugdPatients, ustsPanelView);
-            // The custom comparers are attached only when the AGE column exists. A layout without
-            // it keeps the default sort and filter.
-            if (ugdPatients.DisplayLayout.Bands[0].Columns.Exists("AGE"))
-            {
-                ugdPatients.DisplayLayout.Bands[0].Columns["AGE"].SortComparer = new AgeSortComparer();
-                ugdPatients.DisplayLayout.Bands[0].Columns["AGE"].RowFilterComparer = new AgeFilterComparer();
-            }
-            iCareUtilities.SetUGDisplayFormats(ugdPatients);
-            if (ugdPatients.Rows.Band.Columns.Exists("PADD"))
-            {
-                ugdPatients.Rows.Band.Columns["PADD"].Format = iCareUtilities.DateTimeDispFormat();
-            }
+            BindPatientList();
 
             string strUserName = iCareDocumentManager.Current.ConnectInfo.UserName;
             string[] strArrays = strUserName.Split(',');
@@ -203,6 +178,40 @@ namespace GalvoZa.iCare
                 ISelectionManager oISM = ugdPatients;
                 oISM.SetPivotItem(ugdPatients.Rows[0], false);
             } 
+        }
+
+        /// <summary>
+        /// Binds the panel's patient list to the Patient List grid, removed patients filtered
+        /// out, with the age comparers and display formats.
+        /// </summary>
+        private void BindPatientList()
+        {
+            if (Panel.PatientList != null)
+            {
+                // Rows with HIDE_MANUAL = 'R' are filtered out of the view before it is bound, so
+                // the grid never shows them.
+                Panel.PatientList.DefaultView.RowFilter = "NOT (HIDE_MANUAL = 'R')";
+            }
+
+            DateTime dts = System.DateTime.Now;
+            if (Panel.PatientList != null)
+            {
+                ugdPatients.DataSource = Panel.PatientList.DefaultView;
+            }
+            iCareUtilities.UpdateDebugLogText("Setting ugdPatients.DataSource duration was " + System.DateTime.Now.Subtract(dts));
+            iCareUtilities.UpdateStatusBarRowCounts(ugdPatients, ustsPanelView);
+            // The custom comparers are attached only when the AGE column exists. A layout without
+            // it keeps the default sort and filter.
+            if (ugdPatients.DisplayLayout.Bands[0].Columns.Exists("AGE"))
+            {
+                ugdPatients.DisplayLayout.Bands[0].Columns["AGE"].SortComparer = new AgeSortComparer();
+                ugdPatients.DisplayLayout.Bands[0].Columns["AGE"].RowFilterComparer = new AgeFilterComparer();
+            }
+            iCareUtilities.SetUGDisplayFormats(ugdPatients);
+            if (ugdPatients.Rows.Band.Columns.Exists("PADD"))
+            {
+                ugdPatients.Rows.Band.Columns["PADD"].Format = iCareUtilities.DateTimeDispFormat();
+            }
         }
 
         /// <summary>

@@ -50,22 +50,9 @@ namespace GalvoZa.iCare
                 {
                     Panel.LoadPatients();
                 }
-                Panel.PatientList.DefaultView.RowFilter = "NOT (HIDE_MANUAL = 'R')";
                 if (ugdPatients.DataSource != Panel.PatientList.DefaultView)
                 {
-                    DateTime dts = DateTime.Now;
-                    ugdPatients.DataSource = Panel.PatientList.DefaultView;
-                    iCareUtilities.UpdateDebugLogText("Setting ugdPatients.DataSource duration was " + DateTime.Now.Subtract(dts));
-                }
-                if (ugdPatients.DisplayLayout.Bands[0].Columns.Exists("AGE"))
-                {
-                    ugdPatients.DisplayLayout.Bands[0].Columns["AGE"].SortComparer = new AgeSortComparer();
-                    ugdPatients.DisplayLayout.Bands[0].Columns["AGE"].RowFilterComparer = new AgeFilterComparer();
-                }
-                iCareUtilities.SetUGDisplayFormats(ugdPatients);
-                if (ugdPatients.Rows.Band.Columns.Exists("PADD"))
-                {
-                    ugdPatients.Rows.Band.Columns["PADD"].Format = iCareUtilities.DateTimeDispFormat();
+                    BindPatientList();
                 }
                 iCareUtilities.UpdateStatusBarRowCounts(ugdPatients, ustsPanelView);
                 lblTotalPatients.Text = "Total Patients = " + ugdPatients.Rows.Count.ToString(iCareUtilities.IntegerDispFormat());
@@ -76,6 +63,29 @@ namespace GalvoZa.iCare
             {
                 Cursor.Current = Cursors.Default;
             }
+        }
+
+        /// <summary>
+        /// The IEN the last BKMLOC lookup chose.
+        /// </summary>
+        private string KeyValue;
+
+        /// <summary>
+        /// The BKMLOC lookup of the register grid: LabelLookup's lookup dialog, its chosen row
+        /// added to the BKMLOC value list and kept as KeyValue.
+        /// </summary>
+        private void ExecuteLookup(string strTable, string strTableScreen, string strScreen)
+        {
+            LabelLookup llBkmLoc = new LabelLookup(null, null);
+            DataTable dtBkmLoc = new DataTable("BKMLOC");
+            dtBkmLoc.Columns.Add("IEN");
+            dtBkmLoc.Columns.Add("LOOK_DISPLAY");
+            llBkmLoc.ValueMember = "IEN";
+            llBkmLoc.DisplayMember = "LOOK_DISPLAY";
+            llBkmLoc.DataSource = dtBkmLoc;
+            llBkmLoc.ExecuteLookup(strTable, strTableScreen, strScreen);
+            foreach (DataRow drBkmLoc in dtBkmLoc.Rows) this.AddListItem(drBkmLoc[0].ToString(), drBkmLoc[1].ToString());
+            KeyValue = llBkmLoc.KeyValue;
         }
 
         /// <summary>

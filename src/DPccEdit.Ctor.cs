@@ -138,14 +138,7 @@ namespace GalvoZa.iCare
 
         private Label CreateLabel(string strName, string strLabel)
         {
-            Label lbl = new Label();
-            lbl.Name = "lbl" + strName;
-            lbl.AutoSize = true;
-            lbl.Text = strLabel;
-            lbl.Anchor = AnchorStyles.Left;
-            lbl.BackColor = Color.Transparent;
-            lbl.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold);
-            return lbl;
+            return DGenEdit.CreateLabel(strName, strLabel);
         }
 
         /// <summary>
@@ -251,18 +244,7 @@ namespace GalvoZa.iCare
         /// </summary>
         private void setWidthForDropDown(ComboBox cboSizeCheck)
         {
-            System.Collections.IList list = cboSizeCheck.DataSource as System.Collections.IList;
-            if (list == null) return;
-            using (Graphics g = cboSizeCheck.CreateGraphics())
-            {
-                int iWidth = 0;
-                foreach (object o in list)
-                {
-                    iWidth = Math.Max(iWidth, (int)g.MeasureString(cboSizeCheck.GetItemText(o), cboSizeCheck.Font).Width);
-                }
-                iWidth = Math.Min(iWidth + 20, Screen.PrimaryScreen.WorkingArea.Width);
-                cboSizeCheck.DropDownWidth = Math.Max(iWidth, cboSizeCheck.Width);
-            }
+            DGenEdit.setWidthForDropDown(cboSizeCheck);
         }
     }
 }
