@@ -77,6 +77,8 @@ namespace GalvoZa.iCare
         /// </summary>
         private void InitializeForm()
         {
+            // Mono: a button's DialogResult closes a modal form at once, before its Click handler sets OK; OK is set by the handler alone
+            ubtnOK.DialogResult = DialogResult.None;
             InitToolbar();
             InitGrid();
             multipleItemEditor1.UltraGrid.CellChange += new CellEventHandler(
