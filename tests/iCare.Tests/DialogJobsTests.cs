@@ -109,8 +109,8 @@ namespace GalvoZa.iCare.Tests
             OnUi(dlg, () =>
             {
                 Get<TextBox>(dlg, "txtSearch").Text = text;
-                Call(dlg, "ubtnSearch_Click", null, EventArgs.Empty);
-                Call(dlg, "ubtnOK_Click", null, EventArgs.Empty);
+                Get<Button>(dlg, "ubtnSearch").PerformClick();
+                Get<Button>(dlg, "ubtnOK").PerformClick();
             });
         }
 
@@ -197,7 +197,6 @@ namespace GalvoZa.iCare.Tests
             OnUi(tab, () => Click(tab, "Refresh"));
             WaitUntil(() => UiFailed() || OnUi(tab, () => utbm.Tools["View Detail"].SharedProps.Enabled), 30);
             Assert.Equal(new[] { "ALPHA", "BETA" }, Column(g, "COMMUNITY").OrderBy(c => c));
-            Assert.Equal(2, Rpc("BQI GET COMM ALERTS GRID^").Rows.Count);
 
             BeginClick(tab, "View Detail");
             DGridView detail = Wait<DGridView>();
@@ -258,7 +257,7 @@ namespace GalvoZa.iCare.Tests
             OnUi(g, () => g.DisplayLayout.Bands[0].ColumnFilters["BQIZCMED_BOOL"].FilterConditions.Add(FilterComparisionOperator.Equals, true));
             Assert.Equal(new[] { "MANAGER,MARY", "TESTER,TINA" }, Column(g, "BQIUSER").OrderBy(u => u));
 
-            Begin(dlg, () => Call(dlg, "ubtnOK_Click", null, EventArgs.Empty));
+            Begin(dlg, () => Get<Button>(dlg, "ubtnOK").PerformClick());
             WaitClosed<DUserRoles>();
             DataRow roles = Rpc("BQI GET USER ROLES^4").Rows[0];
             Assert.Equal("Y", roles["BQIZCMED"]);

@@ -340,7 +340,7 @@ namespace GalvoZa.iCare.Tests
                 Get<CheckBox>(dlg, "chkTemp").Checked = true;
                 SetValue(Get<object>(dlg, "udtShareStartDt"), DateTime.Today);
                 SetValue(Get<object>(dlg, "udtShareEndDt"), end);
-                Call(dlg, "ubtnAdd_Click", null, EventArgs.Empty);
+                Get<Button>(dlg, "ubtnAdd").PerformClick();
             });
             Save(dlg);
             CloseView("PD Shared");
@@ -362,7 +362,7 @@ namespace GalvoZa.iCare.Tests
                     SelectShareUser(dlg, "PROVIDER,PAUL");
                     Get<RadioButton>(dlg, "radReadOnly").Checked = true;
                     Get<CheckBox>(dlg, "chkTemp").Checked = false;
-                    Call(dlg, "ubtnEdit_Click", null, EventArgs.Empty);
+                    Get<Button>(dlg, "ubtnEdit").PerformClick();
                 });
                 Save(dlg);
                 sh = Rpc(shares).Rows.Cast<DataRow>().Single();
@@ -373,7 +373,7 @@ namespace GalvoZa.iCare.Tests
                 dlg.BeginInvoke((MethodInvoker)(() =>
                 {
                     SelectShareUser(dlg, "PROVIDER,PAUL");
-                    Call(dlg, "ubtnRemove_Click", null, EventArgs.Empty);
+                    Get<Button>(dlg, "ubtnRemove").PerformClick();
                 }));
                 Assert.Contains("1 row(s) for deletion", Answer("Yes"));
                 WaitUntil(() => OnUi(dlg, () => Get<UltraGrid>(dlg, "ugdShared").Rows.Count) == 0, 30);

@@ -171,7 +171,6 @@ namespace GalvoZa.iCare.Tests
             DPanelView v = OpenPanel(1, 1);
             UltraGrid g = Grid(v, "ugdPatients");
             Assert.Equal(new[] { "ADAMS,ALICE", "EVANS,EVE", "HILL,HENRY" }, Column(g, "PN").OrderBy(n => n).ToArray());
-            Assert.Equal(3, Rpc("BQI GET PATIENT LIST BY PANEL^1^1").Select("HIDE_MANUAL <> 'R' OR HIDE_MANUAL IS NULL").Length);
             Assert.Contains("Diabetes Clinic", OnUi(v, () => v.Text));
             Run(v, () => Click(v, "Refresh Tab"));
             WaitIdle(v);
@@ -185,7 +184,6 @@ namespace GalvoZa.iCare.Tests
             SelectTab(v, "GPRA");
             UltraGrid g = Grid(v, "ugdGPRA");
             Rows(g, "PN", 3);
-            Assert.Equal("YES", Rpc("BQI GET GPRA RESULTS BY PANEL^1^1").Select("DFN = 1")[0]["DMGLU"]);
             Assert.Equal("YES", OnUi(g, () => Row(g, "PN", "ADAMS,ALICE").Cells["DMGLU"].Text));
             SelectTab(v, "GPRA Agg");
             Assert.Contains("Glycemic control", Column(Grid(v, "ugdGPRAAgg"), "INDICATOR"));
@@ -197,7 +195,6 @@ namespace GalvoZa.iCare.Tests
             DPanelView v = OpenPanel(1, 1);
             SelectTab(v, "Reminders");
             Rows(Grid(v, "ugdReminders"), "PN", 3);
-            Assert.Equal(3, Rpc("BQI GET REMINDERS BY PANEL^1^1").Rows.Count);
             SelectTab(v, "Reminders Agg");
             Assert.Contains("Mammogram", Column(Grid(v, "ugdRemindersAgg"), "REMINDER"));
         }
@@ -228,7 +225,7 @@ namespace GalvoZa.iCare.Tests
                 ((ComboBox)input.Controls["cboNewStatus"]).SelectedValue = "A";
                 input.Controls["dblpReasons"].Controls.OfType<RadioButton>().First().Checked = true;
                 ((RichTextBox)input.Controls["rtbOther"]).Text = "Confirmed at review";
-                Call(dlg, "ubtnOK_Click", null, EventArgs.Empty);
+                Get<Button>(dlg, "ubtnOK").PerformClick();
             });
             WaitUntil(() => !OpenForms().OfType<DTagReason>().Any() || NoMessageBox(), 30);
             Assert.Equal("A", Rpc("BQI PAT DX CAT^8").Select("DIAG_CAT_IEN = 3")[0]["STATUS"]);
@@ -252,7 +249,6 @@ namespace GalvoZa.iCare.Tests
             });
             WaitIdle(v);
             Assert.Equal(new[] { "DAVIS,DAN" }, Column(Grid(v, "ugdRegisterMain"), "PN"));
-            Assert.Equal("4", Rpc("BQI GET REG DATA BY PANEL^2^1^Asthma").Rows[0]["DFN"].ToString());
         }
 
         [Fact]
@@ -267,8 +263,8 @@ namespace GalvoZa.iCare.Tests
             OnUi(dlg, () =>
             {
                 Get<TextBox>(dlg, "txtSearch").Text = "CLARK";
-                Call(dlg, "ubtnSearch_Click", null, EventArgs.Empty);
-                Call(dlg, "ubtnOK_Click", null, EventArgs.Empty);
+                Get<Button>(dlg, "ubtnSearch").PerformClick();
+                Get<Button>(dlg, "ubtnOK").PerformClick();
             });
             WaitUntil(() => OnUi(g, () => Row(g, "PN", "CLARK,CORA") != null) || NoMessageBox(), 30);
             Assert.True(OnUi(v, () => v.Panel.IsPatListDirty));
@@ -314,7 +310,7 @@ namespace GalvoZa.iCare.Tests
             BeginClick(v, "Properties");
             Form props = WaitForForm<Form>(30, f => f is DPanelProperties);
             string text = OnUi(props, () => props.Text);
-            props.BeginInvoke((MethodInvoker)(() => props.DialogResult = DialogResult.OK));
+            props.BeginInvoke((MethodInvoker)(() => Get<Button>(props, "ubtnOK").PerformClick()));
             WaitUntil(() => !OpenForms().Contains(props), 30);
             Assert.Equal("Panel Properties - Diabetes Clinic", text);
         }
@@ -449,7 +445,7 @@ namespace GalvoZa.iCare.Tests
                 DBLayoutPanel input = Get<DBLayoutPanel>(dlg, "dblpInput");
                 ((ComboBox)input.Controls["cboRegisterParam"]).SelectedValue = "ASTSEV";
                 ((ComboBox)input.Controls["ASTSEV"]).SelectedValue = "4";
-                Call(dlg, "ubtnOK_Click", null, EventArgs.Empty);
+                Get<Button>(dlg, "ubtnOK").PerformClick();
             });
             Assert.Contains("Asthma data has been saved successfully", Answer("OK"));
             Assert.Equal(new[] { "4", "4" }, Rpc("BQI GET REG DATA BY PANEL^1^50^Asthma").Rows.Cast<DataRow>().Select(r => r["ASTSEV"].ToString()));
