@@ -100,27 +100,13 @@ namespace Infragistics.Win.UltraWinTabControl
         }
     }
 
-    public class UltraTabsCollection : IEnumerable<UltraTab>
+    public class UltraTabsCollection : KeyedItems<UltraTab>
     {
-        private readonly List<UltraTab> tabs = new List<UltraTab>();
         private readonly UltraTabControl control;
 
-        internal UltraTabsCollection(UltraTabControl control) { this.control = control; }
+        internal UltraTabsCollection(UltraTabControl control) : base(t => t.Key, "tab") { this.control = control; }
 
-        public int Count { get { return tabs.Count; } }
-        public UltraTab this[int index] { get { return tabs[index]; } }
-        public UltraTab this[string key]
-        {
-            get
-            {
-                UltraTab tab = tabs.FirstOrDefault(t => string.Equals(t.Key, key, StringComparison.OrdinalIgnoreCase));
-                if (tab == null) throw new KeyNotFoundException("No tab with key '" + key + "'.");
-                return tab;
-            }
-        }
-
-        public bool Exists(string key) { return tabs.Any(t => string.Equals(t.Key, key, StringComparison.OrdinalIgnoreCase)); }
-        public int IndexOf(UltraTab tab) { return tabs.IndexOf(tab); }
+        public int IndexOf(UltraTab tab) { return items.IndexOf(tab); }
 
         public UltraTab Add(string key, string text)
         {
@@ -134,17 +120,14 @@ namespace Infragistics.Win.UltraWinTabControl
             foreach (UltraTab tab in newTabs)
             {
                 tab.Control = control;
-                tab.Order = tabs.Count;
-                tabs.Add(tab);
+                tab.Order = items.Count;
+                items.Add(tab);
                 control.AttachPage(tab);
             }
             control.TabsChanged();
         }
 
-        internal void Sort() { tabs.Sort((a, b) => a.Order.CompareTo(b.Order)); }
-
-        public IEnumerator<UltraTab> GetEnumerator() { return tabs.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return tabs.GetEnumerator(); }
+        internal void Sort() { items.Sort((a, b) => a.Order.CompareTo(b.Order)); }
     }
 
     public class SelectedTabChangedEventArgs : EventArgs

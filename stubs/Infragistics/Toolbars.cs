@@ -277,21 +277,9 @@ namespace Infragistics.Win.UltraWinToolbars
         public object Tag { get; set; }
     }
 
-    public class ListToolItemsCollection : IEnumerable<ListToolItem>
+    public class ListToolItemsCollection : KeyedItems<ListToolItem>
     {
-        private readonly List<ListToolItem> items = new List<ListToolItem>();
-
-        public int Count { get { return items.Count; } }
-        public ListToolItem this[int index] { get { return items[index]; } }
-        public ListToolItem this[string key]
-        {
-            get
-            {
-                ListToolItem item = items.FirstOrDefault(i => string.Equals(i.Key, key, StringComparison.OrdinalIgnoreCase));
-                if (item == null) throw new KeyNotFoundException("No list tool item with key '" + key + "'.");
-                return item;
-            }
-        }
+        public ListToolItemsCollection() : base(i => i.Key, "list tool item") { }
 
         public ListToolItem Add(string key, string text)
         {
@@ -307,12 +295,9 @@ namespace Infragistics.Win.UltraWinToolbars
             return item;
         }
 
-        public bool Exists(string key) { return items.Any(i => string.Equals(i.Key, key, StringComparison.OrdinalIgnoreCase)); }
         public void Remove(ListToolItem item) { items.Remove(item); }
         public void RemoveAt(int index) { items.RemoveAt(index); }
         public void Clear() { items.Clear(); }
-        public IEnumerator<ListToolItem> GetEnumerator() { return items.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return items.GetEnumerator(); }
     }
 
     // A list of items shown in place in a menu; clicking one makes it the SelectedItem and raises ToolClick.
@@ -549,39 +534,21 @@ namespace Infragistics.Win.UltraWinToolbars
         }
     }
 
-    public class UltraToolbarsCollection : IEnumerable<UltraToolbar>
+    public class UltraToolbarsCollection : KeyedItems<UltraToolbar>
     {
-        private readonly List<UltraToolbar> bars = new List<UltraToolbar>();
         private readonly UltraToolbarsManager manager;
 
-        internal UltraToolbarsCollection(UltraToolbarsManager manager) { this.manager = manager; }
-
-        public int Count { get { return bars.Count; } }
-        public UltraToolbar this[int index] { get { return bars[index]; } }
-        public UltraToolbar this[string key]
-        {
-            get
-            {
-                UltraToolbar bar = bars.FirstOrDefault(b => string.Equals(b.Key, key, StringComparison.OrdinalIgnoreCase));
-                if (bar == null) throw new KeyNotFoundException("No toolbar with key '" + key + "'.");
-                return bar;
-            }
-        }
-
-        public bool Exists(string key) { return bars.Any(b => string.Equals(b.Key, key, StringComparison.OrdinalIgnoreCase)); }
+        internal UltraToolbarsCollection(UltraToolbarsManager manager) : base(b => b.Key, "toolbar") { this.manager = manager; }
 
         public void AddRange(UltraToolbar[] newBars)
         {
             foreach (UltraToolbar bar in newBars)
             {
                 bar.Manager = manager;
-                bars.Add(bar);
+                items.Add(bar);
             }
             manager.RequestBuild();
         }
-
-        public IEnumerator<UltraToolbar> GetEnumerator() { return bars.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return bars.GetEnumerator(); }
     }
 
     public class ToolClickEventArgs : EventArgs

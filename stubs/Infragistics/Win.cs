@@ -8,6 +8,32 @@ using Infragistics.Shared;
 
 namespace Infragistics.Win
 {
+    // The keyed list behind the tab, toolbar, list tool item and status panel collections: by index or by key (case ignored); a missing key throws.
+    public abstract class KeyedItems<T> : IEnumerable<T> where T : class
+    {
+        protected readonly List<T> items = new List<T>();
+        private readonly Func<T, string> keyOf;
+        private readonly string what;
+
+        protected KeyedItems(Func<T, string> keyOf, string what) { this.keyOf = keyOf; this.what = what; }
+
+        public int Count { get { return items.Count; } }
+        public T this[int index] { get { return items[index]; } }
+        public T this[string key]
+        {
+            get
+            {
+                T item = items.Find(i => string.Equals(keyOf(i), key, StringComparison.OrdinalIgnoreCase));
+                if (item == null) throw new KeyNotFoundException("No " + what + " with key '" + key + "'.");
+                return item;
+            }
+        }
+
+        public bool Exists(string key) { return items.Exists(i => string.Equals(keyOf(i), key, StringComparison.OrdinalIgnoreCase)); }
+        public IEnumerator<T> GetEnumerator() { return items.GetEnumerator(); }
+        IEnumerator IEnumerable.GetEnumerator() { return items.GetEnumerator(); }
+    }
+
     public enum DefaultableBoolean { Default, True, False }
     public enum GradientAlignment { Default, Element, Form, Container, Client }
     public enum GradientStyle { Default, None, Vertical, Horizontal, BackwardDiagonal, ForwardDiagonal, Elliptical, Rectangular, Circular, VerticalBump, HorizontalBump, DiagonalDownRight }
