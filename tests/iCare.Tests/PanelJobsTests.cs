@@ -135,7 +135,8 @@ namespace GalvoZa.iCare.Tests
             SelectTab(v, "Alerts");
             UltraGrid g = Grid(v, "ugdAlerts");
             OnUi(v, () => Get<ComboBox>(v, "cboFlagView").SelectedValue = "A");
-            OnUi(v, () => v.RefreshFlags());
+            Run(v, () => Click(v, "Refresh Tab"));
+            WaitIdle(v);
             Assert.Contains("ADAMS,ALICE", Column(g, "PATIENT_NAME"));
             UltraToolbarsManager utbm = Get<UltraToolbarsManager>(v, "utbmAlerts");
             SelectRows(g, "FLAG_IEN", "1");
