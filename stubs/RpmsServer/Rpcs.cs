@@ -22,7 +22,6 @@ namespace GalvoZa.RpmsServer
                 if (pieces[i].Length > 2 && pieces[i][0] == '{' && pieces[i].IndexOf('}') == pieces[i].Length - 1) pieces[i] = "";
             }
             string name = pieces[0];
-            if (name.StartsWith("FENRAZO ") && name != "FENRAZO ADD NEW VFILE ENTRY") name = "BQI " + name.Substring(8);
             lock (s.Server.Sync)
             {
                 return new Call(s, name, pieces).Execute();
