@@ -361,7 +361,7 @@ namespace GalvoZa.RpmsServer
                 DataRow row = null;
                 if (id != "")
                 {
-                    foreach (DataRow dr in src.Rows) if (Database.Text(dr[idCol]) == id) row = dr;
+                    foreach (DataRow dr in src.Rows) if (Database.Text(dr[idCol]) == id && parents.All(kv => kv.Value == "" || !src.Columns.Contains(kv.Key) || Database.Text(dr[kv.Key]) == kv.Value)) row = dr;
                 }
                 if (trans == "A" && row != null) trans = "E";
                 if (trans != "A" && row == null) return Result(0, "Record " + id + " was not found.");
@@ -864,7 +864,8 @@ namespace GalvoZa.RpmsServer
 
             private DataTable DeletePanel(string owner, string ien)
             {
-                DataRow p = PanelChecked(owner, ien);
+                DataRow p = Panel(int.Parse(owner), int.Parse(ien));
+                if (p == null) return Result(0, "Panel " + owner + "^" + ien + " does not exist.");
                 string where = "OWNER = " + p["OWNER"] + " AND PANEL_IEN = " + p["PANEL_IEN"];
                 foreach (string table in new string[] { "Members", "Shares", "PanelViews" })
                 {
