@@ -12,7 +12,7 @@ namespace GalvoZa.RpmsServer
     /// RpmsData.txt: "[Name]" starts a table, the next line holds the columns ("*" marks the key,
     /// ":i" Int32, ":d" DateTime, ":f" Double, else String), then one "|"-separated row per line.
     /// Escapes: \F FS, \G GS, \S SUB, \E EM, \C CAN, \n LF, \| and \\. Dates: yyyy-MM-dd[ HH:mm] or
-    /// T, T-n, T+n (days from today).
+    /// T, T-n, T+n (days from today), T-nM, T+nM (months).
     /// </summary>
     internal static class Database
     {
@@ -117,7 +117,8 @@ namespace GalvoZa.RpmsServer
             if (s.StartsWith("T") && (s.Length == 1 || s[1] == '+' || s[1] == '-'))
             {
                 string[] parts = s.Split(' ');
-                DateTime dt = DateTime.Today.AddDays(parts[0].Length > 1 ? int.Parse(parts[0].Substring(1)) : 0);
+                string n = parts[0].Substring(1);
+                DateTime dt = n.EndsWith("M") ? DateTime.Today.AddMonths(int.Parse(n.TrimEnd('M'))) : DateTime.Today.AddDays(n.Length > 0 ? int.Parse(n) : 0);
                 return parts.Length > 1 ? dt.Add(TimeSpan.Parse(parts[1])) : dt;
             }
             DateTime result;

@@ -43,6 +43,7 @@ namespace GalvoZa.RpmsServer
             public string Value;
             public bool Any;
             public bool List;
+            public bool Timeframe;
         }
 
         private class Call
@@ -114,6 +115,9 @@ namespace GalvoZa.RpmsServer
                     case "BQI SET LAYOUTS": return SetLayouts();
                     case "BQI VFILE DATA VALIDATION": return Validate();
                     case "BQI PATIENT REPRODUCTIVE FACS": return Reproductive();
+                    case "BQI PATIENT TRMT PROMPTS": return TrmtPrompts();
+                    case "BQI GET COMM ALERTS GRID":
+                    case "BQI GET COMM ALERTS SPLASH": return CommAlerts();
                     case "FENRAZO ADD NEW VFILE ENTRY": return AddVFileEntry();
                     case "BQI LOCK PANEL": return Lock("PANEL^" + P(1) + "^" + P(2), "this panel");
                     case "BQI UNLOCK PANEL": return Unlock("PANEL^" + P(1) + "^" + P(2));
@@ -171,6 +175,13 @@ namespace GalvoZa.RpmsServer
                         k.List = true;
                         k.Any = k.Value == "";
                     }
+                    else if (item.EndsWith("~"))
+                    {
+                        k.Col = item.TrimEnd('~');
+                        k.Value = P(next++);
+                        k.Timeframe = true;
+                        k.Any = k.Value == "";
+                    }
                     else if (q > 0)
                     {
                         k.Col = item.Substring(0, q);
@@ -214,9 +225,18 @@ namespace GalvoZa.RpmsServer
                 {
                     if (k.Any) continue;
                     string v = Database.Text(dr[k.Col]);
-                    if (k.List ? Array.IndexOf(k.Value.Split(FS), v) < 0 : v != k.Value) return false;
+                    if (k.Timeframe ? !InTimeframe(dr[k.Col], k.Value) : k.List ? Array.IndexOf(k.Value.Split(FS), v) < 0 : v != k.Value) return false;
                 }
                 return true;
+            }
+
+            /// <summary>KEYS "COL~": a relative timeframe (T-1M, T+6M, T-30) keeps rows whose COL is from then up to today, or from today up to then.</summary>
+            private static bool InTimeframe(object v, string code)
+            {
+                DateTime edge = (DateTime)Database.Parse(code, typeof(DateTime));
+                if (!(v is DateTime)) return false;
+                DateTime d = ((DateTime)v).Date;
+                return edge <= DateTime.Today ? d >= edge && d <= DateTime.Today : d >= DateTime.Today && d <= edge;
             }
 
             /// <summary>Output columns "OUT" or "OUT=SRC"; empty spec = every source column.</summary>
@@ -1310,6 +1330,30 @@ namespace GalvoZa.RpmsServer
                 DataTable t = new DataTable("Result");
                 t.Columns.Add("DATETIME", typeof(DateTime));
                 t.Rows.Add(DateTime.Now);
+                return t;
+            }
+
+            /// <summary>dfn^n: the patient's treatment prompts, only the first n of them when n is given (TOP 5).</summary>
+            private DataTable TrmtPrompts()
+            {
+                DataTable t = Read(T("Rules").Rows.Find(Name));
+                int n;
+                while (int.TryParse(P(2), out n) && t.Rows.Count > n) t.Rows.RemoveAt(n);
+                return t;
+            }
+
+            /// <summary>Community alerts within the user's timeframe for their alert type (BQI SET COMM ALERTS VIEW).</summary>
+            private DataTable CommAlerts()
+            {
+                DataTable t = Read(T("Rules").Rows.Find(Name));
+                foreach (DataRow pref in T("UserCommAlertPrefs").Select("DUZ = '" + S.Duz + "'"))
+                {
+                    foreach (DataRow dr in t.Select("ALERT_TYPE = '" + pref["LABEL"].ToString().Replace("'", "''") + "'"))
+                    {
+                        if (!InTimeframe(dr["VISITDATE"], pref["TMFRAME"].ToString())) dr.Delete();
+                    }
+                }
+                t.AcceptChanges();
                 return t;
             }
 

@@ -83,6 +83,15 @@ namespace GalvoZa.iCare.Tests
                 }
             });
         }
+
+        /// <summary>Picks the combo box item shown with the text given, as a person does.</summary>
+        private static void Pick(DPatientView v, string combo, string text)
+        {
+            ComboBox cbo = Get<ComboBox>(v, combo);
+            OnUi(cbo, () => cbo.SelectedIndex = Enumerable.Range(0, cbo.Items.Count).First(n => cbo.GetItemText(cbo.Items[n]) == text));
+            Idle(v);
+        }
+
         private static T Dialog<T>(Control owner, Action start) where T : Form
         {
             Form[] before = OpenForms();
@@ -195,8 +204,13 @@ namespace GalvoZa.iCare.Tests
             DPatientView v = Open(1, "Cover Sheet");
             Assert.Equal("ADAMS,ALICE", OnUi(v, () => Get<Label>(v, "lblPatientName").Text));
             Assert.Equal("DH1001", OnUi(v, () => Get<Label>(v, "lblHRNData").Text));
-            Assert.Contains("101", Column(v, "ugdRecentVisits", "VST_IEN"));
+            Assert.Equal(new[] { "101" }, Column(v, "ugdRecentVisits", "VST_IEN"));
             Assert.Equal(new[] { "DIABETES CLINIC" }, Column(v, "ugdSchedAppts", "CLINIC"));
+            // Wider timeframes add the visit of three months ago and the appointment in three months.
+            Pick(v, "cboLastVisit", "Past 6 months");
+            Pick(v, "cboNextAppt", "Next 6 months");
+            Assert.Equal(new[] { "101", "102" }, Column(v, "ugdRecentVisits", "VST_IEN").OrderBy(x => x));
+            Assert.Equal(new[] { "DIABETES CLINIC", "EYE CLINIC" }, Column(v, "ugdSchedAppts", "CLINIC").OrderBy(x => x));
             Assert.Equal(new[] { "MANAGER,MARY" }, Column(v, "ugdProviders", "PROVIDER_NAME"));
             Assert.Equal(new[] { "PENICILLIN" }, Column(v, "ugdPatAllergies", "AGENT"));
             Assert.Equal(Server("BQI GET PANELS BY PATIENT^1^1").Select(r => r["PANEL_NAME"].ToString()).OrderBy(x => x), Column(v, "ugdPanels", "PANEL_NAME").OrderBy(x => x));
@@ -368,6 +382,8 @@ namespace GalvoZa.iCare.Tests
         public void Job30_ReferralsByTimeframe()
         {
             DPatientView v = Open(5, "Referrals");
+            Assert.Equal(new[] { "Cardiology consult for chest pain", "Diabetic eye exam" }, Column(v, "ugdRefs", "PURPOSE").OrderBy(x => x));
+            Pick(v, "cboRefTimeframe", "Past month");
             Assert.Equal(new[] { "Cardiology consult for chest pain" }, Column(v, "ugdRefs", "PURPOSE"));
         }
 
