@@ -118,6 +118,8 @@ namespace GalvoZa.RpmsServer
                     case "BQI PATIENT TRMT PROMPTS": return TrmtPrompts();
                     case "BQI GET COMM ALERTS GRID":
                     case "BQI GET COMM ALERTS SPLASH": return CommAlerts();
+                    case "BQI GET GPRA AGGREGATE": return Aggregate("PatGpraResults", "@GPRAColumnNames");
+                    case "BQI GET REMINDERS AGGREGATE": return Aggregate("PatReminderResults", "@RemindersColumnNames");
                     case "FENRAZO ADD NEW VFILE ENTRY": return AddVFileEntry();
                     case "BQI LOCK PANEL": return Lock("PANEL^" + P(1) + "^" + P(2), "this panel");
                     case "BQI UNLOCK PANEL": return Unlock("PANEL^" + P(1) + "^" + P(2));
@@ -1354,6 +1356,33 @@ namespace GalvoZa.RpmsServer
                     }
                 }
                 t.AcceptChanges();
+                return t;
+            }
+
+            /// <summary>
+            /// owner^ien: each measure over the panel's members, from their per-patient results: DENOMINATOR counts
+            /// those with a result (YES/NO, or a due date), NUMERATOR those with YES or a due date passed.
+            /// </summary>
+            private DataTable Aggregate(string results, string names)
+            {
+                List<DataRow> members = Members(PanelChecked(P(1), P(2)), true);
+                DataTable t = Read(T("Rules").Rows.Find(Name));
+                foreach (DataRow dr in t.Rows)
+                {
+                    DataRow code = T(names).Select("MEAS_IEN = '" + dr["MEAS_IEN"].ToString().Replace("'", "''") + "'").FirstOrDefault();
+                    int num = 0, den = 0;
+                    foreach (DataRow m in members)
+                    {
+                        DataRow r = code == null ? null : T(results).Select("DFN = " + m["DFN"]).FirstOrDefault();
+                        object v = r == null ? "" : r[code["CODE"].ToString()];
+                        if (v is DateTime ? ((DateTime)v).Year == 1 : v.ToString() == "") continue;
+                        den++;
+                        if (v is DateTime ? (DateTime)v < DateTime.Today : v.ToString() == "YES") num++;
+                    }
+                    dr["NUMERATOR"] = num;
+                    dr["DENOMINATOR"] = den;
+                    if (t.Columns.Contains("PERCENT")) dr["PERCENT"] = den == 0 ? (object)DBNull.Value : Math.Round(100.0 * num / den, 1);
+                }
                 return t;
             }
 

@@ -189,6 +189,13 @@ namespace GalvoZa.iCare.Tests
             Assert.Equal("YES", OnUi(g, () => Row(g, "PN", "ADAMS,ALICE").Cells["DMGLU"].Text));
             SelectTab(v, "GPRA Agg");
             Assert.Contains("Glycemic control", Column(Grid(v, "ugdGPRAAgg"), "INDICATOR"));
+            // Counted over each panel's members: 3 of the clinic's patients have a BP result, 2 of the women over 40.
+            foreach (Tuple<DPanelView, string> p in new[] { Tuple.Create(v, "3"), Tuple.Create(OpenPanel(1, 2), "2") })
+            {
+                SelectTab(p.Item1, "GPRA Agg");
+                UltraGrid agg = Grid(p.Item1, "ugdGPRAAgg");
+                Assert.Equal(p.Item2, OnUi(agg, () => Row(agg, "INDICATOR", "Blood pressure control").Cells["DENOMINATOR"].Text));
+            }
         }
 
         [Fact]
@@ -200,6 +207,13 @@ namespace GalvoZa.iCare.Tests
             Assert.Equal(3, Rpc("BQI GET REMINDERS BY PANEL^1^1").Rows.Count);
             SelectTab(v, "Reminders Agg");
             Assert.Contains("Mammogram", Column(Grid(v, "ugdRemindersAgg"), "REMINDER"));
+            // Influenza vaccine has a due date for 3 of the clinic's patients, 2 of the women over 40.
+            foreach (Tuple<DPanelView, string> p in new[] { Tuple.Create(v, "3"), Tuple.Create(OpenPanel(1, 2), "2") })
+            {
+                SelectTab(p.Item1, "Reminders Agg");
+                UltraGrid agg = Grid(p.Item1, "ugdRemindersAgg");
+                Assert.Equal(p.Item2, OnUi(agg, () => Row(agg, "REMINDER", "Influenza vaccine").Cells["DENOMINATOR"].Text));
+            }
         }
 
         [Fact]
