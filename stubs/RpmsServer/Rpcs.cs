@@ -327,13 +327,14 @@ namespace GalvoZa.RpmsServer
                 return t;
             }
 
-            /// <summary>KEYS pick the row (added when missing); COLS take the next parameters ("*" = CODE=value pairs, "@" clears).</summary>
+            /// <summary>KEYS pick the row (added when missing, unless the table is keyed); COLS take the next parameters ("*" = CODE=value pairs, "@" clears).</summary>
             private DataTable Upsert(DataRow rule)
             {
                 DataTable src = T(rule["TABLE"].ToString());
                 int next = 1;
                 List<KeySpec> keys = Keys(rule["KEYS"].ToString(), ref next);
                 List<DataRow> rows = Select(src, keys);
+                if (rows.Count == 0 && src.PrimaryKey.Length > 0) return Result(0, "Record " + string.Join("^", keys.Select(k => k.Value).ToArray()) + " was not found.");
                 if (rows.Count == 0)
                 {
                     DataRow n = src.NewRow();
