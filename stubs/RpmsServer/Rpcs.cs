@@ -22,7 +22,6 @@ namespace GalvoZa.RpmsServer
                 if (pieces[i].Length > 2 && pieces[i][0] == '{' && pieces[i].IndexOf('}') == pieces[i].Length - 1) pieces[i] = "";
             }
             string name = pieces[0];
-            if (name.StartsWith("FENRAZO ") && name != "FENRAZO ADD NEW VFILE ENTRY") name = "BQI " + name.Substring(8);
             lock (s.Server.Sync)
             {
                 return new Call(s, name, pieces).Execute();
@@ -44,6 +43,7 @@ namespace GalvoZa.RpmsServer
             public string Value;
             public bool Any;
             public bool List;
+            public bool Timeframe;
         }
 
         private class Call
@@ -115,6 +115,11 @@ namespace GalvoZa.RpmsServer
                     case "BQI SET LAYOUTS": return SetLayouts();
                     case "BQI VFILE DATA VALIDATION": return Validate();
                     case "BQI PATIENT REPRODUCTIVE FACS": return Reproductive();
+                    case "BQI PATIENT TRMT PROMPTS": return TrmtPrompts();
+                    case "BQI GET COMM ALERTS GRID":
+                    case "BQI GET COMM ALERTS SPLASH": return CommAlerts();
+                    case "BQI GET GPRA AGGREGATE": return Aggregate("PatGpraResults", "@GPRAColumnNames");
+                    case "BQI GET REMINDERS AGGREGATE": return Aggregate("PatReminderResults", "@RemindersColumnNames");
                     case "FENRAZO ADD NEW VFILE ENTRY": return AddVFileEntry();
                     case "BQI LOCK PANEL": return Lock("PANEL^" + P(1) + "^" + P(2), "this panel");
                     case "BQI UNLOCK PANEL": return Unlock("PANEL^" + P(1) + "^" + P(2));
@@ -172,6 +177,13 @@ namespace GalvoZa.RpmsServer
                         k.List = true;
                         k.Any = k.Value == "";
                     }
+                    else if (item.EndsWith("~"))
+                    {
+                        k.Col = item.TrimEnd('~');
+                        k.Value = P(next++);
+                        k.Timeframe = true;
+                        k.Any = k.Value == "";
+                    }
                     else if (q > 0)
                     {
                         k.Col = item.Substring(0, q);
@@ -215,9 +227,18 @@ namespace GalvoZa.RpmsServer
                 {
                     if (k.Any) continue;
                     string v = Database.Text(dr[k.Col]);
-                    if (k.List ? Array.IndexOf(k.Value.Split(FS), v) < 0 : v != k.Value) return false;
+                    if (k.Timeframe ? !InTimeframe(dr[k.Col], k.Value) : k.List ? Array.IndexOf(k.Value.Split(FS), v) < 0 : v != k.Value) return false;
                 }
                 return true;
+            }
+
+            /// <summary>KEYS "COL~": a relative timeframe (T-1M, T+6M, T-30) keeps rows whose COL is from then up to today, or from today up to then.</summary>
+            private static bool InTimeframe(object v, string code)
+            {
+                DateTime edge = (DateTime)Database.Parse(code, typeof(DateTime));
+                if (!(v is DateTime)) return false;
+                DateTime d = ((DateTime)v).Date;
+                return edge <= DateTime.Today ? d >= edge && d <= DateTime.Today : d >= DateTime.Today && d <= edge;
             }
 
             /// <summary>Output columns "OUT" or "OUT=SRC"; empty spec = every source column.</summary>
@@ -306,13 +327,14 @@ namespace GalvoZa.RpmsServer
                 return t;
             }
 
-            /// <summary>KEYS pick the row (added when missing); COLS take the next parameters ("*" = CODE=value pairs, "@" clears).</summary>
+            /// <summary>KEYS pick the row (added when missing, unless the table is keyed); COLS take the next parameters ("*" = CODE=value pairs, "@" clears).</summary>
             private DataTable Upsert(DataRow rule)
             {
                 DataTable src = T(rule["TABLE"].ToString());
                 int next = 1;
                 List<KeySpec> keys = Keys(rule["KEYS"].ToString(), ref next);
                 List<DataRow> rows = Select(src, keys);
+                if (rows.Count == 0 && src.PrimaryKey.Length > 0) return Result(0, "Record " + string.Join("^", keys.Select(k => k.Value).ToArray()) + " was not found.");
                 if (rows.Count == 0)
                 {
                     DataRow n = src.NewRow();
@@ -362,7 +384,7 @@ namespace GalvoZa.RpmsServer
                 DataRow row = null;
                 if (id != "")
                 {
-                    foreach (DataRow dr in src.Rows) if (Database.Text(dr[idCol]) == id) row = dr;
+                    foreach (DataRow dr in src.Rows) if (Database.Text(dr[idCol]) == id && parents.All(kv => kv.Value == "" || !src.Columns.Contains(kv.Key) || Database.Text(dr[kv.Key]) == kv.Value)) row = dr;
                 }
                 if (trans == "A" && row != null) trans = "E";
                 if (trans != "A" && row == null) return Result(0, "Record " + id + " was not found.");
@@ -865,7 +887,8 @@ namespace GalvoZa.RpmsServer
 
             private DataTable DeletePanel(string owner, string ien)
             {
-                DataRow p = PanelChecked(owner, ien);
+                DataRow p = Panel(int.Parse(owner), int.Parse(ien));
+                if (p == null) return Result(0, "Panel " + owner + "^" + ien + " does not exist.");
                 string where = "OWNER = " + p["OWNER"] + " AND PANEL_IEN = " + p["PANEL_IEN"];
                 foreach (string table in new string[] { "Members", "Shares", "PanelViews" })
                 {
@@ -1310,6 +1333,57 @@ namespace GalvoZa.RpmsServer
                 DataTable t = new DataTable("Result");
                 t.Columns.Add("DATETIME", typeof(DateTime));
                 t.Rows.Add(DateTime.Now);
+                return t;
+            }
+
+            /// <summary>dfn^n: the patient's treatment prompts, only the first n of them when n is given (TOP 5).</summary>
+            private DataTable TrmtPrompts()
+            {
+                DataTable t = Read(T("Rules").Rows.Find(Name));
+                int n;
+                while (int.TryParse(P(2), out n) && t.Rows.Count > n) t.Rows.RemoveAt(n);
+                return t;
+            }
+
+            /// <summary>Community alerts within the user's timeframe for their alert type (BQI SET COMM ALERTS VIEW).</summary>
+            private DataTable CommAlerts()
+            {
+                DataTable t = Read(T("Rules").Rows.Find(Name));
+                foreach (DataRow pref in T("UserCommAlertPrefs").Select("DUZ = '" + S.Duz + "'"))
+                {
+                    foreach (DataRow dr in t.Select("ALERT_TYPE = '" + pref["LABEL"].ToString().Replace("'", "''") + "'"))
+                    {
+                        if (!InTimeframe(dr["VISITDATE"], pref["TMFRAME"].ToString())) dr.Delete();
+                    }
+                }
+                t.AcceptChanges();
+                return t;
+            }
+
+            /// <summary>
+            /// owner^ien: each measure over the panel's members, from their per-patient results: DENOMINATOR counts
+            /// those with a result (YES/NO, or a due date), NUMERATOR those with YES or a due date passed.
+            /// </summary>
+            private DataTable Aggregate(string results, string names)
+            {
+                List<DataRow> members = Members(PanelChecked(P(1), P(2)), true);
+                DataTable t = Read(T("Rules").Rows.Find(Name));
+                foreach (DataRow dr in t.Rows)
+                {
+                    DataRow code = T(names).Select("MEAS_IEN = '" + dr["MEAS_IEN"].ToString().Replace("'", "''") + "'").FirstOrDefault();
+                    int num = 0, den = 0;
+                    foreach (DataRow m in members)
+                    {
+                        DataRow r = code == null ? null : T(results).Select("DFN = " + m["DFN"]).FirstOrDefault();
+                        object v = r == null ? "" : r[code["CODE"].ToString()];
+                        if (v is DateTime ? ((DateTime)v).Year == 1 : v.ToString() == "") continue;
+                        den++;
+                        if (v is DateTime ? (DateTime)v < DateTime.Today : v.ToString() == "YES") num++;
+                    }
+                    dr["NUMERATOR"] = num;
+                    dr["DENOMINATOR"] = den;
+                    if (t.Columns.Contains("PERCENT")) dr["PERCENT"] = den == 0 ? (object)DBNull.Value : Math.Round(100.0 * num / den, 1);
+                }
                 return t;
             }
 
