@@ -298,6 +298,8 @@ namespace GalvoZa.iCare
                             {
                                 DataTable dt = Def.GenEditControl.FormDataTable;
                                 dt.Rows[0]["BKMRPOP"] = "P";
+                                // Mono: a bound combo does not follow a value set directly in its row, so the combo is set too.
+                                ((ComboBox)BKMRPOP).SelectedValue = "P";
                             }
                         }
                         else

@@ -1394,6 +1394,9 @@ namespace GalvoZa.RpmsServer
                         if (int.TryParse(dfn, out n) && Patient(n) != null && !pats.Contains(Patient(n))) pats.Add(Patient(n));
                     }
                 }
+                // A population report given no patients covers its register's patients.
+                if (pats.Count == 0 && report["REPORT_TYPE"].ToString() == "POPULATION")
+                    foreach (DataRow r in T("RegisterData").Select("REGISTER = '" + report["REGISTER"].ToString().Replace("'", "''") + "'", "DFN")) pats.Add(Patient(r["DFN"]));
                 if (pats.Count == 0) throw new Exception("RPC Call Failed: no patient given for " + report["REPORT_NAME"] + ".");
                 StringBuilder sb = new StringBuilder();
                 sb.Append(report["REPORT_NAME"]).Append("  printed ").Append(DateTime.Now.ToString("MM/dd/yyyy HH:mm")).Append('\n');

@@ -467,20 +467,32 @@ namespace GalvoZa.iCare.Tests
             BeginClick(v, "Quality of Care", Get<UltraToolbarsManager>(v, "utbmRegisterMain"));
             DGenEditForm def = WaitForForm<DGenEditForm>(30);
             ComboBox population = OnUi(def, () => (ComboBox)def.GenEditControl.TableLayoutPanel.Controls["BKMRPOP"]);
-            int selected = OnUi(def, () => population.FindStringExact("SELECTED PATIENTS (2 selected)"));
-            Assert.True(selected > 0);
-            OnUi(def, () =>
-            {
-                population.SelectedIndex = selected;
-                Get<Button>(def.GenEditControl, "ubtnApply").PerformClick();
-            });
-            DTextView tv = WaitForForm<DTextView>(30, f => f.Text.EndsWith("Quality of Care"));
-            string text = OnUi(tv, () => Get<RichTextBox>(tv, "rtbText").Text);
-            OnUi(tv, () => tv.Close());
+            // With more than one row selected, the selected patients are the default population.
+            Assert.Equal("SELECTED PATIENTS (2 selected)", OnUi(def, () => population.Text));
+            OnUi(def, () => Get<Button>(def.GenEditControl, "ubtnApply").PerformClick());
+            string text = ReportText("Quality of Care");
             Assert.Contains("ROWE,AARON", text);
             Assert.Contains("ROWE,BRIAN", text);
-            Assert.DoesNotContain("ROWE,CALEB", text);
+            Assert.DoesNotContain("DAVIS,DAN", text);
+            // With none selected, the population reports cover the register's patients.
+            SelectRows(g, "PN");
+            BeginClick(v, "Asthma Register Listing", Get<UltraToolbarsManager>(v, "utbmRegisterMain"));
+            Assert.Contains("DAVIS,DAN", ReportText("Asthma Register Listing"));
+            BeginClick(v, "Quality of Care", Get<UltraToolbarsManager>(v, "utbmRegisterMain"));
+            def = WaitForForm<DGenEditForm>(30);
+            OnUi(def, () => Get<Button>(def.GenEditControl, "ubtnApply").PerformClick());
+            text = ReportText("Quality of Care");
+            Assert.Contains("DAVIS,DAN", text);
+            Assert.Contains("ROWE,AARON", text);
             CloseView(1, 50);
+        }
+
+        private static string ReportText(string report)
+        {
+            DTextView tv = WaitForForm<DTextView>(30, f => f.Text.EndsWith(report) || NoMessageBox());
+            string text = OnUi(tv, () => Get<RichTextBox>(tv, "rtbText").Text);
+            OnUi(tv, () => tv.Close());
+            return text;
         }
 
         [Fact]
