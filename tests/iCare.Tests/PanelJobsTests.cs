@@ -330,6 +330,13 @@ namespace GalvoZa.iCare.Tests
             DPatientView pv = OpenForms().OfType<DPatientView>().First();
             Assert.Contains("ADAMS,ALICE", OnUi(pv, () => pv.Text));
             Run(pv, () => pv.Close());
+            // Enter on the grid opens the selected row's record.
+            SelectRows(Grid(v, "ugdPatients"), "PN", "EVANS,EVE");
+            PressKey(Grid(v, "ugdPatients").Controls[0], Keys.Enter);
+            WaitUntil(() => OpenForms().OfType<DPatientView>().Any() || NoMessageBox(), 60);
+            pv = OpenForms().OfType<DPatientView>().First();
+            Assert.Contains("EVANS,EVE", OnUi(pv, () => pv.Text));
+            Run(pv, () => pv.Close());
         }
 
         [Fact]

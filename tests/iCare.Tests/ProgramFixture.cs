@@ -269,6 +269,18 @@ namespace GalvoZa.iCare.Tests
             item.PerformClick();
         }
 
+        /// <summary>Presses a key on the focused control c: its key-down goes into the window system's queue (Mono's XplatUI), as a keyboard's does.</summary>
+        public static void PressKey(Control c, Keys key)
+        {
+            OnUi(c, () =>
+            {
+                c.Focus();
+                Type xplat = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+                MethodInfo post = xplat.GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).First(m => m.Name == "PostMessage" && m.GetParameters().Length == 4);
+                post.Invoke(null, new object[] { c.Handle, Enum.ToObject(xplat.Assembly.GetType("System.Windows.Forms.Msg"), 0x100), (IntPtr)key, IntPtr.Zero });
+            });
+        }
+
         /// <summary>Starts a click that opens a modal dialog; the dialog is answered from the test thread.</summary>
         public static void BeginClick(Control form, string key, UltraToolbarsManager utbm = null)
         {
