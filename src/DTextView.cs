@@ -29,7 +29,9 @@ namespace GalvoZa.iCare
         {
             InitializeComponent();
             this.Text = strTitle;
-            rtbText.Text = strText ?? string.Empty;
+            // Reports, glossaries and the taxonomy report come as RTF; they show formatted.
+            if ((strText ?? string.Empty).StartsWith(@"{\rtf")) rtbText.Rtf = strText;
+            else rtbText.Text = strText ?? string.Empty;
             m_bPreventHeader = bPreventHeader;
         }
 

@@ -324,6 +324,7 @@ namespace GalvoZa.iCare.Tests
             string text = OnUi(report, () => Get<RichTextBox>(report, "rtbText").Text);
             Assert.Contains("DJ TEST INHALERS", text);
             Assert.Contains("DM AUDIT LDL TAX", text);
+            Assert.DoesNotContain(@"\par", text);
             OnUi(report, () => report.Close());
             WaitClosed<DTextView>();
             OnUi(dlg, () => dlg.Close());

@@ -369,6 +369,12 @@ namespace GalvoZa.iCare.Tests
             Assert.Contains("HILL,HENRY", OnUi(v, () => Clipboard.GetText()));
             Run(v, () => Click(v, "Deselect All"));
             Assert.Equal(0, OnUi(g, () => g.Selected.Rows.Count));
+            // The glossary shows as formatted text, not RTF markup.
+            BeginClick(v, "GPRA Glossary");
+            DTextView gl = WaitForForm<DTextView>(30, f => f.Text.EndsWith("National Measures Glossary"));
+            string text = OnUi(gl, () => Get<RichTextBox>(gl, "rtbText").Text);
+            OnUi(gl, () => gl.Close());
+            Assert.StartsWith("DIABETES\nPatients with diabetes whose last HbA1c", text);
         }
 
         [Fact]
