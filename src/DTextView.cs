@@ -131,7 +131,7 @@ namespace GalvoZa.iCare
             {
                 string strHeader = "CONFIDENTIAL PATIENT INFORMATION - [" + DateTime.Now.ToString(iCareUtilities.DateConfDispFormat()) + "]\n" + this.Text;
                 using (Font fnt = new Font("Microsoft Sans Serif", 10F, FontStyle.Bold))
-                using (StringFormat sf = new StringFormat())
+                using (StringFormat sf = new StringFormat(StringFormatFlags.NoClip)) // Mono: else libgdiplus clips the header away on a printer page
                 {
                     sf.Alignment = StringAlignment.Center;
                     RectangleF rect = new RectangleF(e.MarginBounds.Left, e.PageBounds.Top + 20, e.MarginBounds.Width, e.MarginBounds.Top - e.PageBounds.Top - 20);

@@ -107,7 +107,8 @@ namespace Infragistics.Win.Printing
                 for (int i = 0; i < 3; i++)
                 {
                     if (string.IsNullOrEmpty(texts[i])) continue;
-                    using (StringFormat format = new StringFormat { Alignment = aligns[i], LineAlignment = vertical })
+                    // Mono: libgdiplus clips text drawn in a layout rectangle on a printer page away (its clip is set in other units); NoClip draws it.
+                    using (StringFormat format = new StringFormat(StringFormatFlags.NoClip) { Alignment = aligns[i], LineAlignment = vertical })
                     {
                         g.DrawString(texts[i], font, Brushes.Black, area, format);
                     }
@@ -219,7 +220,8 @@ namespace Infragistics.Win.UltraWinGrid
             float scale = FitWidthToPages > 0 || total > area.Width ? (float)area.Width / total : 1f;
             using (Font font = new Font(Grid.Font.FontFamily, Math.Max(6f, Grid.Font.SizeInPoints * Math.Min(1f, scale + 0.2f))))
             using (Font bold = new Font(font, FontStyle.Bold))
-            using (StringFormat format = new StringFormat(StringFormatFlags.NoWrap) { Trimming = StringTrimming.EllipsisCharacter })
+            // Mono: NoClip and no trimming, else libgdiplus draws no text on a printer page (see DrawSection).
+            using (StringFormat format = new StringFormat(StringFormatFlags.NoWrap | StringFormatFlags.NoClip))
             {
                 float lineHeight = font.GetHeight(e.Graphics) + 2;
                 float y = area.Top;

@@ -21,7 +21,8 @@ namespace RichTextBoxPrintCtrl
 
             string part = text.Substring(charFrom, charTo - charFrom);
             RectangleF bounds = e.MarginBounds;
-            using (StringFormat format = new StringFormat(StringFormatFlags.LineLimit))
+            // Mono: NoClip, else libgdiplus clips the text drawn in the margin bounds of a printer page away.
+            using (StringFormat format = new StringFormat(StringFormatFlags.LineLimit | StringFormatFlags.NoClip))
             {
                 int charsFitted;
                 int linesFilled;
