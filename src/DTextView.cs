@@ -29,7 +29,9 @@ namespace GalvoZa.iCare
         {
             InitializeComponent();
             this.Text = strTitle;
-            rtbText.Text = strText ?? string.Empty;
+            // Reports, glossaries and the taxonomy report come as RTF; they show formatted.
+            if ((strText ?? string.Empty).StartsWith(@"{\rtf")) rtbText.Rtf = strText;
+            else rtbText.Text = strText ?? string.Empty;
             m_bPreventHeader = bPreventHeader;
         }
 
@@ -129,7 +131,7 @@ namespace GalvoZa.iCare
             {
                 string strHeader = "CONFIDENTIAL PATIENT INFORMATION - [" + DateTime.Now.ToString(iCareUtilities.DateConfDispFormat()) + "]\n" + this.Text;
                 using (Font fnt = new Font("Microsoft Sans Serif", 10F, FontStyle.Bold))
-                using (StringFormat sf = new StringFormat())
+                using (StringFormat sf = new StringFormat(StringFormatFlags.NoClip)) // Mono: else libgdiplus clips the header away on a printer page
                 {
                     sf.Alignment = StringAlignment.Center;
                     RectangleF rect = new RectangleF(e.MarginBounds.Left, e.PageBounds.Top + 20, e.MarginBounds.Width, e.MarginBounds.Top - e.PageBounds.Top - 20);

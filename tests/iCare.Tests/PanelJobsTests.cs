@@ -341,6 +341,13 @@ namespace GalvoZa.iCare.Tests
             DPatientView pv = OpenForms().OfType<DPatientView>().First();
             Assert.Contains("ADAMS,ALICE", OnUi(pv, () => pv.Text));
             Run(pv, () => pv.Close());
+            // Enter on the grid opens the selected row's record.
+            SelectRows(Grid(v, "ugdPatients"), "PN", "EVANS,EVE");
+            PressKey(Grid(v, "ugdPatients").Controls[0], Keys.Enter);
+            WaitUntil(() => OpenForms().OfType<DPatientView>().Any() || NoMessageBox(), 60);
+            pv = OpenForms().OfType<DPatientView>().First();
+            Assert.Contains("EVANS,EVE", OnUi(pv, () => pv.Text));
+            Run(pv, () => pv.Close());
         }
 
         [Fact]
@@ -373,6 +380,31 @@ namespace GalvoZa.iCare.Tests
             Assert.Contains("HILL,HENRY", OnUi(v, () => Clipboard.GetText()));
             Run(v, () => Click(v, "Deselect All"));
             Assert.Equal(0, OnUi(g, () => g.Selected.Rows.Count));
+            // The glossary shows as formatted text, not RTF markup.
+            BeginClick(v, "GPRA Glossary");
+            DTextView gl = WaitForForm<DTextView>(30, f => f.Text.EndsWith("National Measures Glossary"));
+            string text = OnUi(gl, () => Get<RichTextBox>(gl, "rtbText").Text);
+            OnUi(gl, () => gl.Close());
+            Assert.StartsWith("DIABETES\nPatients with diabetes whose last HbA1c", text);
+            // Print goes to the printer stand-in (stubs/printer.sh: cups-pdf, its PDFs in /var/spool/cups-pdf/iCare).
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            Run(v, () => Click(v, "Print"));
+            WaitUntil(() => System.IO.Directory.Exists("/var/spool/cups-pdf/iCare") && System.IO.Directory.GetFiles("/var/spool/cups-pdf/iCare", "*.pdf")
+                .Any(f => System.IO.File.GetLastWriteTime(f) > start && PdfText(f).Contains("HILL,HENRY")), 60);
+            BeginClick(v, "Print Preview");
+            Form preview = WaitForForm<Form>(30, f => f is Infragistics.Win.Printing.UltraPrintPreviewDialog && f.Visible);
+            Run(preview, () => preview.Close());
+            BeginClick(v, "Page Setup");
+            Form setup = WaitForForm<Form>(30, f => f.GetType().Name == "PageSetupDialogForm" || f.Text == "Page Setup");
+            Run(setup, () => setup.Close());
+        }
+
+        private static string PdfText(string pdf)
+        {
+            System.Diagnostics.Process p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+            string text = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return text;
         }
 
         [Fact]
@@ -478,20 +510,32 @@ namespace GalvoZa.iCare.Tests
             BeginClick(v, "Quality of Care", Get<UltraToolbarsManager>(v, "utbmRegisterMain"));
             DGenEditForm def = WaitForForm<DGenEditForm>(30);
             ComboBox population = OnUi(def, () => (ComboBox)def.GenEditControl.TableLayoutPanel.Controls["BKMRPOP"]);
-            int selected = OnUi(def, () => population.FindStringExact("SELECTED PATIENTS (2 selected)"));
-            Assert.True(selected > 0);
-            OnUi(def, () =>
-            {
-                population.SelectedIndex = selected;
-                Get<Button>(def.GenEditControl, "ubtnApply").PerformClick();
-            });
-            DTextView tv = WaitForForm<DTextView>(30, f => f.Text.EndsWith("Quality of Care"));
-            string text = OnUi(tv, () => Get<RichTextBox>(tv, "rtbText").Text);
-            OnUi(tv, () => tv.Close());
+            // With more than one row selected, the selected patients are the default population.
+            Assert.Equal("SELECTED PATIENTS (2 selected)", OnUi(def, () => population.Text));
+            OnUi(def, () => Get<Button>(def.GenEditControl, "ubtnApply").PerformClick());
+            string text = ReportText("Quality of Care");
             Assert.Contains("ROWE,AARON", text);
             Assert.Contains("ROWE,BRIAN", text);
-            Assert.DoesNotContain("ROWE,CALEB", text);
+            Assert.DoesNotContain("DAVIS,DAN", text);
+            // With none selected, the population reports cover the register's patients.
+            SelectRows(g, "PN");
+            BeginClick(v, "Asthma Register Listing", Get<UltraToolbarsManager>(v, "utbmRegisterMain"));
+            Assert.Contains("DAVIS,DAN", ReportText("Asthma Register Listing"));
+            BeginClick(v, "Quality of Care", Get<UltraToolbarsManager>(v, "utbmRegisterMain"));
+            def = WaitForForm<DGenEditForm>(30);
+            OnUi(def, () => Get<Button>(def.GenEditControl, "ubtnApply").PerformClick());
+            text = ReportText("Quality of Care");
+            Assert.Contains("DAVIS,DAN", text);
+            Assert.Contains("ROWE,AARON", text);
             CloseView(1, 50);
+        }
+
+        private static string ReportText(string report)
+        {
+            DTextView tv = WaitForForm<DTextView>(30, f => f.Text.EndsWith(report) || NoMessageBox());
+            string text = OnUi(tv, () => Get<RichTextBox>(tv, "rtbText").Text);
+            OnUi(tv, () => tv.Close());
+            return text;
         }
 
         [Fact]
