@@ -577,6 +577,7 @@ namespace GalvoZa.iCare
             // handle. The event handler's BeginInvoke calls would fail on a form without one.
             _current.m_ConnectInfo.SubscribeEvent("BQI REFRESH PANEL LIST");
             _current.m_ConnectInfo.SubscribeEvent("BQI NOTIFICATION RECEIVED");
+            _current.m_ConnectInfo.SubscribeEvent("BSDX CALL WORKSTATIONS");
             _current.m_ConnectInfo.EventPollingEnabled = true;
 
             processStartTime = DateTime.Now;
@@ -1619,6 +1620,7 @@ namespace GalvoZa.iCare
 		
 		    m_ConnectInfo.UnSubscribeEvent("BQI REFRESH PANEL LIST");
             m_ConnectInfo.UnSubscribeEvent("BQI NOTIFICATION RECEIVED");
+            m_ConnectInfo.UnSubscribeEvent("BSDX CALL WORKSTATIONS");
             m_ConnectInfo.EventPollingEnabled = false;
 
 		    if (m_ConnectInfo.Connected == true)
@@ -1704,6 +1706,7 @@ namespace GalvoZa.iCare
      
             _current.m_ConnectInfo.UnSubscribeEvent("BQI REFRESH PANEL LIST");
             _current.m_ConnectInfo.UnSubscribeEvent("BQI NOTIFICATION RECEIVED");
+            _current.m_ConnectInfo.UnSubscribeEvent("BSDX CALL WORKSTATIONS");
             // The handler is removed from the old connection before the swap. Otherwise events
             // from it could still arrive after re-initialization.
             _current.m_ConnectInfo.BMXNetEvent -= CDocMgrEventDelegate;
@@ -1729,6 +1732,7 @@ namespace GalvoZa.iCare
 
             _current.m_ConnectInfo.SubscribeEvent("BQI REFRESH PANEL LIST");
             _current.m_ConnectInfo.SubscribeEvent("BQI NOTIFICATION RECEIVED");
+            _current.m_ConnectInfo.SubscribeEvent("BSDX CALL WORKSTATIONS");
 
             // Refresh Panel List View
             DiCareMain.RefreshView(true, true, true, true);
@@ -1809,6 +1813,7 @@ namespace GalvoZa.iCare
 
             _current.m_ConnectInfo.UnSubscribeEvent("BQI REFRESH PANEL LIST");
             _current.m_ConnectInfo.UnSubscribeEvent("BQI NOTIFICATION RECEIVED");
+            _current.m_ConnectInfo.UnSubscribeEvent("BSDX CALL WORKSTATIONS");
             _current.m_ConnectInfo.BMXNetEvent -= CDocMgrEventDelegate;
             _current.m_ConnectInfo.EventPollingEnabled = false;
 
@@ -1831,6 +1836,7 @@ namespace GalvoZa.iCare
             iCareUtilities.UpdateDebugLogText("SubscribeEvent Call: BQI REFRESH PANEL LIST, DUZ=" + m_ConnectInfo.DUZ + ", DUZ2=" + m_ConnectInfo.DUZ2.ToString());
             m_ConnectInfo.SubscribeEvent("BQI REFRESH PANEL LIST");
             _current.m_ConnectInfo.SubscribeEvent("BQI NOTIFICATION RECEIVED");
+            _current.m_ConnectInfo.SubscribeEvent("BSDX CALL WORKSTATIONS");
 
             // Refresh Panel List View
             DiCareMain.RefreshView(true, true, true, true);

@@ -363,9 +363,7 @@ namespace GalvoZa.iCare.Tests
                 Assert.Equal("Lab results ready for ADAMS,ALICE", OnUi(notes, () => Get<ListView>(notes, "lvNotifications").Items[0].SubItems[1].Text));
                 OnUi(notes, () => notes.Close());
 
-                // A workstation call is answered with a report of this session. The program does
-                // not subscribe to it itself (jobs.md: no BSDX event is subscribed), so the test does.
-                OnUi(MainWindow, () => iCareDocumentManager.Current.ConnectInfo.SubscribeEvent("BSDX CALL WORKSTATIONS"));
+                // A workstation call is answered with a report of this session.
                 paul.SubscribeEvent("BSDX WORKSTATION REPORT");
                 paul.BMXNetEvent += (s, e) =>
                 {
@@ -381,7 +379,6 @@ namespace GalvoZa.iCare.Tests
             }
             finally
             {
-                OnUi(MainWindow, () => iCareDocumentManager.Current.ConnectInfo.UnSubscribeEvent("BSDX CALL WORKSTATIONS"));
                 paul.RPMSDataTable("BQI UPDATE SHARE LIST BY PANEL^2^90^1^D", "R");
                 paul.CloseConnection();
             }
