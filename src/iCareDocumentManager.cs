@@ -2415,6 +2415,8 @@ namespace GalvoZa.iCare
                         DataRow drResult = dtResult.Rows[0];
                         int iResult = (int)drResult["RESULT"];
                     }
+                    Current.ConnectInfo.RPMSDataTableAsyncQue("BQI MANUAL POP^" + PanelDoc.Owner + "^" + PanelDoc.PanelIEN + "^N",
+                        "BMX ASYNC RESULT-BACKGROUND PANEL POP-" + Current.ConnectInfo.DUZ + "-" + PanelDoc.Owner + "-" + PanelDoc.PanelIEN);
 
                     // "Owner^PanelIEN" lets the main form open this panel after login.
                     FirstPanel  =  PanelDoc.Owner + "^" + PanelDoc.PanelIEN;

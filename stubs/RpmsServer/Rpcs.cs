@@ -796,12 +796,36 @@ namespace GalvoZa.RpmsServer
                     int dfn = (int)pat["DFN"];
                     string type = p["SOURCE_TYPE"].ToString();
                     string source = p["SOURCE_NAME"].ToString();
-                    if (type == "Y" && pat["DPCP_IEN"].ToString() != p["OWNER"].ToString()) continue;
+                    if (type == "Y" && !MyPatient(p["OWNER"].ToString(), pat)) continue;
                     if (source == "PATIENTS ASSIGNED TO" && prm.ContainsKey("PROV") && !prm["PROV"].Contains(pat["DPCP_IEN"].ToString())) continue;
                     if (source == "RPMS REGISTER PATIENTS" && prm.ContainsKey("REG") && !prm["REG"].Any(r => T("RegisterData").Select("DFN = " + dfn + " AND REGISTER = '" + r.Replace("'", "''") + "'").Length > 0)) continue;
                     if (FilterMatch(p["FILTERS"].ToString(), pat)) result.Add(dfn);
                 }
                 return result;
+            }
+
+            /// <summary>My Patients: any of the owner's definitions (BQI SET USER MY PATIENTS DEF) names the patient.</summary>
+            private bool MyPatient(string owner, DataRow pat)
+            {
+                foreach (DataRow d in T("UserMyPatDef").Select("DUZ = '" + owner.Replace("'", "''") + "' AND PARMS <> ''"))
+                {
+                    Dictionary<string, string[]> prm = ParsePairs(d["PARMS"].ToString());
+                    string[] prov = prm.ContainsKey("PROV") ? prm["PROV"] : new string[0];
+                    string source = d["SOURCE_NAME"].ToString();
+                    if (source == "MY PATIENTS-DPCP" && prov.Contains(pat["DPCP_IEN"].ToString())) return true;
+                    if (source.StartsWith("MY PATIENTS-PRIMARY"))
+                    {
+                        string tf = prm.ContainsKey("TMFRAME") ? prm["TMFRAME"][0] : "ALL";
+                        int n = tf.StartsWith("T-") ? int.Parse(tf.Substring(2).TrimEnd('M', 'D', 'Y'), CultureInfo.InvariantCulture) : 0;
+                        DateTime since = n == 0 ? DateTime.MinValue : tf.EndsWith("M") ? DateTime.Today.AddMonths(-n) : tf.EndsWith("Y") ? DateTime.Today.AddYears(-n) : DateTime.Today.AddDays(-n);
+                        int visits = T("Visits").Select("DFN = " + pat["DFN"]).Count(v => prov.Any(x => UserName(x) == v["VST_PROV"].ToString()) && (DateTime)v["VST_DT"] >= since);
+                        if (visits >= int.Parse(prm.ContainsKey("VISITS") ? prm["VISITS"][0] : "1", CultureInfo.InvariantCulture)) return true;
+                    }
+                    string[] roles = prm.ContainsKey("SPEC") ? prm["SPEC"] : new string[] { "3" };
+                    if ((source == "MY PATIENTS-SPECIALTY PROVIDER" || source == "MY PATIENTS-CASE MANAGER")
+                        && T("Providers").Select("DFN = " + pat["DFN"]).Any(r => prov.Contains(r["BQIPROV"].ToString()) && roles.Contains(r["BQIPROLE"].ToString()))) return true;
+                }
+                return false;
             }
 
             private static Dictionary<string, string[]> ParsePairs(string s)

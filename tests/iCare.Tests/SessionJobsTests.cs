@@ -234,6 +234,7 @@ namespace GalvoZa.iCare.Tests
                     ComboBox prov = Get<ComboBox>(wizard, "cboDPCPProv");
                     typeof(ComboBox).GetMethod("OnDropDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(prov, new object[] { EventArgs.Empty });
                     Assert.Equal("CLERK,CAROL", prov.Text);
+                    prov.SelectedIndex = prov.FindStringExact("PROVIDER,PAUL");
                 });
                 for (int i = 0; i < 3 && OpenForms().Contains(wizard); i++)
                 {
@@ -245,13 +246,17 @@ namespace GalvoZa.iCare.Tests
 
                 // The server kept the wizard's choice and the new panel, and the sign-on date.
                 Assert.Equal("3", OnUi(MainWindow, () => iCareDocumentManager.Current.ConnectInfo.DUZ));
-                Assert.Equal("PROV=3", Rpc("BQI GET USER MY PATIENTS DEF").Select("SOURCE_NAME = 'MY PATIENTS-DPCP'")[0]["PARMS"]);
+                Assert.Equal("PROV=2", Rpc("BQI GET USER MY PATIENTS DEF").Select("SOURCE_NAME = 'MY PATIENTS-DPCP'")[0]["PARMS"]);
                 Assert.Equal("TMFRAME=T-1M", Rpc("BQI GET FLAG PREFS").Select("SOURCE_NAME = 'ABNORMAL LAB'")[0]["PARMS"]);
                 Assert.NotEqual(DBNull.Value, Rpc("BQI GET LAST LOGIN").Rows[0]["LAST_LOG_DATETIME"]);
                 DataRow[] mine = Rpc("BQI GET PANEL LIST").Select("OWNER = 3 AND PANEL_NAME = 'My Patients'");
                 Assert.Single(mine);
                 Assert.Equal("3^" + mine[0]["PANEL_IEN"], OnUi(MainWindow, () => iCareDocumentManager.Current.FirstPanel));
                 Assert.Equal("Y", mine[0]["SOURCE_TYPE"]);
+                // Its background population fills it with the patients of her definition (paul's DPCP patients), on the server and in her panel list.
+                WaitUntil(() => string.Join(",", Rpc("BQI GET DFN LIST BY PANEL^3^" + mine[0]["PANEL_IEN"]).Rows.Cast<DataRow>().Select(r => (int)r["DFN"]).OrderBy(d => d)) == "2,4,6", 30);
+                WaitUntil(() => OnUi(MainWindow, () => ((mdiPanelList)MainWindow.ultraMDIDiCareMain.TabFromKey("PanelList").Form).ugdPanelList.Rows.Cast<UltraGridRow>()
+                    .Any(r => r.Cells["PANEL_NAME"].Value.ToString() == "My Patients" && r.Cells["TOTAL_PATIENTS"].Value.ToString() == "3")), 30);
                 // On screen: carol's title and her starter panel in the panel list.
                 Assert.StartsWith("RPMS iCare - CLERK,CAROL - DEMO FIELD CLINIC", OnUi(MainWindow, () => MainWindow.Text));
                 Assert.Contains("My Patients", PanelNames());
