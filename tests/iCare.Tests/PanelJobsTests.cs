@@ -253,6 +253,27 @@ namespace GalvoZa.iCare.Tests
             WaitIdle(v);
             Assert.Equal(new[] { "DAVIS,DAN" }, Column(Grid(v, "ugdRegisterMain"), "PN"));
             Assert.Equal("4", Rpc("BQI GET REG DATA BY PANEL^2^1^Asthma").Rows[0]["DFN"].ToString());
+
+            // A second register shows its Reminders sub-tab; its link cell shows the visit and its location cell looks up the locations.
+            UltraGrid g = RegisterMain(v, "HIV Management System");
+            Assert.Equal(new[] { "BROWN,BEN", "FOSTER,FRANK" }, Column(g, "PN").OrderBy(n => n).ToArray());
+            Begin(v, () => Call(v, "ViewLinkDetail", Row(g, "PN", "BROWN,BEN").Cells["HMSLVST"]));
+            DTextView visit = WaitForForm<DTextView>(30);
+            Assert.Contains("Admitted for pneumonia", OnUi(visit, () => Get<RichTextBox>(visit, "rtbText").Text));
+            OnUi(visit, () => visit.Close());
+            Begin(v, () =>
+            {
+                Row(g, "PN", "BROWN,BEN").Cells["BKMLOC"].Activate();
+                Call(v, "ugdRegisterSpecificData_BeforeEnterEditMode", g, new System.ComponentModel.CancelEventArgs());
+            });
+            DTableLookup lookup = WaitForForm<DTableLookup>(30);
+            string[] found = null;
+            WaitUntil(() => (found = OnUi(lookup, () => Get<UltraGrid>(lookup, "ugdResults").Rows.Cast<UltraGridRow>().Select(r => r.Cells["Column1"].Value.ToString()).ToArray())).Length > 0, 30);
+            Assert.Equal(new[] { "DEMO HEALTH CENTER" }, found);
+            OnUi(lookup, () => lookup.Close());
+            Assert.True(OnUi(v, () => Get<UltraTabControl>(v, "utcRegister").Tabs["Reminders"].Visible));
+            SelectTab(v, "Registers", "Reminders");
+            Assert.Contains("BROWN,BEN", Rows(Grid(v, "ugdRegisterReminders"), "PN", 3));
         }
 
         [Fact]
