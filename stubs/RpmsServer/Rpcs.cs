@@ -1189,7 +1189,7 @@ namespace GalvoZa.RpmsServer
                 if (ien == "") foreach (string c in extra) t.Columns.Add(c, T("Taxonomies").Columns[c].DataType);
                 foreach (DataRow item in T("TaxItems").Rows)
                 {
-                    if (ien != "" && item["TAXONOMY_IEN"].ToString() != ien) continue;
+                    if (ien != "" && item["TAXONOMY_IEN"].ToString() != ien && item["TAXONOMY_IEN"].ToString() != P(1)) continue;
                     DataRow o = t.NewRow();
                     foreach (DataColumn c in item.Table.Columns) o[c.ColumnName] = item[c];
                     DataRow tax = T("Taxonomies").Rows.Find(item["TAXONOMY_IEN"]);
@@ -1320,8 +1320,9 @@ namespace GalvoZa.RpmsServer
                 if (tax == null) return Result(0, "Taxonomy " + P(1) + " does not exist.");
                 DataTable t = new DataTable("Result");
                 t.Columns.Add("IEN");
-                t.Columns.Add(tax["LOOKUP_FILE"].ToString() == "50" ? "GENERIC NAME" : "Column1");
-                t.Columns.Add("CODE");
+                // Lab tests (file 60) as DTaxonomyMaint reads them: NAME, and LOINC CODE for an ATXAX taxonomy.
+                t.Columns.Add(tax["LOOKUP_FILE"].ToString() == "50" ? "GENERIC NAME" : tax["LOOKUP_FILE"].ToString() == "60" ? "NAME" : "Column1");
+                t.Columns.Add(tax["LOOKUP_FILE"].ToString() == "60" ? "LOINC CODE" : "CODE");
                 foreach (DataRow dr in T("Lookups").Select("FILE = '" + tax["LOOKUP_FILE"] + "'"))
                 {
                     if (LookupMatch(P(2), dr["IEN"].ToString(), dr["Column1"].ToString()) || dr["CODE"].ToString().StartsWith(P(2))) t.Rows.Add(dr["IEN"], dr["Column1"], dr["CODE"]);

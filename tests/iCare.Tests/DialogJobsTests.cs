@@ -319,6 +319,14 @@ namespace GalvoZa.iCare.Tests
             Assert.Equal(new[] { "12" }, Rpc("BQI GET TAXONOMY ITEMS^4").Rows.Cast<DataRow>().Select(r => r["LOW_IEN"].ToString()));
             Assert.Equal(new[] { "12" }, Column(items, "LOW_IEN"));
 
+            // A lab test taxonomy (ATXLAB) adds the test picked by its NAME.
+            OnUi(dlg, () => FindNodes(Get<UltraTree>(dlg, "utrTaxonomies").Nodes, "DM AUDIT HGB A1C TAX")[0].Selected = true);
+            Begin(dlg, () => Call(dlg, "ubtnCommAdd_Click", null, EventArgs.Empty));
+            LookUp(Wait<DTaxonomyLookup>(), "GLUCOSE");
+            WaitUntil(() => UiFailed() || OnUi(items, () => items.Rows.Cast<UltraGridRow>().Any(r => r.Cells["LOW_VALUE"].Text == "GLUCOSE")), 30);
+            OnUi(dlg, () => Call(dlg, "ubtnApply_Click", null, EventArgs.Empty));
+            Assert.Equal(new[] { "1", "3" }, Rpc("BQI GET TAXONOMY ITEMS^1;ATXLAB(").Rows.Cast<DataRow>().Select(r => r["LOW_IEN"].ToString()));
+
             Begin(dlg, () => Call(dlg, "ubtnTaxonomyReport_Click", null, EventArgs.Empty));
             DTextView report = Wait<DTextView>();
             string text = OnUi(report, () => Get<RichTextBox>(report, "rtbText").Text);

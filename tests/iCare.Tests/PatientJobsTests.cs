@@ -395,6 +395,10 @@ namespace GalvoZa.iCare.Tests
             Form h = Dialog<DTagHistory>(v, () => Click(v, "History", "utbmDiagCat"));
             Assert.Contains("Confirmed by provider", Shown(h));
             Close(h);
+            // The tag's factor names a taxonomy: its definition opens in taxonomy maintenance on that taxonomy.
+            DTaxonomyMaint tax = Dialog<DTaxonomyMaint>(v, () => Call(v, "ViewSelectedTagDefinitionDetail", Get<UltraGrid>(v, "ugdDxTagFactors")));
+            Assert.Equal("ASTHMA INHALED STEROIDS", OnUi(tax, () => Get<Infragistics.Win.UltraWinTree.UltraTree>(tax, "utrTaxonomies").SelectedNodes[0].Text));
+            Close(tax);
         }
 
         [Fact]
