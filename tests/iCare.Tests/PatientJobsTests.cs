@@ -279,14 +279,16 @@ namespace GalvoZa.iCare.Tests
         public void Job37_DocumentsListAndNoteText()
         {
             DPatientView v = Open(1, "Documents");
-            Assert.Equal(new[] { "DIABETES FOLLOW-UP NOTE" }, Column(v, "ugdDocuments", "TITLE"));
+            Assert.Equal(new[] { "DIABETES FOLLOW-UP NOTE", "NUTRITION NOTE" }, Column(v, "ugdDocuments", "TITLE").OrderBy(x => x));
             Select(v, "ugdDocuments", "TITLE", "DIABETES FOLLOW-UP NOTE");
             UltraGrid g = Get<UltraGrid>(v, "ugdDocuments");
             DTextView t = Dialog<DTextView>(v, () => Call(v, "ugdDocuments_DoubleClickRow", g, new DoubleClickRowEventArgs(g.Selected.Rows[0])));
             Assert.Contains("Increase metformin", Shown(t));
             Close(t);
+            Select(v, "ugdDocuments", "TITLE", "DIABETES FOLLOW-UP NOTE", "NUTRITION NOTE");
             t = Dialog<DTextView>(v, () => Click(v, "View Multiple Notes", "utbmDocuments"));
             Assert.Contains("Increase metformin", Shown(t));
+            Assert.Contains("carbohydrate counting", Shown(t));
             Close(t);
         }
         [Fact]
