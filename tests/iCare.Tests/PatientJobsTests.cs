@@ -293,14 +293,16 @@ namespace GalvoZa.iCare.Tests
         public void Job37_DocumentsListAndNoteText()
         {
             DPatientView v = Open(1, "Documents");
-            Assert.Equal(new[] { "DIABETES FOLLOW-UP NOTE" }, Column(v, "ugdDocuments", "TITLE"));
+            Assert.Equal(new[] { "DIABETES FOLLOW-UP NOTE", "NUTRITION NOTE" }, Column(v, "ugdDocuments", "TITLE").OrderBy(x => x));
             Select(v, "ugdDocuments", "TITLE", "DIABETES FOLLOW-UP NOTE");
             UltraGrid g = Get<UltraGrid>(v, "ugdDocuments");
             DTextView t = Dialog<DTextView>(v, () => Call(v, "ugdDocuments_DoubleClickRow", g, new DoubleClickRowEventArgs(g.Selected.Rows[0])));
             Assert.Contains("Increase metformin", Shown(t));
             Close(t);
+            Select(v, "ugdDocuments", "TITLE", "DIABETES FOLLOW-UP NOTE", "NUTRITION NOTE");
             t = Dialog<DTextView>(v, () => Click(v, "View Multiple Notes", "utbmDocuments"));
             Assert.Contains("Increase metformin", Shown(t));
+            Assert.Contains("carbohydrate counting", Shown(t));
             Close(t);
         }
         [Fact]
@@ -411,6 +413,10 @@ namespace GalvoZa.iCare.Tests
             Form h = Dialog<DTagHistory>(v, () => Click(v, "History", "utbmDiagCat"));
             Assert.Contains("Confirmed by provider", Shown(h));
             Close(h);
+            // The tag's factor names a taxonomy: its definition opens in taxonomy maintenance on that taxonomy.
+            DTaxonomyMaint tax = Dialog<DTaxonomyMaint>(v, () => Call(v, "ViewSelectedTagDefinitionDetail", Get<UltraGrid>(v, "ugdDxTagFactors")));
+            Assert.Equal("ASTHMA INHALED STEROIDS", OnUi(tax, () => Get<Infragistics.Win.UltraWinTree.UltraTree>(tax, "utrTaxonomies").SelectedNodes[0].Text));
+            Close(tax);
         }
 
         [Fact]
