@@ -51,8 +51,8 @@ namespace GalvoZa.iCare
         }
         /// <summary>
         /// Opens with a given taxonomy preselected. Leaf keys under "All" are "All-" plus the
-        /// key-escaped taxonomy name built in CreateTreeNode, so the argument has to be in that
-        /// escaped form to be found.
+        /// key-escaped taxonomy name built in CreateTreeNode; the plain name given is escaped
+        /// the same way to be found.
         /// </summary>
         public DTaxonomyMaint(string strInitialTaxonomy)
         {
