@@ -183,6 +183,10 @@ namespace GalvoZa.iCare
                 {
                     iCount = CreateControl(drDef, iCount);
                 }
+                // Mono: a binding added before its control had a parent reads its value only when
+                // the control's BindingContext changes, which Mono misses for most of the fields.
+                BindingContext bcFields = new BindingContext();
+                foreach (Control ctl in tblpGenEditPanel.Controls) if (ctl.DataBindings.Count > 0) ctl.BindingContext = bcFields;
                 // Spare rows let a full-width field wrap to a new row (Mono does not add one).
                 tblpGenEditPanel.RowCount = Math.Max(tblpGenEditPanel.RowCount, tblpGenEditPanel.Controls.Count);
 

@@ -643,6 +643,7 @@ namespace GalvoZa.iCare
                     DGenEditForm frmGenEdit = new DGenEditForm();
                     frmGenEdit.Text = "Edit Patient Demographic Fields";
 
+                    frmGenEdit.GenEditControl.Patient = Patient;
                     frmGenEdit.GenEditControl.FormEditMode = DGenEdit.FormEditModes.SingleRecordAddEdit;
                     frmGenEdit.GenEditControl.ExternalRPCText.FormType = "Patient Edit";
                     frmGenEdit.GenEditControl.ExternalRPCText.FieldDefinitionCall = "BQI GET VFILE DISPLAY^Patient Edit^O";
@@ -657,8 +658,8 @@ namespace GalvoZa.iCare
                     // placeholders, which the editor fills in from its own rows.
                     MultipleItemEditor miPtSel = (MultipleItemEditor)(frmGenEdit.GenEditControl.TableLayoutPanel.Controls["RACE"]);
                     miPtSel.ExternalRPCText.LoadDatatoEditCall = "BQI PATIENT RACE^{DFN}";
-                    miPtSel.ExternalRPCText.SaveDataCall = "BQI UPDATE PROBLEM NOTE^{PBLIEN}^{PBNIEN}";
-                    miPtSel.ExternalRPCText.DeleteDataCall = "BQI UPDATE PROBLEM NOTE^{PBLIEN}^{PBNIEN}^PBNTNB=@";
+                    miPtSel.ExternalRPCText.SaveDataCall = "BQI UPDATE PATIENT RACE^{DFN}^{RACE_IEN}";
+                    miPtSel.ExternalRPCText.DeleteDataCall = "BQI UPDATE PATIENT RACE^{DFN}^{RACE_IEN}^RACE=@";
 
                     DialogResult dr = frmGenEdit.ShowDialog(this);
                     // A refresh runs after any result other than Cancel, because the dialog may

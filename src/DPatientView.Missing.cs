@@ -413,12 +413,15 @@ namespace GalvoZa.iCare
             dtDef.Columns.Add("DISPLAY_COLUMN");
             dtDef.Rows.Add("DATE", "Date");
             string strFirstType = null;
+            // The grid holds the type's code (BP); the chart knows a type by its name (BLOOD PRESSURE).
+            DataTable dtNames = this.DocManager.RPMSDataTable("BQI GET VFILE CHOICE^Measurement^NAME", "Choices");
             foreach (UltraGridRow ugr in rows)
             {
                 string strValue = iCareUtilities.UGCToStr(ugr, "VALUE");
                 if (strValue.Length == 0 || iCareUtilities.UGCToDT(ugr, strDateCol) == DateTime.MinValue) continue;
                 string strType = strTypeCol == null ? "Measurement" : iCareUtilities.UGCToStr(ugr, strTypeCol);
                 if (strType.Length == 0) strType = "Measurement";
+                foreach (DataRow drName in dtNames.Select("CHOICE_CODE = '" + strType.Replace("'", "''") + "'")) strType = drName["CHOICE_TEXT"].ToString();
                 DataRow[] drInfo = dtInfo.Select("Display = '" + strType.Replace("'", "''") + "'");
                 string strField;
                 if (drInfo.Length == 0)
@@ -587,34 +590,13 @@ namespace GalvoZa.iCare
         }
 
         /// <summary>
-        /// Edits the patient's demographic fields in the generic edit form; true unless the user
-        /// cancelled, so the caller reloads the header.
+        /// Edits the patient's demographic fields through the demographics button's editor, which
+        /// reloads the header itself; true, as the form may have saved, so the caller reloads too.
         /// </summary>
         public bool EditDemographicInfo()
         {
-            if (!iCareUtilities.CurrentUserHasEditorKey() && !iCareUtilities.CurrentUserHasPackageManagerKey())
-            {
-                MessageBox.Show("This option requires either the iCare Editor (BQIZCMED) or iCare Package Manager (BQIZMGR) security key.", "Insufficient Access Rights", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
-                return false;
-            }
-            DGenEditForm frmGenEdit = new DGenEditForm();
-            frmGenEdit.Text = "Edit Patient Demographic Fields - " + this.Patient.PatientName;
-            if (!string.IsNullOrEmpty(this.Patient.HRN)) frmGenEdit.Text += " (" + this.Patient.HRN + ")";
-            frmGenEdit.GenEditControl.Patient = this.Patient;
-            frmGenEdit.GenEditControl.FormEditMode = DGenEdit.FormEditModes.SingleRecordAddEdit;
-            frmGenEdit.GenEditControl.ExternalRPCText.FormType = "Patient Edit";
-            frmGenEdit.GenEditControl.ExternalRPCText.FieldDefinitionCall = "BQI GET VFILE DISPLAY^Patient Edit^O";
-            frmGenEdit.GenEditControl.ExternalRPCText.LoadDatatoEditCall = "BQI PATIENT EDIT DATA^" + this.Patient.DFN.ToString();
-            frmGenEdit.GenEditControl.ExternalRPCText.SaveDataCall = "BQI UPDATE PATIENT^" + this.Patient.DFN.ToString();
-            frmGenEdit.GenEditControl.FormDataTable = null;
-            frmGenEdit.GenEditControl.InitializeForm();
-            frmGenEdit.GenEditControl.UltraToolbarMain.ToolClick += this.DGenEdit_UltraToolbarMain_ToolClick;
-            // The RACE multiple uses the same calls as the demographics button's editor.
-            iCareControlLibrary1.MultipleItemEditor miRace = (iCareControlLibrary1.MultipleItemEditor)frmGenEdit.GenEditControl.TableLayoutPanel.Controls["RACE"];
-            miRace.ExternalRPCText.LoadDatatoEditCall = "BQI PATIENT RACE^{DFN}";
-            miRace.ExternalRPCText.SaveDataCall = "BQI UPDATE PROBLEM NOTE^{PBLIEN}^{PBNIEN}";
-            miRace.ExternalRPCText.DeleteDataCall = "BQI UPDATE PROBLEM NOTE^{PBLIEN}^{PBNIEN}^PBNTNB=@";
-            return frmGenEdit.ShowDialog(this) != DialogResult.Cancel;
+            ubtnDemoEdit_Click(this, EventArgs.Empty);
+            return true;
         }
 
         /// <summary>

@@ -294,9 +294,19 @@ namespace GalvoZa.iCare.Tests
         {
             DPatientView v = Open(6, "Cover Sheet");
             DGenEditForm f = Dialog<DGenEditForm>(v, () => Get<Button>(v, "ubtnEditDemo").PerformClick());
-            EditAndSave(f, "HOME_PHONE", "555-7777", "MARITAL_STATUS", "DIVORCED");
+            Assert.Equal("FOSTER,FAY", OnUi(f, () => f.GenEditControl.TableLayoutPanel.Controls["EMER_NAME"].Text));
+            iCareControlLibrary1.MultipleItemEditor race = (iCareControlLibrary1.MultipleItemEditor)Field(f, "RACE");
+            Assert.Equal(new[] { "WHITE" }, ProgramFixture.Column(race.UltraGrid, "RACE"));
+            OnUi(f, () =>
+            {
+                ProgramFixture.Click(race, "Add", race.UltraToolBarManager);
+                race.UltraGrid.ActiveRow.Cells["RACE"].Value = "ASIAN";
+            });
+            EditAndSave(f, "HOME_PHONE", "555-7777", "MARITAL_STATUS", "DIVORCED", "EMER_NAME", "FOSTER,FRED");
             Assert.Equal("555-7777", Server("BQI PATIENT EDIT DATA^6")[0]["HOME_PHONE"]);
             Assert.Equal("DIVORCED", Server("BQI PATIENT EDIT DATA^6")[0]["MARITAL_STATUS"]);
+            Assert.Equal("FOSTER,FRED", Server("BQI PATIENT EDIT DATA^6")[0]["EMER_NAME"]);
+            Assert.Equal(new[] { "ASIAN", "WHITE" }, Server("BQI PATIENT RACE^6").Select(r => r["RACE"].ToString()).OrderBy(x => x));
             WaitUntil(() => OnUi(v, () => Get<Label>(v, "lblPhoneData").Text) == "555-7777", 30);
         }
 
