@@ -183,10 +183,16 @@ namespace GalvoZa.iCare
                 {
                     iCount = CreateControl(drDef, iCount);
                 }
-                // Mono: a binding added before its control had a parent reads its value only when
-                // the control's BindingContext changes, which Mono misses for most of the fields.
-                BindingContext bcFields = new BindingContext();
-                foreach (Control ctl in tblpGenEditPanel.Controls) if (ctl.DataBindings.Count > 0) ctl.BindingContext = bcFields;
+                // Mono: a binding added before its control had a parent may never read its value;
+                // added again once the control is on the panel, it reads it.
+                foreach (Control ctl in tblpGenEditPanel.Controls)
+                {
+                    foreach (Binding b in new System.Collections.ArrayList(ctl.DataBindings))
+                    {
+                        ctl.DataBindings.Remove(b);
+                        ctl.DataBindings.Add(b);
+                    }
+                }
                 // Spare rows let a full-width field wrap to a new row (Mono does not add one).
                 tblpGenEditPanel.RowCount = Math.Max(tblpGenEditPanel.RowCount, tblpGenEditPanel.Controls.Count);
 

@@ -515,6 +515,20 @@ namespace GalvoZa.iCare
 				Cursor.Current = Cursors.WaitCursor;
 				if (ugdProblemList.DataSource == null || ugdProblemList.Tag != null)
 				{
+					if (this.cboProbListTimeframe.DataSource == null)
+					{
+						if (this.m_dsPatientView.Tables.IndexOf("RelPastTimeframes") == -1)
+						{
+							this.m_dsPatientView.Tables.Add(iCareUtilities.RPMSGetGlobalTable("RelPastTimeframes", false).Copy());
+						}
+						// Bound with its handler off and set to "ALL", the whole list loaded below.
+						this.cboProbListTimeframe.SelectedIndexChanged -= this.cboProbListTimeframe_SelectedIndexChanged;
+						this.cboProbListTimeframe.DisplayMember = "REL_TF_DESC";
+						this.cboProbListTimeframe.ValueMember = "REL_TF_CODE";
+						this.cboProbListTimeframe.DataSource = this.m_dsPatientView.Tables["RelPastTimeframes"].Copy().DefaultView;
+						this.cboProbListTimeframe.SelectedValue = "ALL";
+						this.cboProbListTimeframe.SelectedIndexChanged += this.cboProbListTimeframe_SelectedIndexChanged;
+					}
 					// The empty value is sent as the final field of the request.
 					string strShowDeleted="";
 

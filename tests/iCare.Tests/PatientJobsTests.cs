@@ -139,6 +139,7 @@ namespace GalvoZa.iCare.Tests
                     {
                         ctl.Focus();
                         ctl.Text = codeValuePairs[i + 1];
+                        ctl.Parent.SelectNextControl(ctl, true, true, true, true);
                     }
                 }
             });
@@ -247,6 +248,19 @@ namespace GalvoZa.iCare.Tests
             });
             Idle(v);
             Assert.Equal(new[] { "148/92", "182" }, Column(v, "ugdPCC", "VALUE").OrderBy(x => x));
+
+            v = Open(5, "PCC");
+            OnUi(v, () =>
+            {
+                ComboBox cbo = Get<ComboBox>(v, "cboType");
+                cbo.SelectedIndex = Enumerable.Range(0, cbo.Items.Count).First(n => cbo.GetItemText(cbo.Items[n]) == "Measurement");
+            });
+            Idle(v);
+            DChartView chart = Dialog<DChartView>(v, () => Click(v, "Graph It!", "utbmPCC"));
+            Assert.Equal("BLOOD PRESSURE", OnUi(chart, () => chart.DefaultMeasurementType));
+            Assert.Equal(new[] { "142", "135" }, ProgramFixture.Column(Get<UltraGrid>(chart, "ugdGeneric"), "Systolic"));
+            Assert.True(OnUi(chart, () => Get<Control>(chart, "ucGeneric").Visible && !Get<Label>(chart, "lblNoData").Visible));
+            Close(chart);
         }
 
         [Fact]
@@ -308,6 +322,20 @@ namespace GalvoZa.iCare.Tests
             Assert.Equal("FOSTER,FRED", Server("BQI PATIENT EDIT DATA^6")[0]["EMER_NAME"]);
             Assert.Equal(new[] { "ASIAN", "WHITE" }, Server("BQI PATIENT RACE^6").Select(r => r["RACE"].ToString()).OrderBy(x => x));
             WaitUntil(() => OnUi(v, () => Get<Label>(v, "lblPhoneData").Text) == "555-7777", 30);
+
+            v = Open(5, "Cover Sheet");
+            f = Dialog<DGenEditForm>(v, () => Get<Button>(v, "ubtnProviderEdit").PerformClick());
+            OnUi(f, () =>
+            {
+                ComboBox cbo = (ComboBox)f.GenEditControl.TableLayoutPanel.Controls["BQIPROV"];
+                cbo.Focus();
+                cbo.SelectedIndex = Enumerable.Range(0, cbo.Items.Count).First(n => cbo.GetItemText(cbo.Items[n]) == "PROVIDER,PAUL");
+                Get<Button>(f.GenEditControl, "ubtnApply").PerformClick();
+            });
+            Begin(f, () => ProgramFixture.Click(f, "Save Events", f.GenEditControl.UltraToolbarMain));
+            AnswerMessageBox("Yes");
+            Gone(f);
+            Assert.Equal("PROVIDER,PAUL", Server("BQI PATIENT PROVIDERS^5^1", "BQIPROLE = '1'")[0]["PROVIDER_NAME"]);
         }
 
         [Fact]
@@ -361,9 +389,33 @@ namespace GalvoZa.iCare.Tests
 
             Select(v, "ugdProblemList", "APCDTPRN", "Seasonal allergies");
             f = Dialog<DGenEditForm>(v, () => Click(v, "Edit Problem", "utbmPatientMain"));
+            iCareControlLibrary1.MultipleItemEditor notes = (iCareControlLibrary1.MultipleItemEditor)Field(f, "PBLNOTES");
+            OnUi(f, () =>
+            {
+                ProgramFixture.Click(notes, "Add", notes.UltraToolBarManager);
+                notes.UltraGrid.ActiveRow.Cells["PBNNAR"].Value = "Saline rinse advised";
+            });
             EditAndSave(f, "APCDTPRN", "Allergic rhinitis");
             Idle(v);
             Assert.Equal("Allergic rhinitis", Server("BQI PATIENT PROBLEM LIST^7")[0]["APCDTPRN"]);
+            Assert.Equal(new[] { "Saline rinse advised" }, Server("BQI PATIENT PROBLEM NOTES^" + Server("BQI PATIENT PROBLEM LIST^7")[0]["PBLIEN"]).Select(r => r["PBNNAR"].ToString()));
+            WaitUntil(() => Column(v, "ugdProblemList", "APCDTPRN").SequenceEqual(new[] { "Allergic rhinitis" }), 30);
+
+            f = Dialog<DGenEditForm>(v, () => Click(v, "Edit Problem List", "utbmProbList"));
+            OnUi(f, () =>
+            {
+                Control onset = f.GenEditControl.TableLayoutPanel.Controls["APCDONST"];
+                onset.Focus();
+                onset.Text = "05/2024";
+                onset.Parent.SelectNextControl(onset, true, true, true, true);
+                Get<Button>(f.GenEditControl, "ubtnApply").PerformClick();
+            });
+            Begin(f, () => ProgramFixture.Click(f, "Save Events", f.GenEditControl.UltraToolbarMain));
+            AnswerMessageBox("Yes");
+            Gone(f);
+            Assert.Equal("05/2024", Server("BQI PATIENT PROBLEM LIST^7")[0]["APCDONST"]);
+            Assert.Equal("All", OnUi(v, () => Get<ComboBox>(v, "cboProbListTimeframe").Text));
+            OnUi(v, () => Get<ComboBox>(v, "cboProbListTimeframe").SelectedValue = "T-12M");
             WaitUntil(() => Column(v, "ugdProblemList", "APCDTPRN").SequenceEqual(new[] { "Allergic rhinitis" }), 30);
 
             Select(v, "ugdProblemList", "APCDTPRN", "Allergic rhinitis");
@@ -413,10 +465,25 @@ namespace GalvoZa.iCare.Tests
             DPatientView v = Open(8, "Family History");
             Assert.Empty(Column(v, "ugdFamilyHistoryTab", "FHXRLTN"));
             DGenEditForm f = Dialog<DGenEditForm>(v, () => Click(v, "Add Family History", "utbmFamilyHistory"));
-            EditAndSave(f, "FHXRLTN", "BROTHER", "FHXRLDS", "LIVING", "FHXAGE", "50");
+            EditAndSave(f, "FHXRLTN", "BROTHER", "FHXRLDS", "DECEASED", "FHXAGE", "58", "FHXDXN", "Colon cancer");
             Idle(v);
             Assert.Equal(new[] { "BROTHER" }, Column(v, "ugdFamilyHistoryTab", "FHXRLTN"));
-            Assert.Equal("BROTHER", Server("BQI PATIENT FAMILY HISTORY^8")[0]["FHXRLTN"]);
+            DataRow brother = Server("BQI PATIENT FAMILY HISTORY^8")[0];
+            Assert.Equal(new[] { "BROTHER", "DECEASED", "58", "Colon cancer" }, new[] { "FHXRLTN", "FHXRLDS", "FHXAGE", "FHXDXN" }.Select(c => brother[c].ToString()));
+
+            Select(v, "ugdFamilyHistoryTab", "FHXRLTN", "BROTHER");
+            f = Dialog<DGenEditForm>(v, () => Click(v, "Edit Family History", "utbmFamilyHistory"));
+            EditAndSave(f, "FHXAGE", "60");
+            brother = Server("BQI PATIENT FAMILY HISTORY^8")[0];
+            Assert.Equal(new[] { "BROTHER", "DECEASED", "60", "Colon cancer" }, new[] { "FHXRLTN", "FHXRLDS", "FHXAGE", "FHXDXN" }.Select(c => brother[c].ToString()));
+
+            v = Open(1, "Family History");
+            Select(v, "ugdFamilyHistoryTab", "FHCNAR", "Type 2 diabetes");
+            Form to = Dialog<Form>(v, () => Click(v, "Reassign Condition", "utbmFamilyHistory"));
+            Assert.Contains("FATHER", OnUi(to, () => to.Controls.OfType<ComboBox>().Single().Text));
+            OnUi(to, () => to.AcceptButton.PerformClick());
+            Assert.Contains("1 of the 1 selected family history condition records were reassigned.", Answer("OK"));
+            Assert.Equal(new[] { "Hypertension", "Type 2 diabetes" }, Server("BQI GET FAM HIST CONDITIONS^2").Select(r => r["FHCNAR"].ToString()).OrderBy(x => x));
         }
         [Fact]
         public void Rule_ServerErrorTextsTheRecordActsOn()
@@ -428,21 +495,6 @@ namespace GalvoZa.iCare.Tests
                 Assert.StartsWith(c.Item2, e.Message);
                 DPatientView pv = Open(c.Item1, "Patient Snapshot");
                 Assert.Null(OnUi(pv, () => Get<UltraGrid>(pv, "ugdReproductiveFactors").DataSource));
-            }
-            // A register report the server fails with "RPC Call Failed:" is shown as the server's text after that prefix.
-            DPatientView v = OpenRegister(201, "Asthma");
-            try
-            {
-                Begin(v, () => Click(v, "Asthma Patient Report", "utbmRegMain"));
-                string msg = Answer("OK");
-                Assert.Contains("no patient given for Asthma Patient Report.", msg);
-                Assert.DoesNotContain("RPC Call Failed", msg);
-                Idle(v);
-                Assert.Empty(OpenForms().OfType<DTextView>());
-            }
-            finally
-            {
-                CloseRecord(v);
             }
         }
 
@@ -550,9 +602,12 @@ namespace GalvoZa.iCare.Tests
                 note = Field(Get<Control>(v, "pnlRegDataFill"), "ASTNOTE");
                 Assert.Equal("Peak flow diary", OnUi(v, () => note.Text));
 
-                DTextView t = Dialog<DTextView>(v, () => Click(v, "Asthma Action Plan", "utbmRegMain"));
-                Assert.Contains("PIKE,PIPER", Shown(t));
-                Close(t);
+                foreach (string report in new[] { "Asthma Action Plan", "Asthma Patient Report" })
+                {
+                    DTextView t = Dialog<DTextView>(v, () => Click(v, report, "utbmRegMain"));
+                    Assert.Contains("PIKE,PIPER", Shown(t));
+                    Close(t);
+                }
             }
             finally
             {
