@@ -183,6 +183,16 @@ namespace GalvoZa.iCare
                 {
                     iCount = CreateControl(drDef, iCount);
                 }
+                // Mono: a binding added before its control had a parent may never read its value;
+                // added again once the control is on the panel, it reads it.
+                foreach (Control ctl in tblpGenEditPanel.Controls)
+                {
+                    foreach (Binding b in new System.Collections.ArrayList(ctl.DataBindings))
+                    {
+                        ctl.DataBindings.Remove(b);
+                        ctl.DataBindings.Add(b);
+                    }
+                }
                 // Spare rows let a full-width field wrap to a new row (Mono does not add one).
                 tblpGenEditPanel.RowCount = Math.Max(tblpGenEditPanel.RowCount, tblpGenEditPanel.Controls.Count);
 
