@@ -529,7 +529,7 @@ namespace GalvoZa.iCare
                 int iMoved = 0;
                 foreach (string strFHCIEN in conditions)
                 {
-                    DataTable dtResult = this.DocManager.RPMSDataTable("BQI UPDATE FAM HIST CONDITIONS^" + this.Patient.DFN.ToString() + "^E^" + strToFHRIEN + "^" + strFHCIEN + "^FHRIEN=" + strToFHRIEN, "tmp_Result");
+                    DataTable dtResult = this.DocManager.RPMSDataTable("BQI UPDATE FAM HIST CONDITIONS^" + this.Patient.DFN.ToString() + "^E^" + strFromFHRIEN + "^" + strFHCIEN + "^FHRIEN=" + strToFHRIEN, "tmp_Result");
                     if (dtResult.Rows.Count == 1 && iCareUtilities.RowToValInt(dtResult.Rows[0], "RESULT") == 1) iMoved++;
                 }
                 MessageBox.Show(iMoved.ToString() + " of the " + conditions.Count.ToString() + " selected family history condition records were reassigned.");
