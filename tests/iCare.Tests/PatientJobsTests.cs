@@ -345,13 +345,13 @@ namespace GalvoZa.iCare.Tests
             {
                 ComboBox cbo = (ComboBox)f.GenEditControl.TableLayoutPanel.Controls["BQIPROV"];
                 cbo.Focus();
-                cbo.SelectedIndex = Enumerable.Range(0, cbo.Items.Count).First(n => cbo.GetItemText(cbo.Items[n]) == "PROVIDER,PAUL");
+                cbo.SelectedIndex = Enumerable.Range(0, cbo.Items.Count).First(n => cbo.GetItemText(cbo.Items[n]) == "TESTER,TINA");
                 Get<Button>(f.GenEditControl, "ubtnApply").PerformClick();
             });
             Begin(f, () => ProgramFixture.Click(f, "Save Events", f.GenEditControl.UltraToolbarMain));
             AnswerMessageBox("Yes");
             Gone(f);
-            Assert.Equal("PROVIDER,PAUL", Server("BQI PATIENT PROVIDERS^5^1", "BQIPROLE = '1'")[0]["PROVIDER_NAME"]);
+            Assert.Equal("TESTER,TINA", Server("BQI PATIENT PROVIDERS^5^1", "BQIPROLE = '1'")[0]["PROVIDER_NAME"]);
         }
 
         [Fact]
