@@ -247,6 +247,34 @@ namespace GalvoZa.iCare.Tests
             });
             Idle(v);
             Assert.Equal(new[] { "148/92", "182" }, Column(v, "ugdPCC", "VALUE").OrderBy(x => x));
+
+            // A weight for EVANS,EVE: date, type and value filled in, Add (its field checks run), Save to PCC, then closed.
+            v = Open(5, "PCC");
+            OnUi(v, () =>
+            {
+                ComboBox cbo = Get<ComboBox>(v, "cboType");
+                cbo.SelectedIndex = Enumerable.Range(0, cbo.Items.Count).First(n => cbo.GetItemText(cbo.Items[n]) == "Measurement");
+            });
+            Idle(v);
+            DPccEdit pcc = Dialog<DPccEdit>(v, () => Click(v, "Add Event", "utbmPCC"));
+            OnUi(pcc, () =>
+            {
+                Control.ControlCollection fields = Get<Control>(pcc, "tblpPCCPanel").Controls;
+                ((Infragistics.Win.UltraWinEditors.UltraDateTimeEditor)fields["VISIT_DATE"]).Value = DateTime.Today;
+                ComboBox type = (ComboBox)fields["NAME"];
+                type.Focus();
+                type.SelectedIndex = Enumerable.Range(0, type.Items.Count).First(n => type.GetItemText(type.Items[n]) == "WEIGHT");
+                fields["VALUE"].Focus();
+                fields["VALUE"].Text = "141";
+                Get<Button>(pcc, "ubtnApply").PerformClick();
+            });
+            Assert.Equal(new[] { "141" }, OnUi(pcc, () => Get<UltraGrid>(pcc, "ugdPCC").Rows.Cast<UltraGridRow>().Where(r => r.Cells["VALIDATED"].Text == "Y").Select(r => r.Cells["VALUE"].Text).ToArray()));
+            Begin(pcc, () => Click(pcc, "Save Events", "utbmPCCEdit"));
+            Assert.Contains("saved to the patient's PCC", Answer("Yes"));
+            Begin(pcc, () => pcc.Close());
+            Gone(pcc);
+            Assert.Contains("141", Server("BQI PATIENT MEASUREMENTS^5^T-12M").Select(r => r["VALUE"].ToString()));
+            WaitUntil(() => Column(v, "ugdPCC", "VALUE").Contains("141"), 30);
         }
 
         [Fact]
