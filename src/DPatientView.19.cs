@@ -207,6 +207,8 @@ namespace GalvoZa.iCare
             {
                 string sDFN = System.Convert.ToString(Patient.DFN);
                 DPatientProperties oPProp = new DPatientProperties(sDFN);
+                // Mono: ShowDialog(this) from an MDI child makes the MDI parent the Owner; its Race/Ethnicity edit acts only for this record as Owner
+                oPProp.Load += delegate { oPProp.Owner = this; };
                 if (oPProp.ShowDialog(this) != DialogResult.OK) return;
             }
             finally

@@ -213,6 +213,11 @@ namespace GalvoZa.iCare.Tests
 
             DPatientProperties props = Dialog<DPatientProperties>(v, () => Get<Button>(v, "ubtnHouseHold").PerformClick());
             Assert.Contains("ADAMS,ANDY", Shown(props));
+            // Its Race button edits the demographics (job 24); the dialog then shows what was saved.
+            DGenEditForm f = Dialog<DGenEditForm>(props, () => Get<Button>(props, "ubtnRaceEdit").PerformClick());
+            EditAndSave(f, "MARITAL_STATUS", "WIDOWED");
+            Assert.Equal("WIDOWED", Server("BQI PATIENT EDIT DATA^1")[0]["MARITAL_STATUS"]);
+            WaitUntil(() => OnUi(props, () => Get<Label>(props, "lblMaritalStatusDisp").Text) == "WIDOWED", 30);
             Close(props);
             DGridView alerts = Dialog<DGridView>(v, () => Get<Button>(v, "ubtnCommunity").PerformClick());
             Assert.Contains("INFLUENZA", Shown(alerts));
