@@ -623,6 +623,13 @@ namespace GalvoZa.iCare
         {
             // The form is hidden while it initializes, so the user does not see partly built tabs.
             this.Visible = false;
+            // Mono: a ListBox given a DataSource selects a row, which throws when SelectionMode is None; these show-only lists drop it at once
+            if (Type.GetType("Mono.Runtime") != null)
+                foreach (ListBox lst in new ListBox[] { lstRegisterStatus2, lstSchedApptsParams2, lstSchedApptStatuses, lstCommunities2, lstClinicCodes, lstPanels2, lstBeneficiaries, lstCommTaxList })
+                {
+                    lst.SelectionMode = SelectionMode.One;
+                    lst.SelectedIndexChanged += delegate { lst.ClearSelected(); };
+                }
 
             InitializeForm(m_strTab);
 

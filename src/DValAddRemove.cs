@@ -713,6 +713,8 @@ namespace GalvoZa.iCare
 				// to pick up the new rows.
 				bsAvailable.SuspendBinding();
 				bsAvailable.ResumeBinding();
+				// Mono: ResumeBinding does not refill the list, which then paints the deleted rows; a reset does (a no-op on .NET with events off)
+				bsAvailable.ResetBindings(false);
 				lstAvailable.Refresh();
 				lstAvailable.SelectedIndices.Clear();
 
@@ -731,6 +733,7 @@ namespace GalvoZa.iCare
 					
 				bsSelected.SuspendBinding();
 				bsSelected.ResumeBinding();
+				bsSelected.ResetBindings(false);
 
 				lstSelected.Refresh();
 				lstSelected.SelectedIndices.Clear();
@@ -822,6 +825,8 @@ namespace GalvoZa.iCare
 				m_dsVal.Tables["Selected"].AcceptChanges();
 				bsSelected.SuspendBinding();
 				bsSelected.ResumeBinding();
+				// Mono: ResumeBinding does not refill the list, which then paints the deleted rows; a reset does (a no-op on .NET with events off)
+				bsSelected.ResetBindings(false);
 				lstSelected.Refresh();
 				lstSelected.SelectedIndices.Clear();
 
@@ -840,6 +845,7 @@ namespace GalvoZa.iCare
 				
 				bsAvailable.SuspendBinding();
 				bsAvailable.ResumeBinding();
+				bsAvailable.ResetBindings(false);
 
 				lstAvailable.Refresh();
 				lstAvailable.SelectedIndices.Clear();
