@@ -143,6 +143,7 @@ namespace GalvoZa.iCare.Tests
                     UltraGrid alerts = Get<UltraGrid>(dlg, "ugdCommAlerts");
                     ClickCell(alerts, Row(alerts, "LABEL", "E. coli"), "ON_OFF");
                     Get<CheckBox>(dlg, "chkPrimary").Checked = true;
+                    Get<CheckBox>(dlg, "chkCaseManager").Checked = true;
                     foreach (string name in new[] { "cboPrimNumOfVisits", "cboPrimTimeframe" })
                     {
                         ComboBox cbo = Get<ComboBox>(dlg, name);
@@ -150,6 +151,8 @@ namespace GalvoZa.iCare.Tests
                     }
                     return ((DataRowView)cboTab.SelectedItem)["IEN"].ToString();
                 });
+                // The case manager's specialty type, picked with the picker's Add.
+                Pick(dlg, () => Call(dlg, "ubtnEditSpecProvTypes_Click", null, EventArgs.Empty), "Case Manager");
                 Begin(dlg, () => Call(dlg, "ubtnOK_Click", null, EventArgs.Empty));
                 Assert.Contains("repopulate the 'My Patients of Mary' panel", Answer("OK"));
                 WaitClosed<DUserAppPrefs>();
@@ -162,6 +165,7 @@ namespace GalvoZa.iCare.Tests
                 Assert.Equal(patientTab, prefs["PATIENT_VIEW"].ToString());
                 Assert.Equal("ON", Rpc("BQI GET COMM ALERTS VIEW").Select("LABEL = 'E. coli'")[0]["STATUS"]);
                 Assert.Contains("VISITS=", Rpc("BQI GET USER MY PATIENTS DEF").Select("SOURCE_NAME = 'MY PATIENTS-PRIMARY'")[0]["PARMS"].ToString());
+                Assert.EndsWith("SPEC=3", Rpc("BQI GET USER MY PATIENTS DEF").Select("SOURCE_NAME = 'MY PATIENTS-SPECIALTY PROVIDER'")[0]["PARMS"].ToString());
                 WaitUntil(() => Rpc("BQI GET PATIENT LIST BY PANEL^1^3").Rows.Count == 5, 30);
 
                 // Opened again, the dialog shows what was saved.
@@ -176,6 +180,7 @@ namespace GalvoZa.iCare.Tests
                 Rpc("BQI SET USER PREFS^S^^^X^1");
                 Rpc("BQI SET COMM ALERTS VIEW^E. coli^TMFRAME=T-1M\u001cSTATUS=OFF");
                 Rpc("BQI SET USER MY PATIENTS DEF^MY PATIENTS-PRIMARY^");
+                Rpc("BQI SET USER MY PATIENTS DEF^MY PATIENTS-SPECIALTY PROVIDER^");
                 OnUi(MainWindow, () => MainWindow.RefreshView(false, true, false, false));
             }
         }

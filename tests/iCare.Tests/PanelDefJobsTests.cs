@@ -120,7 +120,7 @@ namespace GalvoZa.iCare.Tests
         #endregion
 
         [Fact]
-        public void Job38_MyPatientsWithAFilterAndPatientsAssignedToAProvider()
+        public void Job38_MyPatientsWithAFilterAssignedToAProviderRegisterAndScheduledAppts()
         {
             // My patients, women only.
             DPanelDef dlg = NewPanel();
@@ -146,8 +146,43 @@ namespace GalvoZa.iCare.Tests
             });
             PnlParams saved = OnUi(dlg, () => dlg.Panel.Parameters);
             Save(dlg, "OK");
+            // Patients on the ASTHMA register (its status list filled in).
+            dlg = NewPanel();
+            Ui(dlg, () =>
+            {
+                Get<TextBox>(dlg, "txtPanelName2").Text = "PD Asthma Register";
+                Get<RadioButton>(dlg, "radRegister2").Checked = true;
+                ComboBox reg = Get<ComboBox>(dlg, "cboRegister2");
+                Call(dlg, "cboRegister2_DropDown", reg, EventArgs.Empty);
+                reg.SelectedIndex = Enumerable.Range(0, reg.Items.Count).First(n => reg.GetItemText(reg.Items[n]) == "ASTHMA");
+            });
+            Assert.Equal(new[] { "ACTIVE" }, OnUi(dlg, () => Get<ListBox>(dlg, "lstRegisterStatus2").Items.Cast<object>().Select(o => Get<ListBox>(dlg, "lstRegisterStatus2").GetItemText(o)).ToArray()));
+            Save(dlg, "OK");
+            // Scheduled appointments in the next 30 days at two clinics picked with the clinic picker's Add.
+            dlg = NewPanel();
+            Ui(dlg, () =>
+            {
+                Get<TextBox>(dlg, "txtPanelName2").Text = "PD Clinic Appts";
+                Get<RadioButton>(dlg, "radSchedAppts2").Checked = true;
+                Get<RadioButton>(dlg, "radApptRangeByTmframe").Checked = true;
+                Get<ComboBox>(dlg, "cboApptTmframe").SelectedIndex = Get<ComboBox>(dlg, "cboApptTmframe").FindStringExact("Next 30 Days");
+            });
+            Pick(dlg, () => Get<Button>(dlg, "ubtnSchedEdit2").PerformClick(), "PRIMARY CARE", "DIABETES CLINIC");
+            Save(dlg, "No", "OK");
             try
             {
+                DataRow register = ServerPanel("PD Asthma Register");
+                Assert.Equal("RPMS REGISTER PATIENTS", Rpc("BQI GET PANEL DEF^1^" + register["PANEL_IEN"]).Rows[0]["SOURCE_NAME"]);
+                PnlDocument regBack = null;
+                WaitUntil(() => (regBack = Load(register)).Parameters["REG"] != null, 30);
+                Assert.Equal("1", Values(regBack.Parameters, "REG"));
+                Assert.NotEqual("", Values(regBack.Parameters, "STAT"));
+                DataRow appts = ServerPanel("PD Clinic Appts");
+                PnlDocument apptsBack = null;
+                WaitUntil(() => (apptsBack = Load(appts)).Parameters["HLOC"] != null, 30);
+                Assert.Equal(new[] { "1", "2" }, Values(apptsBack.Parameters, "HLOC").Split(',').OrderBy(x => x));
+                Assert.Equal("Next 30 Days", Values(apptsBack.Parameters, "RANGE"));
+
                 DataRow mine = ServerPanel("PD My Women");
                 DataRow def = Rpc("BQI GET PANEL DEF^1^" + mine["PANEL_IEN"]).Rows[0];
                 Assert.Equal("Y", def["SOURCE_TYPE"]);
@@ -171,7 +206,7 @@ namespace GalvoZa.iCare.Tests
             }
             finally
             {
-                DeletePanels("PD My Women", "PD Pauls DPCP");
+                DeletePanels("PD My Women", "PD Pauls DPCP", "PD Asthma Register", "PD Clinic Appts");
             }
         }
 
@@ -186,7 +221,7 @@ namespace GalvoZa.iCare.Tests
         }
 
         [Fact]
-        public void Job38_SelectIndividuallyAndAdHocSearchWithFilters()
+        public void Job38_SelectIndividuallyAndAdHocSearchWithFiltersAndCommunities()
         {
             DPanelDef dlg = NewPanel();
             Ui(dlg, () =>
@@ -205,7 +240,9 @@ namespace GalvoZa.iCare.Tests
                 Get<ComboBox>(dlg, "cboAgeQual2").SelectedItem = "greater than";
                 Get<TextBox>(dlg, "txtAgeFrom2").Text = "30";
                 Get<ComboBox>(dlg, "cboAgeFromType2").SelectedItem = "YRS";
+                Get<RadioButton>(dlg, "radCommBySelection").Checked = true;
             });
+            Pick(dlg, () => Call(dlg, "ubtnCommEdit2_Click", null, EventArgs.Empty), "ALPHA", "GAMMA");
             Save(dlg, "OK");
             try
             {
@@ -219,7 +256,9 @@ namespace GalvoZa.iCare.Tests
                 Assert.Contains("SEX=M", filters);
                 Assert.Contains("AGE=>30YRS", filters);
                 string[] men = PopulatedPatients(adhoc);
-                Assert.Subset(new HashSet<string>(men), new HashSet<string> { "BROWN,BEN", "FOSTER,FRANK", "HILL,HENRY" });
+                Assert.Equal(new[] { "1", "3" }, Load(adhoc).Filters["COMM"].FilterValues.Cast<object>().Select(v => v.ToString()).OrderBy(x => x));
+                Assert.Contains("FOSTER,FRANK", men);
+                Assert.DoesNotContain("BROWN,BEN", men);
                 Assert.DoesNotContain("DAVIS,DAN", men);
                 Assert.DoesNotContain("ADAMS,ALICE", men);
             }

@@ -269,6 +269,29 @@ namespace GalvoZa.iCare.Tests
             item.PerformClick();
         }
 
+        /// <summary>
+        /// Opens a DValAddRemove picker by the action given, selects the Available rows whose text
+        /// starts with one of the texts, presses Add, checks both lists as shown, then presses OK.
+        /// </summary>
+        public static void Pick(Control owner, Action open, params string[] texts)
+        {
+            Begin(owner, open);
+            DValAddRemove dlg = WaitForForm<DValAddRemove>(30);
+            WaitUntil(() => OnUi(dlg, () => dlg.Visible), 30);
+            ListBox avail = Get<ListBox>(dlg, "lstAvailable"), chosen = Get<ListBox>(dlg, "lstSelected");
+            OnUi(dlg, () =>
+            {
+                for (int i = 0; i < avail.Items.Count; i++) avail.SetSelected(i, texts.Any(t => avail.GetItemText(avail.Items[i]).StartsWith(t)));
+                Get<Button>(dlg, "ubtnAdd").PerformClick();
+                Application.DoEvents();
+            });
+            Func<ListBox, string[]> shown = l => OnUi(dlg, () => l.Items.Cast<object>().Select(o => l.GetItemText(o)).ToArray());
+            Assert.All(texts, t => Assert.Contains(shown(chosen), c => c.StartsWith(t)));
+            Assert.All(texts, t => Assert.DoesNotContain(shown(avail), c => c.StartsWith(t)));
+            OnUi(dlg, () => Get<Button>(dlg, "ubtnOK").PerformClick());
+            WaitUntil(() => UiFailed() || !OpenForms().Contains(dlg), 30);
+        }
+
         /// <summary>Starts a click that opens a modal dialog; the dialog is answered from the test thread.</summary>
         public static void BeginClick(Control form, string key, UltraToolbarsManager utbm = null)
         {
