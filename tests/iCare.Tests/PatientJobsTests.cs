@@ -228,6 +228,11 @@ namespace GalvoZa.iCare.Tests
 
             DPatientProperties props = Dialog<DPatientProperties>(v, () => Get<Button>(v, "ubtnHouseHold").PerformClick());
             Assert.Contains("ADAMS,ANDY", Shown(props));
+            // Its Race button edits the demographics (job 24); the dialog then shows what was saved.
+            DGenEditForm f = Dialog<DGenEditForm>(props, () => Get<Button>(props, "ubtnRaceEdit").PerformClick());
+            EditAndSave(f, "MARITAL_STATUS", "WIDOWED");
+            Assert.Equal("WIDOWED", Server("BQI PATIENT EDIT DATA^1")[0]["MARITAL_STATUS"]);
+            WaitUntil(() => OnUi(props, () => Get<Label>(props, "lblMaritalStatusDisp").Text) == "WIDOWED", 30);
             Close(props);
             DGridView alerts = Dialog<DGridView>(v, () => Get<Button>(v, "ubtnCommunity").PerformClick());
             Assert.Contains("INFLUENZA", Shown(alerts));
@@ -275,6 +280,26 @@ namespace GalvoZa.iCare.Tests
             Assert.Equal(new[] { "142", "135" }, ProgramFixture.Column(Get<UltraGrid>(chart, "ugdGeneric"), "Systolic"));
             Assert.True(OnUi(chart, () => Get<Control>(chart, "ucGeneric").Visible && !Get<Label>(chart, "lblNoData").Visible));
             Close(chart);
+            // A weight for EVANS,EVE: date, type and value filled in, Add (its field checks run), Save to PCC, then closed.
+            DPccEdit pcc = Dialog<DPccEdit>(v, () => Click(v, "Add Event", "utbmPCC"));
+            OnUi(pcc, () =>
+            {
+                Control.ControlCollection fields = Get<Control>(pcc, "tblpPCCPanel").Controls;
+                ((Infragistics.Win.UltraWinEditors.UltraDateTimeEditor)fields["VISIT_DATE"]).Value = DateTime.Today;
+                ComboBox type = (ComboBox)fields["NAME"];
+                type.Focus();
+                type.SelectedIndex = Enumerable.Range(0, type.Items.Count).First(n => type.GetItemText(type.Items[n]) == "WEIGHT");
+                fields["VALUE"].Focus();
+                fields["VALUE"].Text = "141";
+                Get<Button>(pcc, "ubtnApply").PerformClick();
+            });
+            Assert.Equal(new[] { "141" }, OnUi(pcc, () => Get<UltraGrid>(pcc, "ugdPCC").Rows.Cast<UltraGridRow>().Where(r => r.Cells["VALIDATED"].Text == "Y").Select(r => r.Cells["VALUE"].Text).ToArray()));
+            Begin(pcc, () => Click(pcc, "Save Events", "utbmPCCEdit"));
+            Assert.Contains("saved to the patient's PCC", Answer("Yes"));
+            Begin(pcc, () => pcc.Close());
+            Gone(pcc);
+            Assert.Contains("141", Server("BQI PATIENT MEASUREMENTS^5^T-12M").Select(r => r["VALUE"].ToString()));
+            WaitUntil(() => Column(v, "ugdPCC", "VALUE").Contains("141"), 30);
         }
 
         [Fact]
