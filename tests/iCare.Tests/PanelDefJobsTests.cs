@@ -256,6 +256,7 @@ namespace GalvoZa.iCare.Tests
                 Assert.Contains("SEX=M", filters);
                 Assert.Contains("AGE=>30YRS", filters);
                 string[] men = PopulatedPatients(adhoc);
+                WaitUntil(() => Load(adhoc).Filters["COMM"] != null, 30);
                 Assert.Equal(new[] { "1", "3" }, Load(adhoc).Filters["COMM"].FilterValues.Cast<object>().Select(v => v.ToString()).OrderBy(x => x));
                 Assert.Contains("FOSTER,FRANK", men);
                 Assert.DoesNotContain("BROWN,BEN", men);
