@@ -820,10 +820,36 @@ namespace GalvoZa.RpmsServer
                     string source = p["SOURCE_NAME"].ToString();
                     if (type == "Y" && !MyPatient(p["OWNER"].ToString(), pat)) continue;
                     if (source == "PATIENTS ASSIGNED TO" && prm.ContainsKey("PROV") && !prm["PROV"].Contains(pat["DPCP_IEN"].ToString())) continue;
-                    if (source == "RPMS REGISTER PATIENTS" && prm.ContainsKey("REG") && !prm["REG"].Any(r => T("RegisterData").Select("DFN = " + dfn + " AND REGISTER = '" + r.Replace("'", "''") + "'").Length > 0)) continue;
+                    if (source == "RPMS REGISTER PATIENTS" && !OnRegister(prm, dfn)) continue;
+                    if (source == "SCHEDULED APPTS BY CLINIC" && !HasAppt(prm, dfn)) continue;
                     if (FilterMatch(p["FILTERS"].ToString(), pat)) result.Add(dfn);
                 }
                 return result;
+            }
+
+            /// <summary>REG (register IEN, @Registers) and STAT (its status codes) against the patient's registers.</summary>
+            private bool OnRegister(Dictionary<string, string[]> prm, int dfn)
+            {
+                string reg = prm.ContainsKey("REG") ? prm["REG"][0] : "";
+                DataRow r = T("@Registers").Rows.Find(reg);
+                string[] stats = prm.ContainsKey("STAT") ? T("RegisterStatuses").Select("REG_IEN = '" + reg.Replace("'", "''") + "'")
+                    .Where(x => prm["STAT"].Contains(x["STATUS_CODE"].ToString())).Select(x => x["STATUS_NAME"].ToString()).ToArray() : null;
+                return T("PatRegisters").Select("DFN = " + dfn).Any(x => (r == null || x["REG_CAT"].ToString() == r["REG_NAME"].ToString())
+                    && (stats == null || stats.Contains(x["REG_STAT"].ToString())));
+            }
+
+            /// <summary>HLOC (clinic IENs), RANGE (the timeframe's text) or FROM/THRU, APTYPE against the patient's appointments; the data's appointments are all Active.</summary>
+            private bool HasAppt(Dictionary<string, string[]> prm, int dfn)
+            {
+                string[] clinics = prm.ContainsKey("HLOC") ? prm["HLOC"].Select(h => T("@HospitalLocations").Rows.Find(h)).Where(h => h != null).Select(h => h["Column1"].ToString()).ToArray() : null;
+                if (prm.ContainsKey("APTYPE") && !prm["APTYPE"].Any(a => T("@ApptTypes").Rows.Find(a) != null && T("@ApptTypes").Rows.Find(a)["Column1"].ToString() == "Active")) return false;
+                int dow = (int)DateTime.Today.DayOfWeek;
+                string[] ranges = { "Today", "Tomorrow", "This Week", "Next Week", "Next 30 Days", "Yesterday", "Last Week", "Last 2 Weeks", "Last 30 Days" };
+                int[] from = { 0, 1, -dow, 7 - dow, 0, -1, -7 - dow, -14, -30 }, thru = { 0, 1, 6 - dow, 13 - dow, 30, -1, -1 - dow, 0, 0 };
+                int n = prm.ContainsKey("RANGE") ? Array.IndexOf(ranges, prm["RANGE"][0]) : -1;
+                DateTime start = n >= 0 ? DateTime.Today.AddDays(from[n]) : prm.ContainsKey("FROM") ? ((DateTime)Database.Parse(prm["FROM"][0], typeof(DateTime))).Date : DateTime.MinValue;
+                DateTime end = n >= 0 ? DateTime.Today.AddDays(thru[n] + 1) : prm.ContainsKey("THRU") ? ((DateTime)Database.Parse(prm["THRU"][0], typeof(DateTime))).Date.AddDays(1) : DateTime.MaxValue;
+                return T("Appts").Select("DFN = " + dfn).Any(a => (clinics == null || clinics.Contains(a["CLINIC"].ToString())) && (DateTime)a["AP_DATE"] >= start && (DateTime)a["AP_DATE"] < end);
             }
 
             /// <summary>My Patients: any of the owner's definitions (BQI SET USER MY PATIENTS DEF) names the patient.</summary>

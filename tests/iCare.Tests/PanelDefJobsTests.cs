@@ -177,11 +177,13 @@ namespace GalvoZa.iCare.Tests
                 WaitUntil(() => (regBack = Load(register)).Parameters["REG"] != null, 30);
                 Assert.Equal("1", Values(regBack.Parameters, "REG"));
                 Assert.NotEqual("", Values(regBack.Parameters, "STAT"));
+                Assert.Equal(new[] { "DAVIS,DAN", "PIKE,PIPER" }, PopulatedPatients(register));
                 DataRow appts = ServerPanel("PD Clinic Appts");
                 PnlDocument apptsBack = null;
                 WaitUntil(() => (apptsBack = Load(appts)).Parameters["HLOC"] != null, 30);
                 Assert.Equal(new[] { "1", "2" }, Values(apptsBack.Parameters, "HLOC").Split(',').OrderBy(x => x));
                 Assert.Equal("Next 30 Days", Values(apptsBack.Parameters, "RANGE"));
+                Assert.Equal(new[] { "ADAMS,ALICE", "BROWN,BEN", "EVANS,EVE" }, PopulatedPatients(appts));
 
                 DataRow mine = ServerPanel("PD My Women");
                 DataRow def = Rpc("BQI GET PANEL DEF^1^" + mine["PANEL_IEN"]).Rows[0];
