@@ -84,6 +84,9 @@ namespace GalvoZa.iCare
             llBkmLoc.DisplayMember = "LOOK_DISPLAY";
             llBkmLoc.DataSource = dtBkmLoc;
             llBkmLoc.ExecuteLookup(strTable, strTableScreen, strScreen);
+            // ConvertLookupColumns gives the BKMLOC column a drop-down; AddListItem fills a value list.
+            UltraGridColumn colBkmLoc = this.ugdRegisterMain.Rows.Band.Columns["BKMLOC"];
+            if (dtBkmLoc.Rows.Count > 0 && !(colBkmLoc.ValueList is ValueList)) colBkmLoc.ValueList = new ValueList();
             foreach (DataRow drBkmLoc in dtBkmLoc.Rows) this.AddListItem(drBkmLoc[0].ToString(), drBkmLoc[1].ToString());
             KeyValue = llBkmLoc.KeyValue;
         }

@@ -281,7 +281,13 @@ namespace GalvoZa.iCare.Tests
             string[] found = null;
             WaitUntil(() => (found = OnUi(lookup, () => Get<UltraGrid>(lookup, "ugdResults").Rows.Cast<UltraGridRow>().Select(r => r.Cells["Column1"].Value.ToString()).ToArray())).Length > 0, 30);
             Assert.Equal(new[] { "DEMO HEALTH CENTER" }, found);
-            OnUi(lookup, () => lookup.Close());
+            OnUi(lookup, () =>
+            {
+                Get<TextBox>(lookup, "txtSearch").Text = "DEMO FIELD";
+                Get<Infragistics.Win.Misc.UltraButton>(lookup, "ubtnSearch").PerformClick();
+                Get<Infragistics.Win.Misc.UltraButton>(lookup, "ubtnOK").PerformClick();
+            });
+            WaitUntil(() => UiFailed() || OnUi(g, () => Row(g, "PN", "BROWN,BEN").Cells["BKMLOC"].Text) == "DEMO FIELD CLINIC", 30);
             Assert.True(OnUi(v, () => Get<UltraTabControl>(v, "utcRegister").Tabs["Reminders"].Visible));
             SelectTab(v, "Registers", "Reminders");
             Assert.Contains("BROWN,BEN", Rows(Grid(v, "ugdRegisterReminders"), "PN", 3));
