@@ -819,9 +819,9 @@ namespace GalvoZa.RpmsServer
                     string type = p["SOURCE_TYPE"].ToString();
                     string source = p["SOURCE_NAME"].ToString();
                     if (type == "Y" && !MyPatient(p["OWNER"].ToString(), pat)) continue;
-                    if (source == "PATIENTS ASSIGNED TO" && prm.ContainsKey("PROV") && !prm["PROV"].Contains(pat["DPCP_IEN"].ToString())) continue;
+                    if (source == "PATIENTS ASSIGNED TO" && prm.ContainsKey("PROV") && !Assigned(prm, pat)) continue;
                     if (source == "RPMS REGISTER PATIENTS" && !OnRegister(prm, dfn)) continue;
-                    if (source == "SCHEDULED APPTS BY CLINIC" && !HasAppt(prm, dfn)) continue;
+                    if (source.StartsWith("SCHEDULED APPTS BY") && !HasAppt(prm, dfn)) continue;
                     if (FilterMatch(p["FILTERS"].ToString(), pat)) result.Add(dfn);
                 }
                 return result;
@@ -838,10 +838,11 @@ namespace GalvoZa.RpmsServer
                     && (stats == null || stats.Contains(x["REG_STAT"].ToString())));
             }
 
-            /// <summary>HLOC (clinic IENs), RANGE (the timeframe's text) or FROM/THRU, APTYPE against the patient's appointments; the data's appointments are all Active.</summary>
+            /// <summary>HLOC (clinic IENs) or CLIN (clinic stop IENs, a clinic's STOP), RANGE (the timeframe's text) or FROM/THRU, APTYPE against the patient's appointments; the data's appointments are all Active.</summary>
             private bool HasAppt(Dictionary<string, string[]> prm, int dfn)
             {
                 string[] clinics = prm.ContainsKey("HLOC") ? prm["HLOC"].Select(h => T("@HospitalLocations").Rows.Find(h)).Where(h => h != null).Select(h => h["Column1"].ToString()).ToArray() : null;
+                if (prm.ContainsKey("CLIN")) clinics = T("@HospitalLocations").Rows.Cast<DataRow>().Where(h => prm["CLIN"].Contains(h["STOP"].ToString())).Select(h => h["Column1"].ToString()).ToArray();
                 if (prm.ContainsKey("APTYPE") && !prm["APTYPE"].Any(a => T("@ApptTypes").Rows.Find(a) != null && T("@ApptTypes").Rows.Find(a)["Column1"].ToString() == "Active")) return false;
                 int dow = (int)DateTime.Today.DayOfWeek;
                 string[] ranges = { "Today", "Tomorrow", "This Week", "Next Week", "Next 30 Days", "Yesterday", "Last Week", "Last 2 Weeks", "Last 30 Days" };
@@ -861,19 +862,34 @@ namespace GalvoZa.RpmsServer
                     string[] prov = prm.ContainsKey("PROV") ? prm["PROV"] : new string[0];
                     string source = d["SOURCE_NAME"].ToString();
                     if (source == "MY PATIENTS-DPCP" && prov.Contains(pat["DPCP_IEN"].ToString())) return true;
-                    if (source.StartsWith("MY PATIENTS-PRIMARY"))
-                    {
-                        string tf = prm.ContainsKey("TMFRAME") ? prm["TMFRAME"][0] : "ALL";
-                        int n = tf.StartsWith("T-") ? int.Parse(tf.Substring(2).TrimEnd('M', 'D', 'Y'), CultureInfo.InvariantCulture) : 0;
-                        DateTime since = n == 0 ? DateTime.MinValue : tf.EndsWith("M") ? DateTime.Today.AddMonths(-n) : tf.EndsWith("Y") ? DateTime.Today.AddYears(-n) : DateTime.Today.AddDays(-n);
-                        int visits = T("Visits").Select("DFN = " + pat["DFN"]).Count(v => prov.Any(x => UserName(x) == v["VST_PROV"].ToString()) && (DateTime)v["VST_DT"] >= since);
-                        if (visits >= int.Parse(prm.ContainsKey("VISITS") ? prm["VISITS"][0] : "1", CultureInfo.InvariantCulture)) return true;
-                    }
-                    string[] roles = prm.ContainsKey("SPEC") ? prm["SPEC"] : new string[] { "3" };
-                    if ((source == "MY PATIENTS-SPECIALTY PROVIDER" || source == "MY PATIENTS-CASE MANAGER")
-                        && T("Providers").Select("DFN = " + pat["DFN"]).Any(r => prov.Contains(r["BQIPROV"].ToString()) && roles.Contains(r["BQIPROLE"].ToString()))) return true;
+                    if (source.StartsWith("MY PATIENTS-PRIMARY") && Visited(prov, prm, "TMFRAME", "VISITS", pat)) return true;
+                    if ((source == "MY PATIENTS-SPECIALTY PROVIDER" || source == "MY PATIENTS-CASE MANAGER") && Specialty(prov, prm, pat)) return true;
                 }
                 return false;
+            }
+
+            /// <summary>PATIENTS ASSIGNED TO: PROV as the patient's DPCP, specialty provider (SPEC types) or visit provider (PVISITS in PTMFRAME, PSVISITS in PSTMFRAM), by TYPE.</summary>
+            private bool Assigned(Dictionary<string, string[]> prm, DataRow pat)
+            {
+                string[] types = prm.ContainsKey("TYPE") ? prm["TYPE"] : new string[0];
+                return (types.Contains("DPCP") && prm["PROV"].Contains(pat["DPCP_IEN"].ToString())) || (types.Contains("SPEC") && Specialty(prm["PROV"], prm, pat))
+                    || (types.Contains("PRIM") && Visited(prm["PROV"], prm, "PTMFRAME", "PVISITS", pat)) || (types.Contains("PRSC") && Visited(prm["PROV"], prm, "PSTMFRAM", "PSVISITS", pat));
+            }
+
+            /// <summary>At least the visits count of visits with one of the providers in the timeframe.</summary>
+            private bool Visited(string[] prov, Dictionary<string, string[]> prm, string tmframe, string count, DataRow pat)
+            {
+                string tf = prm.ContainsKey(tmframe) ? prm[tmframe][0] : "ALL";
+                int n = tf.StartsWith("T-") ? int.Parse(tf.Substring(2).TrimEnd('M', 'D', 'Y'), CultureInfo.InvariantCulture) : 0;
+                DateTime since = n == 0 ? DateTime.MinValue : tf.EndsWith("M") ? DateTime.Today.AddMonths(-n) : tf.EndsWith("Y") ? DateTime.Today.AddYears(-n) : DateTime.Today.AddDays(-n);
+                int visits = T("Visits").Select("DFN = " + pat["DFN"]).Count(v => prov.Any(x => UserName(x) == v["VST_PROV"].ToString()) && (DateTime)v["VST_DT"] >= since);
+                return visits >= int.Parse(prm.ContainsKey(count) ? prm[count][0] : "1", CultureInfo.InvariantCulture);
+            }
+
+            private bool Specialty(string[] prov, Dictionary<string, string[]> prm, DataRow pat)
+            {
+                string[] roles = prm.ContainsKey("SPEC") ? prm["SPEC"] : new string[] { "3" };
+                return T("Providers").Select("DFN = " + pat["DFN"]).Any(r => prov.Contains(r["BQIPROV"].ToString()) && roles.Contains(r["BQIPROLE"].ToString()));
             }
 
             private static Dictionary<string, string[]> ParsePairs(string s)
@@ -892,8 +908,8 @@ namespace GalvoZa.RpmsServer
                 Dictionary<string, string[]> f = ParsePairs(filters);
                 if (f.ContainsKey("SEX") && !f["SEX"].Contains(pat["SEX"].ToString())) return false;
                 if (f.ContainsKey("COMM") && !f["COMM"].Any(c => CommunityName(c) == pat["COMMUNITY"].ToString())) return false;
-                if (f.ContainsKey("DEC") && f["DEC"][0] == "N" && pat["DOD"] != DBNull.Value) return false;
-                if (f.ContainsKey("DEC") && f["DEC"][0] == "Y" && pat["DOD"] == DBNull.Value) return false;
+                if (f.ContainsKey("DEC") && f["DEC"][0] == "L" && pat["DOD"] != DBNull.Value) return false;
+                if (f.ContainsKey("DEC") && f["DEC"][0] == "D" && pat["DOD"] == DBNull.Value) return false;
                 if (f.ContainsKey("BEN") && !f["BEN"].Contains(pat["BEN"].ToString())) return false;
                 if (f.ContainsKey("AGE") && !f["AGE"].All(a => AgeMatch(a, AgeDays(pat)))) return false;
                 if (f.ContainsKey("PLIDEN") && !f["PLIDEN"].Any(pl => InPanel(pl, (int)pat["DFN"]))) return false;
