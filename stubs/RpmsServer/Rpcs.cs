@@ -822,6 +822,8 @@ namespace GalvoZa.RpmsServer
                     if (source == "PATIENTS ASSIGNED TO" && prm.ContainsKey("PROV") && !Assigned(prm, pat)) continue;
                     if (source == "RPMS REGISTER PATIENTS" && !OnRegister(prm, dfn)) continue;
                     if (source.StartsWith("SCHEDULED APPTS BY") && !HasAppt(prm, dfn)) continue;
+                    if (source == "EHR PERSONAL LIST" && !(prm.ContainsKey("EHRPLIEN") && prm["EHRPLIEN"].Any(l => T("ListPatients").Select("LIST = 'EHR " + l.Replace("'", "''") + "' AND DFN = " + dfn).Length > 0))) continue;
+                    if (type == "Q" && T("ListPatients").Select("LIST = 'QMAN " + source.Replace("'", "''") + "' AND DFN = " + dfn).Length == 0) continue;
                     if (FilterMatch(p["FILTERS"].ToString(), pat)) result.Add(dfn);
                 }
                 return result;
