@@ -287,7 +287,7 @@ namespace GalvoZa.iCare.Tests
         /// </summary>
         public static void Pick(Control owner, Action open, params string[] texts)
         {
-            Begin(owner, open);
+            Func<bool> done = Begin(owner, open);
             DValAddRemove dlg = WaitForForm<DValAddRemove>(30);
             WaitUntil(() => OnUi(dlg, () => dlg.Visible), 30);
             ListBox avail = Get<ListBox>(dlg, "lstAvailable"), chosen = Get<ListBox>(dlg, "lstSelected");
@@ -301,7 +301,8 @@ namespace GalvoZa.iCare.Tests
             Assert.All(texts, t => Assert.Contains(shown(chosen), c => c.StartsWith(t)));
             Assert.All(texts, t => Assert.DoesNotContain(shown(avail), c => c.StartsWith(t)));
             OnUi(dlg, () => Get<Button>(dlg, "ubtnOK").PerformClick());
-            WaitUntil(() => UiFailed() || !OpenForms().Contains(dlg), 30);
+            // The caller takes the picked rows after ShowDialog returns; the next step waits for that.
+            WaitUntil(() => UiFailed() || done(), 30);
         }
 
         /// <summary>Starts a click that opens a modal dialog; the dialog is answered from the test thread.</summary>
