@@ -1199,7 +1199,10 @@ namespace GalvoZa.RpmsServer
                 if (name == "") return Result(0, "A taxonomy name is required.");
                 DataTable tax = T("@CommunityTaxonomies");
                 DataRow[] rows = tax.Select("COMM_TAX_NAME = '" + name.Replace("'", "''") + "'");
-                DataRow dr = rows.Length > 0 ? rows[0] : tax.Rows.Add(NextId(tax, "IEN").ToString(), name);
+                // A community taxonomy is an ATXAX( taxonomy: its number is one no other ATXAX( taxonomy has.
+                int ien = NextId(tax, "IEN");
+                while (T("Taxonomies").Rows.Find(ien + ";ATXAX(") != null) ien++;
+                DataRow dr = rows.Length > 0 ? rows[0] : tax.Rows.Add(ien.ToString(), name);
                 dr["COMMUNITIES"] = f.ContainsKey("AMQQCOMM") ? string.Join(GS.ToString(), f["AMQQCOMM"]) : "";
                 return Result(1, "");
             }
@@ -1208,6 +1211,13 @@ namespace GalvoZa.RpmsServer
             {
                 string ien = P(1).Split(';')[0];
                 DataTable t = Shape(T("TaxItems"), Columns(T("TaxItems"), ""));
+                // A community taxonomy's items are its communities.
+                DataRow comm = P(1).EndsWith(";ATXAX(") ? T("@CommunityTaxonomies").Rows.Find(ien) : null;
+                if (comm != null)
+                {
+                    foreach (string c in comm["COMMUNITIES"].ToString().Split(GS)) t.Rows.Add(P(1), t.Rows.Count + 1, CommunityName(c), CommunityName(c), c, c, "");
+                    return t;
+                }
                 string[] extra = { "TAX_CATEGORY", "TAXONOMY_NAME", "DATE_CREATED", "TAX_DESC", "DATE_MODIFIED" };
                 if (ien == "") foreach (string c in extra) t.Columns.Add(c, T("Taxonomies").Columns[c].DataType);
                 foreach (DataRow item in T("TaxItems").Rows)

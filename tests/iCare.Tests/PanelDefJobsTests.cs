@@ -443,7 +443,33 @@ namespace GalvoZa.iCare.Tests
             Ui(dlg, () =>
             {
                 Get<TextBox>(dlg, "txtPanelName2").Text = "PD Nightly Layout";
-                Get<RadioButton>(dlg, "radMyPatients2").Checked = true;
+                Get<RadioButton>(dlg, "radAdHoc2").Checked = true;
+                Get<Infragistics.Win.Misc.UltraExpandableGroupBox>(dlg, "uegbPatientFilters").Expanded = true;
+                Get<RadioButton>(dlg, "radCommBySelection").Checked = true;
+            });
+            // Two communities picked, then made into a community taxonomy named in its editor.
+            Pick(dlg, () => Call(dlg, "ubtnCommEdit2_Click", null, EventArgs.Empty), "ALPHA", "GAMMA");
+            WaitUntil(() => OnUi(dlg, () => Get<Button>(dlg, "ubtnCommTax").Enabled), 30);
+            Begin(dlg, () => Get<Button>(dlg, "ubtnCommTax").PerformClick());
+            DGenEditForm tax = WaitForForm<DGenEditForm>(30);
+            WaitUntil(() => OnUi(tax, () => tax.Visible), 30);
+            OnUi(tax, () =>
+            {
+                TextBox name = (TextBox)tax.GenEditControl.TableLayoutPanel.Controls["AMQQTNAR"];
+                name.Focus();
+                name.Text = "PD NORTH COMMUNITIES";
+                name.Parent.SelectNextControl(name, true, true, true, true);
+            });
+            Begin(tax, () => Get<Button>(tax.GenEditControl, "ubtnApply").PerformClick());
+            Answer("Yes");
+            Assert.Contains("PD NORTH COMMUNITIES, successfully created", Answer("OK"));
+            DataRow made = Rpc("BQI GET TABLE^CommunityTaxonomies").Rows.Cast<DataRow>().Single(r => r["COMM_TAX_NAME"].ToString() == "PD NORTH COMMUNITIES");
+            Assert.Equal("1\u001D3", made["COMMUNITIES"]);
+            Assert.Equal("PD NORTH COMMUNITIES", OnUi(dlg, () => Get<ComboBox>(dlg, "cboCommTax2").Text));
+            ListBox including = Get<ListBox>(dlg, "lstCommTaxList");
+            Assert.Equal(new[] { "ALPHA", "GAMMA" }, OnUi(dlg, () => including.Items.Cast<object>().Select(o => including.GetItemText(o)).ToArray()));
+            Ui(dlg, () =>
+            {
                 Infragistics.Win.UltraWinTabControl.UltraTabControl utc = Get<Infragistics.Win.UltraWinTabControl.UltraTabControl>(dlg, "utcPanelDef");
                 utc.SelectedTab = utc.Tabs["Layouts"];
             });
@@ -489,6 +515,7 @@ namespace GalvoZa.iCare.Tests
                 Assert.Equal(sort, prefs["SORT_ORDER"]);
                 PnlLayout back = Load(p).Layouts.Cast<PnlLayout>().First(l => l.LayoutType == ViewLayoutType.PatientList);
                 Assert.Equal(new[] { cols, sort, dir }, new[] { back.ColumnOrder, back.SortOrder, back.SortDir });
+                Assert.Equal(made["IEN"].ToString(), Load(p).Filters["COMMTX"].FilterValues.Values[0].ToString());
             }
             finally
             {
