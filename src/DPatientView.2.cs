@@ -517,17 +517,7 @@ namespace GalvoZa.iCare
 				{
 					if (this.cboProbListTimeframe.DataSource == null)
 					{
-						if (this.m_dsPatientView.Tables.IndexOf("RelPastTimeframes") == -1)
-						{
-							this.m_dsPatientView.Tables.Add(iCareUtilities.RPMSGetGlobalTable("RelPastTimeframes", false).Copy());
-						}
-						// Bound with its handler off and set to "ALL", the whole list loaded below.
-						this.cboProbListTimeframe.SelectedIndexChanged -= this.cboProbListTimeframe_SelectedIndexChanged;
-						this.cboProbListTimeframe.DisplayMember = "REL_TF_DESC";
-						this.cboProbListTimeframe.ValueMember = "REL_TF_CODE";
-						this.cboProbListTimeframe.DataSource = this.m_dsPatientView.Tables["RelPastTimeframes"].Copy().DefaultView;
-						this.cboProbListTimeframe.SelectedValue = "ALL";
-						this.cboProbListTimeframe.SelectedIndexChanged += this.cboProbListTimeframe_SelectedIndexChanged;
+						BindPastTimeframes(this.cboProbListTimeframe, this.cboProbListTimeframe_SelectedIndexChanged, "ALL");
 					}
 					// The empty value is sent as the final field of the request.
 					string strShowDeleted="";

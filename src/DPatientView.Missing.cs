@@ -200,6 +200,24 @@ namespace GalvoZa.iCare
         }
 
         /// <summary>
+        /// Binds a timeframe box to the relative past timeframes with its handler off, so binding
+        /// and the default choice (the code given) do not start loads of their own.
+        /// </summary>
+        private void BindPastTimeframes(ComboBox cbo, EventHandler handler, string strCode)
+        {
+            if (this.m_dsPatientView.Tables.IndexOf("RelPastTimeframes") == -1)
+            {
+                this.m_dsPatientView.Tables.Add(iCareUtilities.RPMSGetGlobalTable("RelPastTimeframes", false).Copy());
+            }
+            cbo.SelectedIndexChanged -= handler;
+            cbo.DisplayMember = "REL_TF_DESC";
+            cbo.ValueMember = "REL_TF_CODE";
+            cbo.DataSource = this.m_dsPatientView.Tables["RelPastTimeframes"].Copy().DefaultView;
+            cbo.SelectedValue = strCode;
+            cbo.SelectedIndexChanged += handler;
+        }
+
+        /// <summary>
         /// Loads the patient's referrals for the timeframe in cboRefTimeframe (last year at
         /// first) when the grid is unbound or its Tag asks for a reload.
         /// </summary>
@@ -212,25 +230,7 @@ namespace GalvoZa.iCare
                 {
                     if (this.cboRefTimeframe.DataSource == null)
                     {
-                        if (this.m_dsPatientView.Tables.IndexOf("RelPastTimeframes") == -1)
-                        {
-                            this.m_dsPatientView.Tables.Add(iCareUtilities.RPMSGetGlobalTable("RelPastTimeframes", false).Copy());
-                        }
-                        // Bound with its handler off, so binding and the default choice do not
-                        // start loads of their own.
-                        this.cboRefTimeframe.SelectedIndexChanged -= this.cboRefTimeframe_SelectedIndexChanged;
-                        this.cboRefTimeframe.DisplayMember = "REL_TF_DESC";
-                        this.cboRefTimeframe.ValueMember = "REL_TF_CODE";
-                        this.cboRefTimeframe.DataSource = this.m_dsPatientView.Tables["RelPastTimeframes"].Copy().DefaultView;
-                        for (int i = 0; i < this.cboRefTimeframe.Items.Count; i++)
-                        {
-                            if (((DataRowView)this.cboRefTimeframe.Items[i])["REL_TF_CODE"].ToString() == "T-12M")
-                            {
-                                this.cboRefTimeframe.SelectedIndex = i;
-                                break;
-                            }
-                        }
-                        this.cboRefTimeframe.SelectedIndexChanged += this.cboRefTimeframe_SelectedIndexChanged;
+                        BindPastTimeframes(this.cboRefTimeframe, this.cboRefTimeframe_SelectedIndexChanged, "T-12M");
                     }
 
                     string strTimeframe = this.cboRefTimeframe.SelectedValue == null ? "" : this.cboRefTimeframe.SelectedValue.ToString();
