@@ -37,6 +37,8 @@ namespace GalvoZa.iCare.Tests
             Thread.Sleep(1500);
             OnUi(login, () => { login.AccessCode = "mary"; login.VerifyCode = "mary123"; login.DialogResult = DialogResult.OK; });
             WaitUntil(() => MainWindow.IsHandleCreated && OnUi(MainWindow, () => MainWindow.Visible), 120);
+            // The start (PostLoadInit opens the first panel) ends before Application.Run; tests begin once its loop runs.
+            WaitUntil(() => OnUi(MainWindow, () => new StackTrace().GetFrames().Any(f => f.GetMethod().DeclaringType == typeof(Application) && f.GetMethod().Name == "Run")), 120);
         }
 
         public static DiCareMain MainWindow
