@@ -15,6 +15,7 @@ using Infragistics.UltraChart.Core.Primitives;
 using Infragistics.UltraChart.Resources.Appearance;
 using Infragistics.UltraChart.Shared.Events;
 using Infragistics.UltraChart.Shared.Styles;
+using Infragistics.Win.Printing;
 
 namespace Infragistics.UltraChart.Shared.Styles
 {
@@ -497,12 +498,12 @@ namespace Infragistics.Win.UltraWinChart
                     double vy = sy.Min + (sy.Max - sy.Min) * i / ticks;
                     float py = (float)sy.Map(vy);
                     if (axis.Y.MajorGridLines.Visible) g.DrawLine(gridPen, plot.Left, py, plot.Right, py);
-                    if (axis.Y.Visible && axis.Y.Labels.Visible) g.DrawString(vy.ToString("0.##"), font, Brushes.Black, plot.Left - 55, py - 6);
+                    if (axis.Y.Visible && axis.Y.Labels.Visible) UltraPrintDocument.DrawText(g, vy.ToString("0.##"), font, new RectangleF(plot.Left - 55, py - 6, 0, 0), null);
                     double vx = sx.Min + (sx.Max - sx.Min) * i / ticks;
                     float px = (float)sx.Map(vx);
                     if (axis.X.MajorGridLines.Visible) g.DrawLine(gridPen, px, plot.Top, px, plot.Bottom);
                     string label = xIsDate && vx >= DateTime.MinValue.Ticks && vx <= DateTime.MaxValue.Ticks ? new DateTime((long)vx).ToString("d") : vx.ToString("0.##");
-                    if (axis.X.Visible && axis.X.Labels.Visible) g.DrawString(label, font, Brushes.Black, px - 25, plot.Bottom + 4);
+                    if (axis.X.Visible && axis.X.Labels.Visible) UltraPrintDocument.DrawText(g, label, font, new RectangleF(px - 25, plot.Bottom + 4, 0, 0), null);
                 }
                 g.DrawLine(Pens.Black, plot.Left, plot.Bottom, plot.Right, plot.Bottom);
                 g.DrawLine(Pens.Black, plot.Left, plot.Top, plot.Left, plot.Bottom);
@@ -561,7 +562,7 @@ namespace Infragistics.Win.UltraWinChart
                     {
                         g.FillRectangle(brush, area.Left, area.Top + i * 16 + 3, 10, 10);
                     }
-                    g.DrawString(names[i], font, Brushes.Black, area.Left + 14, area.Top + i * 16);
+                    UltraPrintDocument.DrawText(g, names[i], font, new RectangleF(area.Left + 14, area.Top + i * 16, 0, 0), null);
                 }
             }
         }

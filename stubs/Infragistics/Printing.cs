@@ -3,6 +3,7 @@ using System;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using Infragistics.Win;
@@ -97,6 +98,16 @@ namespace Infragistics.Win.Printing
             return new Font(data.Name ?? fallback.FontFamily.Name, data.SizeInPoints > 0 ? data.SizeInPoints : fallback.SizeInPoints, style);
         }
 
+        // Mono: libgdiplus gives a printer page no visible bounds and places text on it in points, while lines go in the page unit (1/100 inch); there the text goes in points.
+        internal static void DrawText(Graphics g, string text, Font font, RectangleF area, StringFormat format)
+        {
+            float k = g.VisibleClipBounds.IsEmpty && g.PageUnit == GraphicsUnit.Display ? 0.72f : 1f;
+            GraphicsState state = g.Save();
+            if (k != 1f) g.PageUnit = GraphicsUnit.Point;
+            g.DrawString(text, font, Brushes.Black, new RectangleF(area.X * k, area.Y * k, area.Width * k, area.Height * k), format);
+            g.Restore(state);
+        }
+
         private static void DrawSection(Graphics g, PageSection section, Rectangle area, StringAlignment vertical)
         {
             if (area.Height <= 0) return;
@@ -110,7 +121,7 @@ namespace Infragistics.Win.Printing
                     // Mono: libgdiplus clips text drawn in a layout rectangle on a printer page away (its clip is set in other units); NoClip draws it.
                     using (StringFormat format = new StringFormat(StringFormatFlags.NoClip) { Alignment = aligns[i], LineAlignment = vertical })
                     {
-                        g.DrawString(texts[i], font, Brushes.Black, area, format);
+                        DrawText(g, texts[i], font, area, format);
                     }
                 }
             }
@@ -126,7 +137,7 @@ namespace Infragistics.Win.Printing
     // A preview window over a PrintPreviewControl, with Print (raising Printing first) and Close buttons.
     public class UltraPrintPreviewDialog : Form
     {
-        private readonly PrintPreviewControl preview = new PrintPreviewControl();
+        private readonly PrintPreviewControl preview = new PagePreview();
         private readonly PreviewSettings settings = new PreviewSettings();
 
         public UltraPrintPreviewDialog()
@@ -168,6 +179,18 @@ namespace Infragistics.Win.Printing
             base.OnShown(e);
             preview.AutoZoom = settings.ZoomMode != ZoomMode.Standard || settings.Zoom <= 0;
             if (!preview.AutoZoom) preview.Zoom = settings.Zoom;
+        }
+
+        // Mono: its preview leaves its own controller on the document (so Print then previews) and keeps one the print dialog set (so a preview prints); keep the document's as it was.
+        private sealed class PagePreview : PrintPreviewControl
+        {
+            protected override void OnPaint(PaintEventArgs e)
+            {
+                PrintController kept = Document != null ? Document.PrintController : null;
+                if (Document != null) Document.PrintController = null;
+                try { base.OnPaint(e); }
+                finally { if (Document != null) Document.PrintController = kept; }
+            }
         }
 
         private void PrintDocument()
@@ -243,7 +266,7 @@ namespace Infragistics.Win.UltraWinGrid
             foreach (UltraGridColumn column in columns)
             {
                 float width = Math.Max(column.Width, 1) * scale;
-                g.DrawString(text(column), font, Brushes.Black, new RectangleF(x, y, width - 2, height), format);
+                DrawText(g, text(column), font, new RectangleF(x, y, width - 2, height), format);
                 x += width;
             }
         }

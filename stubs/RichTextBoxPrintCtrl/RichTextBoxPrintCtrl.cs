@@ -1,6 +1,7 @@
 // Stand-in for the outside RichTextBoxPrintCtrl control: a RichTextBox that prints its plain text page by page.
 using System;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 
@@ -21,6 +22,11 @@ namespace RichTextBoxPrintCtrl
 
             string part = text.Substring(charFrom, charTo - charFrom);
             RectangleF bounds = e.MarginBounds;
+            // Mono: libgdiplus gives a printer page no visible bounds and lays text out on it in points, while lines go in the page unit (1/100 inch); there the text goes in points.
+            float k = e.Graphics.VisibleClipBounds.IsEmpty && e.Graphics.PageUnit == GraphicsUnit.Display ? 0.72f : 1f;
+            bounds = new RectangleF(bounds.X * k, bounds.Y * k, bounds.Width * k, bounds.Height * k);
+            GraphicsState state = e.Graphics.Save();
+            if (k != 1f) e.Graphics.PageUnit = GraphicsUnit.Point;
             // Mono: NoClip, else libgdiplus clips the text drawn in the margin bounds of a printer page away.
             using (StringFormat format = new StringFormat(StringFormatFlags.LineLimit | StringFormatFlags.NoClip))
             {
@@ -31,6 +37,7 @@ namespace RichTextBoxPrintCtrl
                 {
                     e.Graphics.DrawString(part.Substring(0, charsFitted), this.Font, Brushes.Black, bounds, format);
                 }
+                e.Graphics.Restore(state);
                 // A page that fits nothing still moves on by one character, so printing ends.
                 return charFrom + Math.Max(charsFitted, 1);
             }

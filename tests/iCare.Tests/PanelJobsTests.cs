@@ -413,14 +413,14 @@ namespace GalvoZa.iCare.Tests
             string text = OnUi(gl, () => Get<RichTextBox>(gl, "rtbText").Text);
             OnUi(gl, () => gl.Close());
             Assert.StartsWith("DIABETES\nPatients with diabetes whose last HbA1c", text);
-            // Print goes to the printer stand-in (stubs/printer.sh: cups-pdf, its PDFs in /var/spool/cups-pdf/iCare).
+            BeginClick(v, "Print Preview");
+            Form preview = WaitForForm<Form>(30, f => f is Infragistics.Win.Printing.UltraPrintPreviewDialog && f.Visible);
+            Run(preview, () => preview.Close());
+            // Print after the preview goes to the printer stand-in (stubs/printer.sh: cups-pdf, its PDFs in /var/spool/cups-pdf/iCare).
             DateTime start = DateTime.Now.AddSeconds(-1);
             Run(v, () => Click(v, "Print"));
             WaitUntil(() => System.IO.Directory.Exists("/var/spool/cups-pdf/iCare") && System.IO.Directory.GetFiles("/var/spool/cups-pdf/iCare", "*.pdf")
                 .Any(f => System.IO.File.GetLastWriteTime(f) > start && PdfText(f).Contains("HILL,HENRY")), 60);
-            BeginClick(v, "Print Preview");
-            Form preview = WaitForForm<Form>(30, f => f is Infragistics.Win.Printing.UltraPrintPreviewDialog && f.Visible);
-            Run(preview, () => preview.Close());
             BeginClick(v, "Page Setup");
             Form setup = WaitForForm<Form>(30, f => f.GetType().Name == "PageSetupDialogForm" || f.Text == "Page Setup");
             Run(setup, () => setup.Close());
