@@ -322,13 +322,7 @@ namespace GalvoZa.iCare
         private ComboBox CreateComboBox(int iTabIndex, DataRow dr)
         {
             string strCode = dr.RowToValStr("CODE");
-            ComboBox cbo = new ComboBox();
-            cbo.Name = strCode;
-            cbo.TabIndex = iTabIndex;
-            cbo.Tag = dr;
-            cbo.Anchor = AnchorStyles.Left;
-            cbo.Size = new Size(220, 20);
-            cbo.DropDownStyle = ComboBoxStyle.DropDownList;
+            ComboBox cbo = iCareUtilities.NewFieldComboBox(strCode, iTabIndex, dr);
             cbo.MaxDropDownItems = 10;
 
             DataTable dtList;

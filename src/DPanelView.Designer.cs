@@ -10,6 +10,7 @@ using Infragistics.Win.UltraWinProgressBar;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolbars;
+using static GalvoZa.iCare.iCareUtilities;
 
 namespace GalvoZa.iCare
 {
@@ -185,7 +186,7 @@ namespace GalvoZa.iCare
                 NewPopup("Flags"), NewPopup("Natl Measures"), NewPopup("Reminders"), NewPopup("My Measures"), NewPopup("Diagnostic Tags"),
                 NewPopup("Registers"), NewPopup("Register Main"), NewPopup("Register Reminders"), NewPopup("Register Reports"),
                 NewPopup("Web Links"), NewPopup("Window"), new ListTool("OpenWindowList"),
-                NewLabelTool("Patient Search Label", "Patient Search:"), new TextBoxTool("txtPatientSearch"), NewButton("btnPatientSearchGo", "Go") });
+                NewLabelTool("Patient Search Label", "Patient Search:"), new TextBoxTool("txtPatientSearch"), NewButtonTool("btnPatientSearchGo", "Go") });
             AddButtons(this.utbmPanelView, "New Panel", "Save", "Print", "Print Preview", "Page Setup", "Close",
                 "Edit Panel Properties", "Share Panel", "Repopulate", "Properties", "View Layout",
                 "Open Patient", "Add Patient", "Remove Patient", "Cut Patient(s)", "Copy Patient(s)", "Paste Patient(s)", "Quick Patient Search",
@@ -361,19 +362,6 @@ namespace GalvoZa.iCare
             return il;
         }
 
-        private static UltraGrid NewGrid(string strName)
-        {
-            UltraGrid ugd = new UltraGrid();
-            ugd.Name = strName;
-            ugd.Dock = DockStyle.Fill;
-            ugd.DisplayLayout.Override.AllowUpdate = DefaultableBoolean.False;
-            ugd.DisplayLayout.Override.AllowRowFiltering = DefaultableBoolean.True;
-            ugd.DisplayLayout.Override.HeaderClickAction = HeaderClickAction.SortMulti;
-            ugd.DisplayLayout.Override.CellClickAction = CellClickAction.RowSelect;
-            ugd.DisplayLayout.Override.SelectTypeRow = SelectType.Extended;
-            return ugd;
-        }
-
         /// <summary>
         /// The handlers shared by every panel grid. The register grid keeps cell activation so
         /// its BKMLOC lookup can run; every other grid selects whole rows.
@@ -402,13 +390,7 @@ namespace GalvoZa.iCare
 
         private static ultraGridToolbar NewGridToolbar(string strName, UltraGrid ugd)
         {
-            ultraGridToolbar ugdt = new ultraGridToolbar();
-            ugdt.Name = strName;
-            ugdt.ultraGridBinding = ugd;
-            ugdt.IsAutoPositioning = false;
-            ugdt.Dock = DockStyle.Right;
-            ugdt.Size = new Size(100, 26);
-            return ugdt;
+            return iCareUtilities.NewGridToolbar(strName, ugd, 100);
         }
 
         private static Label NewLabel(string strName, DockStyle dock)
@@ -421,85 +403,24 @@ namespace GalvoZa.iCare
             return lbl;
         }
 
-        private static UltraLabel NewUltraLabel(string strName)
-        {
-            UltraLabel ulbl = new UltraLabel();
-            ulbl.Name = strName;
-            ulbl.Dock = DockStyle.Left;
-            ulbl.AutoSize = true;
-            return ulbl;
-        }
-
-        private static iCareControlLibrary1.TabFormattedTextBox NewTabText(string strName)
-        {
-            iCareControlLibrary1.TabFormattedTextBox tft = new iCareControlLibrary1.TabFormattedTextBox();
-            tft.Name = strName;
-            tft.Dock = DockStyle.Fill;
-            tft.ReadOnly = true;
-            tft.TabStop = false;
-            return tft;
-        }
-
         private UltraToolbarsManager NewToolbarsManager(ScrollableControl ctlContainer)
         {
-            UltraToolbarsManager utbm = new UltraToolbarsManager(this.components);
-            utbm.DockWithinContainer = ctlContainer;
+            UltraToolbarsManager utbm = iCareUtilities.NewToolbarsManager(this.components, ctlContainer);
             utbm.ImageListSmall = this.imageListPanelView;
-            utbm.LockToolbars = true;
-            utbm.ShowQuickCustomizeButton = false;
             return utbm;
-        }
-
-        private static UltraToolbarsDockArea NewDockArea(string strName, UltraToolbarsManager utbm)
-        {
-            UltraToolbarsDockArea area = new UltraToolbarsDockArea();
-            area.Name = strName;
-            area.DockedPosition = DockedPosition.Top;
-            area.ToolbarsManager = utbm;
-            area.Dock = DockStyle.Top;
-            return area;
         }
 
         private static PopupMenuTool NewPopup(string strKey)
         {
-            PopupMenuTool tool = new PopupMenuTool(strKey);
-            tool.SharedProps.Caption = strKey;
-            return tool;
-        }
-
-        private static ButtonTool NewButton(string strKey, string strCaption)
-        {
-            ButtonTool tool = new ButtonTool(strKey);
-            tool.SharedProps.Caption = strCaption;
-            return tool;
-        }
-
-        private static LabelTool NewLabelTool(string strKey, string strCaption)
-        {
-            LabelTool tool = new LabelTool(strKey);
-            tool.SharedProps.Caption = strCaption;
-            return tool;
+            return NewPopupTool(strKey, strKey);
         }
 
         private static void AddButtons(UltraToolbarsManager utbm, params string[] strKeys)
         {
             foreach (string strKey in strKeys)
             {
-                utbm.Tools.Add(NewButton(strKey, strKey));
+                utbm.Tools.Add(NewButtonTool(strKey, strKey));
             }
-        }
-
-        private static void AddToolKeys(ToolsCollectionBase tools, params string[] strKeys)
-        {
-            foreach (string strKey in strKeys)
-            {
-                tools.AddTool(strKey);
-            }
-        }
-
-        private static void AddPopupKeys(UltraToolbarsManager utbm, string strPopup, params string[] strKeys)
-        {
-            AddToolKeys(((PopupMenuTool)utbm.Tools[strPopup]).Tools, strKeys);
         }
 
         private static UltraTabControl NewTabControl(string strName)
@@ -517,12 +438,7 @@ namespace GalvoZa.iCare
         {
             UltraTabPageControl page = new UltraTabPageControl();
             page.Name = "utpc" + strKey.Replace(" ", "");
-            UltraTab tab = new UltraTab();
-            tab.Key = strKey;
-            tab.Text = strText;
-            tab.TabPage = page;
-            utc.Controls.Add(page);
-            utc.Tabs.AddRange(new UltraTab[] { tab });
+            iCareUtilities.AddTab(utc, page, strKey, strText);
             return page;
         }
 
@@ -554,15 +470,6 @@ namespace GalvoZa.iCare
             }
         }
 
-        private static UltraStatusPanel NewStatusPanel(string strKey, PanelSizingMode mode)
-        {
-            UltraStatusPanel panel = new UltraStatusPanel();
-            panel.Key = strKey;
-            panel.SizingMode = mode;
-            panel.Text = string.Empty;
-            if (strKey == "Cancel") panel.Style = PanelStyle.Button;
-            return panel;
-        }
         #endregion
     }
 }

@@ -11,6 +11,7 @@ using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTree;
+using static GalvoZa.iCare.iCareUtilities;
 
 namespace GalvoZa.iCare
 {
@@ -734,26 +735,14 @@ namespace GalvoZa.iCare
         #region Designer helpers
         private static UltraGrid NewGrid(string strName)
         {
-            UltraGrid ugd = new UltraGrid();
-            ugd.Name = strName;
-            ugd.Dock = DockStyle.Fill;
-            ugd.DisplayLayout.Override.AllowUpdate = DefaultableBoolean.False;
-            ugd.DisplayLayout.Override.AllowRowFiltering = DefaultableBoolean.True;
-            ugd.DisplayLayout.Override.HeaderClickAction = HeaderClickAction.SortMulti;
-            ugd.DisplayLayout.Override.CellClickAction = CellClickAction.RowSelect;
+            UltraGrid ugd = iCareUtilities.NewGrid(strName);
             ugd.DisplayLayout.Override.SelectTypeRow = SelectType.Single;
             return ugd;
         }
 
         private static ultraGridToolbar NewGridToolbar(string strName, UltraGrid ugd)
         {
-            ultraGridToolbar ugdt = new ultraGridToolbar();
-            ugdt.Name = strName;
-            ugdt.ultraGridBinding = ugd;
-            ugdt.IsAutoPositioning = false;
-            ugdt.Dock = DockStyle.Right;
-            ugdt.Size = new Size(60, 26);
-            return ugdt;
+            return iCareUtilities.NewGridToolbar(strName, ugd, 60);
         }
 
         private static ComboBox NewCombo(string strName)
@@ -784,25 +773,6 @@ namespace GalvoZa.iCare
             rtbp.Font = new Font(FontFamily.GenericMonospace, 9F);
             rtbp.ContextMenuStrip = this.cmnuRichTextBox;
             return rtbp;
-        }
-
-        private static iCareControlLibrary1.TabFormattedTextBox NewTabText(string strName)
-        {
-            iCareControlLibrary1.TabFormattedTextBox tft = new iCareControlLibrary1.TabFormattedTextBox();
-            tft.Name = strName;
-            tft.Dock = DockStyle.Fill;
-            tft.ReadOnly = true;
-            tft.TabStop = false;
-            return tft;
-        }
-
-        private static UltraLabel NewUltraLabel(string strName)
-        {
-            UltraLabel ulbl = new UltraLabel();
-            ulbl.Name = strName;
-            ulbl.Dock = DockStyle.Left;
-            ulbl.AutoSize = true;
-            return ulbl;
         }
 
         private static Label NewLabel(string strName, string strText, int x, int y, bool bData)
@@ -940,23 +910,10 @@ namespace GalvoZa.iCare
             return utc;
         }
 
-        private static void AddTab(UltraTabControl utc, UltraTabPageControl page, string strKey, string strText)
-        {
-            UltraTab tab = new UltraTab();
-            tab.Key = strKey;
-            tab.Text = strText;
-            tab.TabPage = page;
-            utc.Controls.Add(page);
-            utc.Tabs.AddRange(new UltraTab[] { tab });
-        }
-
         private UltraToolbarsManager NewManager(ScrollableControl ctlContainer)
         {
-            UltraToolbarsManager utbm = new UltraToolbarsManager(this.components);
-            utbm.DockWithinContainer = ctlContainer;
+            UltraToolbarsManager utbm = iCareUtilities.NewToolbarsManager(this.components, ctlContainer);
             utbm.ImageListSmall = this.ilstPatientView;
-            utbm.LockToolbars = true;
-            utbm.ShowQuickCustomizeButton = false;
             return utbm;
         }
 
@@ -977,27 +934,11 @@ namespace GalvoZa.iCare
 
         private static UltraToolbarsDockArea NewDockArea(string strName, UltraToolbarsManager utbm, DockedPosition position, DockStyle dock)
         {
-            UltraToolbarsDockArea area = new UltraToolbarsDockArea();
-            area.Name = strName;
+            UltraToolbarsDockArea area = iCareUtilities.NewDockArea(strName, utbm);
             area.DockedPosition = position;
-            area.ToolbarsManager = utbm;
             area.Dock = dock;
             area.Size = new Size(0, 0);
             return area;
-        }
-
-        private static ButtonTool NewButtonTool(string strKey, string strCaption)
-        {
-            ButtonTool tool = new ButtonTool(strKey);
-            tool.SharedProps.Caption = strCaption;
-            return tool;
-        }
-
-        private static PopupMenuTool NewPopupTool(string strKey, string strCaption)
-        {
-            PopupMenuTool tool = new PopupMenuTool(strKey);
-            tool.SharedProps.Caption = strCaption;
-            return tool;
         }
 
         /// <summary>
@@ -1007,13 +948,6 @@ namespace GalvoZa.iCare
         {
             ControlContainerTool tool = new ControlContainerTool(strKey);
             tool.ControlName = strKey;
-            tool.SharedProps.Caption = strCaption;
-            return tool;
-        }
-
-        private static LabelTool NewLabelTool(string strKey, string strCaption)
-        {
-            LabelTool tool = new LabelTool(strKey);
             tool.SharedProps.Caption = strCaption;
             return tool;
         }
@@ -1038,19 +972,6 @@ namespace GalvoZa.iCare
             utb.DockedRow = 0;
             utbm.Toolbars.AddRange(new UltraToolbar[] { utb });
             AddToolKeys(utb.Tools, strKeys);
-        }
-
-        private static void AddToolKeys(ToolsCollectionBase tools, params string[] strKeys)
-        {
-            foreach (string strKey in strKeys)
-            {
-                tools.AddTool(strKey);
-            }
-        }
-
-        private static void AddPopupKeys(UltraToolbarsManager utbm, string strPopup, params string[] strKeys)
-        {
-            AddToolKeys(((PopupMenuTool)utbm.Tools[strPopup]).Tools, strKeys);
         }
         #endregion
     }

@@ -199,13 +199,7 @@ namespace GalvoZa.iCare
         {
             string strCode = iCareUtilities.RowToValStr(dr, "CODE");
             string strTable = iCareUtilities.RowToValStr(dr, "TABLE");
-            ComboBox cbo = new ComboBox();
-            cbo.Name = strCode;
-            cbo.TabIndex = iTabIndex;
-            cbo.Tag = dr;
-            cbo.Anchor = AnchorStyles.Left;
-            cbo.Size = new Size(220, 20);
-            cbo.DropDownStyle = ComboBoxStyle.DropDownList;
+            ComboBox cbo = iCareUtilities.NewFieldComboBox(strCode, iTabIndex, dr);
 
             DataTable dtList;
             string strValue;

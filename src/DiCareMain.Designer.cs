@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinToolbars;
+using static GalvoZa.iCare.iCareUtilities;
 
 namespace GalvoZa.iCare
 {
@@ -17,41 +18,29 @@ namespace GalvoZa.iCare
         private UltraStatusBar ustsDiCareMain;
         private HelpProvider helpProviderDiCareMain;
 
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
         /// <summary>
         /// Builds the menus, the tabbed MDI area and the status bar; nothing here talks to the
         /// server, since the form is created before the user signs on.
         /// </summary>
         private void InitializeComponent()
         {
-            this.components = new System.ComponentModel.Container();
+            this.components = NewComponents(this);
             this.SuspendLayout();
             this.IsMdiContainer = true;
 
             this.helpProviderDiCareMain = new HelpProvider();
             this.helpProviderDiCareMain.HelpNamespace = "iCare_Population_Management_GUI.chm";
 
-            this.utbmDiCareMain = new UltraToolbarsManager(this.components);
-            this.utbmDiCareMain.DockWithinContainer = this;
-            this.utbmDiCareMain.LockToolbars = true;
-            this.utbmDiCareMain.ShowQuickCustomizeButton = false;
+            this.utbmDiCareMain = NewToolbarsManager(this.components, this);
             this.utbmDiCareMain.Tools.AddRange(new ToolBase[] {
-                NewPopup("File", "&File"), NewPopup("Tools", "&Tools"), NewPopup("Window", "&Window"), NewPopup("Help", "&Help"),
-                NewPopup("Recent Panels", "Recent Panels"), new ListTool("OpenWindowList"), new ListTool("MRUList"),
-                NewLabel("Patient Search Label", "Patient Search:"), new TextBoxTool("txtPatientSearch"), NewButton("btnPatientSearchGo", "Go") });
+                NewPopupTool("File", "&File"), NewPopupTool("Tools", "&Tools"), NewPopupTool("Window", "&Window"), NewPopupTool("Help", "&Help"),
+                NewPopupTool("Recent Panels", "Recent Panels"), new ListTool("OpenWindowList"), new ListTool("MRUList"),
+                NewLabelTool("Patient Search Label", "Patient Search:"), new TextBoxTool("txtPatientSearch"), NewButtonTool("btnPatientSearchGo", "Go") });
             foreach (string strKey in new string[] { "New Panel", "Quick Patient Search", "RPMS Server", "RPMS Login", "Change Division",
                 "Reset User", "Exit", "User Preferences...", "User Access", "Taxonomy Maintenance", "Community Alerts", "Background Jobs",
                 "Notifications", "iCare Help", "About iCare" })
             {
-                this.utbmDiCareMain.Tools.Add(NewButton(strKey, strKey));
+                this.utbmDiCareMain.Tools.Add(NewButtonTool(strKey, strKey));
             }
             this.utbmDiCareMain.Tools["txtPatientSearch"].SharedProps.Width = 150;
             this.utbmDiCareMain.Tools["New Panel"].SharedProps.Shortcut = Shortcut.CtrlN;
@@ -71,11 +60,7 @@ namespace GalvoZa.iCare
             AddPopupKeys("Window", "OpenWindowList");
             AddPopupKeys("Help", "iCare Help", "About iCare");
             this.utbmDiCareMain.ToolClick += new ToolClickEventHandler(this.utbmDiCareMain_ToolClick);
-            this._DiCareMain_Toolbars_Dock_Area_Top = new UltraToolbarsDockArea();
-            this._DiCareMain_Toolbars_Dock_Area_Top.Name = "_DiCareMain_Toolbars_Dock_Area_Top";
-            this._DiCareMain_Toolbars_Dock_Area_Top.DockedPosition = DockedPosition.Top;
-            this._DiCareMain_Toolbars_Dock_Area_Top.ToolbarsManager = this.utbmDiCareMain;
-            this._DiCareMain_Toolbars_Dock_Area_Top.Dock = DockStyle.Top;
+            this._DiCareMain_Toolbars_Dock_Area_Top = NewDockArea("_DiCareMain_Toolbars_Dock_Area_Top", this.utbmDiCareMain);
 
             this.ultraMDIDiCareMain = new UltraTabbedMdiManager(this.components);
             this.ultraMDIDiCareMain.MdiParent = this;
@@ -83,11 +68,7 @@ namespace GalvoZa.iCare
             this.ustsDiCareMain = new UltraStatusBar();
             this.ustsDiCareMain.Name = "ustsDiCareMain";
             this.ustsDiCareMain.Dock = DockStyle.Bottom;
-            UltraStatusPanel pnlStatus = new UltraStatusPanel();
-            pnlStatus.Key = "Status";
-            pnlStatus.SizingMode = PanelSizingMode.Spring;
-            pnlStatus.Text = string.Empty;
-            this.ustsDiCareMain.Panels.AddRange(new UltraStatusPanel[] { pnlStatus });
+            this.ustsDiCareMain.Panels.AddRange(new UltraStatusPanel[] { NewStatusPanel("Status", PanelSizingMode.Spring) });
 
             this.Controls.Add(this.ustsDiCareMain);
             this.Controls.Add(this._DiCareMain_Toolbars_Dock_Area_Top);
@@ -100,35 +81,6 @@ namespace GalvoZa.iCare
             this.FormClosing += new FormClosingEventHandler(this.DiCareMain_FormClosing);
             this.HelpRequested += new HelpEventHandler(this.DiCareMain_HelpRequested);
             this.ResumeLayout(false);
-        }
-
-        private static PopupMenuTool NewPopup(string strKey, string strCaption)
-        {
-            PopupMenuTool tool = new PopupMenuTool(strKey);
-            tool.SharedProps.Caption = strCaption;
-            return tool;
-        }
-
-        private static ButtonTool NewButton(string strKey, string strCaption)
-        {
-            ButtonTool tool = new ButtonTool(strKey);
-            tool.SharedProps.Caption = strCaption;
-            return tool;
-        }
-
-        private static LabelTool NewLabel(string strKey, string strCaption)
-        {
-            LabelTool tool = new LabelTool(strKey);
-            tool.SharedProps.Caption = strCaption;
-            return tool;
-        }
-
-        private static void AddToolKeys(ToolsCollectionBase tools, params string[] strKeys)
-        {
-            foreach (string strKey in strKeys)
-            {
-                tools.AddTool(strKey);
-            }
         }
 
         private void AddPopupKeys(string strPopup, params string[] strKeys)

@@ -586,6 +586,178 @@ namespace GalvoZa.iCare
 
         #endregion
 
+        #region Form parts
+
+        /// <summary>
+        /// The container of a form's components (toolbars, tab manager, tool tips), disposed with the form.
+        /// </summary>
+        public static System.ComponentModel.IContainer NewComponents(Form form)
+        {
+            System.ComponentModel.Container components = new System.ComponentModel.Container();
+            form.Disposed += delegate { components.Dispose(); };
+            return components;
+        }
+
+        /// <summary>
+        /// A read-only list grid filling its container: row filters, multi-column sort by header
+        /// click, and a click selects whole rows, several at a time.
+        /// </summary>
+        public static UltraGrid NewGrid(string strName)
+        {
+            UltraGrid ugd = new UltraGrid();
+            ugd.Name = strName;
+            ugd.Dock = DockStyle.Fill;
+            ugd.DisplayLayout.Override.AllowUpdate = DefaultableBoolean.False;
+            ugd.DisplayLayout.Override.AllowRowFiltering = DefaultableBoolean.True;
+            ugd.DisplayLayout.Override.HeaderClickAction = HeaderClickAction.SortMulti;
+            ugd.DisplayLayout.Override.CellClickAction = CellClickAction.RowSelect;
+            ugd.DisplayLayout.Override.SelectTypeRow = SelectType.Extended;
+            return ugd;
+        }
+
+        /// <summary>
+        /// The grid toolbar (search, export, print, copy) of a grid, at the right of its header row.
+        /// </summary>
+        public static ultraGridToolbar NewGridToolbar(string strName, UltraGrid ugd, int iWidth)
+        {
+            ultraGridToolbar ugdt = new ultraGridToolbar();
+            ugdt.Name = strName;
+            ugdt.ultraGridBinding = ugd;
+            ugdt.IsAutoPositioning = false;
+            ugdt.Dock = DockStyle.Right;
+            ugdt.Size = new Size(iWidth, 26);
+            return ugdt;
+        }
+
+        public static Infragistics.Win.Misc.UltraLabel NewUltraLabel(string strName)
+        {
+            Infragistics.Win.Misc.UltraLabel ulbl = new Infragistics.Win.Misc.UltraLabel();
+            ulbl.Name = strName;
+            ulbl.Dock = DockStyle.Left;
+            ulbl.AutoSize = true;
+            return ulbl;
+        }
+
+        /// <summary>
+        /// A read-only text box of tab-formatted text filling its page, out of the tab order.
+        /// </summary>
+        public static iCareControlLibrary1.TabFormattedTextBox NewTabText(string strName)
+        {
+            iCareControlLibrary1.TabFormattedTextBox tft = new iCareControlLibrary1.TabFormattedTextBox();
+            tft.Name = strName;
+            tft.Dock = DockStyle.Fill;
+            tft.ReadOnly = true;
+            tft.TabStop = false;
+            return tft;
+        }
+
+        /// <summary>
+        /// Adds the page to the tab control under a tab of the given key and text.
+        /// </summary>
+        public static void AddTab(Infragistics.Win.UltraWinTabControl.UltraTabControl utc, Infragistics.Win.UltraWinTabControl.UltraTabPageControl page,
+            string strKey, string strText)
+        {
+            Infragistics.Win.UltraWinTabControl.UltraTab tab = new Infragistics.Win.UltraWinTabControl.UltraTab();
+            tab.Key = strKey;
+            tab.Text = strText;
+            tab.TabPage = page;
+            utc.Controls.Add(page);
+            utc.Tabs.AddRange(new Infragistics.Win.UltraWinTabControl.UltraTab[] { tab });
+        }
+
+        /// <summary>
+        /// A toolbars manager docked within the container, its toolbars locked, without the quick-customize button.
+        /// </summary>
+        public static UltraToolbarsManager NewToolbarsManager(System.ComponentModel.IContainer components, ScrollableControl ctlContainer)
+        {
+            UltraToolbarsManager utbm = new UltraToolbarsManager(components);
+            utbm.DockWithinContainer = ctlContainer;
+            utbm.LockToolbars = true;
+            utbm.ShowQuickCustomizeButton = false;
+            return utbm;
+        }
+
+        /// <summary>
+        /// The dock area at the top of a form or page that shows the manager's toolbars.
+        /// </summary>
+        public static UltraToolbarsDockArea NewDockArea(string strName, UltraToolbarsManager utbm)
+        {
+            UltraToolbarsDockArea area = new UltraToolbarsDockArea();
+            area.Name = strName;
+            area.DockedPosition = DockedPosition.Top;
+            area.ToolbarsManager = utbm;
+            area.Dock = DockStyle.Top;
+            return area;
+        }
+
+        public static ButtonTool NewButtonTool(string strKey, string strCaption)
+        {
+            ButtonTool tool = new ButtonTool(strKey);
+            tool.SharedProps.Caption = strCaption;
+            return tool;
+        }
+
+        public static PopupMenuTool NewPopupTool(string strKey, string strCaption)
+        {
+            PopupMenuTool tool = new PopupMenuTool(strKey);
+            tool.SharedProps.Caption = strCaption;
+            return tool;
+        }
+
+        public static LabelTool NewLabelTool(string strKey, string strCaption)
+        {
+            LabelTool tool = new LabelTool(strKey);
+            tool.SharedProps.Caption = strCaption;
+            return tool;
+        }
+
+        /// <summary>
+        /// Shows the manager's tools of the given keys, in that order, on a toolbar or menu.
+        /// </summary>
+        public static void AddToolKeys(ToolsCollectionBase tools, params string[] strKeys)
+        {
+            foreach (string strKey in strKeys)
+            {
+                tools.AddTool(strKey);
+            }
+        }
+
+        public static void AddPopupKeys(UltraToolbarsManager utbm, string strPopup, params string[] strKeys)
+        {
+            AddToolKeys(((PopupMenuTool)utbm.Tools[strPopup]).Tools, strKeys);
+        }
+
+        /// <summary>
+        /// An empty status bar panel; the one keyed "Cancel" is a button.
+        /// </summary>
+        public static UltraStatusPanel NewStatusPanel(string strKey, PanelSizingMode mode)
+        {
+            UltraStatusPanel panel = new UltraStatusPanel();
+            panel.Key = strKey;
+            panel.SizingMode = mode;
+            panel.Text = string.Empty;
+            if (strKey == "Cancel") panel.Style = PanelStyle.Button;
+            return panel;
+        }
+
+        /// <summary>
+        /// The drop-down list of an edit form's field: named by its code, the field's definition
+        /// row as its tag, left-anchored and 220 wide.
+        /// </summary>
+        public static ComboBox NewFieldComboBox(string strCode, int iTabIndex, DataRow dr)
+        {
+            ComboBox cbo = new ComboBox();
+            cbo.Name = strCode;
+            cbo.TabIndex = iTabIndex;
+            cbo.Tag = dr;
+            cbo.Anchor = AnchorStyles.Left;
+            cbo.Size = new Size(220, 20);
+            cbo.DropDownStyle = ComboBoxStyle.DropDownList;
+            return cbo;
+        }
+
+        #endregion
+
         #region Server data
 
         private static iCareDocumentManager DocMgr

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -7,6 +6,7 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinToolbars;
+using static GalvoZa.iCare.iCareUtilities;
 
 namespace GalvoZa.iCare
 {
@@ -36,28 +36,12 @@ namespace GalvoZa.iCare
             get { return ustsAlerts; }
         }
 
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
         private void InitializeComponent()
         {
-            this.components = new System.ComponentModel.Container();
+            this.components = NewComponents(this);
             this.SuspendLayout();
 
-            this.ugdAlerts = new UltraGrid();
-            this.ugdAlerts.Name = "ugdAlerts";
-            this.ugdAlerts.Dock = DockStyle.Fill;
-            this.ugdAlerts.DisplayLayout.Override.AllowUpdate = DefaultableBoolean.False;
-            this.ugdAlerts.DisplayLayout.Override.AllowRowFiltering = DefaultableBoolean.True;
-            this.ugdAlerts.DisplayLayout.Override.HeaderClickAction = HeaderClickAction.SortMulti;
-            this.ugdAlerts.DisplayLayout.Override.CellClickAction = CellClickAction.RowSelect;
-            this.ugdAlerts.DisplayLayout.Override.SelectTypeRow = SelectType.Extended;
+            this.ugdAlerts = NewGrid("ugdAlerts");
             this.ugdAlerts.InitializeLayout += new InitializeLayoutEventHandler(this.ugdAlerts_InitializeLayout);
             this.ugdAlerts.AfterSelectChange += new AfterSelectChangeEventHandler(this.ugdAlerts_AfterSelectChange);
             this.ugdAlerts.AfterRowFilterChanged += new AfterRowFilterChangedEventHandler(this.ugdAlerts_AfterRowFilterChanged);
@@ -91,24 +75,14 @@ namespace GalvoZa.iCare
             this.pnlHeader.Controls.Add(this.lblFlagHeader);
             this.pnlHeader.Controls.Add(this.cboFlagView);
 
-            this.utbmAlerts = new UltraToolbarsManager(this.components);
-            this.utbmAlerts.DockWithinContainer = this;
-            this.utbmAlerts.LockToolbars = true;
-            this.utbmAlerts.ShowQuickCustomizeButton = false;
-            this.utbmAlerts.Tools.AddRange(new ToolBase[] { NewButton("Show", "Show"), NewButton("Clear", "Clear"),
-                NewButton("Open Patient", "Open Patient"), NewButton("Refresh", "Refresh") });
+            this.utbmAlerts = NewToolbarsManager(this.components, this);
+            this.utbmAlerts.Tools.AddRange(new ToolBase[] { NewButtonTool("Show", "Show"), NewButtonTool("Clear", "Clear"),
+                NewButtonTool("Open Patient", "Open Patient"), NewButtonTool("Refresh", "Refresh") });
             UltraToolbar utbAlerts = new UltraToolbar("utbAlerts");
             this.utbmAlerts.Toolbars.AddRange(new UltraToolbar[] { utbAlerts });
-            foreach (string strKey in new string[] { "Show", "Clear", "Open Patient", "Refresh" })
-            {
-                utbAlerts.Tools.AddTool(strKey);
-            }
+            AddToolKeys(utbAlerts.Tools, "Show", "Clear", "Open Patient", "Refresh");
             this.utbmAlerts.ToolClick += new ToolClickEventHandler(this.utbmAlerts_ToolClick);
-            this._mdiAlerts_Toolbars_Dock_Area_Top = new UltraToolbarsDockArea();
-            this._mdiAlerts_Toolbars_Dock_Area_Top.Name = "_mdiAlerts_Toolbars_Dock_Area_Top";
-            this._mdiAlerts_Toolbars_Dock_Area_Top.DockedPosition = DockedPosition.Top;
-            this._mdiAlerts_Toolbars_Dock_Area_Top.ToolbarsManager = this.utbmAlerts;
-            this._mdiAlerts_Toolbars_Dock_Area_Top.Dock = DockStyle.Top;
+            this._mdiAlerts_Toolbars_Dock_Area_Top = NewDockArea("_mdiAlerts_Toolbars_Dock_Area_Top", this.utbmAlerts);
 
             this.ustsAlerts = new UltraStatusBar();
             this.ustsAlerts.Name = "ustsAlerts";
@@ -126,22 +100,6 @@ namespace GalvoZa.iCare
             this.Text = "Flags";
             this.FormClosing += new FormClosingEventHandler(this.mdiAlerts_FormClosing);
             this.ResumeLayout(false);
-        }
-
-        private static ButtonTool NewButton(string strKey, string strCaption)
-        {
-            ButtonTool tool = new ButtonTool(strKey);
-            tool.SharedProps.Caption = strCaption;
-            return tool;
-        }
-
-        private static UltraStatusPanel NewStatusPanel(string strKey, PanelSizingMode mode)
-        {
-            UltraStatusPanel panel = new UltraStatusPanel();
-            panel.Key = strKey;
-            panel.SizingMode = mode;
-            panel.Text = string.Empty;
-            return panel;
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -8,6 +7,7 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinToolbars;
+using static GalvoZa.iCare.iCareUtilities;
 
 namespace GalvoZa.iCare
 {
@@ -31,63 +31,34 @@ namespace GalvoZa.iCare
             InitializeComponent();
         }
 
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
         private void InitializeComponent()
         {
-            this.components = new System.ComponentModel.Container();
+            this.components = NewComponents(this);
             this.SuspendLayout();
 
-            this.ugdPanelList = new UltraGrid();
-            this.ugdPanelList.Name = "ugdPanelList";
-            this.ugdPanelList.Dock = DockStyle.Fill;
-            this.ugdPanelList.DisplayLayout.Override.AllowUpdate = DefaultableBoolean.False;
-            this.ugdPanelList.DisplayLayout.Override.AllowRowFiltering = DefaultableBoolean.True;
-            this.ugdPanelList.DisplayLayout.Override.HeaderClickAction = HeaderClickAction.SortMulti;
-            this.ugdPanelList.DisplayLayout.Override.CellClickAction = CellClickAction.RowSelect;
-            this.ugdPanelList.DisplayLayout.Override.SelectTypeRow = SelectType.Extended;
+            this.ugdPanelList = NewGrid("ugdPanelList");
             this.ugdPanelList.InitializeLayout += new InitializeLayoutEventHandler(this.ugdPanelList_InitializeLayout);
             this.ugdPanelList.AfterSelectChange += new AfterSelectChangeEventHandler(this.ugdPanelList_AfterSelectChange);
             this.ugdPanelList.AfterRowFilterChanged += new AfterRowFilterChangedEventHandler(this.ugdPanelList_AfterRowFilterChanged);
             this.ugdPanelList.DoubleClickRow += new DoubleClickRowEventHandler(this.ugdPanelList_DoubleClickRow);
 
-            this.utbmPanelList = new UltraToolbarsManager(this.components);
-            this.utbmPanelList.DockWithinContainer = this;
-            this.utbmPanelList.LockToolbars = true;
-            this.utbmPanelList.ShowQuickCustomizeButton = false;
+            this.utbmPanelList = NewToolbarsManager(this.components, this);
             UltraToolbar utbPanelList = new UltraToolbar("utbPanelList");
             this.utbmPanelList.Toolbars.AddRange(new UltraToolbar[] { utbPanelList });
             foreach (string strKey in s_strTools)
             {
-                ButtonTool tool = new ButtonTool(strKey);
-                tool.SharedProps.Caption = strKey;
-                this.utbmPanelList.Tools.Add(tool);
+                this.utbmPanelList.Tools.Add(NewButtonTool(strKey, strKey));
                 utbPanelList.Tools.AddTool(strKey);
             }
             this.utbmPanelList.ToolClick += new ToolClickEventHandler(this.utbmPanelList_ToolClick);
-            this._mdiPanelList_Toolbars_Dock_Area_Top = new UltraToolbarsDockArea();
-            this._mdiPanelList_Toolbars_Dock_Area_Top.Name = "_mdiPanelList_Toolbars_Dock_Area_Top";
-            this._mdiPanelList_Toolbars_Dock_Area_Top.DockedPosition = DockedPosition.Top;
-            this._mdiPanelList_Toolbars_Dock_Area_Top.ToolbarsManager = this.utbmPanelList;
-            this._mdiPanelList_Toolbars_Dock_Area_Top.Dock = DockStyle.Top;
+            this._mdiPanelList_Toolbars_Dock_Area_Top = NewDockArea("_mdiPanelList_Toolbars_Dock_Area_Top", this.utbmPanelList);
 
             this.ustsPanelList = new UltraStatusBar();
             this.ustsPanelList.Name = "ustsPanelList";
             this.ustsPanelList.Dock = DockStyle.Bottom;
             foreach (string strKey in new string[] { "Spring", "Selected", "Visible", "Total" })
             {
-                UltraStatusPanel panel = new UltraStatusPanel();
-                panel.Key = strKey;
-                panel.SizingMode = (strKey == "Spring") ? PanelSizingMode.Spring : PanelSizingMode.Automatic;
-                panel.Text = string.Empty;
-                this.ustsPanelList.Panels.AddRange(new UltraStatusPanel[] { panel });
+                this.ustsPanelList.Panels.AddRange(new UltraStatusPanel[] { NewStatusPanel(strKey, (strKey == "Spring") ? PanelSizingMode.Spring : PanelSizingMode.Automatic) });
             }
 
             this.Controls.Add(this.ugdPanelList);
