@@ -934,9 +934,7 @@ namespace GalvoZa.iCare
 
         private static UltraToolbarsDockArea NewDockArea(string strName, UltraToolbarsManager utbm, DockedPosition position, DockStyle dock)
         {
-            UltraToolbarsDockArea area = iCareUtilities.NewDockArea(strName, utbm);
-            area.DockedPosition = position;
-            area.Dock = dock;
+            UltraToolbarsDockArea area = iCareUtilities.NewDockArea(strName, utbm, position, dock);
             area.Size = new Size(0, 0);
             return area;
         }

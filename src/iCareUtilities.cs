@@ -682,11 +682,16 @@ namespace GalvoZa.iCare
         /// </summary>
         public static UltraToolbarsDockArea NewDockArea(string strName, UltraToolbarsManager utbm)
         {
+            return NewDockArea(strName, utbm, DockedPosition.Top, DockStyle.Top);
+        }
+
+        public static UltraToolbarsDockArea NewDockArea(string strName, UltraToolbarsManager utbm, DockedPosition position, DockStyle dock)
+        {
             UltraToolbarsDockArea area = new UltraToolbarsDockArea();
             area.Name = strName;
-            area.DockedPosition = DockedPosition.Top;
+            area.DockedPosition = position;
             area.ToolbarsManager = utbm;
-            area.Dock = DockStyle.Top;
+            area.Dock = dock;
             return area;
         }
 
