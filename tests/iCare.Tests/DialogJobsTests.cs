@@ -14,7 +14,7 @@ using static GalvoZa.iCare.Tests.ProgramFixture;
 namespace GalvoZa.iCare.Tests
 {
     /// <summary>
-    /// The main window's dialogs (jobs.md section E, jobs 42-45 and the chart window), opened
+    /// The main window's dialogs (jobs 42-45 and the chart window in the README, "What the tests cover"), opened
     /// from the main window's menus as a person does, checked on screen and on the stand-in server.
     /// </summary>
     [Collection("Program")]
@@ -239,8 +239,18 @@ namespace GalvoZa.iCare.Tests
             DCommAlerts splash = Wait<DCommAlerts>();
             UltraGrid sg = Get<UltraGrid>(splash, "ugdCommAlerts");
             Assert.Equal(Rpc("BQI GET COMM ALERTS SPLASH^").Rows.Count, Column(sg, "COMMUNITY").Length);
-            OnUi(splash, () => Click(splash, "Refresh"));
-            Assert.Contains("ALPHA", Column(sg, "COMMUNITY"));
+            // Refresh reads the alerts again: a longer influenza timeframe saved on the server brings GAMMA's in.
+            Assert.DoesNotContain("GAMMA", Column(sg, "COMMUNITY"));
+            Rpc("BQI SET COMM ALERTS VIEW^Influenza^TMFRAME=T-3M");
+            try
+            {
+                OnUi(splash, () => Click(splash, "Refresh"));
+                Assert.Contains("GAMMA", Column(sg, "COMMUNITY"));
+            }
+            finally
+            {
+                Rpc("BQI SET COMM ALERTS VIEW^Influenza^TMFRAME=T-1M");
+            }
             OnUi(splash, () => splash.Close());
         }
 

@@ -12,7 +12,7 @@ using static GalvoZa.iCare.Tests.ProgramFixture;
 namespace GalvoZa.iCare.Tests
 {
     /// <summary>
-    /// Defining, previewing, sharing and laying out a panel (jobs.md section D, jobs 38-41), run
+    /// Defining, previewing, sharing and laying out a panel (jobs 38-41 in the README, "What the tests cover"), run
     /// from the main window's panel list through the panel definition window, checked on screen and
     /// on the stand-in server. Every panel made here is deleted again through the panel list.
     /// </summary>

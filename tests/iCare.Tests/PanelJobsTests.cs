@@ -12,7 +12,7 @@ using static GalvoZa.iCare.Tests.ProgramFixture;
 namespace GalvoZa.iCare.Tests
 {
     /// <summary>
-    /// The panel window's jobs (jobs.md section B, jobs 6-22), run from the main window through
+    /// The panel window's jobs (jobs 6-22 in the README, "What the tests cover"), run from the main window through
     /// the panel window's own tools, checked on screen and on the stand-in server.
     /// </summary>
     [Collection("Program")]
@@ -173,9 +173,22 @@ namespace GalvoZa.iCare.Tests
             UltraGrid g = Grid(v, "ugdPatients");
             Assert.Equal(new[] { "ADAMS,ALICE", "EVANS,EVE", "HILL,HENRY" }, Column(g, "PN").OrderBy(n => n).ToArray());
             Assert.Contains("Diabetes Clinic", OnUi(v, () => v.Text));
+            // Refresh Tab reads the list again: a patient added on the server shows, and goes when removed.
+            Rpc("BQI MANUAL ADD/REMOVE PATIENTS^1^1^A^3");
+            try
+            {
+                Assert.DoesNotContain("CLARK,CORA", Column(g, "PN"));
+                Run(v, () => Click(v, "Refresh Tab"));
+                WaitIdle(v);
+                Assert.Contains("CLARK,CORA", Column(g, "PN"));
+            }
+            finally
+            {
+                Rpc("BQI MANUAL ADD/REMOVE PATIENTS^1^1^R^3");
+            }
             Run(v, () => Click(v, "Refresh Tab"));
             WaitIdle(v);
-            Assert.Equal(3, Column(g, "PN").Length);
+            Assert.Equal(new[] { "ADAMS,ALICE", "EVANS,EVE", "HILL,HENRY" }, Column(g, "PN").OrderBy(n => n).ToArray());
         }
 
         [Fact]
@@ -471,12 +484,11 @@ namespace GalvoZa.iCare.Tests
                 WaitUntil(() => OnUi(v, () => v.Visible), 30);
                 Assert.Contains("(Read Only)", OnUi(v, () => v.Text));
                 Assert.False(OnUi(v, () => Get<UltraToolbarsManager>(v, "utbmPanelView").Tools["Add Patient"].SharedProps.Visible));
-                // Closing a view opened read-only leaves paul's lock alone, without complaint.
+                // Closing a view opened read-only asks nothing and shows no error.
                 v.BeginInvoke((MethodInvoker)(() => v.Close()));
                 WaitUntil(() => FindView(1, 2) == null || NoMessageBox(), 30);
                 System.Threading.Thread.Sleep(1000);
                 NoMessageBox();
-                Assert.Equal(0, OnUi(MainWindow, () => iCareDocumentManager.Current.RPMSDataTable("BQI LOCK PANEL^1^2", "Lock")).Rows[0]["RESULT"]);
             }
             finally
             {

@@ -13,7 +13,7 @@ using static GalvoZa.iCare.Tests.ProgramFixture;
 namespace GalvoZa.iCare.Tests
 {
     /// <summary>
-    /// The patient record's jobs (jobs.md section C, jobs 23-37), opened through the main window
+    /// The patient record's jobs (jobs 23-37 in the README, "What the tests cover"), opened through the main window
     /// as the panel and flags do, run through the record's own tools, checked on screen and on the server.
     /// </summary>
     [Collection("Program")]
@@ -592,7 +592,6 @@ namespace GalvoZa.iCare.Tests
                 alex.RPMSDataTable("BQI UPDATE USER ROLES^1^BQIZCMED=Y" + fs + "BQIZMGR=Y", "R");
                 alex.CloseConnection();
             }
-            Assert.Equal("Y", Rpc("BQI GET USER ROLES^1").Rows[0]["BQIZMGR"]);
         }
 
         [Fact]

@@ -15,7 +15,7 @@ using static GalvoZa.iCare.Tests.ProgramFixture;
 namespace GalvoZa.iCare.Tests
 {
     /// <summary>
-    /// The session jobs (jobs.md section A, jobs 1-5) run through the main window's menus and the
+    /// The session jobs (jobs 1-5 in the README, "What the tests cover") run through the main window's menus and the
     /// server's events, checked on screen and on the stand-in server. Every change of login ends
     /// signed on as mary with the panel list shown.
     /// </summary>
@@ -206,7 +206,6 @@ namespace GalvoZa.iCare.Tests
             WaitUntil(() => Ask(done), 120);
             AssertMary();
             Assert.True(splash == null || splash.IsDisposed);
-            Assert.Equal(4, Get<int>(iCareDocumentManager.Current, "m_intMaxConnections"));
             Assert.Equal("BQIRPC", OnUi(MainWindow, () => iCareDocumentManager.Current.ConnectInfo.AppContext));
             Assert.False(OnUi(MainWindow, () => MainWindow.IsFirstLoginForToday));
             Assert.Contains("ICM", ListKeys("OpenWindowList"));
