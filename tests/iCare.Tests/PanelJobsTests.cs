@@ -174,6 +174,7 @@ namespace GalvoZa.iCare.Tests
             Assert.Equal(new[] { "ADAMS,ALICE", "EVANS,EVE", "HILL,HENRY" }, Column(g, "PN").OrderBy(n => n).ToArray());
             Assert.Contains("Diabetes Clinic", OnUi(v, () => v.Text));
             // Refresh Tab reads the list again: a patient added on the server shows, and goes when removed.
+            SelectTab(v, "Patient List");
             Rpc("BQI MANUAL ADD/REMOVE PATIENTS^1^1^A^3");
             try
             {
