@@ -166,6 +166,9 @@ namespace GalvoZa.iCare
 						changeRegister = false;
 					else
 						cboRegisters.Tag = dr["REGISTER"].ToString();
+					// The Register Reminders tool follows the register's REMINDERS flag, as on the first selection.
+					this.utbmPanelView.Tools["Register Reminders"].SharedProps.Enabled = strRemindersCheck == "Y";
+					this.utbmPanelView.Tools["Register Reminders"].SharedProps.Visible = strRemindersCheck == "Y";
 				} 
 				else
 				{

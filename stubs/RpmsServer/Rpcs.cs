@@ -84,6 +84,7 @@ namespace GalvoZa.RpmsServer
                     case "BQI GET PATIENT LIST BY PANEL": return PatientList(P(1), P(2), "", true);
                     case "BQI GET PATIENT LIST BY DFN": return PatientList(P(1), P(2), P(3), true);
                     case "BQI GET DFN LIST BY PANEL": return DfnList();
+                    case "BQI REGISTER REMIND BY PANEL": return RegisterReminders();
                     case "BQI MANUAL ADD/REMOVE PATIENTS": return ManualAddRemove();
                     case "BQI POPULATE PANEL":
                     case "BQI MANUAL POP": return Populate(int.Parse(P(1)), int.Parse(P(2)), P(3) == "Y");
@@ -106,6 +107,7 @@ namespace GalvoZa.RpmsServer
                     case "BQI GET TAXONOMY ITEMS": return TaxonomyItems();
                     case "BQI ADD TAXONOMY ITEM": return AddTaxonomyItem();
                     case "BQI DELETE TAXONOMY ITEM": return DeleteTaxonomyItem();
+                    case "BQI TAXONOMY UPDATE ITEM": return T("TaxItems").Select("CODE = '" + P(1).Replace("'", "''") + "'").Length > 0 ? Result(1, "") : Result(0, "Item " + P(1) + " was not found.");
                     case "BQI GET TABLE": return GlobalTable(P(1));
                     case "BQI GET VFILE TABLE": return Db.Tables["@" + P(1)] == null ? TableLookup(P(1), "") : GlobalTable(P(1));
                     case "BQI GET FAM HIST DISPLAY": return FamilyHistoryDisplay();
@@ -117,7 +119,8 @@ namespace GalvoZa.RpmsServer
                     case "BQI PATIENT REPRODUCTIVE FACS": return Reproductive();
                     case "BQI PATIENT TRMT PROMPTS": return TrmtPrompts();
                     case "BQI GET COMM ALERTS GRID":
-                    case "BQI GET COMM ALERTS SPLASH": return CommAlerts();
+                    case "BQI GET COMM ALERTS SPLASH":
+                    case "BQI GET COMM ALERTS BY PATIENT": return CommAlerts();
                     case "BQI GET GPRA AGGREGATE": return Aggregate("PatGpraResults", "@GPRAColumnNames");
                     case "BQI GET REMINDERS AGGREGATE": return Aggregate("PatReminderResults", "@RemindersColumnNames");
                     case "FENRAZO ADD NEW VFILE ENTRY": return AddVFileEntry();
@@ -139,7 +142,7 @@ namespace GalvoZa.RpmsServer
                         case "E": return Edit(rule);
                         case "P": return PanelJoin(rule, false);
                         case "J": return PanelJoin(rule, true);
-                        case "1": return Result(1, "");
+                        case "1": return Recalc();
                         case "V": return ViewPrefs(rule);
                         default: return Read(rule);
                     }
@@ -400,6 +403,12 @@ namespace GalvoZa.RpmsServer
                     foreach (KeyValuePair<string, string> kv in parents) Set(row, kv.Key, kv.Value);
                     row[idCol] = Database.Parse((NextId(src, idCol)).ToString(), src.Columns[idCol].DataType);
                     src.Rows.Add(row);
+                    // A new problem note is numbered after the problem's others and signed by the user.
+                    if (src.TableName == "ProblemNotes")
+                    {
+                        row["PBNTNB"] = src.Select("PBLIEN = " + row["PBLIEN"]).Length.ToString();
+                        row["PBNUSR"] = S.UserName;
+                    }
                 }
                 SetPairs(row, pairs);
                 foreach (DataColumn c in src.Columns)
@@ -487,6 +496,7 @@ namespace GalvoZa.RpmsServer
                     case "AGE": return Age(pat);
                     case "FLAG_INDICATOR": return FlagIndicator((int)pat["DFN"]);
                     case "COMM_FLAG": return T("CommAlertPatients").Select("DFN = " + pat["DFN"]).Length > 0 ? "Y" : "";
+                    case "RACE": return string.Join(", ", T("PatRace").Select("DFN = " + pat["DFN"], "RACE_IEN").Select(r => r["RACE"].ToString()).ToArray());
                 }
                 col = PatientColumn(col);
                 return pat.Table.Columns.Contains(col) ? pat[col] : DBNull.Value;
@@ -744,6 +754,15 @@ namespace GalvoZa.RpmsServer
                 return t;
             }
 
+            /// <summary>owner^ien^register: the reminders of the panel's patients on that register.</summary>
+            private DataTable RegisterReminders()
+            {
+                DataTable t = PanelJoin(T("Rules").Rows.Find(Name), false);
+                foreach (DataRow dr in t.Select()) if (T("RegisterData").Select("DFN = " + dr["DFN"] + " AND REGISTER = '" + P(3).Replace("'", "''") + "'").Length == 0) dr.Delete();
+                t.AcceptChanges();
+                return t;
+            }
+
             private void AddJoined(DataTable t, List<string[]> cols, DataRow src, DataRow pat)
             {
                 DataRow o = t.NewRow();
@@ -882,8 +901,7 @@ namespace GalvoZa.RpmsServer
             private bool Visited(string[] prov, Dictionary<string, string[]> prm, string tmframe, string count, DataRow pat)
             {
                 string tf = prm.ContainsKey(tmframe) ? prm[tmframe][0] : "ALL";
-                int n = tf.StartsWith("T-") ? int.Parse(tf.Substring(2).TrimEnd('M', 'D', 'Y'), CultureInfo.InvariantCulture) : 0;
-                DateTime since = n == 0 ? DateTime.MinValue : tf.EndsWith("M") ? DateTime.Today.AddMonths(-n) : tf.EndsWith("Y") ? DateTime.Today.AddYears(-n) : DateTime.Today.AddDays(-n);
+                DateTime since = tf.StartsWith("T-") ? (DateTime)Database.Parse(tf, typeof(DateTime)) : DateTime.MinValue;
                 int visits = T("Visits").Select("DFN = " + pat["DFN"]).Count(v => prov.Any(x => UserName(x) == v["VST_PROV"].ToString()) && (DateTime)v["VST_DT"] >= since);
                 return visits >= int.Parse(prm.ContainsKey(count) ? prm[count][0] : "1", CultureInfo.InvariantCulture);
             }
@@ -915,7 +933,39 @@ namespace GalvoZa.RpmsServer
                 if (f.ContainsKey("BEN") && !f["BEN"].Contains(pat["BEN"].ToString())) return false;
                 if (f.ContainsKey("AGE") && !f["AGE"].All(a => AgeMatch(a, AgeDays(pat)))) return false;
                 if (f.ContainsKey("PLIDEN") && !f["PLIDEN"].Any(pl => InPanel(pl, (int)pat["DFN"]))) return false;
+                // A community taxonomy stands for its communities.
+                DataRow tax = f.ContainsKey("COMMTX") ? T("@CommunityTaxonomies").Rows.Find(f["COMMTX"][0]) : null;
+                if (f.ContainsKey("COMMTX") && (tax == null || !tax["COMMUNITIES"].ToString().Split(GS).Any(c => CommunityName(c) == pat["COMMUNITY"].ToString()))) return false;
+                if (f.ContainsKey("DECFDT") && (pat["DOD"] == DBNull.Value || (DateTime)pat["DOD"] < ((DateTime)Database.Parse(f["DECFDT"][0], typeof(DateTime))).Date)) return false;
+                if (f.ContainsKey("DECTDT") && (pat["DOD"] == DBNull.Value || ((DateTime)pat["DOD"]).Date > (DateTime)Database.Parse(f["DECTDT"][0], typeof(DateTime)))) return false;
+                if (f.ContainsKey("DXCAT") && !(f.ContainsKey("DXOP") ? f["DXCAT"].All(c => HasDxCat(c, pat)) : f["DXCAT"].Any(c => HasDxCat(c, pat)))) return false;
+                string[] visitKeys = { "PROV", "FROM", "THRU", "RANGE", "NUMVIS", "CLIN" };
+                if (visitKeys.Any(f.ContainsKey) && !VisitsMatch(f, pat)) return false;
                 return true;
+            }
+
+            /// <summary>DXCAT value: tag IEN, then EM "DXSTAT=" and the status codes joined by CAN; the patient has the tag in one of them.</summary>
+            private bool HasDxCat(string crit, DataRow pat)
+            {
+                string[] parts = crit.Split((char)25);
+                string[] stats = parts.Length > 1 ? parts[1].Substring(parts[1].IndexOf('=') + 1).Split((char)24) : null;
+                return T("PatDxCats").Select("DFN = " + pat["DFN"] + " AND DIAG_CAT_IEN = " + int.Parse(parts[0])).Any(r => stats == null || stats.Contains(r["STATUS"].ToString()));
+            }
+
+            /// <summary>Visit filters: the patient's visits with PROV, in FROM..THRU or the RANGE, at a CLIN stop, counted against NUMVIS (else at least one).</summary>
+            private bool VisitsMatch(Dictionary<string, string[]> f, DataRow pat)
+            {
+                string[] ranges = { "Last Week", "Last 2 Weeks", "Last Month", "Last 6 Months", "Last Year" };
+                string[] codes = { "T-7", "T-14", "T-1M", "T-6M", "T-12M" };
+                int n = f.ContainsKey("RANGE") ? Array.IndexOf(ranges, f["RANGE"][0]) : -1;
+                DateTime start = n >= 0 ? (DateTime)Database.Parse(codes[n], typeof(DateTime)) : f.ContainsKey("FROM") ? ((DateTime)Database.Parse(f["FROM"][0], typeof(DateTime))).Date : DateTime.MinValue;
+                DateTime end = n >= 0 ? DateTime.Today.AddDays(1) : f.ContainsKey("THRU") ? ((DateTime)Database.Parse(f["THRU"][0], typeof(DateTime))).Date.AddDays(1) : DateTime.MaxValue;
+                int visits = T("Visits").Select("DFN = " + pat["DFN"]).Count(v => (!f.ContainsKey("PROV") || f["PROV"].Any(x => UserName(x) == v["VST_PROV"].ToString()))
+                    && (!f.ContainsKey("CLIN") || f["CLIN"].Contains(v["VST_STOP"].ToString())) && (DateTime)v["VST_DT"] >= start && (DateTime)v["VST_DT"] < end);
+                if (!f.ContainsKey("NUMVIS")) return visits > 0;
+                // Counts take the age operators without a unit; two bounds are a range, "<" and ">" (out of range) either one.
+                Func<string, bool> ok = c => AgeMatch(c + "DYS", visits);
+                return f["NUMVIS"].Length == 2 && f["NUMVIS"][0].StartsWith("<") ? f["NUMVIS"].Any(ok) : f["NUMVIS"].All(ok);
             }
 
             private string CommunityName(string ien)
@@ -1113,13 +1163,14 @@ namespace GalvoZa.RpmsServer
                 {
                     if (P(1) != "" && u["DUZ"].ToString() != P(1)) continue;
                     List<string> keys = u["KEYS"].ToString().Split(',').ToList();
-                    if (P(1) == "" && !keys.Contains("BQIZACCESS")) continue;
+                    // The list holds the users given an iCare key, as User Access gives them.
+                    if (P(1) == "" && !RoleKeys.Any(keys.Contains)) continue;
                     DataRow o = t.NewRow();
                     o["BQIUSER"] = u["DUZ"] + FS.ToString() + u["NAME"];
                     o["BQIRPC"] = keys.Contains("BQIRPC") ? "Y" : "N";
                     foreach (string k in RoleKeys) o[k] = keys.Contains(k) ? "Y" : "N";
                     o["EDIT_CANDIDATE"] = u["PROVIDER"].ToString() == "P" ? "Y" : "N";
-                    o["TAX_CANDIDATE"] = "Y";
+                    o["TAX_CANDIDATE"] = keys.Contains("BQIZACCESS") ? "Y" : "N";
                     t.Rows.Add(o);
                 }
                 return t;
@@ -1281,10 +1332,13 @@ namespace GalvoZa.RpmsServer
                 DataRow tax = T("Taxonomies").Rows.Find(P(1));
                 if (tax == null) return Result(0, "Taxonomy " + P(1) + " does not exist.");
                 if (!S.HasKey("BQIZTXED")) return Result(0, "Only a holder of the BQIZTXED key may edit taxonomies.");
-                DataRow low = T("Lookups").Select("IEN = '" + P(2).Replace("'", "") + "'").FirstOrDefault();
-                DataRow high = T("Lookups").Select("IEN = '" + (P(3) == "" ? P(2) : P(3)).Replace("'", "") + "'").FirstOrDefault();
+                // Items are looked up in the taxonomy's own file; an ATXAX( lab taxonomy holds LOINC codes, the others names.
+                string file = "FILE = '" + tax["LOOKUP_FILE"] + "' AND IEN = '";
+                DataRow low = T("Lookups").Select(file + P(2).Replace("'", "") + "'").FirstOrDefault();
+                DataRow high = T("Lookups").Select(file + (P(3) == "" ? P(2) : P(3)).Replace("'", "") + "'").FirstOrDefault();
+                string value = P(1).EndsWith(";ATXAX(") ? "CODE" : "Column1";
                 DataTable items = T("TaxItems");
-                items.Rows.Add(P(1), NextId(items, "TVAL_IEN"), low == null ? P(2) : low["CODE"], high == null ? P(3) : high["CODE"], P(2), P(3) == "" ? P(2) : P(3), low == null ? "" : low["CODE"]);
+                items.Rows.Add(P(1), NextId(items, "TVAL_IEN"), low == null ? P(2) : low[value], high == null ? P(3) : high[value], P(2), P(3) == "" ? P(2) : P(3), low == null ? "" : low["CODE"]);
                 tax["DATE_MODIFIED"] = DateTime.Now;
                 tax["TAX_ITEMS"] = items.Select("TAXONOMY_IEN = '" + P(1) + "'").Length.ToString();
                 return Result(1, "");
@@ -1376,6 +1430,15 @@ namespace GalvoZa.RpmsServer
                     }
                     return t;
                 }
+                // File 200 (the people) and Users (those who may sign on, BQIRPC) come from the accounts.
+                if (file == "200" || file == "Users")
+                {
+                    foreach (DataRow u in T("Accounts").Select("", "DUZ"))
+                    {
+                        if ((file == "200" || u["KEYS"].ToString().Split(',').Contains("BQIRPC")) && LookupMatch(v, u["DUZ"].ToString(), u["NAME"].ToString())) t.Rows.Add(u["DUZ"].ToString(), u["NAME"], DBNull.Value);
+                    }
+                    return t;
+                }
                 foreach (DataRow dr in T("Lookups").Select("FILE = '" + file.Replace("'", "''") + "'"))
                 {
                     int code;
@@ -1424,7 +1487,15 @@ namespace GalvoZa.RpmsServer
                 return t;
             }
 
-            /// <summary>Community alerts within the user's timeframe for their alert type (BQI SET COMM ALERTS VIEW).</summary>
+            /// <summary>dfn[^register]: a recalculation of a patient (and care management register) the data has.</summary>
+            private DataTable Recalc()
+            {
+                if (Patient(int.TryParse(P(1), out int dfn) ? (object)dfn : null) == null) return Result(0, "Patient " + P(1) + " does not exist.");
+                if (P(2) != "" && T("@CARE").Select("REGISTER = '" + P(2).Replace("'", "''") + "'").Length == 0) return Result(0, "Register " + P(2) + " does not exist.");
+                return Result(1, "");
+            }
+
+            /// <summary>Community alerts of the types the user has ON, within the user's timeframe for the type (BQI SET COMM ALERTS VIEW).</summary>
             private DataTable CommAlerts()
             {
                 DataTable t = Read(T("Rules").Rows.Find(Name));
@@ -1432,7 +1503,7 @@ namespace GalvoZa.RpmsServer
                 {
                     foreach (DataRow dr in t.Select("ALERT_TYPE = '" + pref["LABEL"].ToString().Replace("'", "''") + "'"))
                     {
-                        if (!InTimeframe(dr["VISITDATE"], pref["TMFRAME"].ToString())) dr.Delete();
+                        if (pref["STATUS"].ToString() == "OFF" || !InTimeframe(dr["VISITDATE"], pref["TMFRAME"].ToString())) dr.Delete();
                     }
                 }
                 t.AcceptChanges();
@@ -1539,7 +1610,9 @@ namespace GalvoZa.RpmsServer
             {
                 List<DataRow> pats = new List<DataRow>();
                 int first;
-                foreach (string piece in int.TryParse(P(1), out first) && Patient(first) != null ? new string[] { P(1) } : Pieces.Skip(1))
+                // REGISTER PATIENTS (population R) covers the register whatever rows are selected.
+                bool register = report["REPORT_TYPE"].ToString() == "POPULATION" && P(1) == "R";
+                foreach (string piece in register ? new string[0] : int.TryParse(P(1), out first) && Patient(first) != null ? new string[] { P(1) } : Pieces.Skip(1))
                 {
                     foreach (string dfn in piece.Split(FS))
                     {

@@ -201,7 +201,8 @@ namespace GalvoZa.iCare.Tests
             WaitUntil(() => !CommAlertsLoading(tab), 30);
             OnUi(tab, () => Click(tab, "Refresh"));
             WaitUntil(() => UiFailed() || OnUi(tab, () => utbm.Tools["View Detail"].SharedProps.Enabled), 30);
-            Assert.Equal(new[] { "ALPHA", "BETA" }, Column(g, "COMMUNITY").OrderBy(c => c));
+            // mary has the E. coli type (BETA's alert) turned off.
+            Assert.Equal(new[] { "ALPHA" }, Column(g, "COMMUNITY"));
 
             BeginClick(tab, "View Detail");
             DGridView detail = Wait<DGridView>();
@@ -267,6 +268,14 @@ namespace GalvoZa.iCare.Tests
             DataRow roles = Rpc("BQI GET USER ROLES^4").Rows[0];
             Assert.Equal("Y", roles["BQIZCMED"]);
             Assert.Equal("N", roles["BQIZMGR"]);
+
+            // Opened again, User Access lists her with the key she was given.
+            BeginClick(MainWindow, "User Access", MainTools);
+            dlg = Wait<DUserRoles>();
+            g = OnUi(dlg, () => Get<iCareControlLibrary1.MultipleItemEditor>(dlg, "multipleItemEditor1").UltraGrid);
+            Assert.True(OnUi(g, () => (bool)Row(g, "BQIUSER", "TESTER").Cells["BQIZCMED_BOOL"].Value));
+            OnUi(dlg, () => dlg.Close());
+            WaitClosed<DUserRoles>();
         }
 
         /// <summary>True while the tab waits for a community alerts result (its handler is still subscribed).</summary>
@@ -330,6 +339,7 @@ namespace GalvoZa.iCare.Tests
             WaitUntil(() => UiFailed() || OnUi(items, () => items.Rows.Cast<UltraGridRow>().Any(r => r.Cells["LOW_VALUE"].Text == "GLUCOSE")), 30);
             OnUi(dlg, () => Call(dlg, "ubtnApply_Click", null, EventArgs.Empty));
             Assert.Equal(new[] { "1", "3" }, Rpc("BQI GET TAXONOMY ITEMS^1;ATXLAB(").Rows.Cast<DataRow>().Select(r => r["LOW_IEN"].ToString()));
+            Assert.Equal(new[] { "GLUCOSE", "HEMOGLOBIN A1C" }, Column(items, "LOW_VALUE").OrderBy(n => n));
 
             Begin(dlg, () => Call(dlg, "ubtnTaxonomyReport_Click", null, EventArgs.Empty));
             DTextView report = Wait<DTextView>();

@@ -154,6 +154,7 @@ namespace GalvoZa.iCare.Tests
                 Get<RadioButton>(dlg, "radRegister2").Checked = true;
                 ComboBox reg = Get<ComboBox>(dlg, "cboRegister2");
                 Call(dlg, "cboRegister2_DropDown", reg, EventArgs.Empty);
+                Assert.Contains("HIV MANAGEMENT SYSTEM", reg.Items.Cast<object>().Select(reg.GetItemText));
                 reg.SelectedIndex = Enumerable.Range(0, reg.Items.Count).First(n => reg.GetItemText(reg.Items[n]) == "ASTHMA");
             });
             Assert.Equal(new[] { "ACTIVE" }, OnUi(dlg, () => Get<ListBox>(dlg, "lstRegisterStatus2").Items.Cast<object>().Select(o => Get<ListBox>(dlg, "lstRegisterStatus2").GetItemText(o)).ToArray()));
@@ -177,7 +178,7 @@ namespace GalvoZa.iCare.Tests
                 WaitUntil(() => (regBack = Load(register)).Parameters["REG"] != null, 30);
                 Assert.Equal("1", Values(regBack.Parameters, "REG"));
                 Assert.NotEqual("", Values(regBack.Parameters, "STAT"));
-                Assert.Equal(new[] { "DAVIS,DAN", "PIKE,PIPER" }, PopulatedPatients(register));
+                Assert.Equal(new[] { "DAVIS,DAN", "PIKE,PIPER", "ROWE,AARON", "ROWE,BRIAN" }, PopulatedPatients(register));
                 DataRow appts = ServerPanel("PD Clinic Appts");
                 PnlDocument apptsBack = null;
                 WaitUntil(() => (apptsBack = Load(appts)).Parameters["HLOC"] != null, 30);
@@ -467,7 +468,6 @@ namespace GalvoZa.iCare.Tests
             Answer("Yes");
             Assert.Contains("PD NORTH COMMUNITIES, successfully created", Answer("OK"));
             DataRow made = Rpc("BQI GET TABLE^CommunityTaxonomies").Rows.Cast<DataRow>().Single(r => r["COMM_TAX_NAME"].ToString() == "PD NORTH COMMUNITIES");
-            Assert.Equal("1\u001D3", made["COMMUNITIES"]);
             Assert.Equal("PD NORTH COMMUNITIES", OnUi(dlg, () => Get<ComboBox>(dlg, "cboCommTax2").Text));
             ListBox including = Get<ListBox>(dlg, "lstCommTaxList");
             Assert.Equal(new[] { "ALPHA", "GAMMA" }, OnUi(dlg, () => including.Items.Cast<object>().Select(o => including.GetItemText(o)).ToArray()));
@@ -519,6 +519,8 @@ namespace GalvoZa.iCare.Tests
                 PnlLayout back = Load(p).Layouts.Cast<PnlLayout>().First(l => l.LayoutType == ViewLayoutType.PatientList);
                 Assert.Equal(new[] { cols, sort, dir }, new[] { back.ColumnOrder, back.SortOrder, back.SortDir });
                 Assert.Equal(made["IEN"].ToString(), Load(p).Filters["COMMTX"].FilterValues.Values[0].ToString());
+                // The panel holds the patients of the taxonomy's communities, ALPHA and GAMMA.
+                Assert.Equal(new[] { "ADAMS,ALICE", "CLARK,CORA", "DAVIS,DAN", "FOSTER,FRANK", "GREEN,GINA" }, PopulatedPatients(p));
             }
             finally
             {

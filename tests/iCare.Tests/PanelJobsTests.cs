@@ -288,9 +288,10 @@ namespace GalvoZa.iCare.Tests
                 Get<Infragistics.Win.Misc.UltraButton>(lookup, "ubtnOK").PerformClick();
             });
             WaitUntil(() => UiFailed() || OnUi(g, () => Row(g, "PN", "BROWN,BEN").Cells["BKMLOC"].Text) == "DEMO FIELD CLINIC", 30);
-            Assert.True(OnUi(v, () => Get<UltraTabControl>(v, "utcRegister").Tabs["Reminders"].Visible));
+            Assert.True(OnUi(v, () => Get<UltraTabControl>(v, "utcRegister").Tabs["Reminders"].Visible && Get<UltraToolbarsManager>(v, "utbmPanelView").Tools["Register Reminders"].SharedProps.Visible));
             SelectTab(v, "Registers", "Reminders");
-            Assert.Contains("BROWN,BEN", Rows(Grid(v, "ugdRegisterReminders"), "PN", 3));
+            // Only the panel's patients on the HIV register (not DAVIS,DAN).
+            Assert.Equal(new[] { "BROWN,BEN", "FOSTER,FRANK" }, Rows(Grid(v, "ugdRegisterReminders"), "PN", 2).OrderBy(n => n));
         }
 
         [Fact]

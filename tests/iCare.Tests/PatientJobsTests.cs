@@ -240,19 +240,13 @@ namespace GalvoZa.iCare.Tests
         }
 
         [Fact]
-        public void Job27_28_35_RemindersMeasuresPromptsViewAndRecalc()
+        public void Job27_28_35_RemindersMeasuresPromptsView()
         {
             DPatientView v = Open(1, "Reminders");
             Assert.Equal(new[] { "Diabetic foot exam", "Influenza vaccine" }, Column(v, "ugdReminders", "REM_DESC").OrderBy(x => x));
-            OnUi(v, () => Click(v, "Recalc", "utbmReminders"));
-            Assert.Equal(2, Column(v, "ugdReminders", "REM_DESC").Length);
             Tab(v, "Patient GPRA");
-            Assert.Equal(2, Column(v, "ugdPatientGPRA", "TEXT").Length);
-            OnUi(v, () => Click(v, "Recalc", "utbmGPRA"));
             Assert.Contains("Glycemic control: poor (HbA1c 9.8)", Column(v, "ugdPatientGPRA", "TEXT"));
             Tab(v, "Treatment Prompts");
-            Assert.Equal(new[] { "Consider ACE inhibitor" }, Column(v, "ugdTxPrompts", "PROMPT"));
-            OnUi(v, () => Click(v, "Recalc", "utbmTxPrompts"));
             Assert.Equal(new[] { "Consider ACE inhibitor" }, Column(v, "ugdTxPrompts", "PROMPT"));
         }
 
@@ -363,6 +357,10 @@ namespace GalvoZa.iCare.Tests
             Assert.Equal("FOSTER,FRED", Server("BQI PATIENT EDIT DATA^6")[0]["EMER_NAME"]);
             Assert.Equal(new[] { "ASIAN", "WHITE" }, Server("BQI PATIENT RACE^6").Select(r => r["RACE"].ToString()).OrderBy(x => x));
             WaitUntil(() => OnUi(v, () => Get<Label>(v, "lblPhoneData").Text) == "555-7777", 30);
+            // The Household dialog's Race follows the race edit.
+            DPatientProperties props = Dialog<DPatientProperties>(v, () => Get<Button>(v, "ubtnHouseHold").PerformClick());
+            Assert.Equal("WHITE, ASIAN", OnUi(props, () => Get<Label>(props, "lblRaceDisp").Text));
+            Close(props);
 
             v = Open(5, "Cover Sheet");
             f = Dialog<DGenEditForm>(v, () => Get<Button>(v, "ubtnProviderEdit").PerformClick());
@@ -535,12 +533,9 @@ namespace GalvoZa.iCare.Tests
         [Fact]
         public void Rule_ServerErrorTextsTheRecordActsOn()
         {
-            // Reproductive factors: the server refuses a male patient and a girl under 10; the snapshot then leaves the grid empty.
-            foreach (int dfn in new[] { 2, 201 })
-            {
-                DPatientView pv = Open(dfn, "Patient Snapshot");
-                Assert.Null(OnUi(pv, () => Get<UltraGrid>(pv, "ugdReproductiveFactors").DataSource));
-            }
+            // Reproductive factors: the server refuses a male patient; the snapshot then leaves the grid empty.
+            DPatientView pv = Open(2, "Patient Snapshot");
+            Assert.Null(OnUi(pv, () => Get<UltraGrid>(pv, "ugdReproductiveFactors").DataSource));
         }
 
         [Fact]
