@@ -259,9 +259,9 @@ namespace GalvoZa.iCare.Tests
             WaitUntil(() => UiFailed() || NoMessageBox() || Column(g, "BQIUSER").Any(u => u.Contains("TESTER")), 30);
             OnUi(g, () => Row(g, "BQIUSER", "TESTER").Cells["BQIZCMED_BOOL"].Value = true);
 
-            // Filtered to the care management editors: the manager and the new user.
+            // Filtered to the care management editors: the managers (editors by their key) and the new user.
             OnUi(g, () => g.DisplayLayout.Bands[0].ColumnFilters["BQIZCMED_BOOL"].FilterConditions.Add(FilterComparisionOperator.Equals, true));
-            Assert.Equal(new[] { "MANAGER,MARY", "TESTER,TINA" }, Column(g, "BQIUSER").OrderBy(u => u));
+            Assert.Equal(new[] { "ADMIN,ALEX", "MANAGER,MARY", "TESTER,TINA" }, Column(g, "BQIUSER").OrderBy(u => u));
 
             Begin(dlg, () => Get<Button>(dlg, "ubtnOK").PerformClick());
             WaitClosed<DUserRoles>();
