@@ -201,7 +201,8 @@ namespace GalvoZa.iCare.Tests
             WaitUntil(() => !CommAlertsLoading(tab), 30);
             OnUi(tab, () => Click(tab, "Refresh"));
             WaitUntil(() => UiFailed() || OnUi(tab, () => utbm.Tools["View Detail"].SharedProps.Enabled), 30);
-            Assert.Equal(new[] { "ALPHA", "BETA" }, Column(g, "COMMUNITY").OrderBy(c => c));
+            // mary has the E. coli type (BETA's alert) turned off.
+            Assert.Equal(new[] { "ALPHA" }, Column(g, "COMMUNITY"));
 
             BeginClick(tab, "View Detail");
             DGridView detail = Wait<DGridView>();
@@ -268,15 +269,23 @@ namespace GalvoZa.iCare.Tests
             WaitUntil(() => UiFailed() || NoMessageBox() || Column(g, "BQIUSER").Any(u => u.Contains("TESTER")), 30);
             OnUi(g, () => Row(g, "BQIUSER", "TESTER").Cells["BQIZCMED_BOOL"].Value = true);
 
-            // Filtered to the care management editors: the manager and the new user.
+            // Filtered to the care management editors: the managers (editors by their key) and the new user.
             OnUi(g, () => g.DisplayLayout.Bands[0].ColumnFilters["BQIZCMED_BOOL"].FilterConditions.Add(FilterComparisionOperator.Equals, true));
-            Assert.Equal(new[] { "MANAGER,MARY", "TESTER,TINA" }, Column(g, "BQIUSER").OrderBy(u => u));
+            Assert.Equal(new[] { "ADMIN,ALEX", "MANAGER,MARY", "TESTER,TINA" }, Column(g, "BQIUSER").OrderBy(u => u));
 
             Begin(dlg, () => Get<Button>(dlg, "ubtnOK").PerformClick());
             WaitClosed<DUserRoles>();
             DataRow roles = Rpc("BQI GET USER ROLES^4").Rows[0];
             Assert.Equal("Y", roles["BQIZCMED"]);
             Assert.Equal("N", roles["BQIZMGR"]);
+
+            // Opened again, User Access lists her with the key she was given.
+            BeginClick(MainWindow, "User Access", MainTools);
+            dlg = Wait<DUserRoles>();
+            g = OnUi(dlg, () => Get<iCareControlLibrary1.MultipleItemEditor>(dlg, "multipleItemEditor1").UltraGrid);
+            Assert.True(OnUi(g, () => (bool)Row(g, "BQIUSER", "TESTER").Cells["BQIZCMED_BOOL"].Value));
+            OnUi(dlg, () => dlg.Close());
+            WaitClosed<DUserRoles>();
         }
 
         /// <summary>True while the tab waits for a community alerts result (its handler is still subscribed).</summary>
@@ -340,6 +349,7 @@ namespace GalvoZa.iCare.Tests
             WaitUntil(() => UiFailed() || OnUi(items, () => items.Rows.Cast<UltraGridRow>().Any(r => r.Cells["LOW_VALUE"].Text == "GLUCOSE")), 30);
             OnUi(dlg, () => Call(dlg, "ubtnApply_Click", null, EventArgs.Empty));
             Assert.Equal(new[] { "1", "3" }, Rpc("BQI GET TAXONOMY ITEMS^1;ATXLAB(").Rows.Cast<DataRow>().Select(r => r["LOW_IEN"].ToString()));
+            Assert.Equal(new[] { "GLUCOSE", "HEMOGLOBIN A1C" }, Column(items, "LOW_VALUE").OrderBy(n => n));
 
             Begin(dlg, () => Call(dlg, "ubtnTaxonomyReport_Click", null, EventArgs.Empty));
             DTextView report = Wait<DTextView>();
