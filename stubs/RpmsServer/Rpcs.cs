@@ -909,7 +909,13 @@ namespace GalvoZa.RpmsServer
             private bool Specialty(string[] prov, Dictionary<string, string[]> prm, DataRow pat)
             {
                 string[] roles = prm.ContainsKey("SPEC") ? prm["SPEC"] : new string[] { "3" };
-                return T("Providers").Select("DFN = " + pat["DFN"]).Any(r => prov.Contains(r["BQIPROV"].ToString()) && roles.Contains(r["BQIPROLE"].ToString()));
+                return T("Providers").Select("DFN = " + pat["DFN"]).Any(r => prov.Contains(r["BQIPROV"].ToString()) && roles.Select(RoleName).Contains(r["BQIPROLE"].ToString()));
+            }
+
+            private string RoleName(string key)
+            {
+                DataRow role = T("@SpecialtyProviderTypes").Rows.Find(key);
+                return role == null ? key : role["Column1"].ToString();
             }
 
             private static Dictionary<string, string[]> ParsePairs(string s)
@@ -1271,14 +1277,15 @@ namespace GalvoZa.RpmsServer
             private DataTable UpdateDesignatedProvider()
             {
                 DataTable provs = T("Providers");
-                DataRow[] rows = provs.Select("DFN = " + int.Parse(P(1)) + " AND BQIPROLE = '" + P(3).Replace("'", "''") + "'");
+                // The role comes as the name the record shows (or its number).
+                string role = RoleName(P(3));
+                DataRow[] rows = provs.Select("DFN = " + int.Parse(P(1)) + " AND BQIPROLE = '" + role.Replace("'", "''") + "'");
                 foreach (DataRow dr in rows) dr.Delete();
                 provs.AcceptChanges();
                 if (P(2) != "@" && P(2) != "")
                 {
-                    DataRow role = T("@SpecialtyProviderTypes").Rows.Find(P(3));
-                    provs.Rows.Add(int.Parse(P(1)), NextId(provs, "VIEN").ToString(), P(3), role == null ? P(3) : role["Column1"], P(2), UserName(P(2)), DateTime.Today);
-                    if (role != null && role["Column1"].ToString() == "Designated Primary Provider")
+                    provs.Rows.Add(int.Parse(P(1)), NextId(provs, "VIEN").ToString(), role, role, P(2), UserName(P(2)), DateTime.Today);
+                    if (role == "Designated Primary Provider")
                     {
                         Patient(P(1))["DPCP"] = UserName(P(2));
                         Patient(P(1))["DPCP_IEN"] = int.Parse(P(2));

@@ -364,6 +364,7 @@ namespace GalvoZa.iCare.Tests
 
             v = Open(5, "Cover Sheet");
             f = Dialog<DGenEditForm>(v, () => Get<Button>(v, "ubtnProviderEdit").PerformClick());
+            Assert.Equal("Designated Primary Provider", OnUi(f, () => f.GenEditControl.TableLayoutPanel.Controls["BQIPROLE"].Text));
             OnUi(f, () =>
             {
                 ComboBox cbo = (ComboBox)f.GenEditControl.TableLayoutPanel.Controls["BQIPROV"];
@@ -374,7 +375,7 @@ namespace GalvoZa.iCare.Tests
             Begin(f, () => ProgramFixture.Click(f, "Save Events", f.GenEditControl.UltraToolbarMain));
             AnswerMessageBox("Yes");
             Gone(f);
-            Assert.Equal("TESTER,TINA", Server("BQI PATIENT PROVIDERS^5^1", "BQIPROLE = '1'")[0]["PROVIDER_NAME"]);
+            Assert.Equal("TESTER,TINA", Server("BQI PATIENT PROVIDERS^5^1", "BQIPROLE = 'Designated Primary Provider'")[0]["PROVIDER_NAME"]);
         }
 
         [Fact]
