@@ -119,6 +119,8 @@ namespace GalvoZa.iCare
             try
             {
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
+                // Mono: a button's DialogResult closes a modal form at once, before its Click handler saves; OK is set by the handler alone
+                ubtnOK.DialogResult = DialogResult.None;
 
                 //Configure tabs and buttons
                 if (this.WizardMode)
