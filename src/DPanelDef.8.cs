@@ -683,7 +683,8 @@ namespace GalvoZa.iCare
                         ReplacePanel();
                     }
                     
-                    if (DialogResult != DialogResult.Cancel)
+                    // Mono: a close-box close of a modal form leaves DialogResult at None where .NET sets Cancel
+                    if (DialogResult != DialogResult.Cancel && DialogResult != DialogResult.None)
                     {
                         // Patients are loaded here only when no background repopulation is queued,
                         // because the queued job fills the panel itself.
