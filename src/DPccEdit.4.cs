@@ -112,7 +112,7 @@ namespace GalvoZa.iCare
                     {
                         // EndEdit commits the blank row right away, so bsPCC.Current refers to a
                         // real DataRowView whose Row can be written below.
-                        bsPCC.AddNew();
+                        bsPCC.Position = bsPCC.IndexOf(bsPCC.AddNew()); // Mono: AddNew stays on the current row where .NET moves to the new one
                         bsPCC.EndEdit();
                         ((DataRowView)bsPCC.Current).Row["MODIFIED"] = "";//Clear the value if an external process is setting the flag
                         UpdateEditWindowButtons();
@@ -177,7 +177,7 @@ namespace GalvoZa.iCare
                 case ("Add Event"):
                     if (bChangeInProgress == false)
                     {
-                        bsPCC.AddNew();
+                        bsPCC.Position = bsPCC.IndexOf(bsPCC.AddNew()); // Mono: AddNew stays on the current row where .NET moves to the new one
                         bsPCC.EndEdit();
                         ((DataRowView)bsPCC.Current).Row["MODIFIED"] = "";//Clear the value if an external process is setting the flag
                         UpdateEditWindowButtons();
@@ -276,7 +276,7 @@ namespace GalvoZa.iCare
             // leaves the current record in the editor.
             if (ApplyFormToGrid())
             {
-                bsPCC.AddNew(); // We want a new record in the grid if we apply to grid
+                bsPCC.Position = bsPCC.IndexOf(bsPCC.AddNew()); // Mono: AddNew stays on the current row where .NET moves to the new one
                 bsPCC.EndEdit();
                 ((DataRowView)bsPCC.Current).Row["MODIFIED"] = "";//Clear the value if an external process is setting the flag
                 UpdateEditWindowButtons();
@@ -291,7 +291,7 @@ namespace GalvoZa.iCare
             // Performs the same steps as ubtnApply_Click.
             if (ApplyFormToGrid())
             {
-                bsPCC.AddNew();
+                bsPCC.Position = bsPCC.IndexOf(bsPCC.AddNew()); // Mono: AddNew stays on the current row where .NET moves to the new one
                 bsPCC.EndEdit();
                 ((DataRowView)bsPCC.Current).Row["MODIFIED"] = "";//Clear the value if an external process is setting the flag
                 UpdateEditWindowButtons();
