@@ -30,6 +30,8 @@ namespace Infragistics.Win.UltraWinEditors
             picker.ShowCheckBox = true;
             picker.Checked = false;
             picker.ValueChanged += Picker_ValueChanged;
+            // Mono: ticking the check box or taking the calendar's Today raises no ValueChanged; the picker only redraws
+            picker.Invalidated += Picker_ValueChanged;
             Controls.Add(picker);
             Height = picker.PreferredHeight;
             ApplyFormat();
