@@ -166,7 +166,8 @@ namespace GalvoZa.iCare
                     if (strCode.Length > 0 && !dtData.Columns.Contains(strCode))
                         dtData.Columns.Add(strCode, drDef.RowToValStr("CODE_TYPE") == "D" ? typeof(DateTime) : typeof(string));
                 }
-                if (!dtData.Columns.Contains("VALIDATED")) dtData.Columns.Add("VALIDATED", typeof(string));
+                // The loaded records are validated (the record list shows them); a record added later is not until it is.
+                if (!dtData.Columns.Contains("VALIDATED")) { dtData.Columns.Add(new DataColumn("VALIDATED", typeof(string)) { DefaultValue = "Y" }); dtData.Columns["VALIDATED"].DefaultValue = DBNull.Value; }
                 if (!dtData.Columns.Contains("MODIFIED")) dtData.Columns.Add("MODIFIED", typeof(string));
                 if (dtData.DataSet != null && dtData.DataSet != m_dsGenEdit) dtData = dtData.Copy();
                 dtData.TableName = "FormData";
