@@ -72,7 +72,7 @@ namespace GalvoZa.iCare
 
         /// <summary>
         /// The BKMLOC lookup of the register grid: LabelLookup's lookup dialog, its chosen row
-        /// added to the BKMLOC value list and kept as KeyValue.
+        /// added to the BKMLOC value list and kept as KeyValue (the cell's value when none is chosen).
         /// </summary>
         private void ExecuteLookup(string strTable, string strTableScreen, string strScreen)
         {
@@ -84,11 +84,9 @@ namespace GalvoZa.iCare
             llBkmLoc.DisplayMember = "LOOK_DISPLAY";
             llBkmLoc.DataSource = dtBkmLoc;
             llBkmLoc.ExecuteLookup(strTable, strTableScreen, strScreen);
-            // ConvertLookupColumns gives the BKMLOC column a drop-down; AddListItem fills a value list.
-            UltraGridColumn colBkmLoc = this.ugdRegisterMain.Rows.Band.Columns["BKMLOC"];
-            if (dtBkmLoc.Rows.Count > 0 && !(colBkmLoc.ValueList is ValueList)) colBkmLoc.ValueList = new ValueList();
             foreach (DataRow drBkmLoc in dtBkmLoc.Rows) this.AddListItem(drBkmLoc[0].ToString(), drBkmLoc[1].ToString());
-            KeyValue = llBkmLoc.KeyValue;
+            // Cancel, or OK with no match, keeps the cell's value.
+            KeyValue = llBkmLoc.KeyValue ?? this.ugdRegisterMain.ActiveCell.Value as string;
         }
 
         /// <summary>

@@ -369,7 +369,7 @@ namespace GalvoZa.iCare
         }
 
         /// <summary>
-        /// Gives the column a drop-down that shows each value by its text: a value "code FS text"
+        /// Gives the column a value list that shows each value by its text: a value "code FS text"
         /// shows as text. The cell values themselves are not changed.
         /// </summary>
         public static void ConvertCellValuestoColValueListItems(UltraGridColumn column)
@@ -383,10 +383,10 @@ namespace GalvoZa.iCare
             dtList.Columns.Add("VALUE");
             dtList.Columns.Add("DISPLAY");
             dtList.PrimaryKey = new DataColumn[] { dtList.Columns["VALUE"] };
-            UltraDropDown uddOld = column.ValueList as UltraDropDown;
-            if (uddOld != null && uddOld.DataSource is DataView && ((DataView)uddOld.DataSource).Table.Columns.Contains("VALUE"))
-                foreach (DataRow drOld in ((DataView)uddOld.DataSource).Table.Rows)
-                    dtList.Rows.Add(drOld["VALUE"], drOld["DISPLAY"]);
+            ValueList vlOld = column.ValueList as ValueList;
+            if (vlOld != null)
+                foreach (ValueListItem vliOld in vlOld.ValueListItems)
+                    dtList.Rows.Add(vliOld.DataValue, vliOld.DisplayText);
             foreach (DataRow dr in dtSource.Rows)
             {
                 if (dr.RowState == DataRowState.Deleted)
@@ -405,12 +405,10 @@ namespace GalvoZa.iCare
                     continue;
                 dtList.Rows.Add(strKey, iPos >= 0 ? strValue.Substring(iPos + 1) : strValue);
             }
-            UltraDropDown uddList = new UltraDropDown();
-            uddList.Name = "udd" + column.Key;
-            uddList.DataSource = dtList.DefaultView;
-            uddList.ValueMember = "VALUE";
-            uddList.DisplayMember = "DISPLAY";
-            column.ValueList = uddList;
+            ValueList vlList = new ValueList(column.Key);
+            foreach (DataRow drList in dtList.Rows)
+                vlList.ValueListItems.Add(drList["VALUE"], drList["DISPLAY"].ToString());
+            column.ValueList = vlList;
         }
 
         public static void ConvertLookupColumns(UltraGrid grid, string strFieldDefRPC)
