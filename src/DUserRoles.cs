@@ -795,14 +795,14 @@ namespace GalvoZa.iCare
             this.multipleItemEditor1.UltraGrid.Rows.Band.Columns)
             {
                 // Only visible _BOOL columns are sent. Hidden columns and the raw server key
-                // columns are never sent. BQIZCUSR_BOOL is skipped because it shows sign-on
-                // history, not a role that can be assigned.
+                // columns are never sent. BQIZCUSR_BOOL and the filter column are skipped because
+                // they show sign-on history and editor candidacy, not a role that can be assigned.
                 if (ugcUnknownType.Hidden)
                 {
                     continue;
                 }
                 if (!ugcUnknownType.Key.Contains("_BOOL")  ||
-                    ugcUnknownType.Key=="BQIZCUSR_BOOL")
+                    ugcUnknownType.Key=="BQIZCUSR_BOOL" || ugcUnknownType.Key == FilterColumnKey + "_BOOL")
                 {
                     continue;
                 }
