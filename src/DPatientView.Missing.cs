@@ -453,7 +453,6 @@ namespace GalvoZa.iCare
             dlgChart.FormDataInformationTable = dtInfo;
             dlgChart.DefaultMeasurementType = strFirstType;
             dlgChart.DefaultTimeInterval = "Ever";
-            dlgChart.RemoveUnderlines = true;
             dlgChart.InitializeForm();
             dlgChart.Show();
         }
