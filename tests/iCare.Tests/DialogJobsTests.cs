@@ -152,8 +152,9 @@ namespace GalvoZa.iCare.Tests
                     return ((DataRowView)cboTab.SelectedItem)["IEN"].ToString();
                 });
                 // The case manager's specialty type, picked with the picker's Add.
-                Pick(dlg, () => Call(dlg, "ubtnEditSpecProvTypes_Click", null, EventArgs.Empty), "Case Manager");
-                Begin(dlg, () => Call(dlg, "ubtnOK_Click", null, EventArgs.Empty));
+                OnUi(dlg, () => UltraTabControlSelect(dlg, "Define My Patients"));
+                Pick(dlg, () => Get<Button>(dlg, "ubtnEditSpecProv").PerformClick(), "Case Manager");
+                Begin(dlg, () => Get<Button>(dlg, "ubtnOK").PerformClick());
                 Assert.Contains("repopulate the 'My Patients of Mary' panel", Answer("OK"));
                 WaitClosed<DUserAppPrefs>();
 
@@ -305,7 +306,7 @@ namespace GalvoZa.iCare.Tests
             Assert.Contains(branches, b => b.EndsWith("Medications"));
             Assert.Equal(new[] { "11" }, Column(items, "LOW_IEN"));
 
-            Begin(dlg, () => Call(dlg, "ubtnCommAdd_Click", null, EventArgs.Empty));
+            Begin(dlg, () => Get<Button>(dlg, "ubtnCommAdd").PerformClick());
             LookUp(Wait<DTaxonomyLookup>(), "FLUTICASONE");
             WaitUntil(() => UiFailed() || Column(items, "LOW_IEN").Length == 2, 30);
 
@@ -314,24 +315,24 @@ namespace GalvoZa.iCare.Tests
                 items.Selected.Rows.Clear();
                 Row(items, "LOW_IEN", "11").Selected = true;
             });
-            Begin(dlg, () => Call(dlg, "ubtnCommDelete_Click", null, EventArgs.Empty));
+            Begin(dlg, () => Get<Button>(dlg, "ubtnCommDelete").PerformClick());
             Assert.Contains("remove 1 selected", Answer("Yes"));
             WaitUntil(() => UiFailed() || Column(items, "LOW_IEN").Length == 1, 30);
             Assert.Equal(new[] { "11" }, Rpc("BQI GET TAXONOMY ITEMS^4").Rows.Cast<DataRow>().Select(r => r["LOW_IEN"].ToString()));
 
-            OnUi(dlg, () => Call(dlg, "ubtnApply_Click", null, EventArgs.Empty));
+            OnUi(dlg, () => Get<Button>(dlg, "ubtnApply").PerformClick());
             Assert.Equal(new[] { "12" }, Rpc("BQI GET TAXONOMY ITEMS^4").Rows.Cast<DataRow>().Select(r => r["LOW_IEN"].ToString()));
             Assert.Equal(new[] { "12" }, Column(items, "LOW_IEN"));
 
             // A lab test taxonomy (ATXLAB) adds the test picked by its NAME.
             OnUi(dlg, () => FindNodes(Get<UltraTree>(dlg, "utrTaxonomies").Nodes, "DM AUDIT HGB A1C TAX")[0].Selected = true);
-            Begin(dlg, () => Call(dlg, "ubtnCommAdd_Click", null, EventArgs.Empty));
+            Begin(dlg, () => Get<Button>(dlg, "ubtnCommAdd").PerformClick());
             LookUp(Wait<DTaxonomyLookup>(), "GLUCOSE");
             WaitUntil(() => UiFailed() || OnUi(items, () => items.Rows.Cast<UltraGridRow>().Any(r => r.Cells["LOW_VALUE"].Text == "GLUCOSE")), 30);
-            OnUi(dlg, () => Call(dlg, "ubtnApply_Click", null, EventArgs.Empty));
+            OnUi(dlg, () => Get<Button>(dlg, "ubtnApply").PerformClick());
             Assert.Equal(new[] { "1", "3" }, Rpc("BQI GET TAXONOMY ITEMS^1;ATXLAB(").Rows.Cast<DataRow>().Select(r => r["LOW_IEN"].ToString()));
 
-            Begin(dlg, () => Call(dlg, "ubtnTaxonomyReport_Click", null, EventArgs.Empty));
+            Begin(dlg, () => Get<Button>(dlg, "ubtnTaxonomyReport").PerformClick());
             DTextView report = Wait<DTextView>();
             string text = OnUi(report, () => Get<RichTextBox>(report, "rtbText").Text);
             Assert.Contains("DJ TEST INHALERS", text);
@@ -341,50 +342,6 @@ namespace GalvoZa.iCare.Tests
             WaitClosed<DTextView>();
             OnUi(dlg, () => dlg.Close());
             WaitClosed<DTaxonomyMaint>();
-        }
-
-        [Fact]
-        public void ChartView_GraphOfMeasurementsSavedAsImage()
-        {
-            OnUi(MainWindow, () => MainWindow.OpenPatient(1, "PCC"));
-            DPatientView v = Wait<DPatientView>(f => f.Patient.DFN == 1);
-            OnUi(v, () =>
-            {
-                ComboBox cbo = Get<ComboBox>(v, "cboType");
-                cbo.SelectedIndex = Enumerable.Range(0, cbo.Items.Count).First(n => cbo.GetItemText(cbo.Items[n]) == "Measurement");
-            });
-            UltraGrid pcc = Get<UltraGrid>(v, "ugdPCC");
-            WaitUntil(() => Column(pcc, "VALUE").Contains("182"), 30);
-            OnUi(pcc, () =>
-            {
-                pcc.Selected.Rows.Clear();
-                Row(pcc, "VALUE", "182").Selected = true;
-            });
-            OnUi(v, () => Click(v, "Graph It!"));
-            DChartView chart = Wait<DChartView>();
-
-            string file = Path.Combine(Path.GetTempPath(), "dj_chart_" + Guid.NewGuid().ToString("N") + ".png");
-            BeginClick(chart, "Png");
-            SaveFileDialog save = Get<SaveFileDialog>(chart, "saveFileDialog1");
-            Form box = null;
-            WaitUntil(() => UiFailed() || (box = Get<Form>(save, "form")) != null && box.IsHandleCreated && OnUi(box, () => box.Visible), 30);
-            OnUi(box, () =>
-            {
-                Get<ComboBox>(save, "fileNameComboBox").Text = file;
-                Get<Button>(save, "openSaveButton").PerformClick();
-            });
-            try
-            {
-                WaitUntil(() => UiFailed() || File.Exists(file) && new FileInfo(file).Length > 8, 30);
-                byte[] head = File.ReadAllBytes(file).Take(4).ToArray();
-                Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, head);
-            }
-            finally
-            {
-                File.Delete(file);
-            }
-            OnUi(chart, () => chart.Close());
-            OnUi(v, () => v.Close());
         }
 
         [Fact]
@@ -399,7 +356,7 @@ namespace GalvoZa.iCare.Tests
                     Get<RadioButton>(dlg, "radPanelView").Checked = true;
                     Get<ComboBox>(dlg, "cboPanelList").SelectedIndex = -1;
                 });
-                Begin(dlg, () => Call(dlg, "ubtnOK_Click", null, EventArgs.Empty));
+                Begin(dlg, () => Get<Button>(dlg, "ubtnOK").PerformClick());
                 Assert.Contains("Startup View setting is invalid", Answer("OK"));
                 Assert.True(OnUi(dlg, () => dlg.Visible));
                 Assert.Equal("S", Rpc("BQI GET USER PREFS").Rows[0]["DEFAULT_VIEW"]);
@@ -410,7 +367,7 @@ namespace GalvoZa.iCare.Tests
                     UltraTabControlSelect(dlg, "Define My Patients");
                     foreach (string name in new[] { "chkDPCP", "chkPrimary", "chkBoth", "chkCaseManager", "chkNoPatients" }) Get<CheckBox>(dlg, name).Checked = false;
                 });
-                Begin(dlg, () => Call(dlg, "ubtnOK_Click", null, EventArgs.Empty));
+                Begin(dlg, () => Get<Button>(dlg, "ubtnOK").PerformClick());
                 Assert.Contains("Define My Patients settings are invalid", Answer("OK"));
                 Assert.Equal("PROV=1", Rpc("BQI GET USER MY PATIENTS DEF").Select("SOURCE_NAME = 'MY PATIENTS-DPCP'")[0]["PARMS"]);
             }

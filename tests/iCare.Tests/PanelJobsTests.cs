@@ -256,14 +256,7 @@ namespace GalvoZa.iCare.Tests
         {
             DPanelView v = OpenPanel(2, 1);
             Assert.Contains("(Read Only)", OnUi(v, () => v.Text));
-            SelectTab(v, "Registers", "Main");
-            Run(v, () =>
-            {
-                ComboBox cbo = Get<ComboBox>(v, "cboRegisters");
-                cbo.SelectedIndex = cbo.Items.Cast<DataRowView>().ToList().FindIndex(r => r.Row.ItemArray.Contains("Asthma"));
-            });
-            WaitIdle(v);
-            Assert.Equal(new[] { "DAVIS,DAN" }, Column(Grid(v, "ugdRegisterMain"), "PN"));
+            Assert.Equal(new[] { "DAVIS,DAN" }, Column(RegisterMain(v, "Asthma"), "PN"));
 
             // A second register shows its Reminders sub-tab; its link cell shows the visit and its location cell looks up the locations.
             UltraGrid g = RegisterMain(v, "HIV Management System");

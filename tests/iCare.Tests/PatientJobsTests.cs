@@ -267,6 +267,30 @@ namespace GalvoZa.iCare.Tests
             });
             Idle(v);
             Assert.Equal(new[] { "148/92", "182" }, Column(v, "ugdPCC", "VALUE").OrderBy(x => x));
+            // The weight graphed: its values' column is headed by the measurement's name, and the graph is saved as a PNG image.
+            OnUi(v, () => Get<UltraGrid>(v, "ugdPCC").Rows.Cast<UltraGridRow>().First(r => r.Cells["VALUE"].Text == "182").Selected = true);
+            DChartView weight = Dialog<DChartView>(v, () => Click(v, "Graph It!", "utbmPCC"));
+            Assert.Contains("WEIGHT", OnUi(weight, () => Get<UltraGrid>(weight, "ugdGeneric").Rows.Band.Columns.Cast<UltraGridColumn>().Where(c => !c.Hidden).Select(c => c.Header.Caption).ToArray()));
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pj_chart_" + Guid.NewGuid().ToString("N") + ".png");
+            BeginClick(weight, "Png");
+            SaveFileDialog save = Get<SaveFileDialog>(weight, "saveFileDialog1");
+            Form box = null;
+            WaitUntil(() => UiFailed() || (box = Get<Form>(save, "form")) != null && box.IsHandleCreated && OnUi(box, () => box.Visible), 30);
+            OnUi(box, () =>
+            {
+                Get<ComboBox>(save, "fileNameComboBox").Text = file;
+                Get<Button>(save, "openSaveButton").PerformClick();
+            });
+            try
+            {
+                WaitUntil(() => UiFailed() || System.IO.File.Exists(file) && new System.IO.FileInfo(file).Length > 8, 30);
+                Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, System.IO.File.ReadAllBytes(file).Take(4).ToArray());
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
+            Close(weight);
 
             v = Open(5, "PCC");
             OnUi(v, () =>
@@ -280,25 +304,34 @@ namespace GalvoZa.iCare.Tests
             Assert.Equal(new[] { "142", "135" }, ProgramFixture.Column(Get<UltraGrid>(chart, "ugdGeneric"), "Systolic"));
             Assert.True(OnUi(chart, () => Get<Control>(chart, "ucGeneric").Visible && !Get<Label>(chart, "lblNoData").Visible));
             Close(chart);
-            // A weight for EVANS,EVE: date, type and value filled in, Add (its field checks run), Save to PCC, then closed.
+            // Two weights for EVANS,EVE in one dialog: the visit date's box ticked with the mouse, type and value filled in, Apply (its field checks run) for each, Save to PCC, then closed.
             DPccEdit pcc = Dialog<DPccEdit>(v, () => Click(v, "Add Event", "utbmPCC"));
-            OnUi(pcc, () =>
+            foreach (string value in new[] { "141", "142" })
             {
-                Control.ControlCollection fields = Get<Control>(pcc, "tblpPCCPanel").Controls;
-                ((Infragistics.Win.UltraWinEditors.UltraDateTimeEditor)fields["VISIT_DATE"]).Value = DateTime.Today;
-                ComboBox type = (ComboBox)fields["NAME"];
-                type.Focus();
-                type.SelectedIndex = Enumerable.Range(0, type.Items.Count).First(n => type.GetItemText(type.Items[n]) == "WEIGHT");
-                fields["VALUE"].Focus();
-                fields["VALUE"].Text = "141";
-                Get<Button>(pcc, "ubtnApply").PerformClick();
-            });
-            Assert.Equal(new[] { "141" }, OnUi(pcc, () => Get<UltraGrid>(pcc, "ugdPCC").Rows.Cast<UltraGridRow>().Where(r => r.Cells["VALIDATED"].Text == "Y").Select(r => r.Cells["VALUE"].Text).ToArray()));
+                OnUi(pcc, () =>
+                {
+                    Control.ControlCollection fields = Get<Control>(pcc, "tblpPCCPanel").Controls;
+                    Control picker = fields["VISIT_DATE"].Controls[0];
+                    MouseEventArgs tick = new MouseEventArgs(MouseButtons.Left, 1, 8, picker.Height / 2, 0);
+                    if (!((DateTimePicker)picker).Checked)
+                    {
+                        foreach (string name in new[] { "OnMouseDown", "OnMouseUp" }) picker.GetType().GetMethod(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(picker, new object[] { tick });
+                    }
+                    ComboBox type = (ComboBox)fields["NAME"];
+                    type.Focus();
+                    type.SelectedIndex = Enumerable.Range(0, type.Items.Count).First(n => type.GetItemText(type.Items[n]) == "WEIGHT");
+                    fields["VALUE"].Focus();
+                    fields["VALUE"].Text = value;
+                    Get<Button>(pcc, "ubtnApply").PerformClick();
+                });
+            }
+            Assert.Equal(new[] { "141", "142" }, OnUi(pcc, () => Get<UltraGrid>(pcc, "ugdPCC").Rows.Cast<UltraGridRow>().Where(r => r.Cells["VALIDATED"].Text == "Y").Select(r => r.Cells["VALUE"].Text).OrderBy(x => x).ToArray()));
             Begin(pcc, () => Click(pcc, "Save Events", "utbmPCCEdit"));
             Assert.Contains("saved to the patient's PCC", Answer("Yes"));
             Begin(pcc, () => pcc.Close());
             Gone(pcc);
             Assert.Contains("141", Server("BQI PATIENT MEASUREMENTS^5^T-12M").Select(r => r["VALUE"].ToString()));
+            Assert.Contains("142", Server("BQI PATIENT MEASUREMENTS^5^T-12M").Select(r => r["VALUE"].ToString()));
             WaitUntil(() => Column(v, "ugdPCC", "VALUE").Contains("141"), 30);
         }
 
