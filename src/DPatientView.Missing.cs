@@ -453,6 +453,7 @@ namespace GalvoZa.iCare
             dlgChart.FormDataInformationTable = dtInfo;
             dlgChart.DefaultMeasurementType = strFirstType;
             dlgChart.DefaultTimeInterval = "Ever";
+            dlgChart.RemoveUnderlines = true;
             dlgChart.InitializeForm();
             dlgChart.Show();
         }
