@@ -41,7 +41,8 @@ namespace GalvoZa.iCare
 
                 DataTable dtWork = new DataTable("ChartData");
                 dtWork.Columns.Add(ChartDateColumn, typeof(DateTime));
-                dtWork.Columns.Add(strField, bPressure ? typeof(string) : typeof(double));
+                // Named by the measurement, as the other columns are by what they show: the chart's legend takes the names.
+                dtWork.Columns.Add(DefaultMeasurementType, bPressure ? typeof(string) : typeof(double));
                 if (bPressure)
                 {
                     dtWork.Columns.Add("Systolic", typeof(short));
