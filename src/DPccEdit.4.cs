@@ -238,6 +238,8 @@ namespace GalvoZa.iCare
         /// </summary>
         private void DPccEdit_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // Mono: a field left empty cancels the close; with AutoValidate EnableAllowFocusChange .NET lets the form close
+            e.Cancel = false;
             // Auto commit any edited set of data in the grids
             bsPCC.EndEdit();
 

@@ -100,6 +100,8 @@ namespace GalvoZa.iCare
                 {
                     dtPCC.Columns.Add(strCol, typeof(string));
                 }
+                // The patient of every row: a new row after an applied one copies only the visit columns.
+                dtPCC.Columns["DFN"].DefaultValue = Patient.DFN.ToString();
                 foreach (DataRow dr in dtVisit.Rows)
                 {
                     string strCol = iCareUtilities.RowToValStr(dr, "INTERNAL_COLUMN");
