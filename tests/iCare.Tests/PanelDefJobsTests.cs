@@ -274,7 +274,15 @@ namespace GalvoZa.iCare.Tests
         [Fact]
         public void Job39_PreviewThePatientListBeforeSaving()
         {
+            // An untouched new definition closed with the window's close box: nothing is loaded, and the program goes on.
             DPanelDef dlg = NewPanel();
+            dlg.BeginInvoke((MethodInvoker)(() => dlg.Close()));
+            WaitUntil(() => !OpenForms().Contains(dlg), 30);
+            System.Threading.Thread.Sleep(1000);
+            Assert.Null(MessageBoxForm());
+            Assert.True(OnUi(MainWindow, () => MainWindow.Visible));
+
+            dlg = NewPanel();
             Ui(dlg, () =>
             {
                 Get<TextBox>(dlg, "txtPanelName2").Text = "PD Preview Women";

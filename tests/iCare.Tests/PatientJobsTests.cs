@@ -405,11 +405,17 @@ namespace GalvoZa.iCare.Tests
                 cbo.Focus();
                 cbo.SelectedIndex = Enumerable.Range(0, cbo.Items.Count).First(n => cbo.GetItemText(cbo.Items[n]) == "TESTER,TINA");
                 Get<Button>(f.GenEditControl, "ubtnApply").PerformClick();
+                // The second record, the Diabetes Provider, reached through the record list.
+                Get<UltraGrid>(f.GenEditControl, "ugdGenEdit").Rows.Cast<UltraGridRow>().Where(r => !r.Hidden).ElementAt(1).Activate();
+                cbo.Focus();
+                cbo.SelectedIndex = Enumerable.Range(0, cbo.Items.Count).First(n => cbo.GetItemText(cbo.Items[n]) == "MANAGER,MARY");
+                Get<Button>(f.GenEditControl, "ubtnApply").PerformClick();
             });
             Begin(f, () => ProgramFixture.Click(f, "Save Events", f.GenEditControl.UltraToolbarMain));
             AnswerMessageBox("Yes");
             Gone(f);
             Assert.Equal("TESTER,TINA", Server("BQI PATIENT PROVIDERS^5^1", "BQIPROLE = '1'")[0]["PROVIDER_NAME"]);
+            Assert.Equal("MANAGER,MARY", Server("BQI PATIENT PROVIDERS^5^1", "BQIPROLE = '2'")[0]["PROVIDER_NAME"]);
         }
 
         [Fact]
