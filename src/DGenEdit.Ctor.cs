@@ -166,8 +166,8 @@ namespace GalvoZa.iCare
                     if (strCode.Length > 0 && !dtData.Columns.Contains(strCode))
                         dtData.Columns.Add(strCode, drDef.RowToValStr("CODE_TYPE") == "D" ? typeof(DateTime) : typeof(string));
                 }
-                // The loaded records are validated (the record list shows them); a record added later is not until it is.
-                if (!dtData.Columns.Contains("VALIDATED")) { dtData.Columns.Add(new DataColumn("VALIDATED", typeof(string)) { DefaultValue = "Y" }); dtData.Columns["VALIDATED"].DefaultValue = DBNull.Value; }
+                // The loaded records are validated (the record list shows them); a record added later, or given as added (a copied edit record), is not until it is.
+                if (!dtData.Columns.Contains("VALIDATED")) { dtData.Columns.Add(new DataColumn("VALIDATED", typeof(string)) { DefaultValue = "Y" }); dtData.Columns["VALIDATED"].DefaultValue = DBNull.Value; foreach (DataRow drAdded in dtData.Select(null, null, DataViewRowState.Added)) drAdded["VALIDATED"] = DBNull.Value; }
                 if (!dtData.Columns.Contains("MODIFIED")) dtData.Columns.Add("MODIFIED", typeof(string));
                 if (dtData.DataSet != null && dtData.DataSet != m_dsGenEdit) dtData = dtData.Copy();
                 dtData.TableName = "FormData";
@@ -193,6 +193,8 @@ namespace GalvoZa.iCare
                         ctl.DataBindings.Remove(b);
                         ctl.DataBindings.Add(b);
                     }
+                    // Mono: a text box keeps the value the binding wrote marked Modified, which Validated takes for an edit.
+                    if (ctl is TextBox) ((TextBox)ctl).Modified = false;
                 }
                 // Spare rows let a full-width field wrap to a new row (Mono does not add one).
                 tblpGenEditPanel.RowCount = Math.Max(tblpGenEditPanel.RowCount, tblpGenEditPanel.Controls.Count);

@@ -158,6 +158,14 @@ namespace GalvoZa.iCare.Tests
             Gone(f);
         }
 
+        /// <summary>Presses Cancel on an untouched edit form, which closes with no question.</summary>
+        private static void CancelUntouched(DGenEditForm f)
+        {
+            Begin(f, () => Get<Button>(f.GenEditControl, "ubtnCancel").PerformClick());
+            WaitUntil(() => !OpenForms().Contains(f) || MessageBoxForm() != null, 30);
+            if (OpenForms().Contains(f)) Assert.True(false, "Cancel asked: " + Answer("No"));
+        }
+
         private static DataRow[] Server(string rpc, string filter = null)
         {
             return Rpc(rpc).Select(filter);
@@ -376,6 +384,8 @@ namespace GalvoZa.iCare.Tests
         {
             DPatientView v = Open(6, "Cover Sheet");
             DGenEditForm f = Dialog<DGenEditForm>(v, () => Get<Button>(v, "ubtnEditDemo").PerformClick());
+            CancelUntouched(f);
+            f = Dialog<DGenEditForm>(v, () => Get<Button>(v, "ubtnEditDemo").PerformClick());
             Assert.Equal("FOSTER,FAY", OnUi(f, () => f.GenEditControl.TableLayoutPanel.Controls["EMER_NAME"].Text));
             iCareControlLibrary1.MultipleItemEditor race = (iCareControlLibrary1.MultipleItemEditor)Field(f, "RACE");
             Assert.Equal(new[] { "WHITE" }, ProgramFixture.Column(race.UltraGrid, "RACE"));
@@ -467,6 +477,8 @@ namespace GalvoZa.iCare.Tests
             Assert.Equal("J30.2", Server("BQI PATIENT PROBLEM LIST^7")[0]["APCDTPOV"]);
 
             Select(v, "ugdProblemList", "APCDTPRN", "Seasonal allergies");
+            f = Dialog<DGenEditForm>(v, () => Click(v, "Edit Problem", "utbmPatientMain"));
+            CancelUntouched(f);
             f = Dialog<DGenEditForm>(v, () => Click(v, "Edit Problem", "utbmPatientMain"));
             iCareControlLibrary1.MultipleItemEditor notes = (iCareControlLibrary1.MultipleItemEditor)Field(f, "PBLNOTES");
             OnUi(f, () =>
