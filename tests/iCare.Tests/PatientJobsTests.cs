@@ -223,8 +223,7 @@ namespace GalvoZa.iCare.Tests
             Assert.Equal(new[] { "MANAGER,MARY" }, Column(v, "ugdProviders", "PROVIDER_NAME"));
             Assert.Equal(new[] { "PENICILLIN" }, Column(v, "ugdPatAllergies", "AGENT"));
             Assert.Equal(Server("BQI GET PANELS BY PATIENT^1^1").Select(r => r["PANEL_NAME"].ToString()).OrderBy(x => x), Column(v, "ugdPanels", "PANEL_NAME").OrderBy(x => x));
-            Select(v, "ugdRecentVisits", "VST_IEN", "101");
-            DTextView visit = Dialog<DTextView>(v, () => Call(v, "ugdRecentVisits_DoubleClickRow", null, null));
+            DTextView visit = Dialog<DTextView>(v, () => DoubleClick(Get<UltraGrid>(v, "ugdRecentVisits"), "VST_IEN", "101"));
             Assert.Contains("HbA1c 9.8", Shown(visit));
             Close(visit);
 
@@ -368,9 +367,7 @@ namespace GalvoZa.iCare.Tests
         {
             DPatientView v = Open(1, "Documents");
             Assert.Equal(new[] { "DIABETES FOLLOW-UP NOTE", "NUTRITION NOTE" }, Column(v, "ugdDocuments", "TITLE").OrderBy(x => x));
-            Select(v, "ugdDocuments", "TITLE", "DIABETES FOLLOW-UP NOTE");
-            UltraGrid g = Get<UltraGrid>(v, "ugdDocuments");
-            DTextView t = Dialog<DTextView>(v, () => Call(v, "ugdDocuments_DoubleClickRow", g, new DoubleClickRowEventArgs(g.Selected.Rows[0])));
+            DTextView t = Dialog<DTextView>(v, () => DoubleClick(Get<UltraGrid>(v, "ugdDocuments"), "TITLE", "DIABETES FOLLOW-UP NOTE"));
             Assert.Contains("Increase metformin", Shown(t));
             Close(t);
             Select(v, "ugdDocuments", "TITLE", "DIABETES FOLLOW-UP NOTE", "NUTRITION NOTE");
@@ -550,8 +547,8 @@ namespace GalvoZa.iCare.Tests
             Form h = Dialog<DTagHistory>(v, () => Click(v, "History", "utbmDiagCat"));
             Assert.Contains("Confirmed by provider", Shown(h));
             Close(h);
-            // The tag's factor names a taxonomy: its definition opens in taxonomy maintenance on that taxonomy.
-            DTaxonomyMaint tax = Dialog<DTaxonomyMaint>(v, () => Call(v, "ViewSelectedTagDefinitionDetail", Get<UltraGrid>(v, "ugdDxTagFactors")));
+            // The tag's factor names a taxonomy: a double-click on it opens taxonomy maintenance on that taxonomy.
+            DTaxonomyMaint tax = Dialog<DTaxonomyMaint>(v, () => DoubleClick(Get<UltraGrid>(v, "ugdDxTagFactors"), "FACTOR", "ASTHMA INHALED STEROIDS"));
             Assert.Equal("ASTHMA INHALED STEROIDS", OnUi(tax, () => Get<Infragistics.Win.UltraWinTree.UltraTree>(tax, "utrTaxonomies").SelectedNodes[0].Text));
             Close(tax);
         }

@@ -284,6 +284,24 @@ namespace GalvoZa.iCare.Tests
         }
 
         /// <summary>
+        /// Double-clicks the cell of the column in the grid's row showing the text there (on the UI thread): the pointer goes
+        /// to the cell and the clicks into the window system's queue (Mono's XplatUI), as a mouse's do.
+        /// </summary>
+        public static void DoubleClick(Infragistics.Win.UltraWinGrid.UltraGrid g, string col, string text)
+        {
+            System.Drawing.Rectangle cell = g.Rows.Cast<Infragistics.Win.UltraWinGrid.UltraGridRow>().First(r => r.Cells[col].Text == text).Cells[col].GetUIElement().Rect;
+            System.Drawing.Point screen = g.PointToScreen(new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
+            Control c = g.GetChildAtPoint(g.PointToClient(screen)) ?? g;
+            System.Drawing.Point p = c.PointToClient(Cursor.Position = screen);
+            Type xplat = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+            MethodInfo post = xplat.GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).First(m => m.Name == "PostMessage" && m.GetParameters().Length == 4);
+            foreach (int msg in new[] { 0x201, 0x202, 0x203, 0x202 })
+            {
+                post.Invoke(null, new object[] { c.Handle, Enum.ToObject(xplat.Assembly.GetType("System.Windows.Forms.Msg"), msg), (IntPtr)(msg == 0x202 ? 0 : 1), (IntPtr)((p.Y << 16) | p.X) });
+            }
+        }
+
+        /// <summary>
         /// Opens a DValAddRemove picker by the action given, selects the Available rows whose text
         /// starts with one of the texts, presses Add, checks both lists as shown, then presses OK.
         /// </summary>
