@@ -279,26 +279,34 @@ namespace GalvoZa.iCare.Tests
             DTextView visit = WaitForForm<DTextView>(30);
             Assert.Contains("Admitted for pneumonia", OnUi(visit, () => Get<RichTextBox>(visit, "rtbText").Text));
             OnUi(visit, () => visit.Close());
-            Begin(v, () =>
-            {
-                Row(g, "PN", "BROWN,BEN").Cells["BKMLOC"].Activate();
-                Call(v, "ugdRegisterSpecificData_BeforeEnterEditMode", g, new System.ComponentModel.CancelEventArgs());
-            });
-            DTableLookup lookup = WaitForForm<DTableLookup>(30);
-            string[] found = null;
-            WaitUntil(() => (found = OnUi(lookup, () => Get<UltraGrid>(lookup, "ugdResults").Rows.Cast<UltraGridRow>().Select(r => r.Cells["Column1"].Value.ToString()).ToArray())).Length > 0, 30);
-            Assert.Equal(new[] { "DEMO HEALTH CENTER" }, found);
-            OnUi(lookup, () =>
-            {
-                Get<TextBox>(lookup, "txtSearch").Text = "DEMO FIELD";
-                Get<Infragistics.Win.Misc.UltraButton>(lookup, "ubtnSearch").PerformClick();
-                Get<Infragistics.Win.Misc.UltraButton>(lookup, "ubtnOK").PerformClick();
-            });
-            WaitUntil(() => UiFailed() || OnUi(g, () => Row(g, "PN", "BROWN,BEN").Cells["BKMLOC"].Text) == "DEMO FIELD CLINIC", 30);
             Assert.True(OnUi(v, () => Get<UltraTabControl>(v, "utcRegister").Tabs["Reminders"].Visible && Get<UltraToolbarsManager>(v, "utbmPanelView").Tools["Register Reminders"].SharedProps.Visible));
             SelectTab(v, "Registers", "Reminders");
             // Only the panel's patients on the HIV register (not DAVIS,DAN).
             Assert.Equal(new[] { "BROWN,BEN", "FOSTER,FRANK" }, Rows(Grid(v, "ugdRegisterReminders"), "PN", 2).OrderBy(n => n));
+
+            // On mary's own panel, F2 on a location cell opens the locations lookup: Cancel, or OK with no match, keeps the cell; OK sets the one found.
+            v = OpenPanel(1, 50);
+            g = RegisterMain(v, "HIV Management System");
+            Func<string> location = () => OnUi(g, () => Row(g, "PN", "ROWE,CALEB").Cells["BKMLOC"].Text);
+            Assert.Equal("DEMO HEALTH CENTER", location());
+            foreach (string[] step in new[] { new[] { "DEMO FIELD", "ubtnCancel", "DEMO HEALTH CENTER" }, new[] { "NOWHERE", "ubtnOK", "DEMO HEALTH CENTER" }, new[] { "DEMO FIELD", "ubtnOK", "DEMO FIELD CLINIC" } })
+            {
+                OnUi(g, () => g.ActiveCell = Row(g, "PN", "ROWE,CALEB").Cells["BKMLOC"]);
+                PressKey(g.Controls[0], Keys.F2);
+                DTableLookup lookup = WaitForForm<DTableLookup>(30, f => f.Visible);
+                string[] found = null;
+                WaitUntil(() => (found = OnUi(lookup, () => Get<UltraGrid>(lookup, "ugdResults").Rows.Cast<UltraGridRow>().Select(r => r.Cells["Column1"].Text).ToArray())).Length > 0, 30);
+                // The lookup first searches the cell's text, so a cell left blank by the step before shows here.
+                Assert.Equal(new[] { "DEMO HEALTH CENTER" }, found);
+                OnUi(lookup, () =>
+                {
+                    Get<TextBox>(lookup, "txtSearch").Text = step[0];
+                    Get<Infragistics.Win.Misc.UltraButton>(lookup, "ubtnSearch").PerformClick();
+                    Get<Infragistics.Win.Misc.UltraButton>(lookup, step[1]).PerformClick();
+                });
+                WaitUntil(() => location() == step[2], 30);
+            }
+            CloseView(1, 50);
         }
 
         [Fact]
