@@ -275,7 +275,14 @@ namespace GalvoZa.iCare.Tests
             // A second register shows its Reminders sub-tab; its link cell shows the visit and its location cell looks up the locations.
             UltraGrid g = RegisterMain(v, "HIV Management System");
             Assert.Equal(new[] { "BROWN,BEN", "FOSTER,FRANK" }, Column(g, "PN").OrderBy(n => n).ToArray());
-            Begin(v, () => Call(v, "ViewLinkDetail", Row(g, "PN", "BROWN,BEN").Cells["HMSLVST"]));
+            // The underlined visit cell is double-clicked with the pointer (xdotool): the program finds the cell under it.
+            System.Drawing.Rectangle at = OnUi(g, () =>
+            {
+                g.TopLevelControl.BringToFront();
+                DataGridViewCell shown = ShownCell(Row(g, "PN", "BROWN,BEN").Cells["HMSLVST"]);
+                return shown.DataGridView.RectangleToScreen(shown.DataGridView.GetCellDisplayRectangle(shown.ColumnIndex, shown.RowIndex, true));
+            });
+            System.Diagnostics.Process.Start("xdotool", "mousemove " + (at.X + at.Width / 2) + " " + (at.Y + at.Height / 2) + " click --repeat 2 --delay 100 1").WaitForExit();
             DTextView visit = WaitForForm<DTextView>(30);
             Assert.Contains("Admitted for pneumonia", OnUi(visit, () => Get<RichTextBox>(visit, "rtbText").Text));
             OnUi(visit, () => visit.Close());
@@ -284,14 +291,14 @@ namespace GalvoZa.iCare.Tests
             // Only the panel's patients on the HIV register (not DAVIS,DAN).
             Assert.Equal(new[] { "BROWN,BEN", "FOSTER,FRANK" }, Rows(Grid(v, "ugdRegisterReminders"), "PN", 2).OrderBy(n => n));
 
-            // On mary's own panel, F2 on a location cell opens the locations lookup: Cancel, or OK with no match, keeps the cell; OK sets the one found.
+            // On mary's own panel, F2 on the Location cell opens the locations lookup: Cancel, or OK with no match, keeps the cell; OK sets the one found.
             v = OpenPanel(1, 50);
             g = RegisterMain(v, "HIV Management System");
             Func<string> location = () => OnUi(g, () => Row(g, "PN", "ROWE,CALEB").Cells["BKMLOC"].Text);
             Assert.Equal("DEMO HEALTH CENTER", location());
             foreach (string[] step in new[] { new[] { "DEMO FIELD", "ubtnCancel", "DEMO HEALTH CENTER" }, new[] { "NOWHERE", "ubtnOK", "DEMO HEALTH CENTER" }, new[] { "DEMO FIELD", "ubtnOK", "DEMO FIELD CLINIC" } })
             {
-                OnUi(g, () => g.ActiveCell = Row(g, "PN", "ROWE,CALEB").Cells["BKMLOC"]);
+                OnUi(g, () => { DataGridViewCell shown = ShownCell(Row(g, "PN", "ROWE,CALEB").Cells["BKMLOC"]); shown.DataGridView.CurrentCell = shown; });
                 PressKey(g.Controls[0], Keys.F2);
                 DTableLookup lookup = WaitForForm<DTableLookup>(30, f => f.Visible);
                 string[] found = null;
@@ -511,6 +518,13 @@ namespace GalvoZa.iCare.Tests
             });
             WaitIdle(v);
             return Grid(v, "ugdRegisterMain");
+        }
+
+        /// <summary>The cell as the grid shows it (none when its column is not shown).</summary>
+        private static DataGridViewCell ShownCell(UltraGridCell cell)
+        {
+            DataGridView dgv = (DataGridView)cell.Band.Layout.Grid.Controls[0];
+            return dgv[dgv.Columns.Cast<DataGridViewColumn>().Single(c => c.Tag == cell.Column).Index, dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Tag == cell.Row).Index];
         }
 
         private static void CloseView(int owner, int ien)
