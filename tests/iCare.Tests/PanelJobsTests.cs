@@ -275,14 +275,9 @@ namespace GalvoZa.iCare.Tests
             // A second register shows its Reminders sub-tab; its link cell shows the visit and its location cell looks up the locations.
             UltraGrid g = RegisterMain(v, "HIV Management System");
             Assert.Equal(new[] { "BROWN,BEN", "FOSTER,FRANK" }, Column(g, "PN").OrderBy(n => n).ToArray());
-            // The underlined visit cell is double-clicked with the pointer (xdotool): the program finds the cell under it.
-            System.Drawing.Rectangle at = OnUi(g, () =>
-            {
-                g.TopLevelControl.BringToFront();
-                DataGridViewCell shown = ShownCell(Row(g, "PN", "BROWN,BEN").Cells["HMSLVST"]);
-                return shown.DataGridView.RectangleToScreen(shown.DataGridView.GetCellDisplayRectangle(shown.ColumnIndex, shown.RowIndex, true));
-            });
-            System.Diagnostics.Process.Start("xdotool", "mousemove " + (at.X + at.Width / 2) + " " + (at.Y + at.Height / 2) + " click --repeat 2 --delay 100 1").WaitForExit();
+            // The underlined visit cell is double-clicked with the pointer: the program finds the cell under it.
+            string lastVisit = OnUi(g, () => { g.TopLevelControl.BringToFront(); return Row(g, "PN", "BROWN,BEN").Cells["HMSLVST"].Text; });
+            Begin(g, () => DoubleClick(g, "HMSLVST", lastVisit));
             DTextView visit = WaitForForm<DTextView>(30);
             Assert.Contains("Admitted for pneumonia", OnUi(visit, () => Get<RichTextBox>(visit, "rtbText").Text));
             OnUi(visit, () => visit.Close());
