@@ -485,24 +485,24 @@ namespace GalvoZa.iCare.Tests
                 utc.SelectedTab = utc.Tabs["Layouts"];
             });
             // Patient list layout: name, sex and age shown, age moved up one place and sorted descending.
-            dlg.BeginInvoke((MethodInvoker)(() => Get<Control>(dlg, "ubtnPatListLayout").GetType().GetMethod("PerformClick").Invoke(Get<Control>(dlg, "ubtnPatListLayout"), null)));
+            dlg.BeginInvoke((MethodInvoker)(() => Get<Button>(dlg, "ubtnPatListLayout").PerformClick()));
             DViewLayout v = WaitForForm<DViewLayout>(30);
             WaitUntil(() => OnUi(v, () => v.Visible), 30);
             Ui(v, () =>
             {
                 SelectColumn(v, "lstAvailable", "PN", "SEX", "AGE");
-                Call(v, "ubtnAdd_Click", null, EventArgs.Empty);
+                Get<Button>(v, "ubtnAdd").PerformClick();
                 SelectColumn(v, "lstDisplayed", "AGE");
-                Call(v, "ubtnUp_Click", null, EventArgs.Empty);
+                Get<Button>(v, "ubtnUp").PerformClick();
                 SelectColumn(v, "lstDisplayed", "AGE");
-                Call(v, "ubtnSortAdd_Click", null, EventArgs.Empty);
+                Get<Button>(v, "ubtnSortAdd").PerformClick();
                 SelectColumn(v, "lstSort", "AGE");
-                Call(v, "ubtnSortUp_Click", null, EventArgs.Empty);
+                Get<Button>(v, "ubtnSortUp").PerformClick();
                 SelectColumn(v, "lstSort", "AGE");
-                Call(v, "ubtnSortDir_Click", null, EventArgs.Empty);
+                Get<Button>(v, "ubtnSortDir").PerformClick();
             });
             string[] shown = OnUi(v, () => Get<ListBox>(v, "lstDisplayed").Items.Cast<object>().Select(o => Get<string>(o, "Code")).ToArray());
-            v.BeginInvoke((MethodInvoker)(() => Call(v, "ubtnOK_Click", null, EventArgs.Empty)));
+            v.BeginInvoke((MethodInvoker)(() => Get<Button>(v, "ubtnOK").PerformClick()));
             WaitUntil(() => !OpenForms().Contains(v), 30);
             string cols = v.ColumnOrder, sort = v.SortOrder, dir = v.SortDirection;
             Assert.Equal(string.Join("\u001D", shown), cols);
