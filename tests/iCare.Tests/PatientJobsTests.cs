@@ -560,7 +560,7 @@ namespace GalvoZa.iCare.Tests
             Assert.Empty(Column(v, "ugdFamilyHistoryTab", "FHXRLTN"));
             DGenEditForm f = Dialog<DGenEditForm>(v, () => Click(v, "Add Family History", "utbmFamilyHistory"));
             EditAndSave(f, "FHXRLTN", "BROTHER", "FHXRLDS", "DECEASED", "FHXAGE", "58", "FHXDXN", "Colon cancer");
-            Idle(v);
+            WaitUntil(() => Column(v, "ugdFamilyHistoryTab", "FHXRLTN").Length > 0 || NoMessageBox(), 30);
             Assert.Equal(new[] { "BROTHER" }, Column(v, "ugdFamilyHistoryTab", "FHXRLTN"));
             DataRow brother = Server("BQI PATIENT FAMILY HISTORY^8")[0];
             Assert.Equal(new[] { "BROTHER", "DECEASED", "58", "Colon cancer" }, new[] { "FHXRLTN", "FHXRLDS", "FHXAGE", "FHXDXN" }.Select(c => brother[c].ToString()));
