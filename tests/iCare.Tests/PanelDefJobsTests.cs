@@ -245,7 +245,7 @@ namespace GalvoZa.iCare.Tests
                 Get<ComboBox>(dlg, "cboAgeFromType2").SelectedItem = "YRS";
                 Get<RadioButton>(dlg, "radCommBySelection").Checked = true;
             });
-            Pick(dlg, () => Call(dlg, "ubtnCommEdit2_Click", null, EventArgs.Empty), "ALPHA", "GAMMA");
+            Pick(dlg, () => { Get<Infragistics.Win.Misc.UltraExpandableGroupBox>(dlg, "uegbPatientFilters").Expanded = true; Get<Button>(dlg, "ubtnCommEdit2").PerformClick(); }, "ALPHA", "GAMMA");
             Save(dlg, "OK");
             try
             {
@@ -460,7 +460,7 @@ namespace GalvoZa.iCare.Tests
                 Get<RadioButton>(dlg, "radCommBySelection").Checked = true;
             });
             // Two communities picked, then made into a community taxonomy named in its editor.
-            Pick(dlg, () => Call(dlg, "ubtnCommEdit2_Click", null, EventArgs.Empty), "ALPHA", "GAMMA");
+            Pick(dlg, () => { Get<Infragistics.Win.Misc.UltraExpandableGroupBox>(dlg, "uegbPatientFilters").Expanded = true; Get<Button>(dlg, "ubtnCommEdit2").PerformClick(); }, "ALPHA", "GAMMA");
             WaitUntil(() => OnUi(dlg, () => Get<Button>(dlg, "ubtnCommTax").Enabled), 30);
             Begin(dlg, () => Get<Button>(dlg, "ubtnCommTax").PerformClick());
             DGenEditForm tax = WaitForForm<DGenEditForm>(30);
