@@ -515,7 +515,7 @@ namespace GalvoZa.iCare.Tests
             return Grid(v, "ugdRegisterMain");
         }
 
-        /// <summary>The cell as the grid shows it (none when its column is not shown).</summary>
+        /// <summary>The cell as the grid shows it (its column must be shown).</summary>
         private static DataGridViewCell ShownCell(UltraGridCell cell)
         {
             DataGridView dgv = (DataGridView)cell.Band.Layout.Grid.Controls[0];
