@@ -10,7 +10,6 @@ using Infragistics.Win.UltraWinProgressBar;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolbars;
-using static GalvoZa.iCare.iCareUtilities;
 
 namespace GalvoZa.iCare
 {
@@ -111,16 +110,16 @@ namespace GalvoZa.iCare
             this.ttpPanelView = new ToolTip(this.components);
 
             #region Grids and grid toolbars
-            this.ugdPatients = NewGrid("ugdPatients");
-            this.ugdAlerts = NewGrid("ugdAlerts");
-            this.ugdGPRA = NewGrid("ugdGPRA");
-            this.ugdGPRAAgg = NewGrid("ugdGPRAAgg");
-            this.ugdReminders = NewGrid("ugdReminders");
-            this.ugdRemindersAgg = NewGrid("ugdRemindersAgg");
-            this.ugdMyMeasures = NewGrid("ugdMyMeasures");
-            this.ugdDiagnosticTags = NewGrid("ugdDiagnosticTags");
-            this.ugdRegisterMain = NewGrid("ugdRegisterMain");
-            this.ugdRegisterReminders = NewGrid("ugdRegisterReminders");
+            this.ugdPatients = iCareUtilities.NewGrid("ugdPatients");
+            this.ugdAlerts = iCareUtilities.NewGrid("ugdAlerts");
+            this.ugdGPRA = iCareUtilities.NewGrid("ugdGPRA");
+            this.ugdGPRAAgg = iCareUtilities.NewGrid("ugdGPRAAgg");
+            this.ugdReminders = iCareUtilities.NewGrid("ugdReminders");
+            this.ugdRemindersAgg = iCareUtilities.NewGrid("ugdRemindersAgg");
+            this.ugdMyMeasures = iCareUtilities.NewGrid("ugdMyMeasures");
+            this.ugdDiagnosticTags = iCareUtilities.NewGrid("ugdDiagnosticTags");
+            this.ugdRegisterMain = iCareUtilities.NewGrid("ugdRegisterMain");
+            this.ugdRegisterReminders = iCareUtilities.NewGrid("ugdRegisterReminders");
             this.ugdRegisterMain.DisplayLayout.Override.AllowUpdate = DefaultableBoolean.True;
             this.ugdRegisterMain.DisplayLayout.Override.CellClickAction = CellClickAction.EditAndSelectText;
 
@@ -136,16 +135,16 @@ namespace GalvoZa.iCare
                 WireGrid(ugd);
             }
 
-            this.ugdtPatients = NewGridToolbar("ugdtPatients", this.ugdPatients);
-            this.ugdtAlerts = NewGridToolbar("ugdtAlerts", this.ugdAlerts);
-            this.ugdtGPRA = NewGridToolbar("ugdtGPRA", this.ugdGPRA);
-            this.ugdtGPRAAgg = NewGridToolbar("ugdtGPRAAgg", this.ugdGPRAAgg);
-            this.ugdtReminders = NewGridToolbar("ugdtReminders", this.ugdReminders);
-            this.ugdtRemindersAgg = NewGridToolbar("ugdtRemindersAgg", this.ugdRemindersAgg);
-            this.ugdtMyMeasures = NewGridToolbar("ugdtMyMeasures", this.ugdMyMeasures);
-            this.ugdtDiagnosticTags = NewGridToolbar("ugdtDiagnosticTags", this.ugdDiagnosticTags);
-            this.ugdtRegisterMain = NewGridToolbar("ugdtRegisterMain", this.ugdRegisterMain);
-            this.ugdtRegisterReminders = NewGridToolbar("ugdtRegisterReminders", this.ugdRegisterReminders);
+            this.ugdtPatients = iCareUtilities.NewGridToolbar("ugdtPatients", this.ugdPatients, 100);
+            this.ugdtAlerts = iCareUtilities.NewGridToolbar("ugdtAlerts", this.ugdAlerts, 100);
+            this.ugdtGPRA = iCareUtilities.NewGridToolbar("ugdtGPRA", this.ugdGPRA, 100);
+            this.ugdtGPRAAgg = iCareUtilities.NewGridToolbar("ugdtGPRAAgg", this.ugdGPRAAgg, 100);
+            this.ugdtReminders = iCareUtilities.NewGridToolbar("ugdtReminders", this.ugdReminders, 100);
+            this.ugdtRemindersAgg = iCareUtilities.NewGridToolbar("ugdtRemindersAgg", this.ugdRemindersAgg, 100);
+            this.ugdtMyMeasures = iCareUtilities.NewGridToolbar("ugdtMyMeasures", this.ugdMyMeasures, 100);
+            this.ugdtDiagnosticTags = iCareUtilities.NewGridToolbar("ugdtDiagnosticTags", this.ugdDiagnosticTags, 100);
+            this.ugdtRegisterMain = iCareUtilities.NewGridToolbar("ugdtRegisterMain", this.ugdRegisterMain, 100);
+            this.ugdtRegisterReminders = iCareUtilities.NewGridToolbar("ugdtRegisterReminders", this.ugdRegisterReminders, 100);
             #endregion
 
             #region Labels, combos and text boxes
@@ -153,18 +152,18 @@ namespace GalvoZa.iCare
             this.lblFlagHeader = NewLabel("lblFlagHeader", DockStyle.Left);
             this.lblGPRAHeader = NewLabel("lblGPRAHeader", DockStyle.Left);
             this.lblGPRAAggHeader = NewLabel("lblGPRAAggHeader", DockStyle.Left);
-            this.ulblRemindersHeader = NewUltraLabel("ulblRemindersHeader");
-            this.ulblRemindersAggHeader = NewUltraLabel("ulblRemindersAggHeader");
-            this.ulblDiagnosticTagsHeader = NewUltraLabel("ulblDiagnosticTagsHeader");
-            this.ulblRegisterRemindersHeader = NewUltraLabel("ulblRegisterRemindersHeader");
-            this.tftFlags = NewTabText("tftFlags");
-            this.tftNatlMeasures = NewTabText("tftNatlMeasures");
-            this.tftNatlAgg = NewTabText("tftNatlAgg");
-            this.tftReminders = NewTabText("tftReminders");
-            this.tftRemindersAgg = NewTabText("tftRemindersAgg");
-            this.tftDiagTags = NewTabText("tftDiagTags");
-            this.tftCareMgmt = NewTabText("tftCareMgmt");
-            this.tftCareMgmtReminders = NewTabText("tftCareMgmtReminders");
+            this.ulblRemindersHeader = iCareUtilities.NewUltraLabel("ulblRemindersHeader");
+            this.ulblRemindersAggHeader = iCareUtilities.NewUltraLabel("ulblRemindersAggHeader");
+            this.ulblDiagnosticTagsHeader = iCareUtilities.NewUltraLabel("ulblDiagnosticTagsHeader");
+            this.ulblRegisterRemindersHeader = iCareUtilities.NewUltraLabel("ulblRegisterRemindersHeader");
+            this.tftFlags = iCareUtilities.NewTabText("tftFlags");
+            this.tftNatlMeasures = iCareUtilities.NewTabText("tftNatlMeasures");
+            this.tftNatlAgg = iCareUtilities.NewTabText("tftNatlAgg");
+            this.tftReminders = iCareUtilities.NewTabText("tftReminders");
+            this.tftRemindersAgg = iCareUtilities.NewTabText("tftRemindersAgg");
+            this.tftDiagTags = iCareUtilities.NewTabText("tftDiagTags");
+            this.tftCareMgmt = iCareUtilities.NewTabText("tftCareMgmt");
+            this.tftCareMgmtReminders = iCareUtilities.NewTabText("tftCareMgmtReminders");
 
             this.cboFlagView = new ComboBox();
             this.cboFlagView.Name = "cboFlagView";
@@ -180,13 +179,13 @@ namespace GalvoZa.iCare
             #endregion
 
             #region Panel view menu and toolbar
-            this.utbmPanelView = NewToolbarsManager(this);
+            this.utbmPanelView = iCareUtilities.NewToolbarsManager(this.components, this, this.imageListPanelView);
             this.utbmPanelView.Tools.AddRange(new ToolBase[] {
-                NewPopup("File"), NewPopup("Panel"), NewPopup("Patient"), NewPopup("View"), NewPopup("Tools"), NewPopup("Help"),
-                NewPopup("Flags"), NewPopup("Natl Measures"), NewPopup("Reminders"), NewPopup("My Measures"), NewPopup("Diagnostic Tags"),
-                NewPopup("Registers"), NewPopup("Register Main"), NewPopup("Register Reminders"), NewPopup("Register Reports"),
-                NewPopup("Web Links"), NewPopup("Window"), new ListTool("OpenWindowList"),
-                NewLabelTool("Patient Search Label", "Patient Search:"), new TextBoxTool("txtPatientSearch"), NewButtonTool("btnPatientSearchGo", "Go") });
+                iCareUtilities.NewPopupTool("File", "File"), iCareUtilities.NewPopupTool("Panel", "Panel"), iCareUtilities.NewPopupTool("Patient", "Patient"), iCareUtilities.NewPopupTool("View", "View"), iCareUtilities.NewPopupTool("Tools", "Tools"), iCareUtilities.NewPopupTool("Help", "Help"),
+                iCareUtilities.NewPopupTool("Flags", "Flags"), iCareUtilities.NewPopupTool("Natl Measures", "Natl Measures"), iCareUtilities.NewPopupTool("Reminders", "Reminders"), iCareUtilities.NewPopupTool("My Measures", "My Measures"), iCareUtilities.NewPopupTool("Diagnostic Tags", "Diagnostic Tags"),
+                iCareUtilities.NewPopupTool("Registers", "Registers"), iCareUtilities.NewPopupTool("Register Main", "Register Main"), iCareUtilities.NewPopupTool("Register Reminders", "Register Reminders"), iCareUtilities.NewPopupTool("Register Reports", "Register Reports"),
+                iCareUtilities.NewPopupTool("Web Links", "Web Links"), iCareUtilities.NewPopupTool("Window", "Window"), new ListTool("OpenWindowList"),
+                iCareUtilities.NewLabelTool("Patient Search Label", "Patient Search:"), new TextBoxTool("txtPatientSearch"), iCareUtilities.NewButtonTool("btnPatientSearchGo", "Go") });
             AddButtons(this.utbmPanelView, "New Panel", "Save", "Print", "Print Preview", "Page Setup", "Close",
                 "Edit Panel Properties", "Share Panel", "Repopulate", "Properties", "View Layout",
                 "Open Patient", "Add Patient", "Remove Patient", "Cut Patient(s)", "Copy Patient(s)", "Paste Patient(s)", "Quick Patient Search",
@@ -213,29 +212,29 @@ namespace GalvoZa.iCare
             UltraToolbar utbPanelTools = new UltraToolbar("utbPanelTools");
             utbPanelTools.DockedRow = 1;
             this.utbmPanelView.Toolbars.AddRange(new UltraToolbar[] { utbMenu, utbPanelTools });
-            AddToolKeys(utbMenu.Tools, "File", "Panel", "Patient", "View", "Tools", "Flags", "Natl Measures", "Reminders", "My Measures",
+            iCareUtilities.AddToolKeys(utbMenu.Tools, "File", "Panel", "Patient", "View", "Tools", "Flags", "Natl Measures", "Reminders", "My Measures",
                 "Diagnostic Tags", "Registers", "Web Links", "Window", "Help");
-            AddToolKeys(utbPanelTools.Tools, "Print", "Refresh Tab", "Reset View", "Patient Search Label", "txtPatientSearch", "btnPatientSearchGo");
-            AddPopupKeys(this.utbmPanelView, "File", "New Panel", "Save", "Print", "Print Preview", "Page Setup", "Close");
-            AddPopupKeys(this.utbmPanelView, "Panel", "Edit Panel Properties", "Share Panel", "Repopulate", "Properties", "View Layout");
-            AddPopupKeys(this.utbmPanelView, "Patient", "Open Patient", "Add Patient", "Remove Patient", "Cut Patient(s)", "Paste Patient(s)");
-            AddPopupKeys(this.utbmPanelView, "View", "Refresh Tab", "Reset View", "Select All", "Deselect All", "Copy Patient(s)", "Quick Patient Search");
-            AddPopupKeys(this.utbmPanelView, "Tools", "GridSearch", "GridExcelExport", "GridPrint", "GridCopy", "Glossary", "Mail Merge",
+            iCareUtilities.AddToolKeys(utbPanelTools.Tools, "Print", "Refresh Tab", "Reset View", "Patient Search Label", "txtPatientSearch", "btnPatientSearchGo");
+            iCareUtilities.AddPopupKeys(this.utbmPanelView, "File", "New Panel", "Save", "Print", "Print Preview", "Page Setup", "Close");
+            iCareUtilities.AddPopupKeys(this.utbmPanelView, "Panel", "Edit Panel Properties", "Share Panel", "Repopulate", "Properties", "View Layout");
+            iCareUtilities.AddPopupKeys(this.utbmPanelView, "Patient", "Open Patient", "Add Patient", "Remove Patient", "Cut Patient(s)", "Paste Patient(s)");
+            iCareUtilities.AddPopupKeys(this.utbmPanelView, "View", "Refresh Tab", "Reset View", "Select All", "Deselect All", "Copy Patient(s)", "Quick Patient Search");
+            iCareUtilities.AddPopupKeys(this.utbmPanelView, "Tools", "GridSearch", "GridExcelExport", "GridPrint", "GridCopy", "Glossary", "Mail Merge",
                 "Background Jobs", "User Preferences...");
-            AddPopupKeys(this.utbmPanelView, "Flags", "Show", "Clear");
-            AddPopupKeys(this.utbmPanelView, "Natl Measures", "GPRA Layout", "GPRA Help", "GPRA Glossary");
-            AddPopupKeys(this.utbmPanelView, "Reminders", "Reminders Layout", "Reminders Help");
-            AddPopupKeys(this.utbmPanelView, "My Measures", "My Measures Layout", "My Measures Help");
-            AddPopupKeys(this.utbmPanelView, "Diagnostic Tags", "Accept", "Not Accept", "Propose", "Add Tag", "Activity");
-            AddPopupKeys(this.utbmPanelView, "Registers", "Register Main", "Register Reminders");
-            AddPopupKeys(this.utbmPanelView, "Register Main", "Register Update", "Register Layout", "Register Reports",
+            iCareUtilities.AddPopupKeys(this.utbmPanelView, "Flags", "Show", "Clear");
+            iCareUtilities.AddPopupKeys(this.utbmPanelView, "Natl Measures", "GPRA Layout", "GPRA Help", "GPRA Glossary");
+            iCareUtilities.AddPopupKeys(this.utbmPanelView, "Reminders", "Reminders Layout", "Reminders Help");
+            iCareUtilities.AddPopupKeys(this.utbmPanelView, "My Measures", "My Measures Layout", "My Measures Help");
+            iCareUtilities.AddPopupKeys(this.utbmPanelView, "Diagnostic Tags", "Accept", "Not Accept", "Propose", "Add Tag", "Activity");
+            iCareUtilities.AddPopupKeys(this.utbmPanelView, "Registers", "Register Main", "Register Reminders");
+            iCareUtilities.AddPopupKeys(this.utbmPanelView, "Register Main", "Register Update", "Register Layout", "Register Reports",
                 "Accept", "Not Accept", "Propose", "Add Tag");
-            AddPopupKeys(this.utbmPanelView, "Register Reminders", "Refresh Tab", "Copy Patient(s)");
-            AddPopupKeys(this.utbmPanelView, "Window", "OpenWindowList");
-            AddPopupKeys(this.utbmPanelView, "Help", "iCare Help", "HMS Help", "GPRA Glossary", "Diagnostic Tag Glossary",
+            iCareUtilities.AddPopupKeys(this.utbmPanelView, "Register Reminders", "Refresh Tab", "Copy Patient(s)");
+            iCareUtilities.AddPopupKeys(this.utbmPanelView, "Window", "OpenWindowList");
+            iCareUtilities.AddPopupKeys(this.utbmPanelView, "Help", "iCare Help", "HMS Help", "GPRA Glossary", "Diagnostic Tag Glossary",
                 "HMS Register Glossary", "Asthma Glossary", "Treatment Prompts Glossary", "About iCare");
             this.utbmPanelView.ToolClick += new ToolClickEventHandler(this.utbmPanelView_ToolClick);
-            this._DPanelView_Toolbars_Dock_Area_Top = NewDockArea("_DPanelView_Toolbars_Dock_Area_Top", this.utbmPanelView);
+            this._DPanelView_Toolbars_Dock_Area_Top = iCareUtilities.NewDockArea("_DPanelView_Toolbars_Dock_Area_Top", this.utbmPanelView);
             this._DPanelView_Toolbars_Dock_Area_Top.Click += new EventHandler(this._DPanelView_Toolbars_Dock_Area_Top_Click);
             #endregion
 
@@ -252,25 +251,25 @@ namespace GalvoZa.iCare
             UltraTabPageControl pgRegisters = AddTab(this.utcPanelView, "Registers", "Registers");
 
             // Patient List: panel toolbar, patient count and the grid.
-            this.utbmPatientList = NewToolbarsManager(pgPatients);
+            this.utbmPatientList = iCareUtilities.NewToolbarsManager(this.components, pgPatients, this.imageListPanelView);
             AddButtons(this.utbmPatientList, "Repopulate", "Share Panel", "Add Patient", "Remove Patient", "Cut Patient(s)", "Paste Patient(s)",
                 "Panel Properties", "View Layout");
             this.utbmPatientList.Tools["Paste Patient(s)"].SharedProps.Shortcut = Shortcut.CtrlV;
             UltraToolbar utbPatientList = new UltraToolbar("utbPatientList");
             this.utbmPatientList.Toolbars.AddRange(new UltraToolbar[] { utbPatientList });
-            AddToolKeys(utbPatientList.Tools, "Repopulate", "Share Panel", "Add Patient", "Remove Patient", "Cut Patient(s)", "Paste Patient(s)",
+            iCareUtilities.AddToolKeys(utbPatientList.Tools, "Repopulate", "Share Panel", "Add Patient", "Remove Patient", "Cut Patient(s)", "Paste Patient(s)",
                 "Panel Properties", "View Layout");
             this.utbmPatientList.ToolClick += new ToolClickEventHandler(this.utbmPanelView_ToolClick);
             FillPage(pgPatients, this.ugdPatients, this.utbmPatientList, this.ugdtPatients, this.lblTotalPatients);
 
             // Alerts: flag actions, flag view filter and the flag grid.
-            this.utbmAlerts = NewToolbarsManager(pgAlerts);
-            this.utbmAlerts.Tools.AddRange(new ToolBase[] { NewPopup("Flags"), NewLabelTool("Total Flags", "Total Flags: 0") });
+            this.utbmAlerts = iCareUtilities.NewToolbarsManager(this.components, pgAlerts, this.imageListPanelView);
+            this.utbmAlerts.Tools.AddRange(new ToolBase[] { iCareUtilities.NewPopupTool("Flags", "Flags"), iCareUtilities.NewLabelTool("Total Flags", "Total Flags: 0") });
             AddButtons(this.utbmAlerts, "Show", "Clear");
             UltraToolbar utbAlertsTools = new UltraToolbar("utbAlertsTools");
             this.utbmAlerts.Toolbars.AddRange(new UltraToolbar[] { utbAlertsTools });
-            AddToolKeys(utbAlertsTools.Tools, "Flags", "Total Flags");
-            AddPopupKeys(this.utbmAlerts, "Flags", "Show", "Clear");
+            iCareUtilities.AddToolKeys(utbAlertsTools.Tools, "Flags", "Total Flags");
+            iCareUtilities.AddPopupKeys(this.utbmAlerts, "Flags", "Show", "Clear");
             this.utbmAlerts.ToolClick += new ToolClickEventHandler(this.utbmPanelView_ToolClick);
             FillPage(pgAlerts, this.ugdAlerts, this.utbmAlerts, this.ugdtAlerts, this.tftFlags, this.lblFlagHeader, this.cboFlagView);
 
@@ -287,8 +286,8 @@ namespace GalvoZa.iCare
             UltraTabPageControl pgRegReminders = AddTab(this.utcRegister, "Reminders", "Reminders");
             FillPage(pgRegisters, this.utcRegister, null, null, this.tftCareMgmt, this.cboRegisters);
 
-            this.utbmRegisterMain = NewToolbarsManager(pgRegMain);
-            this.utbmRegisterMain.Tools.AddRange(new ToolBase[] { NewPopup("Reports") });
+            this.utbmRegisterMain = iCareUtilities.NewToolbarsManager(this.components, pgRegMain, this.imageListPanelView);
+            this.utbmRegisterMain.Tools.AddRange(new ToolBase[] { iCareUtilities.NewPopupTool("Reports", "Reports") });
             AddButtons(this.utbmRegisterMain, "Accept", "Not Accept", "Propose", "Add Tag", "Update", "Layout", "Refresh", "Copy Patient(s)",
                 "Register Help", "Specific Data Help");
             foreach (string strTool in new string[] { "Accept", "Not Accept", "Propose", "Add Tag", "Update" })
@@ -298,16 +297,16 @@ namespace GalvoZa.iCare
             }
             UltraToolbar utbRegisterMain = new UltraToolbar("utbRegisterMain");
             this.utbmRegisterMain.Toolbars.AddRange(new UltraToolbar[] { utbRegisterMain });
-            AddToolKeys(utbRegisterMain.Tools, "Accept", "Not Accept", "Propose", "Add Tag", "Update", "Reports", "Layout", "Refresh",
+            iCareUtilities.AddToolKeys(utbRegisterMain.Tools, "Accept", "Not Accept", "Propose", "Add Tag", "Update", "Reports", "Layout", "Refresh",
                 "Copy Patient(s)", "Register Help");
             this.utbmRegisterMain.ToolClick += new ToolClickEventHandler(this.utbmRegisterSpecificData_ToolClick);
             FillPage(pgRegMain, this.ugdRegisterMain, this.utbmRegisterMain, this.ugdtRegisterMain);
 
-            this.utbmRegisterReminders = NewToolbarsManager(pgRegReminders);
+            this.utbmRegisterReminders = iCareUtilities.NewToolbarsManager(this.components, pgRegReminders, this.imageListPanelView);
             AddButtons(this.utbmRegisterReminders, "Copy Patient(s)", "Help", "Refresh");
             UltraToolbar utbRegisterReminders = new UltraToolbar("utbRegisterReminders");
             this.utbmRegisterReminders.Toolbars.AddRange(new UltraToolbar[] { utbRegisterReminders });
-            AddToolKeys(utbRegisterReminders.Tools, "Copy Patient(s)", "Help", "Refresh");
+            iCareUtilities.AddToolKeys(utbRegisterReminders.Tools, "Copy Patient(s)", "Help", "Refresh");
             this.utbmRegisterReminders.ToolClick += new ToolClickEventHandler(this.utbmRegisterReminders_ToolClick);
             FillPage(pgRegReminders, this.ugdRegisterReminders, this.utbmRegisterReminders, this.ugdtRegisterReminders,
                 this.tftCareMgmtReminders, this.ulblRegisterRemindersHeader);
@@ -322,9 +321,9 @@ namespace GalvoZa.iCare
             this.ustsPanelView.Name = "ustsPanelView";
             this.ustsPanelView.Dock = DockStyle.Bottom;
             this.ustsPanelView.Panels.AddRange(new UltraStatusPanel[] {
-                NewStatusPanel("Layout", PanelSizingMode.Automatic), NewStatusPanel("Spring", PanelSizingMode.Spring),
-                NewStatusPanel("Selected", PanelSizingMode.Automatic), NewStatusPanel("Visible", PanelSizingMode.Automatic),
-                NewStatusPanel("Total", PanelSizingMode.Automatic), NewStatusPanel("Cancel", PanelSizingMode.Automatic) });
+                iCareUtilities.NewStatusPanel("Layout", PanelSizingMode.Automatic), iCareUtilities.NewStatusPanel("Spring", PanelSizingMode.Spring),
+                iCareUtilities.NewStatusPanel("Selected", PanelSizingMode.Automatic), iCareUtilities.NewStatusPanel("Visible", PanelSizingMode.Automatic),
+                iCareUtilities.NewStatusPanel("Total", PanelSizingMode.Automatic), iCareUtilities.NewStatusPanel("Cancel", PanelSizingMode.Automatic) });
             this.ustsPanelView.ButtonClick += new PanelEventHandler(this.ustsPanelView_ButtonClick);
             #endregion
 
@@ -388,11 +387,6 @@ namespace GalvoZa.iCare
             }
         }
 
-        private static ultraGridToolbar NewGridToolbar(string strName, UltraGrid ugd)
-        {
-            return iCareUtilities.NewGridToolbar(strName, ugd, 100);
-        }
-
         private static Label NewLabel(string strName, DockStyle dock)
         {
             Label lbl = new Label();
@@ -403,23 +397,11 @@ namespace GalvoZa.iCare
             return lbl;
         }
 
-        private UltraToolbarsManager NewToolbarsManager(ScrollableControl ctlContainer)
-        {
-            UltraToolbarsManager utbm = iCareUtilities.NewToolbarsManager(this.components, ctlContainer);
-            utbm.ImageListSmall = this.imageListPanelView;
-            return utbm;
-        }
-
-        private static PopupMenuTool NewPopup(string strKey)
-        {
-            return NewPopupTool(strKey, strKey);
-        }
-
         private static void AddButtons(UltraToolbarsManager utbm, params string[] strKeys)
         {
             foreach (string strKey in strKeys)
             {
-                utbm.Tools.Add(NewButtonTool(strKey, strKey));
+                utbm.Tools.Add(iCareUtilities.NewButtonTool(strKey, strKey));
             }
         }
 
@@ -466,7 +448,7 @@ namespace GalvoZa.iCare
             page.Controls.Add(pnlHeader);
             if (utbm != null)
             {
-                page.Controls.Add(NewDockArea("_" + page.Name + "_Toolbars_Dock_Area_Top", utbm));
+                page.Controls.Add(iCareUtilities.NewDockArea("_" + page.Name + "_Toolbars_Dock_Area_Top", utbm));
             }
         }
 

@@ -11,7 +11,6 @@ using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTree;
-using static GalvoZa.iCare.iCareUtilities;
 
 namespace GalvoZa.iCare
 {
@@ -97,30 +96,30 @@ namespace GalvoZa.iCare
             this.ugdFamilyHistoryTab = NewGrid("ugdFamilyHistoryTab");
             this.ugdDocuments = NewGrid("ugdDocuments");
 
-            this.ugdtProviders = NewGridToolbar("ugdtProviders", this.ugdProviders);
-            this.ugdtRecentVisits = NewGridToolbar("ugdtRecentVisits", this.ugdRecentVisits);
-            this.ugdtSchedAppts = NewGridToolbar("ugdtSchedAppts", this.ugdSchedAppts);
-            this.ugdtRegisters = NewGridToolbar("ugdtRegisters", this.ugdRegisters);
-            this.ugdtPanels = NewGridToolbar("ugdtPanels", this.ugdPanels);
-            this.ugdtInsurance = NewGridToolbar("ugdtInsurance", this.ugdInsurance);
-            this.ugdtSnapDiagTags = NewGridToolbar("ugdtSnapDiagTags", this.ugdSnapDiagTags);
-            this.ugdtLastRoutineEvents = NewGridToolbar("ugdtLastRoutineEvents", this.ugdLastRoutineEvents);
-            this.ugdtFamilyHistory = NewGridToolbar("ugdtFamilyHistory", this.ugdFamilyHistory);
-            this.ugdtLastMeasurements = NewGridToolbar("ugdtLastMeasurements", this.ugdLastMeasurements);
-            this.ugdtReproductiveFactors = NewGridToolbar("ugdtReproductiveFactors", this.ugdReproductiveFactors);
-            this.ugdtAlerts = NewGridToolbar("ugdtAlerts", this.ugdAlerts);
-            this.ugdtReminders = NewGridToolbar("ugdtReminders", this.ugdReminders);
-            this.ugdtTxPrompts = NewGridToolbar("ugdtTxPrompts", this.ugdTxPrompts);
-            this.ugdtGPRA = NewGridToolbar("ugdtGPRA", this.ugdPatientGPRA);
-            this.ugdtRefs = NewGridToolbar("ugdtRefs", this.ugdRefs);
-            this.ugdtProblemList = NewGridToolbar("ugdtProblemList", this.ugdProblemList);
+            this.ugdtProviders = iCareUtilities.NewGridToolbar("ugdtProviders", this.ugdProviders, 60);
+            this.ugdtRecentVisits = iCareUtilities.NewGridToolbar("ugdtRecentVisits", this.ugdRecentVisits, 60);
+            this.ugdtSchedAppts = iCareUtilities.NewGridToolbar("ugdtSchedAppts", this.ugdSchedAppts, 60);
+            this.ugdtRegisters = iCareUtilities.NewGridToolbar("ugdtRegisters", this.ugdRegisters, 60);
+            this.ugdtPanels = iCareUtilities.NewGridToolbar("ugdtPanels", this.ugdPanels, 60);
+            this.ugdtInsurance = iCareUtilities.NewGridToolbar("ugdtInsurance", this.ugdInsurance, 60);
+            this.ugdtSnapDiagTags = iCareUtilities.NewGridToolbar("ugdtSnapDiagTags", this.ugdSnapDiagTags, 60);
+            this.ugdtLastRoutineEvents = iCareUtilities.NewGridToolbar("ugdtLastRoutineEvents", this.ugdLastRoutineEvents, 60);
+            this.ugdtFamilyHistory = iCareUtilities.NewGridToolbar("ugdtFamilyHistory", this.ugdFamilyHistory, 60);
+            this.ugdtLastMeasurements = iCareUtilities.NewGridToolbar("ugdtLastMeasurements", this.ugdLastMeasurements, 60);
+            this.ugdtReproductiveFactors = iCareUtilities.NewGridToolbar("ugdtReproductiveFactors", this.ugdReproductiveFactors, 60);
+            this.ugdtAlerts = iCareUtilities.NewGridToolbar("ugdtAlerts", this.ugdAlerts, 60);
+            this.ugdtReminders = iCareUtilities.NewGridToolbar("ugdtReminders", this.ugdReminders, 60);
+            this.ugdtTxPrompts = iCareUtilities.NewGridToolbar("ugdtTxPrompts", this.ugdTxPrompts, 60);
+            this.ugdtGPRA = iCareUtilities.NewGridToolbar("ugdtGPRA", this.ugdPatientGPRA, 60);
+            this.ugdtRefs = iCareUtilities.NewGridToolbar("ugdtRefs", this.ugdRefs, 60);
+            this.ugdtProblemList = iCareUtilities.NewGridToolbar("ugdtProblemList", this.ugdProblemList, 60);
             this.ugdtProblemList.Visible = false;
-            this.ugdtProblemList2 = NewGridToolbar("ugdtProblemList2", this.ugdProblemList);
-            this.ugdtPCC = NewGridToolbar("ugdtPCC", this.ugdPCC);
-            this.ugdtDxTagFactors = NewGridToolbar("ugdtDxTagFactors", this.ugdDxTagFactors);
-            this.ugdtRegReminders = NewGridToolbar("ugdtRegReminders", this.ugdRegReminders);
-            this.ugdtFamilyHistoryTab = NewGridToolbar("ugdtFamilyHistoryTab", this.ugdFamilyHistoryTab);
-            this.ugdtDocuments = NewGridToolbar("ugdtDocuments", this.ugdDocuments);
+            this.ugdtProblemList2 = iCareUtilities.NewGridToolbar("ugdtProblemList2", this.ugdProblemList, 60);
+            this.ugdtPCC = iCareUtilities.NewGridToolbar("ugdtPCC", this.ugdPCC, 60);
+            this.ugdtDxTagFactors = iCareUtilities.NewGridToolbar("ugdtDxTagFactors", this.ugdDxTagFactors, 60);
+            this.ugdtRegReminders = iCareUtilities.NewGridToolbar("ugdtRegReminders", this.ugdRegReminders, 60);
+            this.ugdtFamilyHistoryTab = iCareUtilities.NewGridToolbar("ugdtFamilyHistoryTab", this.ugdFamilyHistoryTab, 60);
+            this.ugdtDocuments = iCareUtilities.NewGridToolbar("ugdtDocuments", this.ugdDocuments, 60);
 
             // Cover sheet and snapshot lists select one whole row; the tab grids select rows freely.
             foreach (UltraGrid ugd in new UltraGrid[] { this.ugdProviders, this.ugdRecentVisits, this.ugdSchedAppts, this.ugdRegisters,
@@ -261,21 +260,21 @@ namespace GalvoZa.iCare
             this.rtbpRegMain = NewRichText("rtbpRegMain");
             this.rtbpRegMain.Visible = false;
 
-            this.tftFlags = NewTabText("tftFlags");
-            this.tftReminders = NewTabText("tftReminders");
-            this.tftTreatmentPrompts = NewTabText("tftTreatmentPrompts");
-            this.tftNatlMeasures = NewTabText("tftNatlMeasures");
-            this.tftDiagnosticTags = NewTabText("tftDiagnosticTags");
-            this.tftbRegReminders = NewTabText("tftbRegReminders");
+            this.tftFlags = iCareUtilities.NewTabText("tftFlags");
+            this.tftReminders = iCareUtilities.NewTabText("tftReminders");
+            this.tftTreatmentPrompts = iCareUtilities.NewTabText("tftTreatmentPrompts");
+            this.tftNatlMeasures = iCareUtilities.NewTabText("tftNatlMeasures");
+            this.tftDiagnosticTags = iCareUtilities.NewTabText("tftDiagnosticTags");
+            this.tftbRegReminders = iCareUtilities.NewTabText("tftbRegReminders");
 
-            this.lblFlagHeader = NewUltraLabel("lblFlagHeader");
-            this.lblGPRAHeader = NewUltraLabel("lblGPRAHeader");
-            this.ulblRemindersHeader = NewUltraLabel("ulblRemindersHeader");
-            this.ulblDxTagHeader = NewUltraLabel("ulblDxTagHeader");
-            this.ulblRegMain = NewUltraLabel("ulblRegMain");
-            this.ulblRegistersHeader = NewUltraLabel("ulblRegistersHeader");
-            this.ulblRegReminders = NewUltraLabel("ulblRegReminders");
-            this.ulblTxPromptsLabel = NewUltraLabel("ulblTxPromptsLabel");
+            this.lblFlagHeader = iCareUtilities.NewUltraLabel("lblFlagHeader");
+            this.lblGPRAHeader = iCareUtilities.NewUltraLabel("lblGPRAHeader");
+            this.ulblRemindersHeader = iCareUtilities.NewUltraLabel("ulblRemindersHeader");
+            this.ulblDxTagHeader = iCareUtilities.NewUltraLabel("ulblDxTagHeader");
+            this.ulblRegMain = iCareUtilities.NewUltraLabel("ulblRegMain");
+            this.ulblRegistersHeader = iCareUtilities.NewUltraLabel("ulblRegistersHeader");
+            this.ulblRegReminders = iCareUtilities.NewUltraLabel("ulblRegReminders");
+            this.ulblTxPromptsLabel = iCareUtilities.NewUltraLabel("ulblTxPromptsLabel");
             #endregion
 
             #region Demographics header
@@ -417,13 +416,13 @@ namespace GalvoZa.iCare
             this.ustsFlags = NewStatusBar("ustsFlags");
             this.utpcFlags_Fill_Panel = NewPanel("utpcFlags_Fill_Panel", this.ugdAlerts, Header(this.ugdtAlerts, this.tftFlags, this.cboFlagView, this.lblFlagHeader));
             this.utpcFlags = NewPage("utpcFlags", this.utpcFlags_Fill_Panel, this.ustsFlags);
-            this.utbmFlags = NewManager(this.utpcFlags);
-            this.utbmFlags.Tools.AddRange(new ToolBase[] { NewPopupTool("Flags", "Flags"), NewButtonTool("Clear", "Hide Flag"),
-                NewButtonTool("Show", "Show Flag"), NewButtonTool("Refresh", "Refresh"), NewButtonTool("Background Jobs", "Background Jobs"),
-                NewLabelTool("Total Flags", "") });
+            this.utbmFlags = iCareUtilities.NewToolbarsManager(this.components, this.utpcFlags, this.ilstPatientView);
+            this.utbmFlags.Tools.AddRange(new ToolBase[] { iCareUtilities.NewPopupTool("Flags", "Flags"), iCareUtilities.NewButtonTool("Clear", "Hide Flag"),
+                iCareUtilities.NewButtonTool("Show", "Show Flag"), iCareUtilities.NewButtonTool("Refresh", "Refresh"), iCareUtilities.NewButtonTool("Background Jobs", "Background Jobs"),
+                iCareUtilities.NewLabelTool("Total Flags", "") });
             this.utbmFlags.Tools["Clear"].SharedProps.Shortcut = Shortcut.F3;
             this.utbmFlags.Tools["Show"].SharedProps.Shortcut = Shortcut.F4;
-            AddToolKeys(((PopupMenuTool)this.utbmFlags.Tools["Flags"]).Tools, "Clear", "Show");
+            iCareUtilities.AddToolKeys(((PopupMenuTool)this.utbmFlags.Tools["Flags"]).Tools, "Clear", "Show");
             AddToolbar(this.utbmFlags, "utbAlertsTools", "Flags", "Refresh", "Background Jobs", "Total Flags");
             this.utbmFlags.ToolClick += this.utbmFlags_ToolClick;
             this.utbmFlags.BeforeShortcutKeyProcessed += this.utbmFlags_BeforeShortcutKeyProcessed;
@@ -436,7 +435,7 @@ namespace GalvoZa.iCare
             this.ustsReminders = NewStatusBar("ustsReminders");
             Panel pnlReminders = NewPanel("pnlReminders", this.ugdReminders, Header(this.ugdtReminders, this.tftReminders, this.ulblRemindersHeader));
             this.utpcReminders = NewPage("utpcReminders", pnlReminders, this.clstClinicalGroup, this.ustsReminders);
-            this.utbmReminders = NewManager(this.utpcReminders);
+            this.utbmReminders = iCareUtilities.NewToolbarsManager(this.components, this.utpcReminders, this.ilstPatientView);
             AddButtons(this.utbmReminders, "utbReminders", "Recalc", "Refresh", "Reset View", "Glossary", "Background Jobs");
             this.utbmReminders.ToolClick += this.utbmReminders_ToolClick;
             DockAreas(this.utpcReminders, this.utbmReminders, out this._utpcReminders_Toolbars_Dock_Area_Left, out this._utpcReminders_Toolbars_Dock_Area_Right,
@@ -447,7 +446,7 @@ namespace GalvoZa.iCare
             this.ustsTxPrompts = NewStatusBar("ustsTxPrompts");
             Panel pnlTxPrompts = NewPanel("pnlTxPrompts", this.ugdTxPrompts, Header(this.ugdtTxPrompts, this.tftTreatmentPrompts, this.cboBPPromptFilter, this.ulblTxPromptsLabel));
             this.utpcTxPrompts = NewPage("utpcTxPrompts", pnlTxPrompts, this.ustsTxPrompts);
-            this.utbmTxPrompts = NewManager(this.utpcTxPrompts);
+            this.utbmTxPrompts = iCareUtilities.NewToolbarsManager(this.components, this.utpcTxPrompts, this.ilstPatientView);
             AddButtons(this.utbmTxPrompts, "utbTxPrompts", "Recalc", "Refresh", "Reset View", "Glossary", "Background Jobs");
             this.utbmTxPrompts.ToolClick += this.utbmTxPrompts_ToolClick;
             DockAreas(this.utpcTxPrompts, this.utbmTxPrompts, out this._utpcTxPrompts_Toolbars_Dock_Area_Left, out this._utpcTxPrompts_Toolbars_Dock_Area_Right,
@@ -458,7 +457,7 @@ namespace GalvoZa.iCare
             this.ustsPatientGPRA = NewStatusBar("ustsPatientGPRA");
             Panel pnlGPRA = NewPanel("pnlGPRA", this.ugdPatientGPRA, Header(this.ugdtGPRA, this.tftNatlMeasures, this.lblGPRAHeader));
             this.utpcGPRA = NewPage("utpcGPRA", pnlGPRA, this.ustsPatientGPRA);
-            this.utbmGPRA = NewManager(this.utpcGPRA);
+            this.utbmGPRA = iCareUtilities.NewToolbarsManager(this.components, this.utpcGPRA, this.ilstPatientView);
             AddButtons(this.utbmGPRA, "utbGPRA", "Recalc", "Refresh", "GPRA Help", "Background Jobs");
             this.utbmGPRA.ToolClick += this.utbmGPRA_ToolClick;
             DockAreas(this.utpcGPRA, this.utbmGPRA, out this._utpcGPRA_Toolbars_Dock_Area_Left, out this._utpcGPRA_Toolbars_Dock_Area_Right,
@@ -469,7 +468,7 @@ namespace GalvoZa.iCare
             this.ustsRefs = NewStatusBar("ustsRefs");
             Panel pnlRefs = NewPanel("pnlRefs", this.ugdRefs, Header(this.ugdtRefs, this.cboRefTimeframe));
             this.utpcReferrals = NewPage("utpcReferrals", pnlRefs, this.ustsRefs);
-            this.utbmReferrals = NewManager(this.utpcReferrals);
+            this.utbmReferrals = iCareUtilities.NewToolbarsManager(this.components, this.utpcReferrals, this.ilstPatientView);
             DockAreas(this.utpcReferrals, this.utbmReferrals, out this._utpcReferrals_Toolbars_Dock_Area_Left, out this._utpcReferrals_Toolbars_Dock_Area_Right,
                 out this._utpcReferrals_Toolbars_Dock_Area_Top, out this._utpcReferrals_Toolbars_Dock_Area_Bottom);
             #endregion
@@ -478,7 +477,7 @@ namespace GalvoZa.iCare
             this.ustsProblemList = NewStatusBar("ustsProblemList");
             Panel pnlProblems = NewPanel("pnlProblems", this.ugdProblemList, Header(this.ugdtProblemList2, this.cboProbListTimeframe, this.ugdtProblemList));
             this.utpcProblemList = NewPage("utpcProblemList", pnlProblems, this.ustsProblemList);
-            this.utbmProbList = NewManager(this.utpcProblemList);
+            this.utbmProbList = iCareUtilities.NewToolbarsManager(this.components, this.utpcProblemList, this.ilstPatientView);
             AddButtons(this.utbmProbList, "utbProbList", "Add Problem", "Edit Problem", "Delete Problem", "Edit Problem List", "Reset View");
             this.utbmProbList.Tools["Add Problem"].SharedProps.Shortcut = Shortcut.F3;
             this.utbmProbList.Tools["Edit Problem"].SharedProps.Shortcut = Shortcut.F2;
@@ -501,9 +500,9 @@ namespace GalvoZa.iCare
             pnlPCCFilters.Controls.AddRange(new Control[] { this.clstTagFilters, this.utrPCCFilters, this.cboTimeframe, this.cboType });
             this.utpcPCC_Fill_Panel = NewPanel("utpcPCC_Fill_Panel", this.ugdPCC, Header(this.ugdtPCC));
             this.utpcPCC = NewPage("utpcPCC", this.utpcPCC_Fill_Panel, pnlPCCFilters, this.ustsPCC);
-            this.utbmPCC = NewManager(this.utpcPCC);
-            this.utbmPCC.Tools.AddRange(new ToolBase[] { NewButtonTool("Add Event", "Add Event"), NewButtonTool("Graph It!", "Graph It!"),
-                NewButtonTool("Reset View", "Reset View"), NewLabelTool("Related to", "Related to:"), NewLabelTool("Tag Related", "Tag Related") });
+            this.utbmPCC = iCareUtilities.NewToolbarsManager(this.components, this.utpcPCC, this.ilstPatientView);
+            this.utbmPCC.Tools.AddRange(new ToolBase[] { iCareUtilities.NewButtonTool("Add Event", "Add Event"), iCareUtilities.NewButtonTool("Graph It!", "Graph It!"),
+                iCareUtilities.NewButtonTool("Reset View", "Reset View"), iCareUtilities.NewLabelTool("Related to", "Related to:"), iCareUtilities.NewLabelTool("Tag Related", "Tag Related") });
             this.utbmPCC.Tools["Graph It!"].SharedProps.Visible = false;
             this.utbmPCC.Tools["Related to"].SharedProps.Visible = false;
             this.utbmPCC.Tools["Tag Related"].SharedProps.Visible = false;
@@ -519,7 +518,7 @@ namespace GalvoZa.iCare
             this.utpcDiagnosisCategories_Fill_Panel = NewPanel("utpcDiagnosisCategories_Fill_Panel", this.ugdDxTagFactors,
                 Header(this.ugdtDxTagFactors, this.tftDiagnosticTags, this.ulblDxTagHeader));
             this.utpcDiagnosticTags = NewPage("utpcDiagnosticTags", this.utpcDiagnosisCategories_Fill_Panel, this.ustsDxTagFactors);
-            this.utbmDiagCat = NewManager(this.utpcDiagnosticTags);
+            this.utbmDiagCat = iCareUtilities.NewToolbarsManager(this.components, this.utpcDiagnosticTags, this.ilstPatientView);
             AddButtons(this.utbmDiagCat, "utbDiagCat", "Accept", "Not Accept", "Propose", "Add", "History", "Recalc", "Reset View", "Glossary",
                 "Background Jobs");
             this.utbmDiagCat.ToolClick += this.utbmDiagCat_ToolClick;
@@ -536,9 +535,9 @@ namespace GalvoZa.iCare
             this.panel1_Fill_Panel.Controls.AddRange(new Control[] { this.cboGenRptType, this.cboGenRptSubType });
             this.utpcGenReports_Fill_Panel = NewPanel("utpcGenReports_Fill_Panel", this.rtbpGenReports, this.panel1_Fill_Panel);
             this.utpcGenReports = NewPage("utpcGenReports", this.utpcGenReports_Fill_Panel);
-            this.utbmGenReports = NewManager(this.utpcGenReports);
-            this.utbmGenReports.Tools.AddRange(new ToolBase[] { NewButtonTool("Print", "Print"), NewButtonTool("Print Preview", "Print Preview"),
-                NewButtonTool("Find", "Find"), NewButtonTool("Refresh", "Refresh"), NewControlTool("cboGenRptType", "Report:"),
+            this.utbmGenReports = iCareUtilities.NewToolbarsManager(this.components, this.utpcGenReports, this.ilstPatientView);
+            this.utbmGenReports.Tools.AddRange(new ToolBase[] { iCareUtilities.NewButtonTool("Print", "Print"), iCareUtilities.NewButtonTool("Print Preview", "Print Preview"),
+                iCareUtilities.NewButtonTool("Find", "Find"), iCareUtilities.NewButtonTool("Refresh", "Refresh"), NewControlTool("cboGenRptType", "Report:"),
                 NewControlTool("cboGenRptSubType", "Type:") });
             this.utbmGenReports.Tools["cboGenRptSubType"].SharedProps.Visible = false;
             AddToolbar(this.utbmGenReports, "utbGenReports", "Print", "Print Preview", "Find", "Refresh", "cboGenRptType", "cboGenRptSubType");
@@ -561,10 +560,10 @@ namespace GalvoZa.iCare
             this.ugbRegisterData.Controls.AddRange(new Control[] { this.pnlRegDataFill, this.rtbpRegMain });
             this.ulblRegMain.Dock = DockStyle.Top;
             this.utpcRegData_Fill_Panel = NewPanel("utpcRegData_Fill_Panel", this.ugbRegisterData, this.ulblRegMain, this.clstClinicalGroup2);
-            this.utbmRegMain = NewManager(this.utpcRegData_Fill_Panel);
-            this.utbmRegMain.Tools.AddRange(new ToolBase[] { NewButtonTool("Save", "Save"), NewButtonTool("Refresh", "Refresh"),
-                NewButtonTool("Print", "Print"), NewButtonTool("Print Preview", "Print Preview"), NewButtonTool("Find", "Find"),
-                NewButtonTool("Glossary", "Glossary"), NewPopupTool("Reports", "Reports") });
+            this.utbmRegMain = iCareUtilities.NewToolbarsManager(this.components, this.utpcRegData_Fill_Panel, this.ilstPatientView);
+            this.utbmRegMain.Tools.AddRange(new ToolBase[] { iCareUtilities.NewButtonTool("Save", "Save"), iCareUtilities.NewButtonTool("Refresh", "Refresh"),
+                iCareUtilities.NewButtonTool("Print", "Print"), iCareUtilities.NewButtonTool("Print Preview", "Print Preview"), iCareUtilities.NewButtonTool("Find", "Find"),
+                iCareUtilities.NewButtonTool("Glossary", "Glossary"), iCareUtilities.NewPopupTool("Reports", "Reports") });
             AddToolbar(this.utbmRegMain, "utbRegMain", "Save", "Refresh", "Print", "Print Preview", "Find", "Glossary", "Reports");
             this.utbmRegMain.ToolClick += this.utbmRegData_ToolClick;
             DockAreas(this.utpcRegData_Fill_Panel, this.utbmRegMain, out this._utpcRegData_Fill_Panel_Toolbars_Dock_Area_Left,
@@ -576,7 +575,7 @@ namespace GalvoZa.iCare
             this.utpcRegReminders_Fill_Panel = NewPanel("utpcRegReminders_Fill_Panel", this.ugdRegReminders,
                 Header(this.ugdtRegReminders, this.tftbRegReminders, this.ulblRegReminders));
             this.utpcRegReminders = NewPage("utpcRegReminders", this.utpcRegReminders_Fill_Panel, this.ustsRegReminders);
-            this.utbmRegReminders = NewManager(this.utpcRegReminders);
+            this.utbmRegReminders = iCareUtilities.NewToolbarsManager(this.components, this.utpcRegReminders, this.ilstPatientView);
             AddButtons(this.utbmRegReminders, "utbRegReminders", "Recalc", "Refresh", "Reset View", "Glossary");
             this.utbmRegReminders.ToolClick += this.utbmRegReminders_ToolClick;
             DockAreas(this.utpcRegReminders, this.utbmRegReminders, out this._utpcRegReminders_Toolbars_Dock_Area_Left,
@@ -585,15 +584,15 @@ namespace GalvoZa.iCare
             this.utpcRegReports = NewPage("utpcRegReports", null);
 
             this.utcRegisters = NewTabControl("utcRegisters", out this.ultraTabSharedControlsPage2);
-            AddTab(this.utcRegisters, this.utpcRegMain, "Main", "Main");
-            AddTab(this.utcRegisters, this.utpcRegReminders, "Reminders", "Reminders");
+            iCareUtilities.AddTab(this.utcRegisters, this.utpcRegMain, "Main", "Main");
+            iCareUtilities.AddTab(this.utcRegisters, this.utpcRegReminders, "Reminders", "Reminders");
             this.utcRegisters.SelectedTab = this.utcRegisters.Tabs["Main"];
             this.utcRegisters.SelectedTabChanging += this.utcRegisters_SelectedTabChanging;
 
             this.cboRegisters.Dock = DockStyle.Left;
             this.utpcRegisters_Fill_Panel = NewPanel("utpcRegisters_Fill_Panel", this.utcRegisters, Header(null, this.ulblRegistersHeader, this.cboRegisters));
             this.utpcRegisters = NewPage("utpcRegisters", this.utpcRegisters_Fill_Panel);
-            this.utbmRegisters = NewManager(this.utpcRegisters);
+            this.utbmRegisters = iCareUtilities.NewToolbarsManager(this.components, this.utpcRegisters, this.ilstPatientView);
             AddButtons(this.utbmRegisters, "utbRegisters", "Enter", "Accept", "Add Tag");
             this.utbmRegisters.ToolClick += this.utbmRegisters_ToolClick;
             DockAreas(this.utpcRegisters, this.utbmRegisters, out this._utpcRegisters_Toolbars_Dock_Area_Left, out this._utpcRegisters_Toolbars_Dock_Area_Right,
@@ -604,7 +603,7 @@ namespace GalvoZa.iCare
             this.ustsFamilyHistoryTab = NewStatusBar("ustsFamilyHistoryTab");
             this.ultraTabPageControl1_Fill_Panel = NewPanel("ultraTabPageControl1_Fill_Panel", this.ugdFamilyHistoryTab, Header(this.ugdtFamilyHistoryTab));
             this.ultraTabPageControl1 = NewPage("ultraTabPageControl1", this.ultraTabPageControl1_Fill_Panel, this.ustsFamilyHistoryTab);
-            this.utbmFamilyHistory = NewManager(this.ultraTabPageControl1);
+            this.utbmFamilyHistory = iCareUtilities.NewToolbarsManager(this.components, this.ultraTabPageControl1, this.ilstPatientView);
             AddButtons(this.utbmFamilyHistory, "utbFamilyHistory", "Add Family History", "Edit Family History", "Delete Family History", "Reassign Condition");
             this.utbmFamilyHistory.ToolClick += this.utbmFamilyHistory_ToolClick;
             DockAreas(this.ultraTabPageControl1, this.utbmFamilyHistory, out this._ultraTabPageControl1_Toolbars_Dock_Area_Left,
@@ -616,7 +615,7 @@ namespace GalvoZa.iCare
             this.ustsDocuments = NewStatusBar("ustsDocuments");
             this.utpcDocuments_Fill_Panel = NewPanel("utpcDocuments_Fill_Panel", this.ugdDocuments, Header(this.ugdtDocuments, this.cboDocumentTimeFrame));
             this.utpcDocuments = NewPage("utpcDocuments", this.utpcDocuments_Fill_Panel, this.ustsDocuments);
-            this.utbmDocuments = NewManager(this.utpcDocuments);
+            this.utbmDocuments = iCareUtilities.NewToolbarsManager(this.components, this.utpcDocuments, this.ilstPatientView);
             AddButtons(this.utbmDocuments, "utbDocuments", "View Multiple Notes", "Refresh", "Reset View");
             this.utbmDocuments.ToolClick += this.utbmDocuments_ToolClick;
             DockAreas(this.utpcDocuments, this.utbmDocuments, out this._utpcDocuments_Toolbars_Dock_Area_Left, out this._utpcDocuments_Toolbars_Dock_Area_Right,
@@ -626,20 +625,20 @@ namespace GalvoZa.iCare
 
             #region Patient view tabs
             this.utcPatientView = NewTabControl("utcPatientView", out this.ultraTabSharedControlsPage1);
-            AddTab(this.utcPatientView, this.utpcCoverSheet, "Cover Sheet", "Cover Sheet");
-            AddTab(this.utcPatientView, this.utpcSnapshot, "Patient Snapshot", "Snapshot");
-            AddTab(this.utcPatientView, this.utpcFlags, "Alerts", "Flags");
-            AddTab(this.utcPatientView, this.utpcReminders, "Reminders", "Reminders");
-            AddTab(this.utcPatientView, this.utpcTxPrompts, "Treatment Prompts", "Best Practice Prompts");
-            AddTab(this.utcPatientView, this.utpcGPRA, "Patient GPRA", "Natl Measures");
-            AddTab(this.utcPatientView, this.utpcReferrals, "Referrals", "Referrals");
-            AddTab(this.utcPatientView, this.utpcProblemList, "Problems", "Problem List");
-            AddTab(this.utcPatientView, this.utpcPCC, "PCC", "PCC");
-            AddTab(this.utcPatientView, this.utpcDiagnosticTags, "Diagnostic Tags", "Diagnostic Tags");
-            AddTab(this.utcPatientView, this.utpcRegisters, "Registers", "Care Mgmt");
-            AddTab(this.utcPatientView, this.utpcDocuments, "Documents", "Notes");
-            AddTab(this.utcPatientView, this.ultraTabPageControl1, "Family History", "Family History");
-            AddTab(this.utcPatientView, this.utpcGenReports, "Summ/Supp", "Health Summary / Supplements");
+            iCareUtilities.AddTab(this.utcPatientView, this.utpcCoverSheet, "Cover Sheet", "Cover Sheet");
+            iCareUtilities.AddTab(this.utcPatientView, this.utpcSnapshot, "Patient Snapshot", "Snapshot");
+            iCareUtilities.AddTab(this.utcPatientView, this.utpcFlags, "Alerts", "Flags");
+            iCareUtilities.AddTab(this.utcPatientView, this.utpcReminders, "Reminders", "Reminders");
+            iCareUtilities.AddTab(this.utcPatientView, this.utpcTxPrompts, "Treatment Prompts", "Best Practice Prompts");
+            iCareUtilities.AddTab(this.utcPatientView, this.utpcGPRA, "Patient GPRA", "Natl Measures");
+            iCareUtilities.AddTab(this.utcPatientView, this.utpcReferrals, "Referrals", "Referrals");
+            iCareUtilities.AddTab(this.utcPatientView, this.utpcProblemList, "Problems", "Problem List");
+            iCareUtilities.AddTab(this.utcPatientView, this.utpcPCC, "PCC", "PCC");
+            iCareUtilities.AddTab(this.utcPatientView, this.utpcDiagnosticTags, "Diagnostic Tags", "Diagnostic Tags");
+            iCareUtilities.AddTab(this.utcPatientView, this.utpcRegisters, "Registers", "Care Mgmt");
+            iCareUtilities.AddTab(this.utcPatientView, this.utpcDocuments, "Documents", "Notes");
+            iCareUtilities.AddTab(this.utcPatientView, this.ultraTabPageControl1, "Family History", "Family History");
+            iCareUtilities.AddTab(this.utcPatientView, this.utpcGenReports, "Summ/Supp", "Health Summary / Supplements");
             this.utcPatientView.SelectedTab = this.utcPatientView.Tabs["Cover Sheet"];
             this.utcPatientView.SelectedTabChanging += this.utcPatientView_SelectedTabChanging;
             this.utcPatientView.SelectedTabChanged += this.utcPatientView_SelectedTabChanged;
@@ -649,55 +648,55 @@ namespace GalvoZa.iCare
             #endregion
 
             #region Main menu and toolbar
-            this.utbmPatientMain = NewManager(this);
+            this.utbmPatientMain = iCareUtilities.NewToolbarsManager(this.components, this, this.ilstPatientView);
             this.utbmPatientMain.DockWithinContainerBaseType = typeof(System.Windows.Forms.Form);
             this.utbmPatientMain.Tools.AddRange(new ToolBase[] {
-                NewPopupTool("File", "&File"), NewPopupTool("Edit", "&Edit"), NewPopupTool("Tools", "&Tools"), NewPopupTool("Flags", "F&lags"),
-                NewPopupTool("Reminders", "&Reminders"), NewPopupTool("Diagnostic Tags", "&Diagnostic Tags"), NewPopupTool("Registers", "Care &Mgmt"),
-                NewPopupTool("RegMain", "Main"), NewPopupTool("RegReminders", "Reminders"), NewPopupTool("RegReports", "Reports"),
-                NewPopupTool("PCC", "&PCC"), NewPopupTool("Treatment Prompts", "&Best Practice Prompts"), NewPopupTool("Problem List", "Problem &List"),
-                NewPopupTool("Notes", "&Notes"), NewPopupTool("Family HX", "Family &HX"), NewPopupTool("Web Links", "&Web Links"),
-                NewPopupTool("Window", "&Window"), NewPopupTool("Help", "&Help"), new ListTool("OpenWindowList"), new TextBoxTool("txtPatientSearch"),
-                NewButtonTool("btnPatientSearchGo", "Find Patient"), NewButtonTool("Refresh Tab", "&Refresh"), NewButtonTool("Find", "&Find"),
-                NewButtonTool("New Panel", "&New Panel..."), NewButtonTool("Print", "&Print..."), NewButtonTool("Print Preview", "Print Pre&view..."),
-                NewButtonTool("Page Setup", "Page Set&up..."), NewButtonTool("Close", "&Close"), NewButtonTool("Select All", "Select &All"),
-                NewButtonTool("Deselect All", "&Deselect All"), NewButtonTool("Quick Patient Search", "&Quick Patient Search"),
-                NewButtonTool("GridSearch", "&Search"), NewButtonTool("GridExcelExport", "&Excel Export"), NewButtonTool("GridPrint", "Print &Table"),
-                NewButtonTool("GridCopy", "&Copy Rows to Clipboard"), NewButtonTool("Reset View", "Reset &View"), NewButtonTool("Glossary", "&Glossary"),
-                NewButtonTool("Recalc", "Re&calc"), NewButtonTool("User Preferences...", "&User Preferences..."),
-                NewButtonTool("Background Jobs", "&Background Jobs"), NewButtonTool("Clear", "&Hide Flag"), NewButtonTool("Show", "&Show Flag"),
-                NewButtonTool("Accept", "&Accept"), NewButtonTool("Not Accept", "&Not Accept"), NewButtonTool("Propose", "&Propose"),
-                NewButtonTool("Add", "A&dd"), NewButtonTool("Activity", "Ac&tivity"), NewButtonTool("RegEnterData", "&Enter Data"),
-                NewButtonTool("RegSave", "&Save"), NewButtonTool("RegRefresh", "&Refresh"), NewButtonTool("RegAddTag", "Add &Tag"),
-                NewButtonTool("RegAcceptTag", "A&ccept Tag"), NewButtonTool("Add Event", "&Add Event"), NewButtonTool("Graph It!", "&Graph It!"),
-                NewButtonTool("Add Problem", "&Add Problem"), NewButtonTool("Edit Problem", "&Edit Problem"),
-                NewButtonTool("Delete Problem", "&Delete Problem"), NewButtonTool("View Multiple Notes", "&View Multiple Notes"),
-                NewButtonTool("Add Family HX", "&Add Family History"), NewButtonTool("Edit Family HX", "&Edit Family History"),
-                NewButtonTool("Delete Family HX", "&Delete Family History"), NewButtonTool("Reassign Condition", "&Reassign Condition"),
-                NewButtonTool("iCare Help", "iCare &Help"), NewButtonTool("GPRA Glossary", "&Natl Measures Glossary"),
-                NewButtonTool("Diagnostic Tag Glossary", "&Diagnostic Tag Glossary"), NewButtonTool("Reminders Glossary", "&Reminders Glossary"),
-                NewButtonTool("Treatment Prompts Glossary", "&Best Practice Prompts Glossary"), NewButtonTool("HMS Register Glossary", "&HMS Register Glossary"),
-                NewButtonTool("Asthma Glossary", "A&sthma Glossary"), NewButtonTool("HMS Help", "HMS Help"), NewButtonTool("About iCare", "&About iCare") });
+                iCareUtilities.NewPopupTool("File", "&File"), iCareUtilities.NewPopupTool("Edit", "&Edit"), iCareUtilities.NewPopupTool("Tools", "&Tools"), iCareUtilities.NewPopupTool("Flags", "F&lags"),
+                iCareUtilities.NewPopupTool("Reminders", "&Reminders"), iCareUtilities.NewPopupTool("Diagnostic Tags", "&Diagnostic Tags"), iCareUtilities.NewPopupTool("Registers", "Care &Mgmt"),
+                iCareUtilities.NewPopupTool("RegMain", "Main"), iCareUtilities.NewPopupTool("RegReminders", "Reminders"), iCareUtilities.NewPopupTool("RegReports", "Reports"),
+                iCareUtilities.NewPopupTool("PCC", "&PCC"), iCareUtilities.NewPopupTool("Treatment Prompts", "&Best Practice Prompts"), iCareUtilities.NewPopupTool("Problem List", "Problem &List"),
+                iCareUtilities.NewPopupTool("Notes", "&Notes"), iCareUtilities.NewPopupTool("Family HX", "Family &HX"), iCareUtilities.NewPopupTool("Web Links", "&Web Links"),
+                iCareUtilities.NewPopupTool("Window", "&Window"), iCareUtilities.NewPopupTool("Help", "&Help"), new ListTool("OpenWindowList"), new TextBoxTool("txtPatientSearch"),
+                iCareUtilities.NewButtonTool("btnPatientSearchGo", "Find Patient"), iCareUtilities.NewButtonTool("Refresh Tab", "&Refresh"), iCareUtilities.NewButtonTool("Find", "&Find"),
+                iCareUtilities.NewButtonTool("New Panel", "&New Panel..."), iCareUtilities.NewButtonTool("Print", "&Print..."), iCareUtilities.NewButtonTool("Print Preview", "Print Pre&view..."),
+                iCareUtilities.NewButtonTool("Page Setup", "Page Set&up..."), iCareUtilities.NewButtonTool("Close", "&Close"), iCareUtilities.NewButtonTool("Select All", "Select &All"),
+                iCareUtilities.NewButtonTool("Deselect All", "&Deselect All"), iCareUtilities.NewButtonTool("Quick Patient Search", "&Quick Patient Search"),
+                iCareUtilities.NewButtonTool("GridSearch", "&Search"), iCareUtilities.NewButtonTool("GridExcelExport", "&Excel Export"), iCareUtilities.NewButtonTool("GridPrint", "Print &Table"),
+                iCareUtilities.NewButtonTool("GridCopy", "&Copy Rows to Clipboard"), iCareUtilities.NewButtonTool("Reset View", "Reset &View"), iCareUtilities.NewButtonTool("Glossary", "&Glossary"),
+                iCareUtilities.NewButtonTool("Recalc", "Re&calc"), iCareUtilities.NewButtonTool("User Preferences...", "&User Preferences..."),
+                iCareUtilities.NewButtonTool("Background Jobs", "&Background Jobs"), iCareUtilities.NewButtonTool("Clear", "&Hide Flag"), iCareUtilities.NewButtonTool("Show", "&Show Flag"),
+                iCareUtilities.NewButtonTool("Accept", "&Accept"), iCareUtilities.NewButtonTool("Not Accept", "&Not Accept"), iCareUtilities.NewButtonTool("Propose", "&Propose"),
+                iCareUtilities.NewButtonTool("Add", "A&dd"), iCareUtilities.NewButtonTool("Activity", "Ac&tivity"), iCareUtilities.NewButtonTool("RegEnterData", "&Enter Data"),
+                iCareUtilities.NewButtonTool("RegSave", "&Save"), iCareUtilities.NewButtonTool("RegRefresh", "&Refresh"), iCareUtilities.NewButtonTool("RegAddTag", "Add &Tag"),
+                iCareUtilities.NewButtonTool("RegAcceptTag", "A&ccept Tag"), iCareUtilities.NewButtonTool("Add Event", "&Add Event"), iCareUtilities.NewButtonTool("Graph It!", "&Graph It!"),
+                iCareUtilities.NewButtonTool("Add Problem", "&Add Problem"), iCareUtilities.NewButtonTool("Edit Problem", "&Edit Problem"),
+                iCareUtilities.NewButtonTool("Delete Problem", "&Delete Problem"), iCareUtilities.NewButtonTool("View Multiple Notes", "&View Multiple Notes"),
+                iCareUtilities.NewButtonTool("Add Family HX", "&Add Family History"), iCareUtilities.NewButtonTool("Edit Family HX", "&Edit Family History"),
+                iCareUtilities.NewButtonTool("Delete Family HX", "&Delete Family History"), iCareUtilities.NewButtonTool("Reassign Condition", "&Reassign Condition"),
+                iCareUtilities.NewButtonTool("iCare Help", "iCare &Help"), iCareUtilities.NewButtonTool("GPRA Glossary", "&Natl Measures Glossary"),
+                iCareUtilities.NewButtonTool("Diagnostic Tag Glossary", "&Diagnostic Tag Glossary"), iCareUtilities.NewButtonTool("Reminders Glossary", "&Reminders Glossary"),
+                iCareUtilities.NewButtonTool("Treatment Prompts Glossary", "&Best Practice Prompts Glossary"), iCareUtilities.NewButtonTool("HMS Register Glossary", "&HMS Register Glossary"),
+                iCareUtilities.NewButtonTool("Asthma Glossary", "A&sthma Glossary"), iCareUtilities.NewButtonTool("HMS Help", "HMS Help"), iCareUtilities.NewButtonTool("About iCare", "&About iCare") });
             this.utbmPatientMain.Tools["Delete Problem"].SharedProps.Shortcut = Shortcut.Del;
             this.utbmPatientMain.Tools["HMS Help"].SharedProps.Visible = false;
             this.utbmPatientMain.Tools["Graph It!"].SharedProps.Visible = false;
-            AddPopupKeys(this.utbmPatientMain, "File", "New Panel", "Print", "Print Preview", "Page Setup", "Close");
-            AddPopupKeys(this.utbmPatientMain, "Edit", "Select All", "Deselect All", "Find", "Quick Patient Search");
-            AddPopupKeys(this.utbmPatientMain, "Tools", "GridSearch", "GridExcelExport", "GridPrint", "GridCopy", "Reset View", "Refresh Tab",
+            iCareUtilities.AddPopupKeys(this.utbmPatientMain, "File", "New Panel", "Print", "Print Preview", "Page Setup", "Close");
+            iCareUtilities.AddPopupKeys(this.utbmPatientMain, "Edit", "Select All", "Deselect All", "Find", "Quick Patient Search");
+            iCareUtilities.AddPopupKeys(this.utbmPatientMain, "Tools", "GridSearch", "GridExcelExport", "GridPrint", "GridCopy", "Reset View", "Refresh Tab",
                 "Glossary", "User Preferences...", "Background Jobs");
-            AddPopupKeys(this.utbmPatientMain, "Flags", "Clear", "Show");
-            AddPopupKeys(this.utbmPatientMain, "Reminders", "Recalc");
-            AddPopupKeys(this.utbmPatientMain, "Diagnostic Tags", "Accept", "Not Accept", "Propose", "Add", "Activity", "Recalc");
-            AddPopupKeys(this.utbmPatientMain, "RegMain", "RegEnterData", "RegSave", "RegRefresh", "RegAddTag", "RegAcceptTag", "RegReports");
-            AddPopupKeys(this.utbmPatientMain, "RegReminders", "Recalc");
-            AddPopupKeys(this.utbmPatientMain, "Registers", "RegMain", "RegReminders");
-            AddPopupKeys(this.utbmPatientMain, "PCC", "Add Event", "Graph It!");
-            AddPopupKeys(this.utbmPatientMain, "Treatment Prompts", "Recalc");
-            AddPopupKeys(this.utbmPatientMain, "Problem List", "Add Problem", "Edit Problem", "Delete Problem");
-            AddPopupKeys(this.utbmPatientMain, "Notes", "View Multiple Notes");
-            AddPopupKeys(this.utbmPatientMain, "Family HX", "Add Family HX", "Edit Family HX", "Delete Family HX", "Reassign Condition");
-            AddPopupKeys(this.utbmPatientMain, "Window", "OpenWindowList");
-            AddPopupKeys(this.utbmPatientMain, "Help", "iCare Help", "GPRA Glossary", "Diagnostic Tag Glossary", "Reminders Glossary",
+            iCareUtilities.AddPopupKeys(this.utbmPatientMain, "Flags", "Clear", "Show");
+            iCareUtilities.AddPopupKeys(this.utbmPatientMain, "Reminders", "Recalc");
+            iCareUtilities.AddPopupKeys(this.utbmPatientMain, "Diagnostic Tags", "Accept", "Not Accept", "Propose", "Add", "Activity", "Recalc");
+            iCareUtilities.AddPopupKeys(this.utbmPatientMain, "RegMain", "RegEnterData", "RegSave", "RegRefresh", "RegAddTag", "RegAcceptTag", "RegReports");
+            iCareUtilities.AddPopupKeys(this.utbmPatientMain, "RegReminders", "Recalc");
+            iCareUtilities.AddPopupKeys(this.utbmPatientMain, "Registers", "RegMain", "RegReminders");
+            iCareUtilities.AddPopupKeys(this.utbmPatientMain, "PCC", "Add Event", "Graph It!");
+            iCareUtilities.AddPopupKeys(this.utbmPatientMain, "Treatment Prompts", "Recalc");
+            iCareUtilities.AddPopupKeys(this.utbmPatientMain, "Problem List", "Add Problem", "Edit Problem", "Delete Problem");
+            iCareUtilities.AddPopupKeys(this.utbmPatientMain, "Notes", "View Multiple Notes");
+            iCareUtilities.AddPopupKeys(this.utbmPatientMain, "Family HX", "Add Family HX", "Edit Family HX", "Delete Family HX", "Reassign Condition");
+            iCareUtilities.AddPopupKeys(this.utbmPatientMain, "Window", "OpenWindowList");
+            iCareUtilities.AddPopupKeys(this.utbmPatientMain, "Help", "iCare Help", "GPRA Glossary", "Diagnostic Tag Glossary", "Reminders Glossary",
                 "Treatment Prompts Glossary", "HMS Register Glossary", "Asthma Glossary", "HMS Help", "About iCare");
             AddToolbar(this.utbmPatientMain, "MainMenu", "File", "Edit", "Tools", "Flags", "Reminders", "Diagnostic Tags", "Registers", "PCC",
                 "Treatment Prompts", "Problem List", "Notes", "Family HX", "Web Links", "Window", "Help");
@@ -738,11 +737,6 @@ namespace GalvoZa.iCare
             UltraGrid ugd = iCareUtilities.NewGrid(strName);
             ugd.DisplayLayout.Override.SelectTypeRow = SelectType.Single;
             return ugd;
-        }
-
-        private static ultraGridToolbar NewGridToolbar(string strName, UltraGrid ugd)
-        {
-            return iCareUtilities.NewGridToolbar(strName, ugd, 60);
         }
 
         private static ComboBox NewCombo(string strName)
@@ -910,13 +904,6 @@ namespace GalvoZa.iCare
             return utc;
         }
 
-        private UltraToolbarsManager NewManager(ScrollableControl ctlContainer)
-        {
-            UltraToolbarsManager utbm = iCareUtilities.NewToolbarsManager(this.components, ctlContainer);
-            utbm.ImageListSmall = this.ilstPatientView;
-            return utbm;
-        }
-
         /// <summary>
         /// Adds the manager's four dock areas to its container, after the container's own
         /// controls, so they take the edges.
@@ -957,7 +944,7 @@ namespace GalvoZa.iCare
         {
             foreach (string strKey in strKeys)
             {
-                utbm.Tools.Add(NewButtonTool(strKey, strKey));
+                utbm.Tools.Add(iCareUtilities.NewButtonTool(strKey, strKey));
             }
             AddToolbar(utbm, strToolbar, strKeys);
         }
@@ -969,7 +956,7 @@ namespace GalvoZa.iCare
             utb.DockedColumn = 0;
             utb.DockedRow = 0;
             utbm.Toolbars.AddRange(new UltraToolbar[] { utb });
-            AddToolKeys(utb.Tools, strKeys);
+            iCareUtilities.AddToolKeys(utb.Tools, strKeys);
         }
         #endregion
     }

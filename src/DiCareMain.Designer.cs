@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinToolbars;
-using static GalvoZa.iCare.iCareUtilities;
 
 namespace GalvoZa.iCare
 {
@@ -24,23 +23,23 @@ namespace GalvoZa.iCare
         /// </summary>
         private void InitializeComponent()
         {
-            this.components = NewComponents(this);
+            this.components = iCareUtilities.NewComponents(this);
             this.SuspendLayout();
             this.IsMdiContainer = true;
 
             this.helpProviderDiCareMain = new HelpProvider();
             this.helpProviderDiCareMain.HelpNamespace = "iCare_Population_Management_GUI.chm";
 
-            this.utbmDiCareMain = NewToolbarsManager(this.components, this);
+            this.utbmDiCareMain = iCareUtilities.NewToolbarsManager(this.components, this, null);
             this.utbmDiCareMain.Tools.AddRange(new ToolBase[] {
-                NewPopupTool("File", "&File"), NewPopupTool("Tools", "&Tools"), NewPopupTool("Window", "&Window"), NewPopupTool("Help", "&Help"),
-                NewPopupTool("Recent Panels", "Recent Panels"), new ListTool("OpenWindowList"), new ListTool("MRUList"),
-                NewLabelTool("Patient Search Label", "Patient Search:"), new TextBoxTool("txtPatientSearch"), NewButtonTool("btnPatientSearchGo", "Go") });
+                iCareUtilities.NewPopupTool("File", "&File"), iCareUtilities.NewPopupTool("Tools", "&Tools"), iCareUtilities.NewPopupTool("Window", "&Window"), iCareUtilities.NewPopupTool("Help", "&Help"),
+                iCareUtilities.NewPopupTool("Recent Panels", "Recent Panels"), new ListTool("OpenWindowList"), new ListTool("MRUList"),
+                iCareUtilities.NewLabelTool("Patient Search Label", "Patient Search:"), new TextBoxTool("txtPatientSearch"), iCareUtilities.NewButtonTool("btnPatientSearchGo", "Go") });
             foreach (string strKey in new string[] { "New Panel", "Quick Patient Search", "RPMS Server", "RPMS Login", "Change Division",
                 "Reset User", "Exit", "User Preferences...", "User Access", "Taxonomy Maintenance", "Community Alerts", "Background Jobs",
                 "Notifications", "iCare Help", "About iCare" })
             {
-                this.utbmDiCareMain.Tools.Add(NewButtonTool(strKey, strKey));
+                this.utbmDiCareMain.Tools.Add(iCareUtilities.NewButtonTool(strKey, strKey));
             }
             this.utbmDiCareMain.Tools["txtPatientSearch"].SharedProps.Width = 150;
             this.utbmDiCareMain.Tools["New Panel"].SharedProps.Shortcut = Shortcut.CtrlN;
@@ -50,17 +49,17 @@ namespace GalvoZa.iCare
             UltraToolbar utbMainTools = new UltraToolbar("utbMainTools");
             utbMainTools.DockedRow = 1;
             this.utbmDiCareMain.Toolbars.AddRange(new UltraToolbar[] { utbMenu, utbMainTools });
-            AddToolKeys(utbMenu.Tools, "File", "Tools", "Window", "Help");
-            AddToolKeys(utbMainTools.Tools, "New Panel", "Patient Search Label", "txtPatientSearch", "btnPatientSearchGo");
-            AddPopupKeys("File", "New Panel", "Quick Patient Search", "Recent Panels", "RPMS Server", "RPMS Login", "Change Division",
+            iCareUtilities.AddToolKeys(utbMenu.Tools, "File", "Tools", "Window", "Help");
+            iCareUtilities.AddToolKeys(utbMainTools.Tools, "New Panel", "Patient Search Label", "txtPatientSearch", "btnPatientSearchGo");
+            iCareUtilities.AddPopupKeys(this.utbmDiCareMain, "File", "New Panel", "Quick Patient Search", "Recent Panels", "RPMS Server", "RPMS Login", "Change Division",
                 "Reset User", "Exit");
-            AddPopupKeys("Recent Panels", "MRUList");
-            AddPopupKeys("Tools", "User Preferences...", "User Access", "Taxonomy Maintenance", "Community Alerts", "Background Jobs",
+            iCareUtilities.AddPopupKeys(this.utbmDiCareMain, "Recent Panels", "MRUList");
+            iCareUtilities.AddPopupKeys(this.utbmDiCareMain, "Tools", "User Preferences...", "User Access", "Taxonomy Maintenance", "Community Alerts", "Background Jobs",
                 "Notifications");
-            AddPopupKeys("Window", "OpenWindowList");
-            AddPopupKeys("Help", "iCare Help", "About iCare");
+            iCareUtilities.AddPopupKeys(this.utbmDiCareMain, "Window", "OpenWindowList");
+            iCareUtilities.AddPopupKeys(this.utbmDiCareMain, "Help", "iCare Help", "About iCare");
             this.utbmDiCareMain.ToolClick += new ToolClickEventHandler(this.utbmDiCareMain_ToolClick);
-            this._DiCareMain_Toolbars_Dock_Area_Top = NewDockArea("_DiCareMain_Toolbars_Dock_Area_Top", this.utbmDiCareMain);
+            this._DiCareMain_Toolbars_Dock_Area_Top = iCareUtilities.NewDockArea("_DiCareMain_Toolbars_Dock_Area_Top", this.utbmDiCareMain);
 
             this.ultraMDIDiCareMain = new UltraTabbedMdiManager(this.components);
             this.ultraMDIDiCareMain.MdiParent = this;
@@ -68,7 +67,7 @@ namespace GalvoZa.iCare
             this.ustsDiCareMain = new UltraStatusBar();
             this.ustsDiCareMain.Name = "ustsDiCareMain";
             this.ustsDiCareMain.Dock = DockStyle.Bottom;
-            this.ustsDiCareMain.Panels.AddRange(new UltraStatusPanel[] { NewStatusPanel("Status", PanelSizingMode.Spring) });
+            this.ustsDiCareMain.Panels.AddRange(new UltraStatusPanel[] { iCareUtilities.NewStatusPanel("Status", PanelSizingMode.Spring) });
 
             this.Controls.Add(this.ustsDiCareMain);
             this.Controls.Add(this._DiCareMain_Toolbars_Dock_Area_Top);
@@ -81,11 +80,6 @@ namespace GalvoZa.iCare
             this.FormClosing += new FormClosingEventHandler(this.DiCareMain_FormClosing);
             this.HelpRequested += new HelpEventHandler(this.DiCareMain_HelpRequested);
             this.ResumeLayout(false);
-        }
-
-        private void AddPopupKeys(string strPopup, params string[] strKeys)
-        {
-            AddToolKeys(((PopupMenuTool)this.utbmDiCareMain.Tools[strPopup]).Tools, strKeys);
         }
     }
 }

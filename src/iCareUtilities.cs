@@ -664,11 +664,13 @@ namespace GalvoZa.iCare
         }
 
         /// <summary>
-        /// A toolbars manager docked within the container, its toolbars locked, without the quick-customize button.
+        /// A toolbars manager docked within the container, its toolbars locked, without the quick-customize button,
+        /// its small images from the image list (null: none).
         /// </summary>
-        public static UltraToolbarsManager NewToolbarsManager(System.ComponentModel.IContainer components, ScrollableControl ctlContainer)
+        public static UltraToolbarsManager NewToolbarsManager(System.ComponentModel.IContainer components, ScrollableControl ctlContainer, ImageList ilSmall)
         {
             UltraToolbarsManager utbm = new UltraToolbarsManager(components);
+            utbm.ImageListSmall = ilSmall;
             utbm.DockWithinContainer = ctlContainer;
             utbm.LockToolbars = true;
             utbm.ShowQuickCustomizeButton = false;

@@ -6,7 +6,6 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinToolbars;
-using static GalvoZa.iCare.iCareUtilities;
 
 namespace GalvoZa.iCare
 {
@@ -38,10 +37,10 @@ namespace GalvoZa.iCare
 
         private void InitializeComponent()
         {
-            this.components = NewComponents(this);
+            this.components = iCareUtilities.NewComponents(this);
             this.SuspendLayout();
 
-            this.ugdAlerts = NewGrid("ugdAlerts");
+            this.ugdAlerts = iCareUtilities.NewGrid("ugdAlerts");
             this.ugdAlerts.InitializeLayout += new InitializeLayoutEventHandler(this.ugdAlerts_InitializeLayout);
             this.ugdAlerts.AfterSelectChange += new AfterSelectChangeEventHandler(this.ugdAlerts_AfterSelectChange);
             this.ugdAlerts.AfterRowFilterChanged += new AfterRowFilterChangedEventHandler(this.ugdAlerts_AfterRowFilterChanged);
@@ -75,21 +74,21 @@ namespace GalvoZa.iCare
             this.pnlHeader.Controls.Add(this.lblFlagHeader);
             this.pnlHeader.Controls.Add(this.cboFlagView);
 
-            this.utbmAlerts = NewToolbarsManager(this.components, this);
-            this.utbmAlerts.Tools.AddRange(new ToolBase[] { NewButtonTool("Show", "Show"), NewButtonTool("Clear", "Clear"),
-                NewButtonTool("Open Patient", "Open Patient"), NewButtonTool("Refresh", "Refresh") });
+            this.utbmAlerts = iCareUtilities.NewToolbarsManager(this.components, this, null);
+            this.utbmAlerts.Tools.AddRange(new ToolBase[] { iCareUtilities.NewButtonTool("Show", "Show"), iCareUtilities.NewButtonTool("Clear", "Clear"),
+                iCareUtilities.NewButtonTool("Open Patient", "Open Patient"), iCareUtilities.NewButtonTool("Refresh", "Refresh") });
             UltraToolbar utbAlerts = new UltraToolbar("utbAlerts");
             this.utbmAlerts.Toolbars.AddRange(new UltraToolbar[] { utbAlerts });
-            AddToolKeys(utbAlerts.Tools, "Show", "Clear", "Open Patient", "Refresh");
+            iCareUtilities.AddToolKeys(utbAlerts.Tools, "Show", "Clear", "Open Patient", "Refresh");
             this.utbmAlerts.ToolClick += new ToolClickEventHandler(this.utbmAlerts_ToolClick);
-            this._mdiAlerts_Toolbars_Dock_Area_Top = NewDockArea("_mdiAlerts_Toolbars_Dock_Area_Top", this.utbmAlerts);
+            this._mdiAlerts_Toolbars_Dock_Area_Top = iCareUtilities.NewDockArea("_mdiAlerts_Toolbars_Dock_Area_Top", this.utbmAlerts);
 
             this.ustsAlerts = new UltraStatusBar();
             this.ustsAlerts.Name = "ustsAlerts";
             this.ustsAlerts.Dock = DockStyle.Bottom;
-            this.ustsAlerts.Panels.AddRange(new UltraStatusPanel[] { NewStatusPanel("Spring", PanelSizingMode.Spring),
-                NewStatusPanel("Selected", PanelSizingMode.Automatic), NewStatusPanel("Visible", PanelSizingMode.Automatic),
-                NewStatusPanel("Total", PanelSizingMode.Automatic) });
+            this.ustsAlerts.Panels.AddRange(new UltraStatusPanel[] { iCareUtilities.NewStatusPanel("Spring", PanelSizingMode.Spring),
+                iCareUtilities.NewStatusPanel("Selected", PanelSizingMode.Automatic), iCareUtilities.NewStatusPanel("Visible", PanelSizingMode.Automatic),
+                iCareUtilities.NewStatusPanel("Total", PanelSizingMode.Automatic) });
 
             this.Controls.Add(this.ugdAlerts);
             this.Controls.Add(this.pnlHeader);

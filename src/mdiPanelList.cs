@@ -7,7 +7,6 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinToolbars;
-using static GalvoZa.iCare.iCareUtilities;
 
 namespace GalvoZa.iCare
 {
@@ -33,32 +32,32 @@ namespace GalvoZa.iCare
 
         private void InitializeComponent()
         {
-            this.components = NewComponents(this);
+            this.components = iCareUtilities.NewComponents(this);
             this.SuspendLayout();
 
-            this.ugdPanelList = NewGrid("ugdPanelList");
+            this.ugdPanelList = iCareUtilities.NewGrid("ugdPanelList");
             this.ugdPanelList.InitializeLayout += new InitializeLayoutEventHandler(this.ugdPanelList_InitializeLayout);
             this.ugdPanelList.AfterSelectChange += new AfterSelectChangeEventHandler(this.ugdPanelList_AfterSelectChange);
             this.ugdPanelList.AfterRowFilterChanged += new AfterRowFilterChangedEventHandler(this.ugdPanelList_AfterRowFilterChanged);
             this.ugdPanelList.DoubleClickRow += new DoubleClickRowEventHandler(this.ugdPanelList_DoubleClickRow);
 
-            this.utbmPanelList = NewToolbarsManager(this.components, this);
+            this.utbmPanelList = iCareUtilities.NewToolbarsManager(this.components, this, null);
             UltraToolbar utbPanelList = new UltraToolbar("utbPanelList");
             this.utbmPanelList.Toolbars.AddRange(new UltraToolbar[] { utbPanelList });
             foreach (string strKey in s_strTools)
             {
-                this.utbmPanelList.Tools.Add(NewButtonTool(strKey, strKey));
+                this.utbmPanelList.Tools.Add(iCareUtilities.NewButtonTool(strKey, strKey));
                 utbPanelList.Tools.AddTool(strKey);
             }
             this.utbmPanelList.ToolClick += new ToolClickEventHandler(this.utbmPanelList_ToolClick);
-            this._mdiPanelList_Toolbars_Dock_Area_Top = NewDockArea("_mdiPanelList_Toolbars_Dock_Area_Top", this.utbmPanelList);
+            this._mdiPanelList_Toolbars_Dock_Area_Top = iCareUtilities.NewDockArea("_mdiPanelList_Toolbars_Dock_Area_Top", this.utbmPanelList);
 
             this.ustsPanelList = new UltraStatusBar();
             this.ustsPanelList.Name = "ustsPanelList";
             this.ustsPanelList.Dock = DockStyle.Bottom;
             foreach (string strKey in new string[] { "Spring", "Selected", "Visible", "Total" })
             {
-                this.ustsPanelList.Panels.AddRange(new UltraStatusPanel[] { NewStatusPanel(strKey, (strKey == "Spring") ? PanelSizingMode.Spring : PanelSizingMode.Automatic) });
+                this.ustsPanelList.Panels.AddRange(new UltraStatusPanel[] { iCareUtilities.NewStatusPanel(strKey, (strKey == "Spring") ? PanelSizingMode.Spring : PanelSizingMode.Automatic) });
             }
 
             this.Controls.Add(this.ugdPanelList);
