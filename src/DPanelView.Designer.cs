@@ -123,6 +123,7 @@ namespace GalvoZa.iCare
             this.ugdRegisterMain.DisplayLayout.Override.AllowUpdate = DefaultableBoolean.True;
             this.ugdRegisterMain.DisplayLayout.Override.CellClickAction = CellClickAction.EditAndSelectText;
 
+            this.ugdAlerts.InitializeLayout += new InitializeLayoutEventHandler(mdiAlerts.ugdAlerts_InitializeLayout);
             this.ugdDiagnosticTags.InitializeLayout += new InitializeLayoutEventHandler(this.ugdDiagnosticTags_InitializeLayout);
             this.ugdDiagnosticTags.InitializeRow += new InitializeRowEventHandler(this.ugdDiagnosticTags_InitializeRow);
             this.ugdRemindersAgg.InitializeRow += new InitializeRowEventHandler(this.ugdRemindersAgg_InitializeRow);
@@ -170,6 +171,7 @@ namespace GalvoZa.iCare
             this.cboFlagView.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cboFlagView.Dock = DockStyle.Left;
             this.cboFlagView.Width = 160;
+            this.cboFlagView.SelectedIndexChanged += new EventHandler(this.cboFlagView_SelectedIndexChanged);
             this.cboRegisters = new ComboBox();
             this.cboRegisters.Name = "cboRegisters";
             this.cboRegisters.DropDownStyle = ComboBoxStyle.DropDownList;

@@ -224,6 +224,16 @@ namespace GalvoZa.iCare
             iCareUtilities.EnableFlagActions(this.ugdAlerts, this.utbmAlerts);
         }
 
+        /// <summary>
+        /// A pick in the Flags tab's view box shows the flags of that view at once, as Refresh Tab does.
+        /// </summary>
+        private void cboFlagView_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            mdiAlerts.ApplyFlagView(m_dsPanelView, this.cboFlagView);
+            ((LabelTool)this.utbmAlerts.Toolbars["utbAlertsTools"].Tools["Total Flags"]).SharedProps.Caption = "Total Flags: " + this.ugdAlerts.Rows.Count.ToString(iCareUtilities.IntegerDispFormat());
+            iCareUtilities.UpdateStatusBarRowCounts(this.ugdAlerts, this.ustsPanelView);
+        }
+
         private void SelectRowUnderCursor(UltraGrid ugd)
         {
             if (ugd == null) return;

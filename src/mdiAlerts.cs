@@ -41,7 +41,7 @@ namespace GalvoZa.iCare
             this.SuspendLayout();
 
             this.ugdAlerts = iCareUtilities.NewGrid("ugdAlerts");
-            this.ugdAlerts.InitializeLayout += new InitializeLayoutEventHandler(this.ugdAlerts_InitializeLayout);
+            this.ugdAlerts.InitializeLayout += new InitializeLayoutEventHandler(ugdAlerts_InitializeLayout);
             this.ugdAlerts.AfterSelectChange += new AfterSelectChangeEventHandler(this.ugdAlerts_AfterSelectChange);
             this.ugdAlerts.AfterRowFilterChanged += new AfterRowFilterChangedEventHandler(this.ugdAlerts_AfterRowFilterChanged);
             this.ugdAlerts.DoubleClickRow += new DoubleClickRowEventHandler(this.ugdAlerts_DoubleClickRow);
@@ -115,7 +115,7 @@ namespace GalvoZa.iCare
                     m_dsAlerts.Tables.Remove("Alerts");
                 }
                 m_dsAlerts.Tables.Add(dtFlags.Copy());
-                ApplyFlagView();
+                ApplyFlagView(m_dsAlerts, this.cboFlagView);
                 this.ugdAlerts.DataSource = m_dsAlerts.Tables["Alerts"].DefaultView;
                 if (this.ugdAlerts.DisplayLayout.Bands[0].Columns.Exists("AGE"))
                 {
@@ -142,17 +142,25 @@ namespace GalvoZa.iCare
             }
         }
 
-        private void ApplyFlagView()
+        /// <summary>
+        /// Shows the data set's flags of the view box's value (S active, H hidden, A all); the panel
+        /// window's Flags tab uses it too.
+        /// </summary>
+        internal static void ApplyFlagView(DataSet dsAlerts, ComboBox cboFlagView)
         {
-            if (m_dsAlerts.Tables.IndexOf("Alerts") == -1 || this.cboFlagView.SelectedValue == null)
+            if (dsAlerts.Tables.IndexOf("Alerts") == -1 || cboFlagView.SelectedValue == null)
             {
                 return;
             }
-            string strView = this.cboFlagView.SelectedValue.ToString();
-            m_dsAlerts.Tables["Alerts"].DefaultView.RowFilter = (strView == "A") ? string.Empty : "FLAG_STATUS='" + strView + "'";
+            string strView = cboFlagView.SelectedValue.ToString();
+            dsAlerts.Tables["Alerts"].DefaultView.RowFilter = (strView == "A") ? string.Empty : "FLAG_STATUS='" + strView + "'";
         }
 
-        private void ugdAlerts_InitializeLayout(object sender, InitializeLayoutEventArgs e)
+        /// <summary>
+        /// The flag grid's layout, also of the panel window's Flags tab: the IDs hidden, captions,
+        /// the codes shown as words, newest first.
+        /// </summary>
+        internal static void ugdAlerts_InitializeLayout(object sender, InitializeLayoutEventArgs e)
         {
             UltraGridBand band = e.Layout.Bands[0];
             foreach (string strCol in new string[] { "FLAG_DEF_IEN", "FLAG_IEN", "DFN", "SENS_FLAG" })
@@ -187,7 +195,7 @@ namespace GalvoZa.iCare
 
         private void cboFlagView_SelectedIndexChanged(object sender, EventArgs e)
         {
-            ApplyFlagView();
+            ApplyFlagView(m_dsAlerts, this.cboFlagView);
             iCareUtilities.UpdateStatusBarRowCounts(this.ugdAlerts, this.ustsAlerts);
         }
 

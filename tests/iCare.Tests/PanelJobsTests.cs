@@ -134,15 +134,25 @@ namespace GalvoZa.iCare.Tests
             DPanelView v = OpenPanel(1, 1);
             SelectTab(v, "Alerts");
             UltraGrid g = Grid(v, "ugdAlerts");
-            OnUi(v, () => Get<ComboBox>(v, "cboFlagView").SelectedValue = "A");
-            Run(v, () => Click(v, "Refresh Tab"));
-            WaitIdle(v);
+            // The grid shows captions, not the raw IDs.
+            string[] headers = OnUi(g, () => ((DataGridView)g.Controls[0]).Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText).ToArray());
+            Assert.Contains("Patient Name", headers);
+            Assert.Empty(headers.Intersect(new[] { "FLAG_DEF_IEN", "FLAG_IEN", "DFN", "SENS_FLAG", "PATIENT_NAME" }));
+            // A pick in the view box (Down: the next view) shows that view's flags at once: none hidden in this panel, then all.
+            ComboBox view = Get<ComboBox>(v, "cboFlagView");
+            PressKey(view, Keys.Down);
+            WaitUntil(() => OnUi(v, () => view.Text) == "Show Hidden Flags", 30);
+            Assert.Empty(Column(g, "PATIENT_NAME"));
+            PressKey(view, Keys.Down);
+            WaitUntil(() => Column(g, "PATIENT_NAME").Length == 2, 30);
             Assert.Contains("ADAMS,ALICE", Column(g, "PATIENT_NAME"));
             UltraToolbarsManager utbm = Get<UltraToolbarsManager>(v, "utbmAlerts");
             SelectRows(g, "FLAG_IEN", "1");
             OnUi(v, () => Click(v, "Clear", utbm));
             Assert.Equal("H", Rpc("BQI GET FLAGS^A^1^1").Select("FLAG_IEN = 1")[0]["FLAG_STATUS"]);
             Assert.Equal("H", OnUi(g, () => g.Rows.Cast<UltraGridRow>().First(r => r.Cells["FLAG_IEN"].Text == "1").Cells["FLAG_STATUS"].Value));
+            PressKey(view, Keys.Up);
+            WaitUntil(() => Column(g, "FLAG_IEN").SequenceEqual(new[] { "1" }), 30);
             SelectRows(g, "FLAG_IEN", "1");
             OnUi(v, () => Click(v, "Show", utbm));
             Assert.Equal("S", Rpc("BQI GET FLAGS^A^1^1").Select("FLAG_IEN = 1")[0]["FLAG_STATUS"]);
