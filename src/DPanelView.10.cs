@@ -476,6 +476,15 @@ namespace GalvoZa.iCare
 							String registerName = drv["REGISTER"].ToString();
 							bwsa.RPCCallText = "BQI GET REG DATA BY PANEL^" + Panel.Owner.ToString();
 							bwsa.RPCCallText = bwsa.RPCCallText + "^" + Panel.PanelIEN.ToString() + "^" + registerName;
+							ViewLayoutType vlt = registerName == "Asthma" ? ViewLayoutType.Asthma : (registerName == "HIV Management System" ? ViewLayoutType.HMSRegister : ViewLayoutType.Unknown);
+							foreach (PnlLayout thisLayout in Panel.Layouts)
+								{
+								if (thisLayout.LayoutType == vlt)
+									{
+									bwsa.OrigDirtyFlagValue = thisLayout.IsLayoutDirty;
+									break;
+									}
+								}
 							if (m_dsPanelView.Tables.IndexOf("tmp_RegisterMain") != -1) { m_dsPanelView.Tables.Remove("tmp_RegisterMain"); }
 							m_dsPanelView.Tables.Add(new DataTable("tmp_RegisterMain"));
 							bwsa.TargetDataTable = m_dsPanelView.Tables["tmp_RegisterMain"];

@@ -359,6 +359,40 @@ namespace GalvoZa.iCare.Tests
             Assert.Contains("Patients have been added or removed", Answer("No"));
             WaitUntil(() => FindView(1, 2) == null, 30);
             Assert.Empty(Rpc("BQI GET PATIENT LIST BY PANEL^1^2").Select("DFN = 8"));
+
+            // A register layout with a column removed is saved by File > Save and kept when the panel opens again.
+            DataRow layout = Rpc("BQI GET CARE MGMT VIEW^1^50^Asthma").Rows[0];
+            try
+            {
+                v = OpenPanel(1, 50);
+                Assert.Contains("ASTDXDT", Shown(RegisterMain(v, "Asthma")));
+                BeginClick(v, "Layout", Get<UltraToolbarsManager>(v, "utbmRegisterMain"));
+                DViewLayout dvl = WaitForForm<DViewLayout>(30);
+                WaitUntil(() => OnUi(dvl, () => dvl.Visible), 30);
+                OnUi(dvl, () =>
+                {
+                    ListBox shown = Get<ListBox>(dvl, "lstDisplayed");
+                    shown.SelectedIndex = Enumerable.Range(0, shown.Items.Count).First(i => Get<string>(shown.Items[i], "Code") == "ASTDXDT");
+                    Get<Infragistics.Win.Misc.UltraButton>(dvl, "ubtnRemove").PerformClick();
+                    Get<Infragistics.Win.Misc.UltraButton>(dvl, "ubtnOK").PerformClick();
+                });
+                WaitIdle(v);
+                Assert.DoesNotContain("ASTDXDT", Shown(Grid(v, "ugdRegisterMain")));
+                Run(v, () => Click(v, "Save"));
+                CloseView(1, 50);
+                Assert.DoesNotContain("ASTDXDT", Shown(RegisterMain(OpenPanel(1, 50), "Asthma")));
+                CloseView(1, 50);
+            }
+            finally
+            {
+                Rpc("BQI SET CARE MGMT VIEW^1^50^Asthma^" + layout["SORT_ORDER"] + "^" + layout["SORT_DIRECTION"] + "^" + layout["DISPLAY_ORDER"]);
+            }
+        }
+
+        /// <summary>The keys of the grid's columns shown.</summary>
+        private static string[] Shown(UltraGrid g)
+        {
+            return OnUi(g, () => ((DataGridView)g.Controls[0]).Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => ((UltraGridColumn)c.Tag).Key).ToArray());
         }
 
         [Fact]
