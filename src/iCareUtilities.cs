@@ -369,10 +369,10 @@ namespace GalvoZa.iCare
         }
 
         /// <summary>
-        /// Gives the column a value list that shows each value by its text: a value "code FS text"
-        /// shows as text. The cell values themselves are not changed.
+        /// Gives the column a drop-down (a value list with bValueList) that shows each value by its
+        /// text: a cell value "code FS text" is changed to its code, which the list shows as text.
         /// </summary>
-        public static void ConvertCellValuestoColValueListItems(UltraGridColumn column)
+        public static void ConvertCellValuestoColValueListItems(UltraGridColumn column, bool bValueList = false)
         {
             if (column == null)
                 return;
@@ -387,6 +387,10 @@ namespace GalvoZa.iCare
             if (vlOld != null)
                 foreach (ValueListItem vliOld in vlOld.ValueListItems)
                     dtList.Rows.Add(vliOld.DataValue, vliOld.DisplayText);
+            UltraDropDown uddOld = column.ValueList as UltraDropDown;
+            if (uddOld != null && uddOld.DataSource is DataView && ((DataView)uddOld.DataSource).Table.Columns.Contains("VALUE"))
+                foreach (DataRow drOld in ((DataView)uddOld.DataSource).Table.Rows)
+                    dtList.Rows.Add(drOld["VALUE"], drOld["DISPLAY"]);
             foreach (DataRow dr in dtSource.Rows)
             {
                 if (dr.RowState == DataRowState.Deleted)
@@ -405,10 +409,20 @@ namespace GalvoZa.iCare
                     continue;
                 dtList.Rows.Add(strKey, iPos >= 0 ? strValue.Substring(iPos + 1) : strValue);
             }
-            ValueList vlList = new ValueList(column.Key);
-            foreach (DataRow drList in dtList.Rows)
-                vlList.ValueListItems.Add(drList["VALUE"], drList["DISPLAY"].ToString());
-            column.ValueList = vlList;
+            if (bValueList)
+            {
+                ValueList vlList = new ValueList(column.Key);
+                foreach (DataRow drList in dtList.Rows)
+                    vlList.ValueListItems.Add(drList["VALUE"], drList["DISPLAY"].ToString());
+                column.ValueList = vlList;
+                return;
+            }
+            UltraDropDown uddList = new UltraDropDown();
+            uddList.Name = "udd" + column.Key;
+            uddList.DataSource = dtList.DefaultView;
+            uddList.ValueMember = "VALUE";
+            uddList.DisplayMember = "DISPLAY";
+            column.ValueList = uddList;
         }
 
         public static void ConvertLookupColumns(UltraGrid grid, string strFieldDefRPC)
@@ -451,7 +465,8 @@ namespace GalvoZa.iCare
                         col.ValueList = vlChoice;
                         break;
                     case "T":
-                        ConvertCellValuestoColValueListItems(col);
+                        // A value list: the BKMLOC lookup (DPanelView.AddListItem) adds its choice to it.
+                        ConvertCellValuestoColValueListItems(col, true);
                         break;
                     case "D":
                         col.Format = strCode.Contains("DATETIME") ? DateTimeDispFormat() : DateDispFormat();

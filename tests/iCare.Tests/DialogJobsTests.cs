@@ -268,6 +268,11 @@ namespace GalvoZa.iCare.Tests
             BeginClick(dlg, "Add", OnUi(dlg, () => ed.UltraToolBarManager));
             LookUp(Wait<DTableLookup>(), "TESTER");
             WaitUntil(() => UiFailed() || NoMessageBox() || Column(g, "BQIUSER").Any(u => u.Contains("TESTER")), 30);
+            // Her row comes selected, which ticks her first key; untick it. OK with no key ticked
+            // warns that she will not be saved, and Cancel keeps the dialog.
+            OnUi(g, () => Row(g, "BQIUSER", "TESTER").Cells["BQIZCMED_BOOL"].Value = false);
+            Begin(dlg, () => Get<Button>(dlg, "ubtnOK").PerformClick());
+            Assert.Contains("not assigned security keys and therefore will not be saved: \n\nTESTER,TINA", Answer("Cancel"));
             OnUi(g, () => Row(g, "BQIUSER", "TESTER").Cells["BQIZCMED_BOOL"].Value = true);
 
             // Filtered to the care management editors: the managers (editors by their key) and the new user.
