@@ -64,8 +64,7 @@ namespace GalvoZa.iCare
                 // Looks the leaf up under the "All" branch, because every taxonomy gets a node
                 // there and so that is the one place it can always be found.
                 // The leaf keys follow each capital letter with '^' (CreateTreeNode), so the name is looked up in that form.
-                strInitialTaxonomy = System.Text.RegularExpressions.Regex.Replace(strInitialTaxonomy, "[A-Z]", "$0^");
-                Infragistics.Win.UltraWinTree.UltraTreeNode utnTemp = this.utrTaxonomies.GetNodeByKey("All-" + strInitialTaxonomy);
+                Infragistics.Win.UltraWinTree.UltraTreeNode utnTemp = this.utrTaxonomies.GetNodeByKey("All-" + System.Text.RegularExpressions.Regex.Replace(strInitialTaxonomy, "[A-Z]", "$0^"));
 
                 if(utnTemp!=null)
                 {

@@ -551,6 +551,12 @@ namespace GalvoZa.iCare.Tests
             DTaxonomyMaint tax = Dialog<DTaxonomyMaint>(v, () => DoubleClick(Get<UltraGrid>(v, "ugdDxTagFactors"), "FACTOR", "ASTHMA INHALED STEROIDS"));
             Assert.Equal("ASTHMA INHALED STEROIDS", OnUi(tax, () => Get<Infragistics.Win.UltraWinTree.UltraTree>(tax, "utrTaxonomies").SelectedNodes[0].Text));
             Close(tax);
+            // A factor that names no taxonomy: the message names it as shown (job 45).
+            v = Open(1, "Diagnostic Tags");
+            Begin(v, () => DoubleClick(Get<UltraGrid>(v, "ugdDxTagFactors"), "FACTOR", "POV: E11.9"));
+            string msg = Answer("OK");
+            Close(Wait<DTaxonomyMaint>());
+            Assert.Contains("selected taxonomy (POV: E11.9) is not available", msg);
         }
 
         [Fact]
