@@ -21,6 +21,7 @@ namespace GalvoZa.iCare
         private iCareDocumentManager m_DocManager;
         private bool m_bIsFirstLoginForToday = false;
         private int m_iNotificationsSeen = 0;
+        private MdiTab m_tabLastOwn;
 
         private delegate void delOpenWindowFromList(string strWindowKey);
 
@@ -210,6 +211,22 @@ namespace GalvoZa.iCare
             {
                 tab.Activate();
             }
+        }
+
+        /// <summary>
+        /// Window > iCare Main: brings forward the main window's own tab that was last in front
+        /// (the panel list when none was yet), over the panel and patient tabs.
+        /// </summary>
+        public void ActivateOwnTab()
+        {
+            (m_tabLastOwn ?? this.ultraMDIDiCareMain.TabFromKey("PanelList")).Activate();
+        }
+
+        protected override void OnMdiChildActivate(EventArgs e)
+        {
+            base.OnMdiChildActivate(e);
+            MdiTab tab = this.ultraMDIDiCareMain.ActiveTab;
+            if (tab != null && !string.IsNullOrEmpty(tab.Key)) m_tabLastOwn = tab;
         }
 
         #region Panels

@@ -799,6 +799,8 @@ namespace GalvoZa.iCare
                         DiCareMain.WindowState = FormWindowState.Normal;
                     }
                     DiCareMain.Activate();
+                    // The panel and patient views are tabs of the main window: its own tab comes forward.
+                    DiCareMain.ActivateOwnTab();
                     break;
 
                 case "PNL":

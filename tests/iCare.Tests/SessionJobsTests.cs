@@ -318,13 +318,14 @@ namespace GalvoZa.iCare.Tests
             Assert.Contains("PNL" + id, ListKeys("OpenWindowList"));
             Assert.Equal(id, ListKeys("MRUList")[0]);
             // From the main window's Window menu, the panel comes forward again.
-            OnUi(MainWindow, () => MainWindow.ultraMDIDiCareMain.TabFromKey("PanelList").Activate());
+            Form flags = OnUi(MainWindow, () => MainWindow.ultraMDIDiCareMain.TabFromKey("Flags").Form);
+            OnUi(MainWindow, () => MainWindow.ultraMDIDiCareMain.TabFromKey("Flags").Activate());
             Assert.NotSame(view, OnUi(MainWindow, () => MainWindow.ActiveMdiChild));
             ClickListItem(MainWindow, "PNL" + id, "Window");
             WaitUntil(() => OnUi(MainWindow, () => MainWindow.ActiveMdiChild) == view, 30);
-            // The panel's own Window list leads back to the main window's panel list.
+            // The panel's own Window list leads back to the main window's tab it left (Flags).
             ClickListItem(view, "ICM", "Window");
-            Assert.True(OnUi(MainWindow, () => MainWindow.Visible && MainWindow.WindowState != FormWindowState.Minimized));
+            WaitUntil(() => OnUi(MainWindow, () => MainWindow.ActiveMdiChild) == flags, 30);
 
             // Closed, it leaves the open-window list and stays in the recent panels, which reopen it.
             OnUi(view, () => view.Close());
