@@ -167,7 +167,13 @@ namespace GalvoZa.iCare
                         dtData.Columns.Add(strCode, drDef.RowToValStr("CODE_TYPE") == "D" ? typeof(DateTime) : typeof(string));
                 }
                 // The loaded records are validated (the record list shows them); a record added later, or given as added (a copied edit record), is not until it is.
-                if (!dtData.Columns.Contains("VALIDATED")) { dtData.Columns.Add(new DataColumn("VALIDATED", typeof(string)) { DefaultValue = "Y" }); dtData.Columns["VALIDATED"].DefaultValue = DBNull.Value; foreach (DataRow drAdded in dtData.Select(null, null, DataViewRowState.Added)) drAdded["VALIDATED"] = DBNull.Value; }
+                if (!dtData.Columns.Contains("VALIDATED"))
+                {
+                    dtData.Columns.Add(new DataColumn("VALIDATED", typeof(string)) { DefaultValue = "Y" });
+                    dtData.Columns["VALIDATED"].DefaultValue = DBNull.Value;
+                    foreach (DataRow drAdded in dtData.Select(null, null, DataViewRowState.Added))
+                        drAdded["VALIDATED"] = DBNull.Value;
+                }
                 if (!dtData.Columns.Contains("MODIFIED")) dtData.Columns.Add("MODIFIED", typeof(string));
                 if (dtData.DataSet != null && dtData.DataSet != m_dsGenEdit) dtData = dtData.Copy();
                 dtData.TableName = "FormData";

@@ -30,8 +30,8 @@ namespace GalvoZa.iCare
             InitializeComponent();
             this.Text = strTitle;
             // Reports, glossaries and the taxonomy report come as RTF; they show formatted.
-            // Mono: its RichTextBox drops the RTF's bold when the RTF is loaded before the box has its handle.
-            IntPtr handle = rtbText.Handle;
+            // Mono: its RichTextBox drops the RTF's bold when the RTF is loaded before the box has its handle; reading Handle creates it.
+            _ = rtbText.Handle;
             if ((strText ?? string.Empty).StartsWith(@"{\rtf")) rtbText.Rtf = strText;
             else rtbText.Text = strText ?? string.Empty;
             m_bPreventHeader = bPreventHeader;

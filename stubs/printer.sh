@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Printer stand-in: the CUPS PDF printer (Debian's cups and printer-driver-cups-pdf), queue "iCare"
-# made the default. Each job printed to it becomes a PDF in /var/spool/cups-pdf/iCare (the tests look there).
+# made the default. Each job printed to it becomes a PDF in /var/spool/cups-pdf/iCare (the tests look there);
+# poppler-utils, installed too, gives the pdftotext the print test reads that PDF with.
 export DEBIAN_FRONTEND=noninteractive
 if ! command -v cupsd >/dev/null || [ ! -e /usr/lib/cups/backend/cups-pdf ] || ! command -v pdftotext >/dev/null; then
     apt-get update && apt-get install -y cups printer-driver-cups-pdf poppler-utils || exit 1
