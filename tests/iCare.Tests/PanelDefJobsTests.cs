@@ -117,6 +117,25 @@ namespace GalvoZa.iCare.Tests
         {
             return string.Join(",", prm[name].ParamValues.Cast<object>().Select(v => v.ToString()));
         }
+
+        /// <summary>
+        /// Clicks the combo through the window system's queue (Mono's XplatUI), as a mouse does, so that its list drops down;
+        /// then picks the item by the action given and closes the list with Enter.
+        /// </summary>
+        private static void DropDown(DPanelDef dlg, string name, Action<ComboBox> pick)
+        {
+            ComboBox cbo = Get<ComboBox>(dlg, name);
+            Type xplat = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+            MethodInfo post = xplat.GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).First(m => m.Name == "PostMessage" && m.GetParameters().Length == 4);
+            OnUi(cbo, () =>
+            {
+                foreach (int msg in new[] { 0x201, 0x202 }) post.Invoke(null, new object[] { cbo.Handle, Enum.ToObject(xplat.Assembly.GetType("System.Windows.Forms.Msg"), msg), (IntPtr)(0x202 - msg), (IntPtr)((cbo.Height / 2 << 16) | cbo.Width / 2) });
+            });
+            WaitUntil(() => OnUi(cbo, () => cbo.DroppedDown), 30);
+            Ui(dlg, () => pick(cbo));
+            PressKey(cbo, Keys.Enter);
+            WaitUntil(() => !OnUi(cbo, () => cbo.DroppedDown), 30);
+        }
         #endregion
 
         [Fact]
@@ -139,9 +158,10 @@ namespace GalvoZa.iCare.Tests
             {
                 Get<TextBox>(dlg, "txtPanelName2").Text = "PD Pauls DPCP";
                 Get<RadioButton>(dlg, "radPatsAssignedTo2").Checked = true;
-                ComboBox prov = Get<ComboBox>(dlg, "cboPatsAssignedProv2");
-                Call(dlg, "cboPatsAssignedProv2_DropDown", prov, EventArgs.Empty);
-                prov.SelectedValue = "2";
+            });
+            DropDown(dlg, "cboPatsAssignedProv2", prov => prov.SelectedValue = "2");
+            Ui(dlg, () =>
+            {
                 Get<CheckBox>(dlg, "chkDPCP2").Checked = true;
             });
             PnlParams saved = OnUi(dlg, () => dlg.Panel.Parameters);
@@ -152,8 +172,9 @@ namespace GalvoZa.iCare.Tests
             {
                 Get<TextBox>(dlg, "txtPanelName2").Text = "PD Asthma Register";
                 Get<RadioButton>(dlg, "radRegister2").Checked = true;
-                ComboBox reg = Get<ComboBox>(dlg, "cboRegister2");
-                Call(dlg, "cboRegister2_DropDown", reg, EventArgs.Empty);
+            });
+            DropDown(dlg, "cboRegister2", reg =>
+            {
                 Assert.Contains("HIV MANAGEMENT SYSTEM", reg.Items.Cast<object>().Select(reg.GetItemText));
                 reg.SelectedIndex = Enumerable.Range(0, reg.Items.Count).First(n => reg.GetItemText(reg.Items[n]) == "ASTHMA");
             });
@@ -191,10 +212,7 @@ namespace GalvoZa.iCare.Tests
                 Assert.Equal("Y", def["SOURCE_TYPE"]);
                 Assert.Equal("My female patients", def["PANEL_DESCRIPTION"]);
                 Assert.Contains("SEX=F", Rpc("BQI GET PANEL FILTERS^1^" + mine["PANEL_IEN"]).Rows[0]["FILTERS"].ToString());
-                string[] women = PopulatedPatients(mine);
-                Assert.Subset(new HashSet<string>(women), new HashSet<string> { "ADAMS,ALICE", "CLARK,CORA", "EVANS,EVE", "GREEN,GINA" });
-                Assert.DoesNotContain("HILL,HENRY", women);
-                Assert.DoesNotContain("PIKE,PIPER", women);
+                Assert.Equal(new[] { "ADAMS,ALICE", "CLARK,CORA", "EVANS,EVE", "GREEN,GINA" }, PopulatedPatients(mine));
 
                 DataRow assigned = ServerPanel("PD Pauls DPCP");
                 Assert.Equal("PATIENTS ASSIGNED TO", Rpc("BQI GET PANEL DEF^1^" + assigned["PANEL_IEN"]).Rows[0]["SOURCE_NAME"]);
@@ -202,9 +220,7 @@ namespace GalvoZa.iCare.Tests
                 Assert.Equal("2", Values(back.Parameters, "PROV"));
                 Assert.Equal("DPCP", Values(back.Parameters, "TYPE"));
                 Assert.Equal(saved.BuildRPCString(), back.Parameters.BuildRPCString());
-                string[] pauls = PopulatedPatients(assigned);
-                Assert.Subset(new HashSet<string>(pauls), new HashSet<string> { "BROWN,BEN", "DAVIS,DAN", "FOSTER,FRANK" });
-                Assert.DoesNotContain("ADAMS,ALICE", pauls);
+                Assert.Equal(new[] { "BROWN,BEN", "DAVIS,DAN", "FOSTER,FRANK" }, PopulatedPatients(assigned));
 
             }
             finally

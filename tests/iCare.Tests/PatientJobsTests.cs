@@ -582,9 +582,9 @@ namespace GalvoZa.iCare.Tests
         [Fact]
         public void Rule_ServerErrorTextsTheRecordActsOn()
         {
-            // Reproductive factors: the server refuses a male patient; the snapshot then leaves the grid empty.
+            // Reproductive factors: the server refuses a male patient ("Patient is not Female"); the snapshot then hides that group beside the shown ones.
             DPatientView pv = Open(2, "Patient Snapshot");
-            Assert.Null(OnUi(pv, () => Get<UltraGrid>(pv, "ugdReproductiveFactors").DataSource));
+            Assert.Equal(new[] { true, false }, OnUi(pv, () => new[] { Get<Control>(pv, "uegbLastMeasurements").Visible, Get<Control>(pv, "uegbReproductiveFactors").Visible }));
         }
 
         [Fact]
