@@ -80,8 +80,12 @@ namespace Infragistics.Win.Printing
         {
             if (PagePrinting != null) PagePrinting(this, new PagePrintingEventArgs(this, e));
             if (PageHeaderPrinting != null) PageHeaderPrinting(this, new HeaderFooterPrintingEventArgs(header));
-            DrawSection(e.Graphics, header, new Rectangle(e.MarginBounds.Left, e.PageBounds.Top + 10, e.MarginBounds.Width, e.MarginBounds.Top - e.PageBounds.Top - 10), StringAlignment.Far);
-            PrintBody(e);
+            // The header goes at the top inside the margins, the body below it.
+            int top = (int)Math.Ceiling(DrawSection(e.Graphics, header, e.MarginBounds, StringAlignment.Near));
+            PrintPageEventArgs page = new PrintPageEventArgs(e.Graphics, Rectangle.FromLTRB(e.MarginBounds.Left, e.MarginBounds.Top + top, e.MarginBounds.Right, e.MarginBounds.Bottom), e.PageBounds, e.PageSettings);
+            PrintBody(page);
+            e.HasMorePages = page.HasMorePages;
+            e.Cancel = page.Cancel;
             if (PageFooterPrinting != null) PageFooterPrinting(this, new HeaderFooterPrintingEventArgs(footer));
             DrawSection(e.Graphics, footer, new Rectangle(e.MarginBounds.Left, e.MarginBounds.Bottom, e.MarginBounds.Width, e.PageBounds.Bottom - e.MarginBounds.Bottom - 10), StringAlignment.Near);
         }
@@ -99,18 +103,23 @@ namespace Infragistics.Win.Printing
         }
 
         // Mono: libgdiplus gives a printer page no visible bounds and places text on it in points, while lines go in the page unit (1/100 inch); there the text goes in points.
-        internal static void DrawText(Graphics g, string text, Font font, RectangleF area, StringFormat format)
+        // Gives the height the text takes.
+        internal static float DrawText(Graphics g, string text, Font font, RectangleF area, StringFormat format)
         {
             float k = g.VisibleClipBounds.IsEmpty && g.PageUnit == GraphicsUnit.Display ? 0.72f : 1f;
             GraphicsState state = g.Save();
             if (k != 1f) g.PageUnit = GraphicsUnit.Point;
             g.DrawString(text, font, Brushes.Black, new RectangleF(area.X * k, area.Y * k, area.Width * k, area.Height * k), format);
+            float height = g.MeasureString(text, font, new SizeF(area.Width * k, area.Height * k), format).Height / k;
             g.Restore(state);
+            return height;
         }
 
-        private static void DrawSection(Graphics g, PageSection section, Rectangle area, StringAlignment vertical)
+        // Gives the height the section's texts take.
+        private static float DrawSection(Graphics g, PageSection section, Rectangle area, StringAlignment vertical)
         {
-            if (area.Height <= 0) return;
+            float height = 0;
+            if (area.Height <= 0) return height;
             using (Font font = FontOf(section.Appearance, Control.DefaultFont))
             {
                 string[] texts = { section.TextLeft, section.TextCenter, section.TextRight };
@@ -121,10 +130,11 @@ namespace Infragistics.Win.Printing
                     // Mono: libgdiplus clips text drawn in a layout rectangle on a printer page away (its clip is set in other units); NoClip draws it.
                     using (StringFormat format = new StringFormat(StringFormatFlags.NoClip) { Alignment = aligns[i], LineAlignment = vertical })
                     {
-                        DrawText(g, texts[i], font, area, format);
+                        height = Math.Max(height, DrawText(g, texts[i], font, area, format));
                     }
                 }
             }
+            return height;
         }
     }
 
@@ -243,32 +253,33 @@ namespace Infragistics.Win.UltraWinGrid
             float scale = FitWidthToPages > 0 || total > area.Width ? (float)area.Width / total : 1f;
             using (Font font = new Font(Grid.Font.FontFamily, Math.Max(6f, Grid.Font.SizeInPoints * Math.Min(1f, scale + 0.2f))))
             using (Font bold = new Font(font, FontStyle.Bold))
-            // Mono: NoClip and no trimming, else libgdiplus draws no text on a printer page (see DrawSection).
-            using (StringFormat format = new StringFormat(StringFormatFlags.NoWrap | StringFormatFlags.NoClip))
+            // Each cell's text is wrapped within its column; a row is as tall as its tallest cell.
+            using (StringFormat format = new StringFormat())
             {
                 float lineHeight = font.GetHeight(e.Graphics) + 2;
                 float y = area.Top;
-                DrawLine(e.Graphics, bold, format, area.Left, y, scale, lineHeight, c => c.Header.Caption);
-                y += lineHeight;
+                y += DrawLine(e.Graphics, bold, format, area.Left, y, scale, area.Bottom - y, c => c.Header.Caption);
                 e.Graphics.DrawLine(Pens.Black, area.Left, y - 1, area.Right, y - 1);
                 while (nextRow < rows.Count && y + lineHeight <= area.Bottom)
                 {
                     UltraGridRow row = rows[nextRow++];
-                    DrawLine(e.Graphics, font, format, area.Left, y, scale, lineHeight, c => row.Cells[c].Text);
-                    y += lineHeight;
+                    y += DrawLine(e.Graphics, font, format, area.Left, y, scale, area.Bottom - y, c => row.Cells[c].Text);
                 }
             }
             e.HasMorePages = nextRow < rows.Count;
         }
 
-        private void DrawLine(Graphics g, Font font, StringFormat format, float x, float y, float scale, float height, Func<UltraGridColumn, string> text)
+        // Gives the height the line takes.
+        private float DrawLine(Graphics g, Font font, StringFormat format, float x, float y, float scale, float height, Func<UltraGridColumn, string> text)
         {
+            float used = font.GetHeight(g);
             foreach (UltraGridColumn column in columns)
             {
                 float width = Math.Max(column.Width, 1) * scale;
-                DrawText(g, text(column), font, new RectangleF(x, y, width - 2, height), format);
+                used = Math.Max(used, DrawText(g, text(column), font, new RectangleF(x, y, width - 2, height), format));
                 x += width;
             }
+            return used + 2;
         }
     }
 }

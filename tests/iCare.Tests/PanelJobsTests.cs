@@ -437,16 +437,23 @@ namespace GalvoZa.iCare.Tests
             // Print after the preview goes to the printer stand-in (stubs/printer.sh: cups-pdf, its PDFs in /var/spool/cups-pdf/iCare).
             DateTime start = DateTime.Now.AddSeconds(-1);
             Run(v, () => Click(v, "Print"));
-            WaitUntil(() => System.IO.Directory.Exists("/var/spool/cups-pdf/iCare") && System.IO.Directory.GetFiles("/var/spool/cups-pdf/iCare", "*.pdf")
-                .Any(f => System.IO.File.GetLastWriteTime(f) > start && PdfText(f).Contains("HILL,HENRY")), 60);
+            string pdf = null;
+            WaitUntil(() => System.IO.Directory.Exists("/var/spool/cups-pdf/iCare") && (pdf = System.IO.Directory.GetFiles("/var/spool/cups-pdf/iCare", "*.pdf")
+                .FirstOrDefault(f => System.IO.File.GetLastWriteTime(f) > start && PdfText(f).Contains("HILL,HENRY"))) != null, 60);
+            // Every word lies on the page, the header's first line too, and no two words' boxes meet: no cell's text runs into the next column.
+            float[][] words = System.Text.RegularExpressions.Regex.Matches(PdfText(pdf, "-bbox"), "xMin=\"(.+?)\" yMin=\"(.+?)\" xMax=\"(.+?)\" yMax=\"(.+?)\">")
+                .Cast<System.Text.RegularExpressions.Match>().Select(m => Enumerable.Range(1, 4).Select(i => float.Parse(m.Groups[i].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray()).ToArray();
+            Assert.Contains("CONFIDENTIAL PATIENT INFORMATION", PdfText(pdf));
+            Assert.All(words, w => Assert.True(w[1] >= 0, "A word above the page's top"));
+            Assert.DoesNotContain(words, a => words.Any(b => a != b && a[0] < b[2] && b[0] < a[2] && a[1] < b[3] && b[1] < a[3]));
             BeginClick(v, "Page Setup");
             Form setup = WaitForForm<Form>(30, f => f.GetType().Name == "PageSetupDialogForm" || f.Text == "Page Setup");
             Run(setup, () => setup.Close());
         }
 
-        private static string PdfText(string pdf)
+        private static string PdfText(string pdf, string options = "")
         {
-            System.Diagnostics.Process p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+            System.Diagnostics.Process p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", options + " \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
             string text = p.StandardOutput.ReadToEnd();
             p.WaitForExit();
             return text;
