@@ -405,14 +405,17 @@ namespace GalvoZa.iCare.Tests
             v = Open(5, "Cover Sheet");
             f = Dialog<DGenEditForm>(v, () => Get<Button>(v, "ubtnProviderEdit").PerformClick());
             Assert.Equal("Designated Primary Provider", OnUi(f, () => f.GenEditControl.TableLayoutPanel.Controls["BQIPROLE"].Text));
+            ComboBox cbo = (ComboBox)Field(f, "BQIPROV");
             OnUi(f, () =>
             {
-                ComboBox cbo = (ComboBox)f.GenEditControl.TableLayoutPanel.Controls["BQIPROV"];
                 cbo.Focus();
                 cbo.SelectedIndex = Enumerable.Range(0, cbo.Items.Count).First(n => cbo.GetItemText(cbo.Items[n]) == "TESTER,TINA");
                 Get<Button>(f.GenEditControl, "ubtnApply").PerformClick();
-                // The second record, the Diabetes Provider, reached through the record list.
-                Get<UltraGrid>(f.GenEditControl, "ugdGenEdit").Rows.Cast<UltraGridRow>().Where(r => !r.Hidden).ElementAt(1).Activate();
+            });
+            // The second record, the Diabetes Provider, reached by a click in the record list.
+            ClickRecord(f, "BQIPROLE", "Diabetes Provider");
+            OnUi(f, () =>
+            {
                 cbo.Focus();
                 cbo.SelectedIndex = Enumerable.Range(0, cbo.Items.Count).First(n => cbo.GetItemText(cbo.Items[n]) == "MANAGER,MARY");
                 Get<Button>(f.GenEditControl, "ubtnApply").PerformClick();
@@ -489,18 +492,7 @@ namespace GalvoZa.iCare.Tests
             Assert.Equal(new[] { "Saline rinse advised" }, Server("BQI PATIENT PROBLEM NOTES^" + Server("BQI PATIENT PROBLEM LIST^7")[0]["PBLIEN"]).Select(r => r["PBNNAR"].ToString()));
             WaitUntil(() => Column(v, "ugdProblemList", "APCDTPRN").SequenceEqual(new[] { "Allergic rhinitis" }), 30);
 
-            f = Dialog<DGenEditForm>(v, () => Click(v, "Edit Problem List", "utbmProbList"));
-            OnUi(f, () =>
-            {
-                Control onset = f.GenEditControl.TableLayoutPanel.Controls["APCDONST"];
-                onset.Focus();
-                onset.Text = "05/2024";
-                onset.Parent.SelectNextControl(onset, true, true, true, true);
-                Get<Button>(f.GenEditControl, "ubtnApply").PerformClick();
-            });
-            Begin(f, () => ProgramFixture.Click(f, "Save Events", f.GenEditControl.UltraToolbarMain));
-            AnswerMessageBox("Yes");
-            Gone(f);
+            EditOnset(v, "Allergic rhinitis", "05/2024");
             Assert.Equal("05/2024", Server("BQI PATIENT PROBLEM LIST^7")[0]["APCDONST"]);
             Assert.Equal("All", OnUi(v, () => Get<ComboBox>(v, "cboProbListTimeframe").Text));
             OnUi(v, () => Get<ComboBox>(v, "cboProbListTimeframe").SelectedValue = "T-12M");
@@ -512,6 +504,37 @@ namespace GalvoZa.iCare.Tests
             Idle(v);
             WaitUntil(() => Column(v, "ugdProblemList", "APCDTPRN").Length == 0, 30);
             Assert.Empty(Server("BQI PATIENT PROBLEM LIST^7"));
+
+            // ADAMS,ALICE's second problem takes the edit; the first keeps its onset.
+            EditOnset(Open(1, "Problems"), "Hypertension", "2016");
+            Assert.Equal("2016", Server("BQI PATIENT PROBLEM LIST^1", "APCDTPRN = 'Hypertension'")[0]["APCDONST"]);
+            Assert.Equal("03/01/2015", Server("BQI PATIENT PROBLEM LIST^1", "APCDTPRN = 'Type 2 diabetes'")[0]["APCDONST"]);
+        }
+
+        /// <summary>Clicks (twice) the edit form's record showing the text in the column, through the window system's queue, until it is highlighted.</summary>
+        private static void ClickRecord(DGenEditForm f, string col, string text)
+        {
+            UltraGrid g = Get<UltraGrid>(f.GenEditControl, "ugdGenEdit");
+            OnUi(g, () => DoubleClick(g, col, text));
+            WaitUntil(() => OnUi(g, () => g.Selected.Rows.Cast<UltraGridRow>().Select(r => r.Cells[col].Text).SequenceEqual(new[] { text })), 30);
+        }
+
+        /// <summary>Edit Problem List: a click on the problem's record moves the form to it; the onset typed there is applied and saved.</summary>
+        private static void EditOnset(DPatientView v, string problem, string text)
+        {
+            DGenEditForm f = Dialog<DGenEditForm>(v, () => Click(v, "Edit Problem List", "utbmProbList"));
+            ClickRecord(f, "APCDTPRN", problem);
+            OnUi(f, () =>
+            {
+                Control onset = f.GenEditControl.TableLayoutPanel.Controls["APCDONST"];
+                onset.Focus();
+                onset.Text = text;
+                onset.Parent.SelectNextControl(onset, true, true, true, true);
+                Get<Button>(f.GenEditControl, "ubtnApply").PerformClick();
+            });
+            Begin(f, () => ProgramFixture.Click(f, "Save Events", f.GenEditControl.UltraToolbarMain));
+            AnswerMessageBox("Yes");
+            Gone(f);
         }
 
         [Fact]
