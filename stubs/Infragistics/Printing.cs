@@ -109,10 +109,14 @@ namespace Infragistics.Win.Printing
             float k = g.VisibleClipBounds.IsEmpty && g.PageUnit == GraphicsUnit.Display ? 0.72f : 1f;
             GraphicsState state = g.Save();
             if (k != 1f) g.PageUnit = GraphicsUnit.Point;
-            g.DrawString(text, font, Brushes.Black, new RectangleF(area.X * k, area.Y * k, area.Width * k, area.Height * k), format);
-            float height = g.MeasureString(text, font, new SizeF(area.Width * k, area.Height * k), format).Height / k;
-            g.Restore(state);
-            return height;
+            // Mono: there it also sizes fonts at 96 dpi, so text came out 4/3 too large; the font is sized down by 72/96.
+            using (Font sized = new Font(font.FontFamily, font.SizeInPoints * (k != 1f ? 0.75f : 1f), font.Style))
+            {
+                g.DrawString(text, sized, Brushes.Black, new RectangleF(area.X * k, area.Y * k, area.Width * k, area.Height * k), format);
+                float height = g.MeasureString(text, sized, new SizeF(area.Width * k, area.Height * k), format).Height / k;
+                g.Restore(state);
+                return height;
+            }
         }
 
         // Gives the height the section's texts take.

@@ -440,10 +440,10 @@ namespace GalvoZa.iCare.Tests
             string pdf = null;
             WaitUntil(() => System.IO.Directory.Exists("/var/spool/cups-pdf/iCare") && (pdf = System.IO.Directory.GetFiles("/var/spool/cups-pdf/iCare", "*.pdf")
                 .FirstOrDefault(f => System.IO.File.GetLastWriteTime(f) > start && PdfText(f).Contains("HILL,HENRY"))) != null, 60);
-            // Every word lies on the page, the header's first line too, and no two words' boxes meet: no cell's text runs into the next column.
+            // The header's first line is whole on one line (14 pt), every word lies on the page, and no two words' boxes meet: no cell's text runs into the next column.
             float[][] words = System.Text.RegularExpressions.Regex.Matches(PdfText(pdf, "-bbox"), "xMin=\"(.+?)\" yMin=\"(.+?)\" xMax=\"(.+?)\" yMax=\"(.+?)\">")
                 .Cast<System.Text.RegularExpressions.Match>().Select(m => Enumerable.Range(1, 4).Select(i => float.Parse(m.Groups[i].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray()).ToArray();
-            Assert.Contains("CONFIDENTIAL PATIENT INFORMATION", PdfText(pdf));
+            Assert.Matches(@"CONFIDENTIAL PATIENT INFORMATION - \[[^\]\n]+\] - \[MM\]", PdfText(pdf));
             Assert.All(words, w => Assert.True(w[1] >= 0, "A word above the page's top"));
             Assert.DoesNotContain(words, a => words.Any(b => a != b && a[0] < b[2] && b[0] < a[2] && a[1] < b[3] && b[1] < a[3]));
             BeginClick(v, "Page Setup");
