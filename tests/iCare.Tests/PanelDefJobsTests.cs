@@ -125,11 +125,9 @@ namespace GalvoZa.iCare.Tests
         private static void DropDown(DPanelDef dlg, string name, Action<ComboBox> pick)
         {
             ComboBox cbo = Get<ComboBox>(dlg, name);
-            Type xplat = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
-            MethodInfo post = xplat.GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).First(m => m.Name == "PostMessage" && m.GetParameters().Length == 4);
             OnUi(cbo, () =>
             {
-                foreach (int msg in new[] { 0x201, 0x202 }) post.Invoke(null, new object[] { cbo.Handle, Enum.ToObject(xplat.Assembly.GetType("System.Windows.Forms.Msg"), msg), (IntPtr)(0x202 - msg), (IntPtr)((cbo.Height / 2 << 16) | cbo.Width / 2) });
+                foreach (int msg in new[] { 0x201, 0x202 }) Post(cbo, msg, 0x202 - msg, (cbo.Height / 2 << 16) | cbo.Width / 2);
             });
             WaitUntil(() => OnUi(cbo, () => cbo.DroppedDown), 30);
             Ui(dlg, () => pick(cbo));

@@ -277,10 +277,16 @@ namespace GalvoZa.iCare.Tests
             OnUi(c, () =>
             {
                 c.Focus();
-                Type xplat = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
-                MethodInfo post = xplat.GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).First(m => m.Name == "PostMessage" && m.GetParameters().Length == 4);
-                post.Invoke(null, new object[] { c.Handle, Enum.ToObject(xplat.Assembly.GetType("System.Windows.Forms.Msg"), 0x100), (IntPtr)key, IntPtr.Zero });
+                Post(c, 0x100, (int)key, 0);
             });
+        }
+
+        /// <summary>Puts the message (a key's or a mouse's) for the control c into the window system's queue (Mono's XplatUI), as the device does.</summary>
+        public static void Post(Control c, int msg, int wParam, int lParam)
+        {
+            Type xplat = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+            MethodInfo post = xplat.GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).First(m => m.Name == "PostMessage" && m.GetParameters().Length == 4);
+            post.Invoke(null, new object[] { c.Handle, Enum.ToObject(xplat.Assembly.GetType("System.Windows.Forms.Msg"), msg), (IntPtr)wParam, (IntPtr)lParam });
         }
 
         /// <summary>
@@ -293,11 +299,9 @@ namespace GalvoZa.iCare.Tests
             System.Drawing.Point screen = g.PointToScreen(new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
             Control c = g.GetChildAtPoint(g.PointToClient(screen)) ?? g;
             System.Drawing.Point p = c.PointToClient(Cursor.Position = screen);
-            Type xplat = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
-            MethodInfo post = xplat.GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).First(m => m.Name == "PostMessage" && m.GetParameters().Length == 4);
             foreach (int msg in new[] { 0x201, 0x202, 0x203, 0x202 })
             {
-                post.Invoke(null, new object[] { c.Handle, Enum.ToObject(xplat.Assembly.GetType("System.Windows.Forms.Msg"), msg), (IntPtr)(msg == 0x202 ? 0 : 1), (IntPtr)((p.Y << 16) | p.X) });
+                Post(c, msg, msg == 0x202 ? 0 : 1, (p.Y << 16) | p.X);
             }
         }
 
