@@ -120,6 +120,7 @@ namespace GalvoZa.RpmsServer
                     case "BQI PATIENT TRMT PROMPTS": return TrmtPrompts();
                     case "BQI GET COMM ALERTS GRID":
                     case "BQI GET COMM ALERTS SPLASH":
+                    case "BQI GET COMM ALERTS PATIENTS":
                     case "BQI GET COMM ALERTS BY PATIENT": return CommAlerts();
                     case "BQI GET GPRA AGGREGATE": return Aggregate("PatGpraResults", "@GPRAColumnNames");
                     case "BQI GET REMINDERS AGGREGATE": return Aggregate("PatReminderResults", "@RemindersColumnNames");
@@ -942,8 +943,10 @@ namespace GalvoZa.RpmsServer
                 // A community taxonomy stands for its communities.
                 DataRow tax = f.ContainsKey("COMMTX") ? T("@CommunityTaxonomies").Rows.Find(f["COMMTX"][0]) : null;
                 if (f.ContainsKey("COMMTX") && (tax == null || !tax["COMMUNITIES"].ToString().Split(GS).Any(c => CommunityName(c) == pat["COMMUNITY"].ToString()))) return false;
-                if (f.ContainsKey("DECFDT") && (pat["DOD"] == DBNull.Value || (DateTime)pat["DOD"] < ((DateTime)Database.Parse(f["DECFDT"][0], typeof(DateTime))).Date)) return false;
-                if (f.ContainsKey("DECTDT") && (pat["DOD"] == DBNull.Value || ((DateTime)pat["DOD"]).Date > (DateTime)Database.Parse(f["DECTDT"][0], typeof(DateTime)))) return false;
+                // "Both living and deceased": the date of death range bounds the deceased ones only.
+                bool bounded = pat["DOD"] != DBNull.Value || !f.ContainsKey("DEC") || f["DEC"][0] != "B";
+                if (bounded && f.ContainsKey("DECFDT") && (pat["DOD"] == DBNull.Value || (DateTime)pat["DOD"] < ((DateTime)Database.Parse(f["DECFDT"][0], typeof(DateTime))).Date)) return false;
+                if (bounded && f.ContainsKey("DECTDT") && (pat["DOD"] == DBNull.Value || ((DateTime)pat["DOD"]).Date > (DateTime)Database.Parse(f["DECTDT"][0], typeof(DateTime)))) return false;
                 if (f.ContainsKey("DXCAT") && !(f.ContainsKey("DXOP") ? f["DXCAT"].All(c => HasDxCat(c, pat)) : f["DXCAT"].Any(c => HasDxCat(c, pat)))) return false;
                 string[] visitKeys = { "PROV", "FROM", "THRU", "RANGE", "NUMVIS", "CLIN" };
                 if (visitKeys.Any(f.ContainsKey) && !VisitsMatch(f, pat)) return false;
@@ -1573,7 +1576,7 @@ namespace GalvoZa.RpmsServer
                 return t;
             }
 
-            /// <summary>vfile#^CODE=v FS ...: required fields present, numbers within LOWER..UPPER.</summary>
+            /// <summary>vfile#^CODE=v FS ...: required fields present, numbers within LOWER..UPPER, a community taxonomy name not taken.</summary>
             private DataTable Validate()
             {
                 DataTable t = Result(1, "");
@@ -1600,6 +1603,10 @@ namespace GalvoZa.RpmsServer
                         break;
                     }
                 }
+                // A community taxonomy's name already taken: a warning (handler O) that saving replaces it.
+                string tax = values.ContainsKey("AMQQTNAR") ? values["AMQQTNAR"][0] : "";
+                if (t.Rows[0]["MSG"].ToString() == "" && T("@CommunityTaxonomies").Select("COMM_TAX_NAME = '" + tax.Replace("'", "''") + "'").Length > 0)
+                    t.Rows[0].ItemArray = new object[] { 0, "A community taxonomy named " + tax + " already exists. Saving replaces its communities.", "O" };
                 return t;
             }
 

@@ -209,6 +209,8 @@ namespace GalvoZa.iCare.Tests
             DGridView detail = Wait<DGridView>();
             UltraGrid dg = OnUi(detail, () => detail.GenericGrid);
             Assert.Equal(Rpc("BQI GET COMM ALERTS PATIENTS").Rows.Count, Column(dg, "DFN").Length);
+            // The detail leaves out the E. coli type too.
+            Assert.Equal(new[] { "Influenza" }, Column(dg, "ALERT_TYPE").Distinct());
             OnUi(dg, () =>
             {
                 dg.Selected.Rows.Clear();

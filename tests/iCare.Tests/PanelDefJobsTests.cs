@@ -243,6 +243,10 @@ namespace GalvoZa.iCare.Tests
                 Get<ComboBox>(dlg, "cboAgeQual2").SelectedItem = "greater than";
                 Get<TextBox>(dlg, "txtAgeFrom2").Text = "30";
                 Get<ComboBox>(dlg, "cboAgeFromType2").SelectedItem = "YRS";
+                // Both living and deceased, with a date of death range (it bounds the deceased ones only).
+                Get<RadioButton>(dlg, "radBothLivingAndDeceased").Checked = true;
+                SetValue(Get<object>(dlg, "udtDeceasedAsOf"), DateTime.Today.AddYears(-1));
+                SetValue(Get<object>(dlg, "udtDeceasedAsOfThru"), DateTime.Today);
                 Get<RadioButton>(dlg, "radCommBySelection").Checked = true;
             });
             Pick(dlg, () => { Get<Infragistics.Win.Misc.UltraExpandableGroupBox>(dlg, "uegbPatientFilters").Expanded = true; Get<Button>(dlg, "ubtnCommEdit2").PerformClick(); }, "ALPHA", "GAMMA");
@@ -258,6 +262,7 @@ namespace GalvoZa.iCare.Tests
                 string filters = Rpc("BQI GET PANEL FILTERS^1^" + adhoc["PANEL_IEN"]).Rows[0]["FILTERS"].ToString();
                 Assert.Contains("SEX=M", filters);
                 Assert.Contains("AGE=>30YRS", filters);
+                Assert.Contains("DECTDT=", filters);
                 string[] men = PopulatedPatients(adhoc);
                 WaitUntil(() => Load(adhoc).Filters["COMM"] != null, 30);
                 Assert.Equal(new[] { "1", "3" }, Load(adhoc).Filters["COMM"].FilterValues.Cast<object>().Select(v => v.ToString()).OrderBy(x => x));
@@ -451,6 +456,7 @@ namespace GalvoZa.iCare.Tests
         [Fact]
         public void Job41_DefaultLayoutAndNightlyAutoRefresh()
         {
+            Rpc("BQI UPDATE COMM TAXONOMY^AMQQTNAR=PD NORTH COMMUNITIES\u001CAMQQCOMM=2");
             DPanelDef dlg = NewPanel();
             Ui(dlg, () =>
             {
@@ -465,16 +471,24 @@ namespace GalvoZa.iCare.Tests
             Begin(dlg, () => Get<Button>(dlg, "ubtnCommTax").PerformClick());
             DGenEditForm tax = WaitForForm<DGenEditForm>(30);
             WaitUntil(() => OnUi(tax, () => tax.Visible), 30);
-            OnUi(tax, () =>
+            // A taxonomy of that name holds BETA already: the program asks before replacing it; Cancel keeps it, OK (the name typed again) replaces it.
+            Func<string> communities = () => Rpc("BQI GET TABLE^CommunityTaxonomies").Rows.Cast<DataRow>().Single(r => r["COMM_TAX_NAME"].ToString() == "PD NORTH COMMUNITIES")["COMMUNITIES"].ToString();
+            foreach (string answer in new[] { "Cancel", "OK" })
             {
-                TextBox name = (TextBox)tax.GenEditControl.TableLayoutPanel.Controls["AMQQTNAR"];
-                name.Focus();
-                name.Text = "PD NORTH COMMUNITIES";
-                name.Parent.SelectNextControl(name, true, true, true, true);
-            });
-            Begin(tax, () => Get<Button>(tax.GenEditControl, "ubtnApply").PerformClick());
+                Assert.Equal("2", communities());
+                OnUi(tax, () =>
+                {
+                    TextBox name = (TextBox)tax.GenEditControl.TableLayoutPanel.Controls["AMQQTNAR"];
+                    name.Focus();
+                    name.Text = "";
+                    name.Text = "PD NORTH COMMUNITIES";
+                    name.Parent.SelectNextControl(name, true, true, true, true);
+                });
+                Begin(tax, () => Get<Button>(tax.GenEditControl, "ubtnApply").PerformClick());
+                Assert.Contains("PD NORTH COMMUNITIES already exists", Answer(answer));
+            }
             Answer("Yes");
-            Assert.Contains("PD NORTH COMMUNITIES, successfully created", Answer("OK"));
+            Assert.Contains("PD NORTH COMMUNITIES, successfully updated", Answer("OK"));
             DataRow made = Rpc("BQI GET TABLE^CommunityTaxonomies").Rows.Cast<DataRow>().Single(r => r["COMM_TAX_NAME"].ToString() == "PD NORTH COMMUNITIES");
             Assert.Equal("PD NORTH COMMUNITIES", OnUi(dlg, () => Get<ComboBox>(dlg, "cboCommTax2").Text));
             ListBox including = Get<ListBox>(dlg, "lstCommTaxList");

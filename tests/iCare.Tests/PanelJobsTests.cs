@@ -308,6 +308,11 @@ namespace GalvoZa.iCare.Tests
                 });
                 WaitUntil(() => location() == step[2], 30);
             }
+            // His HIV reminders are shown, formatted: the influenza vaccine due in 45 days.
+            SelectTab(v, "Registers", "Reminders");
+            UltraGrid rem = Grid(v, "ugdRegisterReminders");
+            Assert.Equal(new[] { "ROWE,CALEB" }, Rows(rem, "PN", 1));
+            Assert.Equal(DateTime.Today.AddDays(45).ToString(iCareUtilities.DateDispFormat()), OnUi(rem, () => Row(rem, "PN", "ROWE,CALEB").Cells["FLU"].Text));
             CloseView(1, 50);
         }
 
@@ -549,6 +554,21 @@ namespace GalvoZa.iCare.Tests
             Assert.Equal(new[] { "4", "4" }, Rpc("BQI GET REG DATA BY PANEL^1^50^Asthma").Rows.Cast<DataRow>().Select(r => r["ASTSEV"].ToString()));
             // Only the edited rows are fetched again and merged into the grid.
             WaitUntil(() => Column(g, "ASTSEV").SequenceEqual(new[] { "SEVERE PERSISTENT", "SEVERE PERSISTENT" }) || NoMessageBox(), 30);
+            // HIV: the grid shows the status's name, and Update offers the status with its choices.
+            g = RegisterMain(v, "HIV Management System");
+            Assert.Equal(new[] { "ACTIVE" }, Column(g, "HMSSTAT"));
+            SelectRows(g, "PN", "ROWE,CALEB");
+            BeginClick(v, "Update", Get<UltraToolbarsManager>(v, "utbmRegisterMain"));
+            dlg = WaitForForm<DRegBatchEdit>(30);
+            string[] choices = OnUi(dlg, () =>
+            {
+                DBLayoutPanel input = Get<DBLayoutPanel>(dlg, "dblpInput");
+                ((ComboBox)input.Controls["cboRegisterParam"]).SelectedValue = "HMSSTAT";
+                ComboBox status = (ComboBox)input.Controls["HMSSTAT"];
+                Get<Button>(dlg, "ubtnCancel").PerformClick();
+                return status.Items.Cast<object>().Select(status.GetItemText).ToArray();
+            });
+            Assert.Equal(new[] { "", "ACTIVE", "INACTIVE" }, choices);
             CloseView(1, 50);
         }
 

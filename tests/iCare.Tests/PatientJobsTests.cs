@@ -307,33 +307,44 @@ namespace GalvoZa.iCare.Tests
             Close(chart);
             // Two weights for EVANS,EVE in one dialog: the visit date's box ticked with the mouse, type and value filled in, Apply (its field checks run) for each, Save to PCC, then closed.
             DPccEdit pcc = Dialog<DPccEdit>(v, () => Click(v, "Add Event", "utbmPCC"));
-            foreach (string value in new[] { "141", "142" })
+            Action<string, string> enter = (name, value) => OnUi(pcc, () =>
             {
-                OnUi(pcc, () =>
+                Control.ControlCollection fields = Get<Control>(pcc, "tblpPCCPanel").Controls;
+                Control picker = fields["VISIT_DATE"].Controls[0];
+                MouseEventArgs tick = new MouseEventArgs(MouseButtons.Left, 1, 8, picker.Height / 2, 0);
+                if (!((DateTimePicker)picker).Checked)
                 {
-                    Control.ControlCollection fields = Get<Control>(pcc, "tblpPCCPanel").Controls;
-                    Control picker = fields["VISIT_DATE"].Controls[0];
-                    MouseEventArgs tick = new MouseEventArgs(MouseButtons.Left, 1, 8, picker.Height / 2, 0);
-                    if (!((DateTimePicker)picker).Checked)
-                    {
-                        foreach (string name in new[] { "OnMouseDown", "OnMouseUp" }) picker.GetType().GetMethod(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(picker, new object[] { tick });
-                    }
-                    ComboBox type = (ComboBox)fields["NAME"];
-                    type.Focus();
-                    type.SelectedIndex = Enumerable.Range(0, type.Items.Count).First(n => type.GetItemText(type.Items[n]) == "WEIGHT");
-                    fields["VALUE"].Focus();
-                    fields["VALUE"].Text = value;
-                    Get<Button>(pcc, "ubtnApply").PerformClick();
-                });
-            }
+                    foreach (string m in new[] { "OnMouseDown", "OnMouseUp" }) picker.GetType().GetMethod(m, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(picker, new object[] { tick });
+                }
+                ComboBox type = fields["NAME"] as ComboBox;
+                fields["NAME"].Focus();
+                if (type != null) type.SelectedIndex = Enumerable.Range(0, type.Items.Count).First(n => type.GetItemText(type.Items[n]) == name);
+                else fields["NAME"].Text = name;
+                if (value != null) fields["VALUE"].Focus();
+                if (value != null) fields["VALUE"].Text = value;
+                Get<Button>(pcc, "ubtnApply").PerformClick();
+            });
+            Action saveEvents = () =>
+            {
+                Begin(pcc, () => Click(pcc, "Save Events", "utbmPCCEdit"));
+                Assert.Contains("saved to the patient's PCC", Answer("Yes"));
+                Begin(pcc, () => pcc.Close());
+                Gone(pcc);
+            };
+            enter("WEIGHT", "141");
+            enter("WEIGHT", "142");
             Assert.Equal(new[] { "141", "142" }, OnUi(pcc, () => Get<UltraGrid>(pcc, "ugdPCC").Rows.Cast<UltraGridRow>().Where(r => r.Cells["VALIDATED"].Text == "Y").Select(r => r.Cells["VALUE"].Text).OrderBy(x => x).ToArray()));
-            Begin(pcc, () => Click(pcc, "Save Events", "utbmPCCEdit"));
-            Assert.Contains("saved to the patient's PCC", Answer("Yes"));
-            Begin(pcc, () => pcc.Close());
-            Gone(pcc);
+            saveEvents();
             Assert.Contains("141", Server("BQI PATIENT MEASUREMENTS^5^T-12M").Select(r => r["VALUE"].ToString()));
             Assert.Contains("142", Server("BQI PATIENT MEASUREMENTS^5^T-12M").Select(r => r["VALUE"].ToString()));
             WaitUntil(() => Column(v, "ugdPCC", "VALUE").Contains("141"), 30);
+            // An immunization, its type picked in the dialog's type box, is entered, saved and shown under Immunizations.
+            pcc = Dialog<DPccEdit>(v, () => Click(v, "Add Event", "utbmPCC"));
+            OnUi(pcc, () => Get<ComboBox>(pcc, "cboPCCType").SelectedIndex = Get<ComboBox>(pcc, "cboPCCType").FindStringExact("Immunizations"));
+            enter("HEPATITIS B", null);
+            saveEvents();
+            Pick(v, "cboType", "Immunizations");
+            WaitUntil(() => Column(v, "ugdPCC", "NAME").Contains("HEPATITIS B"), 30);
         }
 
         [Fact]
@@ -662,7 +673,11 @@ namespace GalvoZa.iCare.Tests
         [Fact]
         public void Job34_RegisterDataEnteredAndSavedWithItsTagAcceptedAndReport()
         {
-            DPatientView v = OpenRegister(201, "Asthma");
+            // ROWE,CALEB's record lists the HIV register that has his data.
+            DPatientView v = Open(103, "Cover Sheet");
+            Assert.Equal(new[] { "HIV MANAGEMENT SYSTEM REGISTER" }, Column(v, "ugdRegisters", "COMBINED"));
+            CloseRecord(v);
+            v = OpenRegister(201, "Asthma");
             try
             {
                 Control note = Field(Get<Control>(v, "pnlRegDataFill"), "ASTNOTE");
