@@ -320,8 +320,11 @@ namespace GalvoZa.iCare.Tests
                 fields["NAME"].Focus();
                 if (type != null) type.SelectedIndex = Enumerable.Range(0, type.Items.Count).First(n => type.GetItemText(type.Items[n]) == name);
                 else fields["NAME"].Text = name;
-                if (value != null) fields["VALUE"].Focus();
-                if (value != null) fields["VALUE"].Text = value;
+                if (value != null)
+                {
+                    fields["VALUE"].Focus();
+                    fields["VALUE"].Text = value;
+                }
                 Get<Button>(pcc, "ubtnApply").PerformClick();
             });
             Action saveEvents = () =>
