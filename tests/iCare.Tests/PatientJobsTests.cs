@@ -268,6 +268,9 @@ namespace GalvoZa.iCare.Tests
             });
             Idle(v);
             Assert.Equal(new[] { "148/92", "182" }, Column(v, "ugdPCC", "VALUE").OrderBy(x => x));
+            // The pointer on the weight's cell: a tip tells of the measurement.
+            OnUi(v, () => Mouse(Get<UltraGrid>(v, "ugdPCC"), "VALUE", "182", 0x200));
+            WaitUntil(() => UiFailed() || OnUi(v, () => Get<ToolTip>(v, "ttpPCC")?.ToolTipTitle) == "WEIGHT  (MEASUREMENT)", 30);
             // The weight graphed: its values' column is headed by the measurement's name, and the graph is saved as a PNG image.
             OnUi(v, () => Get<UltraGrid>(v, "ugdPCC").Rows.Cast<UltraGridRow>().First(r => r.Cells["VALUE"].Text == "182").Selected = true);
             DChartView weight = Dialog<DChartView>(v, () => Click(v, "Graph It!", "utbmPCC"));

@@ -295,13 +295,19 @@ namespace GalvoZa.iCare.Tests
         /// </summary>
         public static void DoubleClick(Infragistics.Win.UltraWinGrid.UltraGrid g, string col, string text)
         {
+            Mouse(g, col, text, 0x201, 0x202, 0x203, 0x202);
+        }
+
+        /// <summary>Puts the mouse's messages (a move, button presses) at the cell of the column in the grid's row showing the text there into the window system's queue, the pointer moved there (on the UI thread).</summary>
+        public static void Mouse(Infragistics.Win.UltraWinGrid.UltraGrid g, string col, string text, params int[] msgs)
+        {
             System.Drawing.Rectangle cell = g.Rows.Cast<Infragistics.Win.UltraWinGrid.UltraGridRow>().First(r => r.Cells[col].Text == text).Cells[col].GetUIElement().Rect;
             System.Drawing.Point screen = g.PointToScreen(new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
             Control c = g.GetChildAtPoint(g.PointToClient(screen)) ?? g;
             System.Drawing.Point p = c.PointToClient(Cursor.Position = screen);
-            foreach (int msg in new[] { 0x201, 0x202, 0x203, 0x202 })
+            foreach (int msg in msgs)
             {
-                Post(c, msg, msg == 0x202 ? 0 : 1, (p.Y << 16) | p.X);
+                Post(c, msg, msg == 0x201 || msg == 0x203 ? 1 : 0, (p.Y << 16) | p.X);
             }
         }
 
