@@ -227,6 +227,13 @@ namespace GalvoZa.iCare.Tests
             DPanelView v = OpenPanel(1, 1);
             SelectTab(v, "Reminders");
             Rows(Grid(v, "ugdReminders"), "PN", 3);
+            // The outreach roster's reminders, every member's row formatted: ROWE,AARON's influenza vaccine due 20 days ago.
+            DPanelView roster = OpenPanel(1, 50);
+            SelectTab(roster, "Reminders");
+            UltraGrid rem = Grid(roster, "ugdReminders");
+            Rows(rem, "PN", 11);
+            Assert.Equal(DateTime.Today.AddDays(-20).ToString(iCareUtilities.DateDispFormat()), OnUi(rem, () => Row(rem, "PN", "ROWE,AARON").Cells["FLU"].Text));
+            CloseView(1, 50);
             SelectTab(v, "Reminders Agg");
             Assert.Contains("Mammogram", Column(Grid(v, "ugdRemindersAgg"), "REMINDER"));
             // Influenza vaccine has a due date for 3 of the clinic's patients, 2 of the women over 40.
