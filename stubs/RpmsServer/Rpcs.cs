@@ -1270,6 +1270,12 @@ namespace GalvoZa.RpmsServer
                     dr["BKMIENS"] = NextId(data, "BKMIENS") + ",";
                 }
                 SetPairs(dr, P(5));
+                // The patient's RPMS register (PatRegisters) takes the register's status as its choice's text.
+                foreach (DataRow c in T("Choices").Select("VFILE_NAME = '" + P(1).Replace("'", "''") + "' AND CODE LIKE '%STAT'"))
+                {
+                    if (dr[c["CODE"].ToString()].ToString() != c["CHOICE_CODE"].ToString()) continue;
+                    foreach (DataRow reg in T("PatRegisters").Select("DFN = " + dr["DFN"] + " AND REG_CAT = '" + P(1).ToUpperInvariant().Replace("'", "''") + "'")) reg["REG_STAT"] = c["CHOICE_TEXT"];
+                }
                 DataTable t = Result(1, "");
                 t.Columns.Add("BKMIENS");
                 t.Rows[0]["BKMIENS"] = dr["BKMIENS"];

@@ -623,10 +623,21 @@ namespace GalvoZa.iCare.Tests
                 DBLayoutPanel input = Get<DBLayoutPanel>(dlg, "dblpInput");
                 ((ComboBox)input.Controls["cboRegisterParam"]).SelectedValue = "HMSSTAT";
                 ComboBox status = (ComboBox)input.Controls["HMSSTAT"];
-                Get<Button>(dlg, "ubtnCancel").PerformClick();
+                status.SelectedValue = "I";
+                Get<Button>(dlg, "ubtnOK").PerformClick();
                 return status.Items.Cast<object>().Select(status.GetItemText).ToArray();
             });
             Assert.Equal(new[] { "", "ACTIVE", "INACTIVE" }, choices);
+            try
+            {
+                // His record's RPMS registers show the status saved.
+                Assert.Contains("saved successfully", Answer("OK"));
+                Assert.Equal("INACTIVE", Rpc("BQI PATIENT RPMS REGISTERS^103").Rows[0]["REG_STAT"]);
+            }
+            finally
+            {
+                Rpc("BQI SAVE REGISTER DATA^HIV Management System^103^^E^HMSSTAT=A");
+            }
             CloseView(1, 50);
         }
 
