@@ -332,8 +332,10 @@ namespace GalvoZa.iCare.Tests
             });
             Action saveEvents = () =>
             {
-                Begin(pcc, () => Click(pcc, "Save Events", "utbmPCCEdit"));
+                Func<bool> saved = Begin(pcc, () => Click(pcc, "Save Events", "utbmPCCEdit"));
                 Assert.Contains("saved to the patient's PCC", Answer("Yes"));
+                // Closed once the save has run: closed before, the form still holds the events and asks to save them.
+                WaitUntil(saved, 30);
                 Begin(pcc, () => pcc.Close());
                 Gone(pcc);
             };
