@@ -504,7 +504,8 @@ namespace GalvoZa.iCare.Tests
             Answer("Yes");
             Assert.Contains("PD NORTH COMMUNITIES, successfully updated", Answer("OK"));
             DataRow made = Rpc("BQI GET TABLE^CommunityTaxonomies").Rows.Cast<DataRow>().Single(r => r["COMM_TAX_NAME"].ToString() == "PD NORTH COMMUNITIES");
-            Assert.Equal("PD NORTH COMMUNITIES", OnUi(dlg, () => Get<ComboBox>(dlg, "cboCommTax2").Text));
+            // The panel definition takes the taxonomy once the message is answered.
+            WaitUntil(() => UiFailed() || OnUi(dlg, () => Get<ComboBox>(dlg, "cboCommTax2").Text) == "PD NORTH COMMUNITIES", 30);
             ListBox including = Get<ListBox>(dlg, "lstCommTaxList");
             Assert.Equal(new[] { "ALPHA", "GAMMA" }, OnUi(dlg, () => including.Items.Cast<object>().Select(o => including.GetItemText(o)).ToArray()));
             Ui(dlg, () =>
