@@ -23,6 +23,8 @@ namespace GalvoZa.iCare
             if (iCareDocumentManager.DiCareMain != null && iCareDocumentManager.DiCareMain.IsMdiContainer)
             {
                 this.MdiParent = iCareDocumentManager.DiCareMain;
+                // A child would share the main window's binding positions, so every view's box on the one cached view table moved together.
+                this.BindingContext = new BindingContext();
             }
             DocManager.RegisterDPanelView(this, Panel);
             try

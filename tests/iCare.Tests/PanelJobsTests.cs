@@ -131,6 +131,10 @@ namespace GalvoZa.iCare.Tests
         [Fact]
         public void Job07_ClearAndShowAFlagOnTheAlertsTab()
         {
+            // Another open panel's Flags tab keeps its own view and rows while this one's view is picked.
+            DPanelView other = OpenPanel(1, 2);
+            SelectTab(other, "Alerts");
+            string[] otherRows = Column(Grid(other, "ugdAlerts"), "FLAG_IEN");
             DPanelView v = OpenPanel(1, 1);
             SelectTab(v, "Alerts");
             UltraGrid g = Grid(v, "ugdAlerts");
@@ -146,6 +150,8 @@ namespace GalvoZa.iCare.Tests
             PressKey(view, Keys.Down);
             WaitUntil(() => Column(g, "PATIENT_NAME").Length == 2, 30);
             Assert.Contains("ADAMS,ALICE", Column(g, "PATIENT_NAME"));
+            Assert.Equal("Show Visible Flags", OnUi(other, () => Get<ComboBox>(other, "cboFlagView").Text));
+            Assert.Equal(otherRows, Column(Grid(other, "ugdAlerts"), "FLAG_IEN"));
             UltraToolbarsManager utbm = Get<UltraToolbarsManager>(v, "utbmAlerts");
             SelectRows(g, "FLAG_IEN", "1");
             OnUi(v, () => Click(v, "Clear", utbm));
