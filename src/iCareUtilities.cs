@@ -1130,9 +1130,11 @@ namespace GalvoZa.iCare
             return CodeName("FamilyHistoryNames", strCode);
         }
 
+        // The register's own fields are named in its field definitions; its patient columns (PN, HRN, AGE) as in the patient list.
         public static string RegisterCodetoDisplayName(string strCode)
         {
-            return RowToValStr(FindRow(FieldDefs("BQI GET VFILE DISPLAY^^R", false), "CODE", strCode), "DISPLAY_COLUMN");
+            DataRow dr = FindRow(FieldDefs("BQI GET VFILE DISPLAY^^R", false), "CODE", strCode);
+            return dr != null ? RowToValStr(dr, "DISPLAY_COLUMN") : PtCodetoDisplayName(strCode);
         }
 
         public static int RegisterCodetoColSize(string strCode)

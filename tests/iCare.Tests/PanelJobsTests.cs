@@ -293,7 +293,10 @@ namespace GalvoZa.iCare.Tests
         {
             DPanelView v = OpenPanel(2, 1);
             Assert.Contains("(Read Only)", OnUi(v, () => v.Text));
-            Assert.Equal(new[] { "DAVIS,DAN" }, Column(RegisterMain(v, "Asthma"), "PN"));
+            UltraGrid asthma = RegisterMain(v, "Asthma");
+            Assert.Equal(new[] { "DAVIS,DAN" }, Column(asthma, "PN"));
+            // Its patient columns are captioned as in the patient list.
+            Assert.Contains("Patient Name", OnUi(asthma, () => ((DataGridView)asthma.Controls[0]).Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText).ToArray()));
 
             // A second register shows its Reminders sub-tab; its link cell shows the visit and its location cell looks up the locations.
             UltraGrid g = RegisterMain(v, "HIV Management System");
