@@ -279,7 +279,8 @@ namespace GalvoZa.iCare
 					if (this.ParentForm != null)
 					{
 						this.ParentForm.DialogResult = DialogResult.OK;
-						this.ParentForm.Close();
+						// Mono: Close validates every field again, after the save (a name just saved reads as taken); the result closes a modal form.
+						if (!this.ParentForm.Modal) this.ParentForm.Close();
 						return;
 					}
 				}

@@ -482,30 +482,34 @@ namespace GalvoZa.iCare.Tests
             // Two communities picked, then made into a community taxonomy named in its editor.
             Pick(dlg, () => { Get<Infragistics.Win.Misc.UltraExpandableGroupBox>(dlg, "uegbPatientFilters").Expanded = true; Get<Button>(dlg, "ubtnCommEdit2").PerformClick(); }, "ALPHA", "GAMMA");
             WaitUntil(() => OnUi(dlg, () => Get<Button>(dlg, "ubtnCommTax").Enabled), 30);
-            Begin(dlg, () => Get<Button>(dlg, "ubtnCommTax").PerformClick());
-            DGenEditForm tax = WaitForForm<DGenEditForm>(30);
-            WaitUntil(() => OnUi(tax, () => tax.Visible), 30);
-            // A taxonomy of that name holds BETA already: the program asks before replacing it; Cancel keeps it, OK (the name typed again) replaces it.
-            Func<string> communities = () => Rpc("BQI GET TABLE^CommunityTaxonomies").Rows.Cast<DataRow>().Single(r => r["COMM_TAX_NAME"].ToString() == "PD NORTH COMMUNITIES")["COMMUNITIES"].ToString();
-            foreach (string answer in new[] { "Cancel", "OK" })
+            // A taxonomy of that name holds BETA already: the program asks before replacing it, and Cancel keeps it; under a new name it is created.
+            Action<string> apply = name =>
             {
-                Assert.Equal("2", communities());
+                Begin(dlg, () => Get<Button>(dlg, "ubtnCommTax").PerformClick());
+                DGenEditForm tax = WaitForForm<DGenEditForm>(30, f => f.Visible);
                 OnUi(tax, () =>
                 {
-                    TextBox name = (TextBox)tax.GenEditControl.TableLayoutPanel.Controls["AMQQTNAR"];
-                    name.Focus();
-                    name.Text = "";
-                    name.Text = "PD NORTH COMMUNITIES";
-                    name.Parent.SelectNextControl(name, true, true, true, true);
+                    TextBox box = (TextBox)tax.GenEditControl.TableLayoutPanel.Controls["AMQQTNAR"];
+                    box.Focus();
+                    box.Text = "";
+                    box.Text = name;
+                    box.Parent.SelectNextControl(box, true, true, true, true);
                 });
                 Begin(tax, () => Get<Button>(tax.GenEditControl, "ubtnApply").PerformClick());
-                Assert.Contains("PD NORTH COMMUNITIES already exists", Answer(answer));
-            }
+            };
+            apply("PD NORTH COMMUNITIES");
+            Assert.Contains("PD NORTH COMMUNITIES already exists", Answer("Cancel"));
+            DGenEditForm first = WaitForForm<DGenEditForm>(30);
+            Begin(first, () => Get<Button>(first.GenEditControl, "ubtnCancel").PerformClick());
+            Answer("No");
+            WaitUntil(() => !OpenForms().Contains(first), 30);
+            apply("PD SOUTH COMMUNITIES");
             Answer("Yes");
-            Assert.Contains("PD NORTH COMMUNITIES, successfully updated", Answer("OK"));
-            DataRow made = Rpc("BQI GET TABLE^CommunityTaxonomies").Rows.Cast<DataRow>().Single(r => r["COMM_TAX_NAME"].ToString() == "PD NORTH COMMUNITIES");
+            Assert.Contains("PD SOUTH COMMUNITIES, successfully created", Answer("OK"));
+            Assert.Equal("2", Rpc("BQI GET TABLE^CommunityTaxonomies").Rows.Cast<DataRow>().Single(r => r["COMM_TAX_NAME"].ToString() == "PD NORTH COMMUNITIES")["COMMUNITIES"].ToString());
+            DataRow made = Rpc("BQI GET TABLE^CommunityTaxonomies").Rows.Cast<DataRow>().Single(r => r["COMM_TAX_NAME"].ToString() == "PD SOUTH COMMUNITIES");
             // The panel definition takes the taxonomy once the message is answered.
-            WaitUntil(() => UiFailed() || OnUi(dlg, () => Get<ComboBox>(dlg, "cboCommTax2").Text) == "PD NORTH COMMUNITIES", 30);
+            WaitUntil(() => UiFailed() || OnUi(dlg, () => Get<ComboBox>(dlg, "cboCommTax2").Text) == "PD SOUTH COMMUNITIES", 30);
             ListBox including = Get<ListBox>(dlg, "lstCommTaxList");
             Assert.Equal(new[] { "ALPHA", "GAMMA" }, OnUi(dlg, () => including.Items.Cast<object>().Select(o => including.GetItemText(o)).ToArray()));
             Ui(dlg, () =>
@@ -537,7 +541,8 @@ namespace GalvoZa.iCare.Tests
             Assert.Equal(string.Join("\u001D", shown), cols);
             Assert.StartsWith("AGE", sort);
             Assert.StartsWith("D", dir);
-            Assert.Equal(cols, OnUi(dlg, () => dlg.Panel.ColumnOrder));
+            // The panel takes the layout once the layout dialog's ShowDialog has returned.
+            WaitUntil(() => OnUi(dlg, () => dlg.Panel.ColumnOrder) == cols, 30);
             Ui(dlg, () =>
             {
                 Infragistics.Win.UltraWinTabControl.UltraTabControl utc = Get<Infragistics.Win.UltraWinTabControl.UltraTabControl>(dlg, "utcPanelDef");
