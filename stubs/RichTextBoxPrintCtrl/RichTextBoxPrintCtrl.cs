@@ -27,15 +27,17 @@ namespace RichTextBoxPrintCtrl
             bounds = new RectangleF(bounds.X * k, bounds.Y * k, bounds.Width * k, bounds.Height * k);
             GraphicsState state = e.Graphics.Save();
             if (k != 1f) e.Graphics.PageUnit = GraphicsUnit.Point;
+            // Mono: there it also sizes fonts at 96 dpi, so text came out 4/3 too large; the font is sized down by 72/96.
+            using (Font font = new Font(this.Font.FontFamily, this.Font.SizeInPoints * (k != 1f ? 0.75f : 1f), this.Font.Style))
             // Mono: NoClip, else libgdiplus clips the text drawn in the margin bounds of a printer page away.
             using (StringFormat format = new StringFormat(StringFormatFlags.LineLimit | StringFormatFlags.NoClip))
             {
                 int charsFitted;
                 int linesFilled;
-                e.Graphics.MeasureString(part, this.Font, bounds.Size, format, out charsFitted, out linesFilled);
+                e.Graphics.MeasureString(part, font, bounds.Size, format, out charsFitted, out linesFilled);
                 if (!measureOnly)
                 {
-                    e.Graphics.DrawString(part.Substring(0, charsFitted), this.Font, Brushes.Black, bounds, format);
+                    e.Graphics.DrawString(part.Substring(0, charsFitted), font, Brushes.Black, bounds, format);
                 }
                 e.Graphics.Restore(state);
                 // A page that fits nothing still moves on by one character, so printing ends.

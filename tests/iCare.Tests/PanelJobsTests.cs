@@ -502,9 +502,7 @@ namespace GalvoZa.iCare.Tests
             // Print after the preview goes to the printer stand-in (stubs/printer.sh: cups-pdf, its PDFs in /var/spool/cups-pdf/iCare).
             DateTime start = DateTime.Now.AddSeconds(-1);
             Run(v, () => Click(v, "Print"));
-            string pdf = null;
-            WaitUntil(() => System.IO.Directory.Exists("/var/spool/cups-pdf/iCare") && (pdf = System.IO.Directory.GetFiles("/var/spool/cups-pdf/iCare", "*.pdf")
-                .FirstOrDefault(f => System.IO.File.GetLastWriteTime(f) > start && PdfText(f).Contains("HILL,HENRY"))) != null, 60);
+            string pdf = Printed(start, "HILL,HENRY");
             // The header's first line is whole on one line (14 pt), every word lies on the page, and no two words' boxes meet: no cell's text runs into the next column.
             float[][] words = System.Text.RegularExpressions.Regex.Matches(PdfText(pdf, "-bbox"), "xMin=\"(.+?)\" yMin=\"(.+?)\" xMax=\"(.+?)\" yMax=\"(.+?)\">")
                 .Cast<System.Text.RegularExpressions.Match>().Select(m => Enumerable.Range(1, 4).Select(i => float.Parse(m.Groups[i].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray()).ToArray();
@@ -514,14 +512,6 @@ namespace GalvoZa.iCare.Tests
             BeginClick(v, "Page Setup");
             Form setup = WaitForForm<Form>(30, f => f.GetType().Name == "PageSetupDialogForm" || f.Text == "Page Setup");
             Run(setup, () => setup.Close());
-        }
-
-        private static string PdfText(string pdf, string options = "")
-        {
-            System.Diagnostics.Process p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", options + " \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-            string text = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            return text;
         }
 
         [Fact]

@@ -370,6 +370,11 @@ namespace GalvoZa.iCare.Tests
             string text = OnUi(v, () => rtb.Text);
             Assert.Contains("ADAMS,ALICE", text);
             Assert.Contains("Problem Hypertension", text);
+            // Printed (File > Print), its longest line stays one line on paper, as in Print Preview.
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            OnUi(v, () => Click(v, "Print", "utbmPatientMain"));
+            Func<string, string> spaced = s => System.Text.RegularExpressions.Regex.Replace(s.Trim(), " +", " ");
+            Assert.Contains(spaced(text.Split('\n').OrderBy(l => -l.Length).First()), spaced(PdfText(Printed(start, "ADAMS,ALICE"), "-layout")));
             DSearchText find = Dialog<DSearchText>(v, () => Click(v, "Find", "utbmGenReports"));
             OnUi(find, () =>
             {

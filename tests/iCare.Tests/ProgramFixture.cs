@@ -341,6 +341,23 @@ namespace GalvoZa.iCare.Tests
             Begin(form, () => Click(form, key, utbm));
         }
 
+        /// <summary>The PDF the printer stand-in (stubs/printer.sh: cups-pdf, its PDFs in /var/spool/cups-pdf/iCare) made of a job printed since start that shows the text given.</summary>
+        public static string Printed(DateTime start, string shows)
+        {
+            string pdf = null;
+            WaitUntil(() => System.IO.Directory.Exists("/var/spool/cups-pdf/iCare") && (pdf = System.IO.Directory.GetFiles("/var/spool/cups-pdf/iCare", "*.pdf")
+                .FirstOrDefault(f => System.IO.File.GetLastWriteTime(f) > start && PdfText(f).Contains(shows))) != null, 60);
+            return pdf;
+        }
+
+        public static string PdfText(string pdf, string options = "")
+        {
+            Process p = Process.Start(new ProcessStartInfo("pdftotext", options + " \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+            string text = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return text;
+        }
+
         public static void WaitUntil(Func<bool> condition, int seconds)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
