@@ -103,8 +103,8 @@ namespace Infragistics.Win.Printing
         }
 
         // Mono: libgdiplus gives a printer page no visible bounds and places text on it in points, while lines go in the page unit (1/100 inch); there the text goes in points.
-        // Gives the height the text takes.
-        internal static float DrawText(Graphics g, string text, Font font, RectangleF area, StringFormat format)
+        // Draws the text (unless not draw) and gives the height it takes.
+        internal static float DrawText(Graphics g, string text, Font font, RectangleF area, StringFormat format, bool draw = true)
         {
             float k = g.VisibleClipBounds.IsEmpty && g.PageUnit == GraphicsUnit.Display ? 0.72f : 1f;
             GraphicsState state = g.Save();
@@ -112,7 +112,7 @@ namespace Infragistics.Win.Printing
             // Mono: there it also sizes fonts at 96 dpi, so text came out 4/3 too large; the font is sized down by 72/96.
             using (Font sized = new Font(font.FontFamily, font.SizeInPoints * (k != 1f ? 0.75f : 1f), font.Style))
             {
-                g.DrawString(text, sized, Brushes.Black, new RectangleF(area.X * k, area.Y * k, area.Width * k, area.Height * k), format);
+                if (draw) g.DrawString(text, sized, Brushes.Black, new RectangleF(area.X * k, area.Y * k, area.Width * k, area.Height * k), format);
                 float height = g.MeasureString(text, sized, new SizeF(area.Width * k, area.Height * k), format).Height / k;
                 g.Restore(state);
                 return height;
@@ -131,7 +131,7 @@ namespace Infragistics.Win.Printing
                 for (int i = 0; i < 3; i++)
                 {
                     if (string.IsNullOrEmpty(texts[i])) continue;
-                    // Mono: libgdiplus clips text drawn in a layout rectangle on a printer page away (its clip is set in other units); NoClip draws it.
+                    // NoClip: a text longer than its section's area is drawn past it, not cut off.
                     using (StringFormat format = new StringFormat(StringFormatFlags.NoClip) { Alignment = aligns[i], LineAlignment = vertical })
                     {
                         height = Math.Max(height, DrawText(g, texts[i], font, area, format));
@@ -260,11 +260,12 @@ namespace Infragistics.Win.UltraWinGrid
             // Each cell's text is wrapped within its column; a row is as tall as its tallest cell.
             using (StringFormat format = new StringFormat())
             {
-                float lineHeight = font.GetHeight(e.Graphics) + 2;
                 float y = area.Top;
                 y += DrawLine(e.Graphics, bold, format, area.Left, y, scale, area.Bottom - y, c => c.Header.Caption);
                 e.Graphics.DrawLine(Pens.Black, area.Left, y - 1, area.Right, y - 1);
-                while (nextRow < rows.Count && y + lineHeight <= area.Bottom)
+                float first = y;
+                // A row whose wrapped text does not fit above the page's bottom starts the next page; only one taller than a page is cut.
+                while (nextRow < rows.Count && (y == first || y + DrawLine(e.Graphics, font, format, area.Left, y, scale, area.Height, c => rows[nextRow].Cells[c].Text, false) <= area.Bottom))
                 {
                     UltraGridRow row = rows[nextRow++];
                     y += DrawLine(e.Graphics, font, format, area.Left, y, scale, area.Bottom - y, c => row.Cells[c].Text);
@@ -273,14 +274,14 @@ namespace Infragistics.Win.UltraWinGrid
             e.HasMorePages = nextRow < rows.Count;
         }
 
-        // Gives the height the line takes.
-        private float DrawLine(Graphics g, Font font, StringFormat format, float x, float y, float scale, float height, Func<UltraGridColumn, string> text)
+        // Draws the line (unless not draw) and gives the height it takes.
+        private float DrawLine(Graphics g, Font font, StringFormat format, float x, float y, float scale, float height, Func<UltraGridColumn, string> text, bool draw = true)
         {
             float used = font.GetHeight(g);
             foreach (UltraGridColumn column in columns)
             {
                 float width = Math.Max(column.Width, 1) * scale;
-                used = Math.Max(used, DrawText(g, text(column), font, new RectangleF(x, y, width - 2, height), format));
+                used = Math.Max(used, DrawText(g, text(column), font, new RectangleF(x, y, width - 2, height), format, draw));
                 x += width;
             }
             return used + 2;

@@ -503,7 +503,7 @@ namespace GalvoZa.iCare.Tests
             DateTime start = DateTime.Now.AddSeconds(-1);
             Run(v, () => Click(v, "Print"));
             string pdf = Printed(start, "HILL,HENRY");
-            // The header's first line is whole on one line (14 pt), every word lies on the page, and no two words' boxes meet: no cell's text runs into the next column.
+            // The header's first line is whole on one line (14 pt), no word reaches above the page's top, and no two words' boxes meet: no cell's text runs into the next column.
             float[][] words = System.Text.RegularExpressions.Regex.Matches(PdfText(pdf, "-bbox"), "xMin=\"(.+?)\" yMin=\"(.+?)\" xMax=\"(.+?)\" yMax=\"(.+?)\">")
                 .Cast<System.Text.RegularExpressions.Match>().Select(m => Enumerable.Range(1, 4).Select(i => float.Parse(m.Groups[i].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray()).ToArray();
             Assert.Matches(@"CONFIDENTIAL PATIENT INFORMATION - \[[^\]\n]+\] - \[MM\]", PdfText(pdf));
