@@ -29,7 +29,7 @@ namespace RichTextBoxPrintCtrl
             if (k != 1f) e.Graphics.PageUnit = GraphicsUnit.Point;
             // Mono: there it also sizes fonts at 96 dpi, so text came out 4/3 too large; the font is sized down by 72/96.
             using (Font font = new Font(this.Font.FontFamily, this.Font.SizeInPoints * (k != 1f ? 0.75f : 1f), this.Font.Style))
-            // Mono: NoClip, else libgdiplus clips the text drawn in the margin bounds of a printer page away.
+            // NoClip: a text wider than the bounds is drawn past them, not cut off.
             using (StringFormat format = new StringFormat(StringFormatFlags.LineLimit | StringFormatFlags.NoClip))
             {
                 int charsFitted;
