@@ -89,20 +89,6 @@ namespace GalvoZa.iCare.Tests
             return g.Rows.Cast<UltraGridRow>().FirstOrDefault(r => r.Cells[col].Text.Contains(text));
         }
 
-        /// <summary>Clicks a cell of the grid with the mouse, as a person does (the grid must be on screen).</summary>
-        private static void ClickCell(UltraGrid g, UltraGridRow row, string col)
-        {
-            DataGridView view = g.Controls.OfType<DataGridView>().First();
-            int r = view.Rows.Cast<DataGridViewRow>().First(x => x.Tag == row).Index;
-            int c = view.Columns.Cast<DataGridViewColumn>().First(x => x.Tag is UltraGridColumn && ((UltraGridColumn)x.Tag).Key == col).Index;
-            System.Drawing.Rectangle rect = view.GetCellDisplayRectangle(c, r, false);
-            MouseEventArgs me = new MouseEventArgs(MouseButtons.Left, 1, rect.X + rect.Width / 2, rect.Y + rect.Height / 2, 0);
-            foreach (string name in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
-            {
-                typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { me });
-            }
-        }
-
         /// <summary>Types into a lookup dialog's search box, searches and takes the first match.</summary>
         private static void LookUp(DTableLookup dlg, string text)
         {
@@ -141,7 +127,7 @@ namespace GalvoZa.iCare.Tests
                     ComboBox cboTab = Get<ComboBox>(dlg, "cboPatientView");
                     SelectIndex(cboTab, r => r["IEN"].ToString() != "1");
                     UltraGrid alerts = Get<UltraGrid>(dlg, "ugdCommAlerts");
-                    ClickCell(alerts, Row(alerts, "LABEL", "E. coli"), "ON_OFF");
+                    Mouse(Row(alerts, "LABEL", "E. coli").Cells["ON_OFF"], 0x201, 0x202);
                     Get<CheckBox>(dlg, "chkPrimary").Checked = true;
                     Get<CheckBox>(dlg, "chkCaseManager").Checked = true;
                     foreach (string name in new[] { "cboPrimNumOfVisits", "cboPrimTimeframe" })

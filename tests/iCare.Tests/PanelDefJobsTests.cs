@@ -125,10 +125,7 @@ namespace GalvoZa.iCare.Tests
         private static void DropDown(DPanelDef dlg, string name, Action<ComboBox> pick)
         {
             ComboBox cbo = Get<ComboBox>(dlg, name);
-            OnUi(cbo, () =>
-            {
-                foreach (int msg in new[] { 0x201, 0x202 }) Post(cbo, msg, 0x202 - msg, (cbo.Height / 2 << 16) | cbo.Width / 2);
-            });
+            OnUi(cbo, () => MouseClick(cbo));
             WaitUntil(() => OnUi(cbo, () => cbo.DroppedDown), 30);
             Ui(dlg, () => pick(cbo));
             PressKey(cbo, Keys.Enter);

@@ -289,6 +289,12 @@ namespace GalvoZa.iCare.Tests
             post.Invoke(null, new object[] { c.Handle, Enum.ToObject(xplat.Assembly.GetType("System.Windows.Forms.Msg"), msg), (IntPtr)wParam, (IntPtr)lParam });
         }
 
+        /// <summary>Clicks the middle of the control c: the left button's press and release go into the window system's queue (Mono's XplatUI), as a mouse's do.</summary>
+        public static void MouseClick(Control c)
+        {
+            foreach (int msg in new[] { 0x201, 0x202 }) Post(c, msg, 0x202 - msg, (c.Height / 2 << 16) | c.Width / 2);
+        }
+
         /// <summary>
         /// Double-clicks the cell of the column in the grid's row showing the text there (on the UI thread): the pointer goes
         /// to the cell and the clicks into the window system's queue (Mono's XplatUI), as a mouse's do.
@@ -301,8 +307,15 @@ namespace GalvoZa.iCare.Tests
         /// <summary>Puts the mouse's messages (a move, button presses) at the cell of the column in the grid's row showing the text there into the window system's queue, the pointer moved there (on the UI thread).</summary>
         public static void Mouse(Infragistics.Win.UltraWinGrid.UltraGrid g, string col, string text, params int[] msgs)
         {
-            System.Drawing.Rectangle cell = g.Rows.Cast<Infragistics.Win.UltraWinGrid.UltraGridRow>().First(r => r.Cells[col].Text == text).Cells[col].GetUIElement().Rect;
-            System.Drawing.Point screen = g.PointToScreen(new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
+            Mouse(g.Rows.Cast<Infragistics.Win.UltraWinGrid.UltraGridRow>().First(r => r.Cells[col].Text == text).Cells[col], msgs);
+        }
+
+        /// <summary>Puts the mouse's messages (a move, button presses) at the grid's cell into the window system's queue, the pointer moved there (on the UI thread).</summary>
+        public static void Mouse(Infragistics.Win.UltraWinGrid.UltraGridCell cell, params int[] msgs)
+        {
+            Infragistics.Win.UIElement e = cell.GetUIElement();
+            Control g = e.Control;
+            System.Drawing.Point screen = g.PointToScreen(new System.Drawing.Point(e.Rect.X + e.Rect.Width / 2, e.Rect.Y + e.Rect.Height / 2));
             Control c = g.GetChildAtPoint(g.PointToClient(screen)) ?? g;
             System.Drawing.Point p = c.PointToClient(Cursor.Position = screen);
             foreach (int msg in msgs)

@@ -226,15 +226,12 @@ namespace GalvoZa.iCare.Tests
                 Button next = Get<Button>(wizard, "ubtnNext");
                 OnUi(wizard, () => next.PerformClick());
                 Assert.Equal("Define My Patients", OnUi(wizard, () => Get<Infragistics.Win.UltraWinTabControl.UltraTabControl>(wizard, "utbcUserPrefs").SelectedTab.Key));
-                OnUi(wizard, () =>
-                {
-                    Get<CheckBox>(wizard, "chkDPCP").Checked = true;
-                    // Dropping the provider list down loads it and picks the user herself.
-                    ComboBox prov = Get<ComboBox>(wizard, "cboDPCPProv");
-                    typeof(ComboBox).GetMethod("OnDropDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(prov, new object[] { EventArgs.Empty });
-                    Assert.Equal("CLERK,CAROL", prov.Text);
-                    prov.SelectedIndex = prov.FindStringExact("PROVIDER,PAUL");
-                });
+                OnUi(wizard, () => Get<CheckBox>(wizard, "chkDPCP").Checked = true);
+                // A click on the provider list loads it and picks the user herself (Mono's combo, while empty, raises its DropDown without dropping it down).
+                ComboBox prov = Get<ComboBox>(wizard, "cboDPCPProv");
+                OnUi(prov, () => MouseClick(prov));
+                WaitUntil(() => OnUi(prov, () => prov.Text) == "CLERK,CAROL", 30);
+                OnUi(prov, () => prov.SelectedIndex = prov.FindStringExact("PROVIDER,PAUL"));
                 for (int i = 0; i < 3 && OpenForms().Contains(wizard); i++)
                 {
                     Begin(wizard, () => next.PerformClick());
