@@ -535,11 +535,11 @@ namespace GalvoZa.iCare.Tests
             Assert.Equal("03/01/2015", Server("BQI PATIENT PROBLEM LIST^1", "APCDTPRN = 'Type 2 diabetes'")[0]["APCDONST"]);
         }
 
-        /// <summary>Clicks (twice) the edit form's record showing the text in the column, through the window system's queue, until it is highlighted.</summary>
+        /// <summary>Clicks once, as a person does, the edit form's record showing the text in the column (through the window system's queue) and waits until it is highlighted.</summary>
         private static void ClickRecord(DGenEditForm f, string col, string text)
         {
             UltraGrid g = Get<UltraGrid>(f.GenEditControl, "ugdGenEdit");
-            OnUi(g, () => DoubleClick(g, col, text));
+            OnUi(g, () => Mouse(g, col, text, 0x201, 0x202));
             WaitUntil(() => OnUi(g, () => g.Selected.Rows.Cast<UltraGridRow>().Select(r => r.Cells[col].Text).SequenceEqual(new[] { text })), 30);
         }
 
