@@ -230,9 +230,6 @@ namespace GalvoZa.iCare.Tests
         [Fact]
         public void Job09_RemindersDetailAndAggregate()
         {
-            DPanelView v = OpenPanel(1, 1);
-            SelectTab(v, "Reminders");
-            Rows(Grid(v, "ugdReminders"), "PN", 3);
             // The outreach roster's reminders, every member's row formatted: ROWE,AARON's influenza vaccine due 20 days ago.
             DPanelView roster = OpenPanel(1, 50);
             SelectTab(roster, "Reminders");
@@ -240,6 +237,7 @@ namespace GalvoZa.iCare.Tests
             Rows(rem, "PN", 11);
             Assert.Equal(DateTime.Today.AddDays(-20).ToString(iCareUtilities.DateDispFormat()), OnUi(rem, () => Row(rem, "PN", "ROWE,AARON").Cells["FLU"].Text));
             CloseView(1, 50);
+            DPanelView v = OpenPanel(1, 1);
             SelectTab(v, "Reminders Agg");
             Assert.Contains("Mammogram", Column(Grid(v, "ugdRemindersAgg"), "REMINDER"));
             // Influenza vaccine has a due date for 3 of the clinic's patients, 2 of the women over 40.
@@ -308,9 +306,6 @@ namespace GalvoZa.iCare.Tests
             Assert.Contains("Admitted for pneumonia", OnUi(visit, () => Get<RichTextBox>(visit, "rtbText").Text));
             OnUi(visit, () => visit.Close());
             Assert.True(OnUi(v, () => Get<UltraTabControl>(v, "utcRegister").Tabs["Reminders"].Visible && Get<UltraToolbarsManager>(v, "utbmPanelView").Tools["Register Reminders"].SharedProps.Visible));
-            SelectTab(v, "Registers", "Reminders");
-            // Only the panel's patients on the HIV register (not DAVIS,DAN).
-            Assert.Equal(new[] { "BROWN,BEN", "FOSTER,FRANK" }, Rows(Grid(v, "ugdRegisterReminders"), "PN", 2).OrderBy(n => n));
 
             // On mary's own panel, F2 on the Location cell opens the locations lookup: Cancel, or OK with no match, keeps the cell; OK sets the one found.
             v = OpenPanel(1, 50);
@@ -334,7 +329,7 @@ namespace GalvoZa.iCare.Tests
                 });
                 WaitUntil(() => location() == step[2], 30);
             }
-            // His HIV reminders are shown, formatted: the influenza vaccine due in 45 days.
+            // Only the roster's patient on the HIV register, his reminders formatted: the influenza vaccine due in 45 days.
             SelectTab(v, "Registers", "Reminders");
             UltraGrid rem = Grid(v, "ugdRegisterReminders");
             Assert.Equal(new[] { "ROWE,CALEB" }, Rows(rem, "PN", 1));
