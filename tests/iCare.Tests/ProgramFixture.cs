@@ -118,18 +118,6 @@ namespace GalvoZa.iCare.Tests
             throw new MissingMemberException(o.GetType().Name, name);
         }
 
-        /// <summary>Calls a method of o by name and argument count, private ones and those of base classes too.</summary>
-        public static object Call(object o, string name, params object[] args)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly)
-                    .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
-                if (m != null) return m.Invoke(o, args);
-            }
-            throw new MissingMethodException(o.GetType().Name, name);
-        }
-
         /// <summary>Sends an RPC through the program's own connection (on its UI thread).</summary>
         public static DataTable Rpc(string rpc)
         {
