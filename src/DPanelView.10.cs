@@ -476,7 +476,16 @@ namespace GalvoZa.iCare
 							String registerName = drv["REGISTER"].ToString();
 							bwsa.RPCCallText = "BQI GET REG DATA BY PANEL^" + Panel.Owner.ToString();
 							bwsa.RPCCallText = bwsa.RPCCallText + "^" + Panel.PanelIEN.ToString() + "^" + registerName;
-							ViewLayoutType vlt = registerName == "Asthma" ? ViewLayoutType.Asthma : (registerName == "HIV Management System" ? ViewLayoutType.HMSRegister : ViewLayoutType.Unknown);
+							ViewLayoutType vlt = ViewLayoutType.Unknown;
+							switch (registerName)
+								{
+								case "Asthma":
+									vlt = ViewLayoutType.Asthma;
+									break;
+								case "HIV Management System":
+									vlt = ViewLayoutType.HMSRegister;
+									break;
+								}
 							foreach (PnlLayout thisLayout in Panel.Layouts)
 								{
 								if (thisLayout.LayoutType == vlt)
