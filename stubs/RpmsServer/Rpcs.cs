@@ -752,6 +752,10 @@ namespace GalvoZa.RpmsServer
                     if (rows.Count == 0 && !inner) AddJoined(t, cols, null, pat);
                     foreach (DataRow r in rows) AddJoined(t, cols, r, pat);
                 }
+                // The register's table fields (CODE_TYPE T) go as "IEN FS name", the name looked up in the field's file.
+                foreach (DataRow f in T("FieldDefs").Select("CODE_TYPE = 'T'").Where(f => keys.Any(k => k.Col == "REGISTER" && k.Value == f["VFILE_NAME"].ToString())))
+                    foreach (DataRow o in t.Rows)
+                        foreach (DataRow l in T("Lookups").Select("FILE = '" + f["TABLE"] + "' AND IEN = '" + o[f["CODE"].ToString()].ToString().Replace("'", "''") + "'")) o[f["CODE"].ToString()] += FS + l["Column1"].ToString();
                 return t;
             }
 

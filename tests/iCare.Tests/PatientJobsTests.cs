@@ -204,6 +204,18 @@ namespace GalvoZa.iCare.Tests
         {
             return OnUi(root, () => root.Controls.Find(code, true).First());
         }
+
+        /// <summary>Picks the item shown with the text given in the register form's field, as a person does.</summary>
+        private static void PickField(DPatientView v, string code, string text)
+        {
+            ComboBox cbo = (ComboBox)Field(Get<Control>(v, "pnlRegDataFill"), code);
+            OnUi(v, () =>
+            {
+                cbo.Focus();
+                cbo.SelectedIndex = cbo.FindStringExact(text);
+            });
+            Idle(v);
+        }
         #endregion
 
 
@@ -715,10 +727,27 @@ namespace GalvoZa.iCare.Tests
         [Fact]
         public void Job34_RegisterDataEnteredAndSavedWithItsTagAcceptedAndReport()
         {
-            // ROWE,CALEB's record lists the HIV register that has his data.
+            // ROWE,CALEB's record lists the HIV register that has his data; his form shows his location, which a save of his status alone leaves.
             DPatientView v = Open(103, "Cover Sheet");
             Assert.Equal(new[] { "HIV MANAGEMENT SYSTEM REGISTER" }, Column(v, "ugdRegisters", "COMBINED"));
             CloseRecord(v);
+            v = OpenRegister(103, "HIV Management System");
+            try
+            {
+                Control location = Field(Get<Control>(v, "pnlRegDataFill"), "BKMLOC");
+                Assert.Equal("DEMO HEALTH CENTER", OnUi(v, () => location.Text));
+                PickField(v, "HMSSTAT", "INACTIVE");
+                Begin(v, () => Click(v, "Save", "utbmRegMain"));
+                Assert.Contains("Do you want to continue?", Answer("Yes"));
+                Assert.Contains("saved successfully", Answer("OK"));
+                DataRow his = Server("BQI GET REG DATA BY PATIENT^103^HIV Management System")[0];
+                Assert.Equal(new[] { "I", "1" }, new[] { his["HMSSTAT"].ToString(), his["BKMLOC"].ToString() });
+            }
+            finally
+            {
+                CloseRecord(v);
+                Rpc("BQI SAVE REGISTER DATA^HIV Management System^103^^E^HMSSTAT=A");
+            }
             v = OpenRegister(201, "Asthma");
             try
             {
