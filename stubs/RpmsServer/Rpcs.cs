@@ -1266,12 +1266,16 @@ namespace GalvoZa.RpmsServer
                         dr.Delete();
                         data.AcceptChanges();
                     }
+                    // The patient's RPMS register (PatRegisters) goes with the record, and comes with it below.
+                    foreach (DataRow reg in T("PatRegisters").Select("DFN = " + int.Parse(P(2)) + " AND REG_CAT = '" + P(1).ToUpperInvariant().Replace("'", "''") + "'")) reg.Delete();
+                    T("PatRegisters").AcceptChanges();
                     return Result(1, "");
                 }
                 if (dr == null)
                 {
                     dr = data.Rows.Add(int.Parse(P(2)), P(1));
                     dr["BKMIENS"] = NextId(data, "BKMIENS") + ",";
+                    T("PatRegisters").Rows.Add(dr["DFN"], "", P(1).ToUpperInvariant() + " REGISTER", DateTime.Today, P(1).ToUpperInvariant());
                 }
                 SetPairs(dr, P(5));
                 // The patient's RPMS register (PatRegisters) takes the register's status as its choice's text.

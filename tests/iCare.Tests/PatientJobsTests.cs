@@ -782,10 +782,21 @@ namespace GalvoZa.iCare.Tests
                     Assert.Contains("PIKE,PIPER", Shown(t));
                     Close(t);
                 }
+
+                // HIV data entered on her record makes the HIV register one of her registers.
+                OnUi(v, () => Get<ComboBox>(v, "cboRegisters").SelectedIndex = Get<ComboBox>(v, "cboRegisters").FindStringExact("HIV Management System"));
+                Idle(v);
+                Click(v, "Enter", "utbmRegisters");
+                PickField(v, "HMSSTAT", "ACTIVE");
+                Begin(v, () => Click(v, "Save", "utbmRegMain"));
+                Assert.Contains("Do you want to continue?", Answer("Yes"));
+                Assert.Contains("saved successfully", Answer("OK"));
+                Assert.Contains("HIV MANAGEMENT SYSTEM REGISTER", Server("BQI PATIENT RPMS REGISTERS^201").Select(x => x["COMBINED"].ToString()));
             }
             finally
             {
                 CloseRecord(v);
+                Rpc("BQI SAVE REGISTER DATA^HIV Management System^201^^D");
             }
         }
     }
