@@ -566,8 +566,6 @@ namespace GalvoZa.iCare
                 lblSep1.BorderStyle = BorderStyle.Fixed3D;
                 tblpPCCPanel.Controls.Add(lblSep1);
                 tblpPCCPanel.SetColumnSpan(lblSep1, 4);
-                // Mono: spare rows (as in DGenEdit); Mono's layout throws instead of adding a row when the error icons push a spanning row off the end
-                tblpPCCPanel.RowCount = Math.Max(tblpPCCPanel.RowCount, tblpPCCPanel.Controls.Count);
                 #endregion CREATE THE ONSCREEN PCC ENTRY FIELDS
 
                 #region CREATE THE GRID COLUMNS/EDITING SETUP
