@@ -1390,6 +1390,10 @@ namespace GalvoZa.RpmsServer
                 dr["PROVIDER"] = S.UserName;
                 SetPairs(dr, P(4));
                 SetPairs(dr, P(5));
+                // Its code and description, which its tip shows, are its item's: the name, described by its choice's text if it has one.
+                DataRow item = T("Choices").Select("VFILE_NAME = '" + kind["KIND"] + "' AND CODE = 'NAME' AND CHOICE_CODE = '" + dr["NAME"].ToString().Replace("'", "''") + "'").FirstOrDefault();
+                dr["REM_CODE"] = dr["NAME"];
+                dr["REM_DESC"] = item == null ? dr["NAME"] : item["CHOICE_TEXT"];
                 if (dr["VISIT_DATE"] == DBNull.Value) dr["VISIT_DATE"] = DateTime.Now;
                 if (kind["KIND"].ToString() == "Lab")
                 {

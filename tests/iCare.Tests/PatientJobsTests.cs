@@ -358,6 +358,9 @@ namespace GalvoZa.iCare.Tests
             Assert.Contains("141", Server("BQI PATIENT MEASUREMENTS^5^T-12M").Select(r => r["VALUE"].ToString()));
             Assert.Contains("142", Server("BQI PATIENT MEASUREMENTS^5^T-12M").Select(r => r["VALUE"].ToString()));
             WaitUntil(() => Column(v, "ugdPCC", "VALUE").Contains("141"), 30);
+            // An added weight's tip tells of the measurement as a seeded one's does.
+            OnUi(v, () => Mouse(Get<UltraGrid>(v, "ugdPCC"), "VALUE", "141", 0x200));
+            WaitUntil(() => UiFailed() || OnUi(v, () => Get<ToolTip>(v, "ttpPCC")?.ToolTipTitle) == "WEIGHT  (MEASUREMENT)", 30);
             // An immunization, its type picked in the dialog's type box, is entered, saved and shown under Immunizations.
             pcc = Dialog<DPccEdit>(v, () => Click(v, "Add Event", "utbmPCC"));
             OnUi(pcc, () => Get<ComboBox>(pcc, "cboPCCType").SelectedIndex = Get<ComboBox>(pcc, "cboPCCType").FindStringExact("Immunizations"));
