@@ -719,7 +719,7 @@ namespace GalvoZa.iCare
             if (iCareDocumentManager.DiCareMain != null && iCareDocumentManager.DiCareMain.IsMdiContainer)
             {
                 this.MdiParent = iCareDocumentManager.DiCareMain;
-                // A child would share the main window's binding positions, so every view's box on the one cached view table moved together.
+                // Binding positions of its own: a child shares the main window's, so every view's box on the one cached view table would move together.
                 this.BindingContext = new BindingContext();
             }
             this.Load += this.DPatientView_Load;
