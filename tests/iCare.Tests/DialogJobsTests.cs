@@ -259,8 +259,10 @@ namespace GalvoZa.iCare.Tests
             // Her row comes selected, which ticks her first key; untick it. OK with no key ticked
             // warns that she will not be saved, and Cancel keeps the dialog.
             OnUi(g, () => Row(g, "BQIUSER", "TESTER").Cells["BQIZCMED_BOOL"].Value = false);
-            Begin(dlg, () => Get<Button>(dlg, "ubtnOK").PerformClick());
+            Func<bool> refused = Begin(dlg, () => Get<Button>(dlg, "ubtnOK").PerformClick());
             Assert.Contains("not assigned security keys and therefore will not be saved: \n\nTESTER,TINA", Answer("Cancel"));
+            // The next OK is pressed once this refused closing has ended, as a person presses it.
+            WaitUntil(refused, 30);
             OnUi(g, () => Row(g, "BQIUSER", "TESTER").Cells["BQIZCMED_BOOL"].Value = true);
 
             // Filtered to the care management editors: the managers (editors by their key) and the new user.

@@ -740,9 +740,11 @@ namespace GalvoZa.iCare.Tests
                 Control location = Field(Get<Control>(v, "pnlRegDataFill"), "BKMLOC");
                 Assert.Equal("DEMO HEALTH CENTER", OnUi(v, () => location.Text));
                 PickField(v, "HMSSTAT", "INACTIVE");
-                Begin(v, () => Click(v, "Save", "utbmRegMain"));
+                Func<bool> saved = Begin(v, () => Click(v, "Save", "utbmRegMain"));
                 Assert.Contains("Do you want to continue?", Answer("Yes"));
                 Assert.Contains("saved successfully", Answer("OK"));
+                // Closed once the save has reloaded the register: closed before, the record still holds the status and asks to save it.
+                WaitUntil(saved, 30);
                 DataRow his = Server("BQI GET REG DATA BY PATIENT^103^HIV Management System")[0];
                 Assert.Equal(new[] { "I", "1" }, new[] { his["HMSSTAT"].ToString(), his["BKMLOC"].ToString() });
             }
@@ -761,7 +763,7 @@ namespace GalvoZa.iCare.Tests
                     note.Focus();
                     note.Text = "Peak flow diary";
                 });
-                Begin(v, () => Click(v, "Save", "utbmRegMain"));
+                Func<bool> saved = Begin(v, () => Click(v, "Save", "utbmRegMain"));
                 Assert.Contains("Do you want to continue?", Answer("Yes"));
                 Assert.Contains("Do you want to change to ACCEPTED?", Answer("Yes"));
                 DTagReason r = Wait<DTagReason>();
@@ -773,6 +775,7 @@ namespace GalvoZa.iCare.Tests
                 });
                 Gone(r);
                 Assert.Contains("saved successfully", Answer("OK"));
+                WaitUntil(saved, 30);
                 WaitUntil(() => Server("BQI GET REG DATA BY PATIENT^201^Asthma")[0]["ASTNOTE"].ToString() == "Peak flow diary", 30);
                 Assert.Equal("A", Server("BQI PAT DX CAT^201")[0]["STATUS"]);
                 Idle(v);
@@ -791,9 +794,10 @@ namespace GalvoZa.iCare.Tests
                 Idle(v);
                 Click(v, "Enter", "utbmRegisters");
                 PickField(v, "HMSSTAT", "ACTIVE");
-                Begin(v, () => Click(v, "Save", "utbmRegMain"));
+                saved = Begin(v, () => Click(v, "Save", "utbmRegMain"));
                 Assert.Contains("Do you want to continue?", Answer("Yes"));
                 Assert.Contains("saved successfully", Answer("OK"));
+                WaitUntil(saved, 30);
                 Assert.Contains("HIV MANAGEMENT SYSTEM REGISTER", Server("BQI PATIENT RPMS REGISTERS^201").Select(x => x["COMBINED"].ToString()));
             }
             finally
