@@ -511,8 +511,7 @@ namespace GalvoZa.iCare.Tests
             Assert.Empty(Column(v, "ugdProblemList", "APCDTPRN"));
             DGenEditForm f = Dialog<DGenEditForm>(v, () => Click(v, "Add Problem", "utbmProbList"));
             EditAndSave(f, "APCDTPRN", "Seasonal allergies", "APCDTPOV", "J30.2", "APCDSTAT", "ACTIVE");
-            Idle(v);
-            Assert.Equal(new[] { "Seasonal allergies" }, Column(v, "ugdProblemList", "APCDTPRN"));
+            WaitUntil(() => Column(v, "ugdProblemList", "APCDTPRN").SequenceEqual(new[] { "Seasonal allergies" }), 30);
             Assert.Equal("J30.2", Server("BQI PATIENT PROBLEM LIST^7")[0]["APCDTPOV"]);
 
             Select(v, "ugdProblemList", "APCDTPRN", "Seasonal allergies");
