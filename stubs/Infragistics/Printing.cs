@@ -95,6 +95,16 @@ namespace Infragistics.Win.Printing
             base.OnPrintPage(e);
         }
 
+        // Mono: a landscape page's bounds and preview image keep the paper's portrait shape, and its margin bounds take the margins off that shape before turning it; the page goes on with its paper turned.
+        protected override void OnQueryPageSettings(QueryPageSettingsEventArgs e)
+        {
+            base.OnQueryPageSettings(e);
+            PageSettings page = e.PageSettings;
+            if (!page.Landscape || Type.GetType("Mono.Runtime") == null) return;
+            page.PaperSize = new PaperSize(page.PaperSize.PaperName, page.PaperSize.Height, page.PaperSize.Width);
+            page.Landscape = false;
+        }
+
         internal static Font FontOf(Appearance appearance, Font fallback)
         {
             FontData data = appearance.FontData;

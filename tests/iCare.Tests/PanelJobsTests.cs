@@ -498,15 +498,39 @@ namespace GalvoZa.iCare.Tests
             DateTime start = DateTime.Now.AddSeconds(-1);
             Run(v, () => Click(v, "Print"));
             string pdf = Printed(start, "HILL,HENRY");
+            // The page's size, then each word's box (xMin, yMin, xMax, yMax).
+            Func<string, float[][]> boxes = file => System.Text.RegularExpressions.Regex.Matches(PdfText(file, "-bbox"), "(?:width|xMin)=\"(.+?)\" (?:height|yMin)=\"(.+?)\"(?: xMax=\"(.+?)\" yMax=\"(.+?)\")?>")
+                .Cast<System.Text.RegularExpressions.Match>().Select(m => Enumerable.Range(1, 4).Where(i => m.Groups[i].Success).Select(i => float.Parse(m.Groups[i].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray()).ToArray();
             // The header's first line is whole on one line (14 pt), no word reaches above the page's top, and no two words' boxes meet: no cell's text runs into the next column.
-            float[][] words = System.Text.RegularExpressions.Regex.Matches(PdfText(pdf, "-bbox"), "xMin=\"(.+?)\" yMin=\"(.+?)\" xMax=\"(.+?)\" yMax=\"(.+?)\">")
-                .Cast<System.Text.RegularExpressions.Match>().Select(m => Enumerable.Range(1, 4).Select(i => float.Parse(m.Groups[i].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray()).ToArray();
+            float[][] words = boxes(pdf).Where(b => b.Length == 4).ToArray();
             Assert.Matches(@"CONFIDENTIAL PATIENT INFORMATION - \[[^\]\n]+\] - \[MM\]", PdfText(pdf));
             Assert.All(words, w => Assert.True(w[1] >= 0, "A word above the page's top"));
             Assert.DoesNotContain(words, a => words.Any(b => a != b && a[0] < b[2] && b[0] < a[2] && a[1] < b[3] && b[1] < a[3]));
+            // Page Setup: Landscape, the top and bottom margins unlike the left and right. The printed page holds every row and its footer, every word inside the page.
             BeginClick(v, "Page Setup");
-            Form setup = WaitForForm<Form>(30, f => f.GetType().Name == "PageSetupDialogForm" || f.Text == "Page Setup");
-            Run(setup, () => setup.Close());
+            Form setup = WaitForForm<Form>(30, f => f.Text == "Page Setup" && f.Visible);
+            object dialog = Get<object>(setup, "owner");
+            OnUi(setup, () => MouseClick(Get<RadioButton>(dialog, "radio_landscape")));
+            OnUi(setup, () =>
+            {
+                foreach (string[] margin in new[] { new[] { "textbox_top", "76" }, new[] { "textbox_bottom", "64" } })
+                {
+                    TextBox box = Get<TextBox>(dialog, margin[0]);
+                    box.Focus();
+                    box.Text = margin[1];
+                }
+                MouseClick(Get<Button>(dialog, "button_ok"));
+            });
+            WaitUntil(() => !OpenForms().Contains(setup), 30);
+            start = System.IO.File.GetLastWriteTime(pdf);
+            Run(v, () => Click(v, "Print"));
+            pdf = Printed(start, "CONFIDENTIAL");
+            float[][] found = boxes(pdf);
+            float width = found[0][0], height = found[0][1];
+            Assert.True(width > height, "A portrait page");
+            Assert.All(Column(g, "PN").Concat(new[] { "Printed On" }), shown => Assert.Contains(shown, PdfText(pdf)));
+            words = found.Where(b => b.Length == 4).ToArray();
+            Assert.All(words, w => Assert.True(w[0] >= 0 && w[1] >= 0 && w[2] <= width && w[3] <= height, "A word off the page"));
         }
 
         [Fact]
