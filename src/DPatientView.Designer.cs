@@ -155,6 +155,7 @@ namespace GalvoZa.iCare
                 ugd.MouseEnterElement += this.ugd_Common_MouseEnterElement;
                 ugd.MouseLeaveElement += this.ugd_Common_MouseLeaveElement;
             }
+            this.ugdAlerts.InitializeLayout += mdiAlerts.ugdAlerts_InitializeLayout;
             this.ugdAlerts.AfterSelectChange += this.ugdAlerts_AfterSelectChange;
             this.ugdAlerts.AfterRowFilterChanged += this.ugdAlerts_AfterRowFilterChanged;
             this.ugdReminders.AfterSelectChange += this.ugdReminders_AfterSelectChange;
