@@ -432,13 +432,14 @@ namespace GalvoZa.RpmsServer
                 return true;
             }
 
+            // An id such as an IENS ("23,") counts by its number before the first comma.
             private static int NextId(DataTable t, string col)
             {
                 int max = 0;
                 foreach (DataRow dr in t.Rows)
                 {
                     int v;
-                    if (int.TryParse(Database.Text(dr[col]), out v) && v > max) max = v;
+                    if (int.TryParse(Database.Text(dr[col]).Split(',')[0], out v) && v > max) max = v;
                 }
                 return max + 1;
             }
