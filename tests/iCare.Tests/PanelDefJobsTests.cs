@@ -477,13 +477,17 @@ namespace GalvoZa.iCare.Tests
                 Get<RadioButton>(dlg, "radCommBySelection").Checked = true;
             });
             // Two communities picked, then made into a community taxonomy named in its editor.
-            Pick(dlg, () => { Get<Infragistics.Win.Misc.UltraExpandableGroupBox>(dlg, "uegbPatientFilters").Expanded = true; Get<Button>(dlg, "ubtnCommEdit2").PerformClick(); }, "ALPHA", "GAMMA");
-            WaitUntil(() => OnUi(dlg, () => Get<Button>(dlg, "ubtnCommTax").Enabled), 30);
-            // A taxonomy of that name holds BETA already: the program asks before replacing it, and Cancel keeps it; under a new name it is created.
-            Action<string> apply = name =>
+            Action edit = () => { Get<Infragistics.Win.Misc.UltraExpandableGroupBox>(dlg, "uegbPatientFilters").Expanded = true; Get<Button>(dlg, "ubtnCommEdit2").PerformClick(); };
+            Pick(dlg, edit, "ALPHA", "GAMMA");
+            // A taxonomy of that name holds BETA already: the program asks before replacing it; Cancel keeps it, OK (the name typed again) replaces it.
+            Func<DGenEditForm> open = () =>
             {
+                WaitUntil(() => OnUi(dlg, () => Get<Button>(dlg, "ubtnCommTax").Enabled), 30);
                 Begin(dlg, () => Get<Button>(dlg, "ubtnCommTax").PerformClick());
-                DGenEditForm tax = WaitForForm<DGenEditForm>(30, f => f.Visible);
+                return WaitForForm<DGenEditForm>(30, f => f.Visible);
+            };
+            Action<DGenEditForm, string> apply = (tax, name) =>
+            {
                 OnUi(tax, () =>
                 {
                     TextBox box = (TextBox)tax.GenEditControl.TableLayoutPanel.Controls["AMQQTNAR"];
@@ -494,16 +498,24 @@ namespace GalvoZa.iCare.Tests
                 });
                 Begin(tax, () => Get<Button>(tax.GenEditControl, "ubtnApply").PerformClick());
             };
-            apply("PD NORTH COMMUNITIES");
-            Assert.Contains("PD NORTH COMMUNITIES already exists", Answer("Cancel"));
-            DGenEditForm first = WaitForForm<DGenEditForm>(30);
-            Begin(first, () => Get<Button>(first.GenEditControl, "ubtnCancel").PerformClick());
-            Answer("No");
-            WaitUntil(() => !OpenForms().Contains(first), 30);
-            apply("PD SOUTH COMMUNITIES");
+            Func<string> communities = () => Rpc("BQI GET TABLE^CommunityTaxonomies").Rows.Cast<DataRow>().Single(r => r["COMM_TAX_NAME"].ToString() == "PD NORTH COMMUNITIES")["COMMUNITIES"].ToString();
+            DGenEditForm first = open();
+            foreach (string answer in new[] { "Cancel", "OK" })
+            {
+                Assert.Equal("2", communities());
+                apply(first, "PD NORTH COMMUNITIES");
+                Assert.Contains("PD NORTH COMMUNITIES already exists", Answer(answer));
+            }
+            Answer("Yes");
+            Assert.Contains("PD NORTH COMMUNITIES, successfully updated", Answer("OK"));
+            Assert.Equal("1\u001D3", communities());
+            WaitUntil(() => UiFailed() || OnUi(dlg, () => Get<ComboBox>(dlg, "cboCommTax2").Text) == "PD NORTH COMMUNITIES", 30);
+            // The same communities picked again, under a new name in a new editor it is created.
+            Ui(dlg, () => Get<RadioButton>(dlg, "radCommBySelection").Checked = true);
+            Pick(dlg, edit, "ALPHA", "GAMMA");
+            apply(open(), "PD SOUTH COMMUNITIES");
             Answer("Yes");
             Assert.Contains("PD SOUTH COMMUNITIES, successfully created", Answer("OK"));
-            Assert.Equal("2", Rpc("BQI GET TABLE^CommunityTaxonomies").Rows.Cast<DataRow>().Single(r => r["COMM_TAX_NAME"].ToString() == "PD NORTH COMMUNITIES")["COMMUNITIES"].ToString());
             DataRow made = Rpc("BQI GET TABLE^CommunityTaxonomies").Rows.Cast<DataRow>().Single(r => r["COMM_TAX_NAME"].ToString() == "PD SOUTH COMMUNITIES");
             // The panel definition takes the taxonomy once the message is answered.
             WaitUntil(() => UiFailed() || OnUi(dlg, () => Get<ComboBox>(dlg, "cboCommTax2").Text) == "PD SOUTH COMMUNITIES", 30);
