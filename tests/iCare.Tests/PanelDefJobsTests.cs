@@ -498,7 +498,8 @@ namespace GalvoZa.iCare.Tests
                 });
                 Begin(tax, () => Get<Button>(tax.GenEditControl, "ubtnApply").PerformClick());
             };
-            Func<string> communities = () => Rpc("BQI GET TABLE^CommunityTaxonomies").Rows.Cast<DataRow>().Single(r => r["COMM_TAX_NAME"].ToString() == "PD NORTH COMMUNITIES")["COMMUNITIES"].ToString();
+            Func<string, DataRow> taxonomy = name => Rpc("BQI GET TABLE^CommunityTaxonomies").Rows.Cast<DataRow>().Single(r => r["COMM_TAX_NAME"].ToString() == name);
+            Func<string> communities = () => taxonomy("PD NORTH COMMUNITIES")["COMMUNITIES"].ToString();
             DGenEditForm first = open();
             foreach (string answer in new[] { "Cancel", "OK" })
             {
@@ -516,7 +517,7 @@ namespace GalvoZa.iCare.Tests
             apply(open(), "PD SOUTH COMMUNITIES");
             Answer("Yes");
             Assert.Contains("PD SOUTH COMMUNITIES, successfully created", Answer("OK"));
-            DataRow made = Rpc("BQI GET TABLE^CommunityTaxonomies").Rows.Cast<DataRow>().Single(r => r["COMM_TAX_NAME"].ToString() == "PD SOUTH COMMUNITIES");
+            DataRow made = taxonomy("PD SOUTH COMMUNITIES");
             // The panel definition takes the taxonomy once the message is answered.
             WaitUntil(() => UiFailed() || OnUi(dlg, () => Get<ComboBox>(dlg, "cboCommTax2").Text) == "PD SOUTH COMMUNITIES", 30);
             ListBox including = Get<ListBox>(dlg, "lstCommTaxList");

@@ -139,7 +139,7 @@ namespace GalvoZa.iCare.Tests
             SelectTab(v, "Alerts");
             UltraGrid g = Grid(v, "ugdAlerts");
             // The grid shows captions, not the raw IDs.
-            string[] headers = OnUi(g, () => ((DataGridView)g.Controls[0]).Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText).ToArray());
+            string[] headers = Headers(g);
             Assert.Contains("Patient Name", headers);
             Assert.Empty(headers.Intersect(new[] { "FLAG_DEF_IEN", "FLAG_IEN", "DFN", "SENS_FLAG", "PATIENT_NAME" }));
             // A pick in the view box (Down: the next view) shows that view's flags at once: none hidden in this panel, then all.
@@ -294,7 +294,7 @@ namespace GalvoZa.iCare.Tests
             UltraGrid asthma = RegisterMain(v, "Asthma");
             Assert.Equal(new[] { "DAVIS,DAN" }, Column(asthma, "PN"));
             // Its patient columns are captioned as in the patient list.
-            Assert.Contains("Patient Name", OnUi(asthma, () => ((DataGridView)asthma.Controls[0]).Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText).ToArray()));
+            Assert.Contains("Patient Name", Headers(asthma));
 
             // A second register shows its Reminders sub-tab; its link cell shows the visit and its location cell looks up the locations.
             UltraGrid g = RegisterMain(v, "HIV Management System");
@@ -528,7 +528,8 @@ namespace GalvoZa.iCare.Tests
             float[][] found = boxes(pdf);
             float width = found[0][0], height = found[0][1];
             Assert.True(width > height, "A portrait page");
-            Assert.All(Column(g, "PN").Concat(new[] { "Printed On" }), shown => Assert.Contains(shown, PdfText(pdf)));
+            string printed = PdfText(pdf);
+            Assert.All(Column(g, "PN").Concat(new[] { "Printed On" }), shown => Assert.Contains(shown, printed));
             words = found.Where(b => b.Length == 4).ToArray();
             Assert.All(words, w => Assert.True(w[0] >= 0 && w[1] >= 0 && w[2] <= width && w[3] <= height, "A word off the page"));
         }

@@ -495,8 +495,7 @@ namespace GalvoZa.iCare.Tests
             DPatientView v = Open(5, "Alerts");
             Assert.Equal(new[] { "EMERGENCY ROOM VISIT: chest pain" }, Column(v, "ugdAlerts", "FLAG_DESC"));
             // The grid is captioned as the main window's Flags list is, its ids hidden.
-            UltraGrid g = Get<UltraGrid>(v, "ugdAlerts");
-            string[] headers = OnUi(g, () => ((DataGridView)g.Controls[0]).Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText).ToArray());
+            string[] headers = Headers(Get<UltraGrid>(v, "ugdAlerts"));
             Assert.Contains("Flag Date", headers);
             Assert.DoesNotContain("FLAG_IEN", headers);
             foreach (string action in new[] { "Clear", "Show" })

@@ -124,6 +124,12 @@ namespace GalvoZa.iCare.Tests
             return OnUi(MainWindow, () => iCareDocumentManager.Current.RPMSDataTable(rpc, "T"));
         }
 
+        /// <summary>The headers of the grid's columns as the grid shows them.</summary>
+        public static string[] Headers(Infragistics.Win.UltraWinGrid.UltraGrid g)
+        {
+            return OnUi(g, () => ((DataGridView)g.Controls[0]).Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText).ToArray());
+        }
+
         /// <summary>The texts of a column in the grid's rows that its filters leave shown.</summary>
         public static string[] Column(Infragistics.Win.UltraWinGrid.UltraGrid g, string col)
         {
