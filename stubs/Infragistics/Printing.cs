@@ -95,14 +95,26 @@ namespace Infragistics.Win.Printing
             base.OnPrintPage(e);
         }
 
-        // Mono: a landscape page's bounds and preview image keep the paper's portrait shape, and its margin bounds take the margins off that shape before turning it; the page goes on with its paper turned.
-        protected override void OnQueryPageSettings(QueryPageSettingsEventArgs e)
+        private PageSettings landscape;
+
+        // Mono: a landscape page's bounds, margins and preview image keep the paper's portrait shape, and CUPS, told landscape when the print ends, turns and cuts every page after the first; the print runs on the paper turned.
+        protected override void OnBeginPrint(PrintEventArgs e)
         {
-            base.OnQueryPageSettings(e);
-            PageSettings page = e.PageSettings;
-            if (!page.Landscape || Type.GetType("Mono.Runtime") == null) return;
-            page.PaperSize = new PaperSize(page.PaperSize.PaperName, page.PaperSize.Height, page.PaperSize.Width);
-            page.Landscape = false;
+            base.OnBeginPrint(e);
+            if (e.Cancel || !DefaultPageSettings.Landscape || Type.GetType("Mono.Runtime") == null) return;
+            landscape = DefaultPageSettings;
+            PageSettings turned = (PageSettings)landscape.Clone();
+            turned.PaperSize = new PaperSize(turned.PaperSize.PaperName, turned.PaperSize.Height, turned.PaperSize.Width);
+            turned.Landscape = false;
+            DefaultPageSettings = turned;
+        }
+
+        // The document's own page settings come back; the print controller keeps the turned ones it was given.
+        protected override void OnEndPrint(PrintEventArgs e)
+        {
+            base.OnEndPrint(e);
+            if (landscape != null) DefaultPageSettings = landscape;
+            landscape = null;
         }
 
         internal static Font FontOf(Appearance appearance, Font fallback)

@@ -499,21 +499,22 @@ namespace GalvoZa.iCare.Tests
             Run(v, () => Click(v, "Print"));
             string pdf = Printed(start, "HILL,HENRY");
             // The page's size, then each word's box (xMin, yMin, xMax, yMax).
-            Func<string, float[][]> boxes = file => System.Text.RegularExpressions.Regex.Matches(PdfText(file, "-bbox"), "(?:width|xMin)=\"(.+?)\" (?:height|yMin)=\"(.+?)\"(?: xMax=\"(.+?)\" yMax=\"(.+?)\")?>")
+            Func<string, float[][]> boxes = bbox => System.Text.RegularExpressions.Regex.Matches(bbox, "(?:width|xMin)=\"(.+?)\" (?:height|yMin)=\"(.+?)\"(?: xMax=\"(.+?)\" yMax=\"(.+?)\")?>")
                 .Cast<System.Text.RegularExpressions.Match>().Select(m => Enumerable.Range(1, 4).Where(i => m.Groups[i].Success).Select(i => float.Parse(m.Groups[i].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray()).ToArray();
             // The header's first line is whole on one line (14 pt), no word reaches above the page's top, and no two words' boxes meet: no cell's text runs into the next column.
-            float[][] words = boxes(pdf).Where(b => b.Length == 4).ToArray();
+            float[][] words = boxes(PdfText(pdf, "-bbox")).Where(b => b.Length == 4).ToArray();
             Assert.Matches(@"CONFIDENTIAL PATIENT INFORMATION - \[[^\]\n]+\] - \[MM\]", PdfText(pdf));
             Assert.All(words, w => Assert.True(w[1] >= 0, "A word above the page's top"));
             Assert.DoesNotContain(words, a => words.Any(b => a != b && a[0] < b[2] && b[0] < a[2] && a[1] < b[3] && b[1] < a[3]));
-            // Page Setup: Landscape, the top and bottom margins unlike the left and right. The printed page holds every row and its footer, every word inside the page.
+            // Page Setup: Landscape, top and bottom margins that take the rows over two pages or more. Every printed page is upright (rot 0) and wider than tall,
+            // holds its footer and every word inside the page, and together they hold every row's cells.
             BeginClick(v, "Page Setup");
             Form setup = WaitForForm<Form>(30, f => f.Text == "Page Setup" && f.Visible);
             object dialog = Get<object>(setup, "owner");
             OnUi(setup, () => MouseClick(Get<RadioButton>(dialog, "radio_landscape")));
             OnUi(setup, () =>
             {
-                foreach (string[] margin in new[] { new[] { "textbox_top", "76" }, new[] { "textbox_bottom", "64" } })
+                foreach (string[] margin in new[] { new[] { "textbox_top", "150" }, new[] { "textbox_bottom", "32" } })
                 {
                     TextBox box = Get<TextBox>(dialog, margin[0]);
                     box.Focus();
@@ -525,13 +526,21 @@ namespace GalvoZa.iCare.Tests
             start = System.IO.File.GetLastWriteTime(pdf);
             Run(v, () => Click(v, "Print"));
             pdf = Printed(start, "CONFIDENTIAL");
-            float[][] found = boxes(pdf);
-            float width = found[0][0], height = found[0][1];
-            Assert.True(width > height, "A portrait page");
+            string[] pages = System.Text.RegularExpressions.Regex.Matches(PdfText(pdf, "-bbox"), "<page .*?</page>", System.Text.RegularExpressions.RegexOptions.Singleline)
+                .Cast<System.Text.RegularExpressions.Match>().Select(m => m.Value).ToArray();
             string printed = PdfText(pdf);
-            Assert.All(Column(g, "PN").Concat(new[] { "Printed On" }), shown => Assert.Contains(shown, printed));
-            words = found.Where(b => b.Length == 4).ToArray();
-            Assert.All(words, w => Assert.True(w[0] >= 0 && w[1] >= 0 && w[2] <= width && w[3] <= height, "A word off the page"));
+            Assert.True(pages.Length >= 2, "One page");
+            Assert.All(printed.Split('\f').Take(pages.Length), page => Assert.Contains("Printed On", page));
+            Assert.DoesNotMatch(@"rot:\s+[1-9]", Tool("pdfinfo", "-f 1 -l " + pages.Length + " \"" + pdf + "\""));
+            foreach (string page in pages)
+            {
+                float[][] found = boxes(page);
+                float width = found[0][0], height = found[0][1];
+                Assert.True(width > height, "A portrait page");
+                Assert.All(found.Skip(1), w => Assert.True(w[0] >= 0 && w[1] >= 0 && w[2] <= width && w[3] <= height, "A word off the page"));
+            }
+            string[] cells = OnUi(g, () => g.Rows.SelectMany(r => r.Cells.Where(c => !c.Column.Hidden && c.Text != "").Select(c => c.Text)).ToArray());
+            Assert.All(cells, shown => Assert.Contains(shown, printed));
         }
 
         [Fact]

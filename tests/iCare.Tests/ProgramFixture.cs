@@ -359,7 +359,13 @@ namespace GalvoZa.iCare.Tests
 
         public static string PdfText(string pdf, string options = "")
         {
-            Process p = Process.Start(new ProcessStartInfo("pdftotext", options + " \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+            return Tool("pdftotext", options + " \"" + pdf + "\" -");
+        }
+
+        /// <summary>What the command prints.</summary>
+        public static string Tool(string command, string arguments)
+        {
+            Process p = Process.Start(new ProcessStartInfo(command, arguments) { UseShellExecute = false, RedirectStandardOutput = true });
             string text = p.StandardOutput.ReadToEnd();
             p.WaitForExit();
             return text;
