@@ -129,12 +129,11 @@ namespace GalvoZa.iCare
 		}
 
 		/// <summary>
-		/// Floor makes this sign-based rather than exact: 4 - 4.5 = -0.5 gives -1, but 4.5 - 4 =
-		/// 0.5 gives 0, counting as equal.
+		/// Sign-based comparison: 4 against 4.5 gives -1, and 4.5 against 4 gives 1.
 		/// </summary>
 		private int CompareDoubles(double dblFirst, double dblSecond)
 		{
-			return (int)Math.Floor(dblFirst - dblSecond);
+			return dblFirst.CompareTo(dblSecond);
 		}
 
 	}

@@ -63,6 +63,8 @@ namespace GalvoZa.iCare.Tests
             UltraGrid g = Grid("AGE", "6 MOS", "18 MOS", "2 YRS", "400 DYS", "300 DYS", "365 DYS", null);
             Assert.Equal(new[] { "18 MOS", "2 YRS", "400 DYS" }, Filtered(g, "AGE", new AgeFilterComparer(), FilterComparisionOperator.GreaterThan, "1 YRS"));
             Assert.Equal(new[] { "6 MOS", "300 DYS", "" }, Filtered(g, "AGE", new AgeFilterComparer(), FilterComparisionOperator.LessThan, "12 M"));
+            // Ages less than one year apart are not equal: 2 years is greater than 18 months.
+            Assert.Equal(new[] { "2 YRS" }, Filtered(g, "AGE", new AgeFilterComparer(), FilterComparisionOperator.GreaterThan, "18 MOS"));
         }
 
         [Fact]
