@@ -464,6 +464,7 @@ namespace GalvoZa.iCare
 
 			// The chart redraws its layers after all the settings above have been applied.
 			ucGeneric.InvalidateLayers(); //refresh setup of chart. Tell chart layers to reset themselves with any changed data.
+			ucGeneric.FillSceneGraph -= new Infragistics.UltraChart.Shared.Events.FillSceneGraphEventHandler(ucGeneric_FillSceneGraph);
 			ucGeneric.FillSceneGraph += new Infragistics.UltraChart.Shared.Events.FillSceneGraphEventHandler(ucGeneric_FillSceneGraph);
 
 			/* end of chart legend set up */ 
