@@ -437,11 +437,12 @@ namespace GalvoZa.iCare
                             case "ANKLE BLOOD PRESSURE":
                                 // Blood pressure cells hold "systolic/diastolic". For example,
                                 // "120/80" puts 120 into column 2 and 80 into column 3. A cell
-                                // with nothing before the slash is left out of the chart.
+                                // without a number on both sides of the slash is left out of the chart.
                                 string[] sSplitVal = grdRow.Cells[FormWorkDataTable.Columns[1].ColumnName].Value.ToString().Split('/');
-                                if (sSplitVal[0] != "") {
-                                    rowToAdd[2] = System.Convert.ToInt16(sSplitVal[0]);
-                                    rowToAdd[3] = System.Convert.ToInt16(sSplitVal[1]);
+                                short iSystolic, iDiastolic;
+                                if (sSplitVal[0] != "" && sSplitVal.Length > 1 && short.TryParse(sSplitVal[0], out iSystolic) && short.TryParse(sSplitVal[1], out iDiastolic)) {
+                                    rowToAdd[2] = iSystolic;
+                                    rowToAdd[3] = iDiastolic;
                                     dtSelectedChartData.Rows.Add(rowToAdd);
                                     dtSelectedChartData.AcceptChanges();
                                 }
