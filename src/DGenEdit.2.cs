@@ -524,7 +524,7 @@ namespace GalvoZa.iCare
 
                 // This filter mirrors the count above. Unvalidated new or edited rows, and
                 // Modified rows with no real value change, are skipped.
-                foreach (DataRow drChanged in FormDataTable.GetChanges().Rows)
+                foreach (DataRow drChanged in FormDataTable.Select(string.Empty, string.Empty, DataViewRowState.Added | DataViewRowState.ModifiedCurrent | DataViewRowState.Deleted))
                 {
                     // validated records
                     if ((drChanged.RowToValStr("VALIDATED") != "Y"
@@ -536,6 +536,7 @@ namespace GalvoZa.iCare
                         // save all others
                     else if (SaveRowToRPMS(drChanged, true))
                     {
+                        drChanged.AcceptChanges();
                         dmb.Update();
                     }
                     else
@@ -561,7 +562,6 @@ namespace GalvoZa.iCare
                 this.ugdGenEdit.ResumeLayout();
 
                 IsCurrentRecordModified = false;
-                FormDataTable.AcceptChanges();
             }
         }
 
