@@ -456,8 +456,9 @@ namespace GalvoZa.iCare
                             udd.Name = "udd" + iCareUtilities.RowToValStr(dr, "CODE");
 
                             Control[] coll = tblpGenEditPanel.Controls.Find(iCareUtilities.RowToValStr(dr, "CODE"), true);
-                            // Unlike the "C" case, there is no length check here. A missing panel
-                            // control makes coll[0] throw IndexOutOfRangeException.
+                            // With no matching panel control the lookup list is skipped, and the
+                            // header, width and position steps below still run.
+                            if (coll.Length == 0) break;
                             ComboBox cboTableLookup = (ComboBox)coll[0];
 
                             DataTable dtData = ((DataView)cboTableLookup.DataSource).Table;
@@ -522,7 +523,7 @@ namespace GalvoZa.iCare
                                             // Only check the LabelLookup controls here and check to see if they have a new item that needs to
                                             // be inserted into the LabelLookup's data source.
                                             Control[] ctrl = tblpGenEditPanel.Controls.Find(strColumnKey, true);
-                                            LabelLookup ll = (LabelLookup)ctrl[0];
+                                            LabelLookup ll = ctrl.Length > 0 ? (LabelLookup)ctrl[0] : null;
                                             if (ll != null)
                                             {
                                                 // Make sure that the LabelLookup has the appropriate text in the edit box for the
@@ -678,8 +679,9 @@ namespace GalvoZa.iCare
                                 ugdcCol.ValueList = vl;
                             }
 
-                            foreach (DataRow drTable in dtData.Rows)
+                            foreach (DataRowView drvTable in dtData.DefaultView)
                             {
+                                DataRow drTable = drvTable.Row;
                                 bool bFound = false;
                                 for (int i = 0; i < ugdcCol.ValueList.ItemCount; i++)
                                 {

@@ -885,6 +885,7 @@ namespace GalvoZa.iCare
 							dd = new UltraDropDown();
 							dd.Name = "udd" + iCareUtilities.RowToValStr(dr, "CODE");
 							ctrList = tblpPCCPanel.Controls.Find(iCareUtilities.RowToValStr(dr, "CODE"), true);
+							if (ctrList.Length == 0) break;
 							cb = (ComboBox)ctrList[0];
 							dtTemp = ((DataView)cb.DataSource).Table;
 							dtCopy = dtTemp.Clone();
