@@ -349,7 +349,7 @@ namespace GalvoZa.iCare
                         }
 
                         //sets calculated values
-                        SetControlValue(tblpGenEditPanel.Controls[iCareUtilities.RowToValStr(dr, "SOURCE")], iCareUtilities.RowToValStr(dr, "VALUES"));
+                        ugc.Row.Cells[ugcVisFormControl.Key].Value = iCareUtilities.RowToValStr(dr, "VALUES");
                     }
 
 
