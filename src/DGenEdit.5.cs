@@ -214,7 +214,7 @@ namespace GalvoZa.iCare
             {
 
                 // It's got a range defined in LOWER
-                if (!String.IsNullOrEmpty(iCareUtilities.RowToValStr(row, "LOWER")) && iCareUtilities.RowToValInt(row, "LOWER") < txt.TextLength && String.IsNullOrEmpty(((TextBox)sender).Text))
+                if (!String.IsNullOrEmpty(iCareUtilities.RowToValStr(row, "LOWER")) && txt.TextLength < iCareUtilities.RowToValInt(row, "LOWER") && !String.IsNullOrEmpty(((TextBox)sender).Text))
                 {
                     errorProvider1.SetError(txt, "Answer must be at least " + iCareUtilities.RowToValStr(row, "LOWER") + " characters in length.");
                     e.Cancel = true;
@@ -567,7 +567,7 @@ namespace GalvoZa.iCare
 				errorProvider1.SetError(cmb, null);
 
             //Is this a unique value field?
-            if (iCareUtilities.RowToValStr(row, "UNIQUE_VAL") == "Y" && (FormEditMode == FormEditModes.MultipleRecordAddEdit || FormEditMode == FormEditModes.MultipleRecordEditOnly) && FormDataTable.Columns.Contains(iCareUtilities.RowToValStr(row, "CODE")))
+            if (iCareUtilities.RowToValStr(row, "UNIQUE_VAL") == "Y" && cmb.SelectedValue != null && (FormEditMode == FormEditModes.MultipleRecordAddEdit || FormEditMode == FormEditModes.MultipleRecordEditOnly) && FormDataTable.Columns.Contains(iCareUtilities.RowToValStr(row, "CODE")))
             {
                 bool bFoundRow = false;
                 foreach (DataRow newRow in FormDataTable.Rows)
