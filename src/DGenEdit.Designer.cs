@@ -610,7 +610,7 @@ namespace GalvoZa.iCare
 			// ubtnApply
 			// 
 			this.ubtnApply.Anchor = System.Windows.Forms.AnchorStyles.Right;
-			this.ubtnApply.Location = new System.Drawing.Point(676, 3);
+			this.ubtnApply.Location = new System.Drawing.Point(584, 3);
 			this.ubtnApply.Name = "ubtnApply";
 			this.ubtnApply.Size = new System.Drawing.Size(81, 24);
 			this.ubtnApply.TabIndex = 150;
