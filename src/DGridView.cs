@@ -328,9 +328,12 @@ namespace GalvoZa.iCare
         {
             // Clearing the source before rebinding forces the grid to rebuild its columns. This
             // discards any user sorting, hiding or moving before the headers are reapplied.
-            this.ugdGeneric.DataSource = null;
-            this.ugdGeneric.DataSource = this.m_dtFormData.DefaultView;
-            SetColumnHeaders();
+            if (this.m_dtFormData != null)
+            {
+                this.ugdGeneric.DataSource = null;
+                this.ugdGeneric.DataSource = this.m_dtFormData.DefaultView;
+                SetColumnHeaders();
+            }
 
             if (this.ugdGeneric.DisplayLayout.Bands[0].Columns.Exists("AGE") == true)
             {
