@@ -390,6 +390,10 @@ namespace GalvoZa.iCare
                 DataRowView drv = (DataRowView) cboRegister2.SelectedItem;
                 if (drv["STATUS"].ToString() == "Y")
                 {
+                    if (m_dsPanelDef.Tables.IndexOf("RegisterStatus") != -1)
+                        m_dsPanelDef.Tables.Remove("RegisterStatus");
+                    if (m_dsPanelDef.Tables.IndexOf("RegStatParams") != -1)
+                        m_dsPanelDef.Tables.Remove("RegStatParams");
                     if (m_dsPanelDef.Tables.IndexOf("RegStatParams") == -1)
                     {
                         string rIEN = drv["REG_IEN"].ToString();
@@ -680,8 +684,9 @@ namespace GalvoZa.iCare
         private void cboAgeQual2_SelectedIndexChanged(object sender, EventArgs e)
         {
             panelIsDefDirty(sender, e, true);
-            if (cboAgeQual2.SelectedItem.ToString() == "in range (inclusive)" ||
-                cboAgeQual2.SelectedItem.ToString() == "out of range (exclusive)")
+            if (cboAgeQual2.SelectedItem != null &&
+                (cboAgeQual2.SelectedItem.ToString() == "in range (inclusive)" ||
+                 cboAgeQual2.SelectedItem.ToString() == "out of range (exclusive)"))
             {
                 lblAgeTo2.Visible = true;
                 txtAgeTo2.Visible = true;
@@ -723,14 +728,22 @@ namespace GalvoZa.iCare
                 {
                     errDPanelDef.SetError(txtAgeTo2, string.Empty);
                     string ageFrm = txtAgeFrom2.Text;
-                    int ageFRM = Convert.ToInt16(ageFrm);
+                    short ageFRM16;
+                    if (!Int16.TryParse(ageFrm, out ageFRM16))
+                    {
+                        errDPanelDef.SetError(txtAgeFrom2, "Please enter a valid age value.");
+                        return;
+                    }
+                    int ageFRM = ageFRM16;
                     string ageTo = ageFrm;
                     int ageTO = ageFRM;
                     if (txtAgeTo2.Text != null && txtAgeTo2.Text != "")
                     {
                         ageTo = txtAgeTo2.Text;
-                        ageTO = Convert.ToInt16(ageTo);
-                        if (ageFRM > ageTO)
+                        short ageTO16;
+                        if (!Int16.TryParse(ageTo, out ageTO16))
+                            errDPanelDef.SetError(txtAgeTo2, "Please enter a valid age value.");
+                        else if (ageFRM > ageTO16)
                             txtAgeTo2.Text = ageFrm;
                     }
                     else
@@ -768,10 +781,22 @@ namespace GalvoZa.iCare
                 if (txtAgeTo2.Text != null && txtAgeTo2.Text != "")
                 {
                     ageTo = txtAgeTo2.Text;
-                    int ageTO = Convert.ToInt16(ageTo);
+                    short ageTO16;
+                    if (!Int16.TryParse(ageTo, out ageTO16))
+                    {
+                        errDPanelDef.SetError(txtAgeTo2, "Please enter a valid age value.");
+                        return;
+                    }
+                    int ageTO = ageTO16;
                     if (txtAgeFrom2.Text != null && txtAgeFrom2.Text != "")
                     {
-                        int ageFRM = Convert.ToInt16(ageFrm);
+                        short ageFRM16;
+                        if (!Int16.TryParse(ageFrm, out ageFRM16))
+                        {
+                            errDPanelDef.SetError(txtAgeTo2, string.Empty);
+                            return;
+                        }
+                        int ageFRM = ageFRM16;
                         if (ageFRM > ageTO)
                         {
                             errDPanelDef.SetError(txtAgeTo2, "Invalid Age Range:  Enter Younger Age First.");
