@@ -141,7 +141,7 @@ namespace GalvoZa.iCare
 
             // Only the two range qualifiers need an upper bound; these literal texts must match
             // the combo items exactly or the To box never appears.
-            if (cboNumVisitsQual.SelectedItem.ToString() == "in range (inclusive)" || cboNumVisitsQual.SelectedItem.ToString() == "out of range (exclusive)")
+            if (cboNumVisitsQual.SelectedItem != null && (cboNumVisitsQual.SelectedItem.ToString() == "in range (inclusive)" || cboNumVisitsQual.SelectedItem.ToString() == "out of range (exclusive)"))
             {
                 lblNumVisitsTo.Visible = true;
                 txtNumVisitsTo.Visible = true;
@@ -190,18 +190,23 @@ namespace GalvoZa.iCare
                 {
                     errDPanelDef.SetError(txtNumVisitsTo, string.Empty);
                     string fromValue = txtNumVisits2.Text;
-                    // Convert.ToInt16 throws on non-numeric text or values outside -32768..32767;
-                    // nothing here catches that.
-                    Int16 from = Convert.ToInt16(fromValue);
+                    // Non-numeric text or a value outside -32768..32767 is flagged as invalid.
+                    Int16 from;
+                    if (!Int16.TryParse(fromValue, out from))
+                    {
+                        errDPanelDef.SetError(txtNumVisits2, "Please enter a valid # of visits value.");
+                        return;
+                    }
                     string toValue = fromValue;
                     Int16 to = from;
                     if (txtNumVisitsTo.Text != null && txtNumVisitsTo.Text != "")
                     {
                         toValue = txtNumVisitsTo.Text;
-                        to = Convert.ToInt16(toValue);
                         // A lower bound above the upper one raises the upper bound to match, e.g.
                         // From 5, To 3 becomes 5 to 5; an empty To is filled the same way.
-                        if (from > to) txtNumVisitsTo.Text = fromValue;
+                        if (!Int16.TryParse(toValue, out to))
+                            errDPanelDef.SetError(txtNumVisitsTo, "Please enter a valid # of visits value.");
+                        else if (from > to) txtNumVisitsTo.Text = fromValue;
                     }
                     else txtNumVisitsTo.Text = fromValue;
                 }
@@ -220,10 +225,15 @@ namespace GalvoZa.iCare
             if (txtNumVisitsTo.Text != null && txtNumVisitsTo.Text != "")
             {
                 toValue = txtNumVisitsTo.Text;
-                Int16 to = Convert.ToInt16(toValue);
-                if (txtNumVisits2.Text != null && txtNumVisits2.Text != "")
+                Int16 to;
+                if (!Int16.TryParse(toValue, out to))
                 {
-                    Int16 from = Convert.ToInt16(fromValue);
+                    errDPanelDef.SetError(txtNumVisitsTo, "Please enter a valid # of visits value.");
+                    return;
+                }
+                Int16 from;
+                if (txtNumVisits2.Text != null && txtNumVisits2.Text != "" && Int16.TryParse(fromValue, out from))
+                {
                     // Unlike leaving the From box, a reversed range here is only flagged, not
                     // corrected.
                     if (from > to)
