@@ -196,7 +196,7 @@ namespace GalvoZa.iCare
                   }//switch
 
                   // A start date equal to DateTime.MinValue is taken as no date limit; the
-                  // temporary box and date fields then keep their earlier values.
+                  // temporary box is then cleared and the date fields reset to today.
                   if (iCareUtilities.UGCToDT(ugrLoopRow, "SHARE_START_DT") != DateTime.MinValue)
                   {
                     udtShareStartDt.Value = iCareUtilities.UGCToDT(ugrLoopRow, "SHARE_START_DT") ;
@@ -205,6 +205,13 @@ namespace GalvoZa.iCare
                     udtShareEndDt.MinDate = Convert.ToDateTime(udtShareStartDt.Value);
                     udtShareEndDt.Value = iCareUtilities.UGCToDT(ugrLoopRow, "SHARE_END_DT");
                     this.chkTemp.Checked = true;
+                  }
+                  else
+                  {
+                    this.chkTemp.Checked = false;
+                    udtShareStartDt.Value = DateTime.Today;
+                    udtShareEndDt.MinDate = Convert.ToDateTime(udtShareStartDt.Value);
+                    udtShareEndDt.Value = DateTime.Today;
                   }//if
 
                   string sShareLayouts = iCareUtilities.UGCToStr(ugrLoopRow, "SHARE_LAYOUTS");
@@ -479,9 +486,9 @@ namespace GalvoZa.iCare
             panelIsLayoutDirty(sender, e);
 
             m_bNewColumn = m_bNewColumn || frmViewLayout.NewColumn;
-            // Patients are reloaded on exit only if a reload was already pending and a new column
+            // Patients are reloaded on exit if a reload was already pending or a new column
             // has been added in this or an earlier layout edit.
-            m_bLoadPatientsOnExit = m_bLoadPatientsOnExit && m_bNewColumn;
+            m_bLoadPatientsOnExit = m_bLoadPatientsOnExit || m_bNewColumn;
           }//if
 
           break;
@@ -570,7 +577,7 @@ namespace GalvoZa.iCare
             panelIsLayoutDirty(sender, e);
 
             m_bNewColumn = m_bNewColumn || frmViewLayout.NewColumn;
-            m_bLoadPatientsOnExit = m_bLoadPatientsOnExit && m_bNewColumn;
+            m_bLoadPatientsOnExit = m_bLoadPatientsOnExit || m_bNewColumn;
           }//if
 
           break;
@@ -609,7 +616,7 @@ namespace GalvoZa.iCare
             panelIsLayoutDirty(sender, e);
 
             m_bNewColumn = m_bNewColumn || frmViewLayout.NewColumn;
-            m_bLoadPatientsOnExit = m_bLoadPatientsOnExit && m_bNewColumn;
+            m_bLoadPatientsOnExit = m_bLoadPatientsOnExit || m_bNewColumn;
           }//if
 
           break;
