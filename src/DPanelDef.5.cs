@@ -125,11 +125,10 @@ namespace GalvoZa.iCare
 				Panel.IsRemindersLayoutDirty = bRemindersLayoutDirty;
 				Panel.IsMeasuresLayoutDirty = bMeasuresLayoutDirty ;
 				Panel.IsRegisterMainLayoutDirty  = bRegisterMainLayoutDirty;
-				// The form-level dirty state is rebuilt from the saved flags. The definition flag
-				// is deliberately left out of this test, so a panel whose only pending change is
-				// its definition opens clean here.
+				// The form-level dirty state is rebuilt from the saved flags. Any pending change,
+				// including the definition or share list, marks the form dirty.
 				IsPanelDirty = false;
-                if (bPatListDirty || bLayoutDirty ||bGPRALayoutDirty || bRemindersLayoutDirty || 
+                if (bDefDirty || bPatListDirty || bLayoutDirty || bShareListDirty || bGPRALayoutDirty || bRemindersLayoutDirty || 
                     bMeasuresLayoutDirty || bRegisterMainLayoutDirty)
                     IsPanelDirty = true;
 				// Loading controls can raise NeedsPopulate through panelIsDefDirty, so it is
