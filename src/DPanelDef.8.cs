@@ -209,7 +209,7 @@ namespace GalvoZa.iCare
             }
             string sCol = "";
             string sVisiblePosition = string.Empty;
-            for (int i = 0; i < arrSelCols.GetUpperBound(0); i++)
+            for (int i = 0; i <= arrSelCols.GetUpperBound(0); i++)
             {
                 sVisiblePosition = arrSelCols[i];
                 if (sVisiblePosition != null)
