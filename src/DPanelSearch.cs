@@ -248,7 +248,7 @@ namespace GalvoZa.iCare
 
 			System.Data.DataRow DR = DT.NewRow();
 			DR["Display"] = "Patient Name"; 
-			DR["Value"] = "PATIENT_NAME";
+			DR["Value"] = "PN";
 			DT.Rows.Add(DR);
 
 			DR = DT.NewRow();
