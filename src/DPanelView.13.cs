@@ -125,7 +125,8 @@ namespace GalvoZa.iCare
                     {
                         // A patient who is locked but fails ValidateTagStatusUpdate is never added
                         // to dtPatients. The finally block only unlocks rows in dtPatients, so
-                        // that patient's lock is not released here.
+                        // that patient's lock is released right away instead, unless an earlier
+                        // row of the same patient passed.
                         if (ValidateTagStatusUpdate(strDFN, strDxTagIen, strNewStatus))
                         {
                             if (dtPatients.Rows.Find(strDFN) == null)
@@ -135,6 +136,10 @@ namespace GalvoZa.iCare
                                 dr["PATIENT_NAME"] = strPN;
                                 dtPatients.Rows.Add(dr);
                             }
+                        }
+                        else if (dtPatients.Rows.Find(strDFN) == null)
+                        {
+                            iCareDocumentManager.Current.AttemptPatientUnLock("BQI UNLOCK PATIENT BY DX TAG", strDFN, strDxTagName, string.Empty);
                         }
                     }
                     else
@@ -366,6 +371,10 @@ namespace GalvoZa.iCare
                                 dr2["PATIENT_NAME"] = strPN;
                                 dtPatients.Rows.Add(dr2);
                             }
+                        }
+                        else if (dtPatients.Rows.Find(strDFN) == null)
+                        {
+                            iCareDocumentManager.Current.AttemptPatientUnLock("BQI UNLOCK PATIENT BY DX TAG", strDFN, strDxTagName, string.Empty);
                         }
                     }
                     else
