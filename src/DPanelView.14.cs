@@ -387,8 +387,8 @@ namespace GalvoZa.iCare
 
         /// <summary>
         /// Each value list is built only when the column exists and has none yet, so repeated
-        /// layout runs add no second copy. The comment list is reused if the layout already holds
-        /// one by that name.
+        /// layout runs add no second copy. A list is reused if the layout already holds one by
+        /// that name.
         /// </summary>
         private void ugdDiagnosticTags_InitializeLayout(object sender, InitializeLayoutEventArgs e)
         {
@@ -398,13 +398,20 @@ namespace GalvoZa.iCare
             {
                 if (e.Layout.Bands[0].Columns["FLAG_INDICATOR"].ValueList == null)
                 {
-                    vlDecompensation = e.Layout.ValueLists.Add("FLAG_INDICATOR");
-                    vlDecompensation.DisplayStyle = ValueListDisplayStyle.DisplayTextAndPicture;
+                    if (e.Layout.ValueLists.Exists("FLAG_INDICATOR"))
+                    {
+                        vlDecompensation = e.Layout.ValueLists["FLAG_INDICATOR"];
+                    }
+                    else
+                    {
+                        vlDecompensation = e.Layout.ValueLists.Add("FLAG_INDICATOR");
+                        vlDecompensation.DisplayStyle = ValueListDisplayStyle.DisplayTextAndPicture;
 
-                    vli = vlDecompensation.ValueListItems.Add("Y", "Yes");
-                    // Only the value Y has an item, shown as Yes with a picture.
-                    vli.Appearance.Image = this.imageListPanelView.Images[30];
-                    vli.Appearance.ImageVAlign = VAlign.Middle;
+                        vli = vlDecompensation.ValueListItems.Add("Y", "Yes");
+                        // Only the value Y has an item, shown as Yes with a picture.
+                        vli.Appearance.Image = this.imageListPanelView.Images[30];
+                        vli.Appearance.ImageVAlign = VAlign.Middle;
+                    }
 
                     e.Layout.Bands[0].Columns["FLAG_INDICATOR"].ValueList = vlDecompensation;
                 }
@@ -414,11 +421,18 @@ namespace GalvoZa.iCare
             {
                 if (e.Layout.Bands[0].Columns["STATUS"].ValueList == null)
                 {
-                    vlDecompensation = e.Layout.ValueLists.Add("STATUS");
-                    DataTable dtStatuses = iCareUtilities.RPMSGetGlobalTable("TagStatuses", false);
-                    foreach (DataRow dataRow in dtStatuses.Rows)
+                    if (e.Layout.ValueLists.Exists("STATUS"))
                     {
-                        vli = vlDecompensation.ValueListItems.Add(iCareUtilities.RowToValStr(dataRow, "CODE"), iCareUtilities.RowToValStr(dataRow, "Column1"));
+                        vlDecompensation = e.Layout.ValueLists["STATUS"];
+                    }
+                    else
+                    {
+                        vlDecompensation = e.Layout.ValueLists.Add("STATUS");
+                        DataTable dtStatuses = iCareUtilities.RPMSGetGlobalTable("TagStatuses", false);
+                        foreach (DataRow dataRow in dtStatuses.Rows)
+                        {
+                            vli = vlDecompensation.ValueListItems.Add(iCareUtilities.RowToValStr(dataRow, "CODE"), iCareUtilities.RowToValStr(dataRow, "Column1"));
+                        }
                     }
                     e.Layout.Bands[0].Columns["STATUS"].ValueList = vlDecompensation;
                 }

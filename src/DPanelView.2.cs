@@ -29,13 +29,20 @@ namespace GalvoZa.iCare
 				if (e.Layout.Bands[0].Columns["FLAG_INDICATOR"].ValueList == null)
 				{
 					Infragistics.Win.ValueList valueList;
-					valueList = e.Layout.ValueLists.Add("FLAG_INDICATOR");
-					valueList.DisplayStyle = Infragistics.Win.ValueListDisplayStyle.ImageOnly;
+					if (e.Layout.ValueLists.Exists("FLAG_INDICATOR"))
+					{
+						valueList = e.Layout.ValueLists["FLAG_INDICATOR"];
+					}
+					else
+					{
+						valueList = e.Layout.ValueLists.Add("FLAG_INDICATOR");
+						valueList.DisplayStyle = Infragistics.Win.ValueListDisplayStyle.ImageOnly;
 
-					Infragistics.Win.ValueListItem valFlaggedItem;
-					valFlaggedItem = valueList.ValueListItems.Add("Y", "Yes");
-					valFlaggedItem.Appearance.Image = this.imageListPanelView.Images[30];
-					valFlaggedItem.Appearance.ImageVAlign = Infragistics.Win.VAlign.Middle;
+						Infragistics.Win.ValueListItem valFlaggedItem;
+						valFlaggedItem = valueList.ValueListItems.Add("Y", "Yes");
+						valFlaggedItem.Appearance.Image = this.imageListPanelView.Images[30];
+						valFlaggedItem.Appearance.ImageVAlign = Infragistics.Win.VAlign.Middle;
+					}
 
 					e.Layout.Bands[0].Columns["FLAG_INDICATOR"].ValueList = valueList;
 				}
