@@ -1018,7 +1018,7 @@ namespace GalvoZa.iCare
                                     // 3.5
                                     if (this.utcRegister.SelectedTab.Key.ToString() == "Main")
                                     {
-                                        if (this.ugdRegisterMain.Tag == null)
+                                        if (this.ugdRegisterMain.Tag == null || blnRefresh)
                                         {
                                             this.RefreshRegisterMain();
                                         }
@@ -1051,9 +1051,9 @@ namespace GalvoZa.iCare
                                     }
                                     else
                                     {
-                                        // Register reminders load once and, unlike the other tabs,
-                                        // are not reloaded after a patient list save.
-                                        if (this.ugdRegisterReminders.Tag == null)
+                                        // Register reminders load once and, like the other tabs,
+                                        // are reloaded after a patient list save.
+                                        if (this.ugdRegisterReminders.Tag == null || blnRefresh)
                                         {
                                             this.RefreshRegisterReminders();
                                         }
