@@ -264,8 +264,9 @@ namespace GalvoZa.iCare
                 ugdt.Width = ugdt.Width + 23;
             }
             ugdt.MoveToDefaultPos();
-            // The ToolClick handler is added each time this runs. Running it twice for the same
-            // toolbar makes ugdt_ToolClick fire twice per click.
+            // The ToolClick handler is removed before it is added, so running this twice for the
+            // same toolbar still fires ugdt_ToolClick once per click.
+            ugdt.ultraToolbarManager.ToolClick -= new ToolClickEventHandler(ugdt_ToolClick);
             ugdt.ultraToolbarManager.ToolClick += new ToolClickEventHandler(ugdt_ToolClick);
         }
 
