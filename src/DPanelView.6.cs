@@ -114,12 +114,21 @@ namespace GalvoZa.iCare
                     }
                     else
                     {
-                        // A plain value in a column that has a _HIDDEN companion is not copied.
-                        // That cell stays null, because another row's embedded-code value may no
-                        // longer fit the retyped column.
+                        // A plain value in a column that has a _HIDDEN companion is copied when it
+                        // fits the retyped column. Otherwise that cell stays null.
                         if (dtTarget1.Columns.IndexOf(col.ColumnName.ToString() + "_HIDDEN") == -1)
                         {
                             row1[col.ColumnName] = row[col.ColumnName];
+                        }
+                        else
+                        {
+                            try
+                            {
+                                row1[col.ColumnName] = row[col.ColumnName];
+                            }
+                            catch (ArgumentException)
+                            {
+                            }
                         }
                     }
                 }
