@@ -222,7 +222,8 @@ namespace GalvoZa.iCare
                                     case DataRowState.Added:
                                         // An added row stays marked as Added after the edit rather
                                         // than being treated as an ordinary change.
-                                        dr.SetAdded();
+                                        if (dr.RowState == DataRowState.Unchanged)
+                                            dr.SetAdded();
                                         break;
                                     case DataRowState.Modified:
                                         break;
