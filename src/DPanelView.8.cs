@@ -237,6 +237,15 @@ namespace GalvoZa.iCare
               // Rows from the Diagnostic Tags grid always open on the "Diagnostic Tags" tab.
               string sOpenInTab = "Diagnostic Tags";
 
+              // Do sensitive clearance check
+              if (iCareUtilities.UGCToStr(ugrRow, "SENS_FLAG") == "Y")
+              {
+                  if (!iCareUtilities.SensitivePatientCheck(iDFN, iCareUtilities.UGCToStr(ugrRow, "PATIENT_NAME"), iCareUtilities.UGCToStr(ugrRow, "HRN")))
+                  {
+                      continue;
+                  }
+              }
+
               // Error if max exceeded
               if (iCareDocumentManager.Current.Patient_views.Count >= 10)
               {
@@ -935,6 +944,9 @@ namespace GalvoZa.iCare
                     ResetNonPatientListTabs();
                 }
             }
+
+            // Clear the active selected rows before the refresh, because we are going to reselect them.
+            this.ugdPatients.Selected.Rows.Clear();
 
             // Suspend layout during re-selection
             this.ugdPatients.SuspendLayout();

@@ -371,6 +371,8 @@ namespace GalvoZa.iCare.Tests
             UltraGrid g2 = Grid(v2, "ugdPatients");
             Run(v2, () => Click(v2, "Paste Patient(s)", Get<UltraToolbarsManager>(v2, "utbmPatientList")));
             WaitUntil(() => OnUi(g2, () => Row(g2, "PN", "HILL,HENRY") != null) || NoMessageBox(), 30);
+            // Only the pasted patient is selected, so a remove that follows takes no other.
+            Assert.Equal(new[] { "HILL,HENRY" }, OnUi(g2, () => g2.Selected.Rows.Cast<UltraGridRow>().Select(r => r.Cells["PN"].Text).ToArray()));
             v2.BeginInvoke((MethodInvoker)(() => v2.Close()));
             Assert.Contains("Patients have been added or removed", Answer("No"));
             WaitUntil(() => FindView(1, 2) == null, 30);
