@@ -27,11 +27,12 @@ namespace GalvoZa.iCare
          iCareDocumentManager.Current.UnregisterDPanelView(Panel.PanelID);
          
          iCareDocumentManager.LockResultEnum lErr = iCareDocumentManager.Current.AttemptPanelLock(frm.Panel.Owner.ToString(), frm.Panel.PanelIEN.ToString(), frm.Panel.PanelName, false);
-         // If the lock is not obtained the form is closed, but execution continues below, so
-         // registration and the rest of the method still run on the closing form.
+         // If the lock is not obtained the form is closed and the method returns without
+         // registering or reloading.
          if(lErr != iCareDocumentManager.LockResultEnum.Success)
          {
             this.Close();
+            return;
          }
          
          iCareDocumentManager.Current.RegisterDPanelView(this, frm.Panel);
