@@ -239,6 +239,7 @@ namespace GalvoZa.iCare
             // DateTime and the bound column's type.
             udteRegEdit.DataBindings.Add("Value", bsRegData, strCode, true);
             udteRegEdit.TextChanged += new EventHandler(OnDateTimeEditor_TextChanged);
+            udteRegEdit.Enter += new EventHandler(OnDateTimeEditor_Enter);
             udteRegEdit.Validating += new CancelEventHandler(OnDateTimeEditor_Validating);
             udteRegEdit.Validated += new EventHandler(OnDateTimeEditor_Validated);
 
@@ -399,6 +400,14 @@ namespace GalvoZa.iCare
                     }
                 }
             }
+        }
+        /// <summary>
+        /// A value that the binding or the code put in before the user entered the field is not
+        /// a user edit.
+        /// </summary>
+        private void OnDateTimeEditor_Enter(object sender, EventArgs e)
+        {
+            ((DataRow)((UltraDateTimeEditor)sender).Tag)["USERMOD"] = "";
         }
         /// <summary>
         /// Each change in the text marks the field definition as user-modified for the Validated
