@@ -176,9 +176,8 @@ namespace GalvoZa.iCare
                 // Fields that are not numeric use LOWER as a minimum length.
                 if (!string.IsNullOrEmpty(iCareUtilities.RowToValStr(drwCurrentRow, ("LOWER"))))
                 {
-                    // This condition needs the text to be empty while its length exceeds LOWER.
-                    // Both cannot hold at once, so this branch never sets the error.
-                    if (iCareUtilities.RowToValInt(drwCurrentRow, ("LOWER")) < tbxSender.TextLength && string.IsNullOrEmpty(tbxSender.Text))
+                    // An empty value is left to the REQ_OPT test above.
+                    if (iCareUtilities.RowToValInt(drwCurrentRow, ("LOWER")) > tbxSender.TextLength && !string.IsNullOrEmpty(tbxSender.Text))
                     {
                         errorProvider1.SetError(tbxSender, "Answer must be at least " + iCareUtilities.RowToValStr(drwCurrentRow, ("LOWER")) + " characters in length.");
                         e.Cancel = true;
@@ -220,13 +219,13 @@ namespace GalvoZa.iCare
                         // no header.
                         if (intCnt == 0)
                         {
-                            // ctrl is null when the value came from a hidden field, so an empty
-                            // hidden field throws NullReferenceException here.
-                            strMissingParams = @"Please enter values for the following fields: " + iCareUtilities.RowToValStr((DataRow)ctrl.Tag, "DISPLAY_COLUMN");
+                            // ctrl is null when the value came from a hidden field, so the code
+                            // itself is shown for an empty hidden field.
+                            strMissingParams = @"Please enter values for the following fields: " + (ctrl != null ? iCareUtilities.RowToValStr((DataRow)ctrl.Tag, "DISPLAY_COLUMN") : strParam);
                         }
                         else
                         {
-                            strMissingParams = @strMissingParams + "," + iCareUtilities.RowToValStr((DataRow)ctrl.Tag, "DISPLAY_COLUMN");
+                            strMissingParams = @strMissingParams + "," + (ctrl != null ? iCareUtilities.RowToValStr((DataRow)ctrl.Tag, "DISPLAY_COLUMN") : strParam);
                         }
                     }
                     strDataValidParms += strParam + "=" + strCtrlValue;
@@ -489,9 +488,8 @@ namespace GalvoZa.iCare
                 //Check for allowed minimum length
                 if (!string.IsNullOrEmpty(iCareUtilities.RowToValStr(drwCurrentRow, ("LOWER"))))
                 {
-                    // As in the RichTextBox handler, this condition can never be true, so the
-                    // length check never sets an error.
-                    if (iCareUtilities.RowToValInt(drwCurrentRow, ("LOWER")) < tbxSender.TextLength && string.IsNullOrEmpty(((TextBox)sender).Text))
+                    // As in the RichTextBox handler, an empty value is left to the REQ_OPT check.
+                    if (iCareUtilities.RowToValInt(drwCurrentRow, ("LOWER")) > tbxSender.TextLength && !string.IsNullOrEmpty(((TextBox)sender).Text))
                     {
                         errorProvider1.SetError(tbxSender, "Answer must be at least " + iCareUtilities.RowToValStr(drwCurrentRow, ("LOWER")) + " characters in length.");
                         e.Cancel = true;
@@ -501,7 +499,7 @@ namespace GalvoZa.iCare
                 errorProvider1.SetError(tbxSender, null);
             }
             // Builds the same char-28-separated "code=value" request as the RichTextBox handler.
-            // An empty value found through the hidden-field path throws on ctrl.Tag.
+            // An empty value found through the hidden-field path is listed by its code.
             if (!string.IsNullOrEmpty(iCareUtilities.RowToValStr(drwCurrentRow, ("VALIDATION"))))
             {
                 string strDataValidParms = "BQI VFILE DATA VALIDATION^";
@@ -526,11 +524,11 @@ namespace GalvoZa.iCare
                     {
                         if (intCnt == 0)
                         {
-                            strMissingParams = @"Please enter values for the following fields: " + iCareUtilities.RowToValStr((DataRow)ctrl.Tag, "DISPLAY_COLUMN");
+                            strMissingParams = @"Please enter values for the following fields: " + (ctrl != null ? iCareUtilities.RowToValStr((DataRow)ctrl.Tag, "DISPLAY_COLUMN") : strParam);
                         }
                         else
                         {
-                            strMissingParams = @strMissingParams + "," + iCareUtilities.RowToValStr((DataRow)ctrl.Tag, "DISPLAY_COLUMN");
+                            strMissingParams = @strMissingParams + "," + (ctrl != null ? iCareUtilities.RowToValStr((DataRow)ctrl.Tag, "DISPLAY_COLUMN") : strParam);
                         }
                     }
                     strDataValidParms += strParam + "=" + strCtrlValue;
