@@ -478,10 +478,11 @@ namespace GalvoZa.iCare
                         if (string.IsNullOrEmpty(strCtrlVal))
                         {
                             // ctrlValidationControl is null when the value came from
-                            // GetHiddenFieldValue, so an empty hidden field would fail on this Tag
-                            // cast rather than being added to the message.
-                            if (iCounter == 0) strMissingCtrlMsg = "Please enter values for the following fields: " + iCareUtilities.RowToValStr((DataRow)ctrlValidationControl.Tag, "DISPLAY_COLUMN");
-                            else strMissingCtrlMsg = strMissingCtrlMsg + "," + iCareUtilities.RowToValStr((DataRow)ctrlValidationControl.Tag, "DISPLAY_COLUMN");
+                            // GetHiddenFieldValue, so an empty hidden field is reported by its
+                            // field name.
+                            string strDisplayName = ctrlValidationControl != null ? iCareUtilities.RowToValStr((DataRow)ctrlValidationControl.Tag, "DISPLAY_COLUMN") : strCtrlName;
+                            if (iCounter == 0) strMissingCtrlMsg = "Please enter values for the following fields: " + strDisplayName;
+                            else strMissingCtrlMsg = strMissingCtrlMsg + "," + strDisplayName;
                         }
 
                         strRpcValidateCall = strRpcValidateCall + strCtrlName + "=" + strCtrlVal;
@@ -853,9 +854,9 @@ namespace GalvoZa.iCare
                                 if (iCareUtilities.RowToValStr(drRow, "CODE") == dcCol.ColumnName.ToString())
                                 {
                                     Control[] cCur = dgParmForm.GenEditControl.Controls.Find(dcCol.ColumnName.ToString(), true);
-                                    if (cCur.GetLength(0) == 1)
+                                    if (cCur.GetLength(0) == 1 && cCur[0] is ComboBox)
                                     {
-                                        // The matching control is treated as a ComboBox bound to a
+                                        // A matching ComboBox is treated as bound to a
                                         // DataView. A combo whose TAX_CHECK matches the current
                                         // register renames the report and flags it for the
                                         // taxonomy check.
