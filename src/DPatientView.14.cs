@@ -72,6 +72,7 @@ namespace GalvoZa.iCare
                     if (listDv.Count != 1)
                     {
                         MessageBox.Show("There was a problem opening this problem from the list.  Please reload the problem list and try again.");
+                        return;
                     }
                     // The filtered view is copied into a new table, so the form gets only the
                     // matching rows.
@@ -443,6 +444,7 @@ namespace GalvoZa.iCare
                             // didFHRIEN holds the row's FHCIEN value, the condition being deleted.
                             // fhrien supplies the relative part of the call.
                             didFHRIEN = iCareUtilities.UGCToStr(row, "FHCIEN");
+                            if (didFHRIEN.Length == 0) continue;
                             jsonCall = "BQI UPDATE FAM HIST CONDITIONS^" + Patient.DFN.ToString() + "^D^" + fhrien + "^" + didFHRIEN;
 
                             resDT = DocManager.RPMSDataTable(jsonCall, "tmp_Result");
