@@ -674,11 +674,11 @@ namespace GalvoZa.iCare
                                     }
                                 }
 
-                                // The register parameter table is built only once per dataset.
-                                // Opening a second register reuses the first register's
-                                // parameters, because the filter below is applied only on that
-                                // first build.
-                                if (m_dsPatientView.Tables.IndexOf("Register Params") == -1)
+                                // The register parameter table is rebuilt each time data is
+                                // entered, so the filter below always matches the register
+                                // being opened.
+                                if (m_dsPatientView.Tables.IndexOf("Register Params") != -1)
+                                    m_dsPatientView.Tables.Remove("Register Params");
                                 {
                                     DataTable dtRegParams = iCareDocumentManager.Current.RPMSDataTable("BQI GET VFILE DISPLAY^" + registerName + "^R", "RegisterParams");
                                     dtRegParams.DefaultView.RowFilter = "VFILE_NAME = '" + registerName + "'";
