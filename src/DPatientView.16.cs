@@ -474,8 +474,9 @@ namespace GalvoZa.iCare
 								dtRegData.Rows[ 0 ][ dc.ColumnName ] = strItems[ 0 ];
 							}
 						}
-						// The parameter table is fetched once and then cached in the dataset. It
-						// is not fetched again when the user enters a different register.
+						// The parameter table is fetched again each time a register is entered,
+						// so it always matches the register being entered.
+						if( m_dsPatientView.Tables.Contains( "Register Params" ) ) m_dsPatientView.Tables.Remove( "Register Params" );
 						if( m_dsPatientView.Tables.IndexOf( "Register Params" ) == -1 )
 						{
 							DataTable dt = iCareDocumentManager.Current.RPMSDataTable( @"BQI GET VFILE DISPLAY^" +

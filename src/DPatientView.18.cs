@@ -421,7 +421,11 @@ namespace GalvoZa.iCare
 								}
 							}
 
-							iCareUtilities.ConvertRowStringEmptytoDBNull(dtblRegData.Rows[0], m_dsPatientView.Tables["Register Params"]);
+							// The dataset's "Register Params" still serve the form of the register
+							// that was shown, so this register's parameters are read here.
+							DataTable dtblRegParams = iCareDocumentManager.Current.RPMSDataTable("BQI GET VFILE DISPLAY^" + register + "^R", "RegisterParams");
+							dtblRegParams.DefaultView.RowFilter = "VFILE_NAME = '" + register + "'";
+							iCareUtilities.ConvertRowStringEmptytoDBNull(dtblRegData.Rows[0], dtblRegParams.DefaultView.ToTable());
 
               if (m_dsPatientView.Tables.Contains("RegisterData"))
 								m_dsPatientView.Tables.Remove("RegisterData");
