@@ -228,12 +228,13 @@ namespace GalvoZa.iCare
           string[] stringSplit = lastPrinted.Split(split);
           // The text before the first colon, plus the colon, becomes a label. Every continuation
           // line is indented by the label's width so the wrapped value stays aligned under it.
-          string firstPart = stringSplit[0] + ":";
+          // A line with no colon has no label.
+          string firstPart = stringSplit.Length > 1 ? stringSplit[0] + ":" : string.Empty;
           string restOfLine = lastPrinted.Substring(firstPart.Length, lastPrinted.Length - firstPart.Length);
           int k = 0;
           // Leading spaces after the colon are moved into the label so wrapped parts line up with
-          // the first value character. Substring(0, 1) throws if restOfLine is empty.
-          while (restOfLine.Substring(0, 1) == " ")
+          // the first value character. An empty restOfLine ends the loop.
+          while (restOfLine.Length > 0 && restOfLine[0] == ' ')
           {
             firstPart = firstPart + " ";
             restOfLine = restOfLine.Substring(1, restOfLine.Length - 1);
@@ -262,9 +263,10 @@ namespace GalvoZa.iCare
               lineParts[k] = restOfLine.Substring(k * size, size);
             k++;
           }
-          // A wrapped line is never split across pages. If all its parts do not fit, linesPrinted
-          // is stepped back so the whole line is retried at the top of the next page.
-          if ((top + (dim * 15)) >= e.MarginBounds.Bottom)
+          // A wrapped line is never split across pages. If all its parts do not fit and the page
+          // already holds other lines, linesPrinted is stepped back so the whole line is retried
+          // at the top of the next page.
+          if ((top + (dim * 15)) >= e.MarginBounds.Bottom && top > e.MarginBounds.Top)
           {
             linesPrinted--;
             e.HasMorePages = true;
@@ -662,11 +664,14 @@ namespace GalvoZa.iCare
               string ichkTax = selected["TAX_CHECK"].ToString();
               if (ichkTax.Length > 0)
               {
-                // If the taxonomy check fails, "{User Cancelled Display}" is shown, but the report
-                // is still requested afterward and its text replaces that message.
+                // If the taxonomy check fails, "{User Cancelled Display}" is shown and the report
+                // is not requested.
                 if (!iCareUtilities.TaxonomyReportCheck(ichkTax, reportName))
                 {
+                  ((ToolsCollectionBase)utbmGenReports.Tools)["cboGenRptSubType"].SharedProps.Visible = false;
+                  cboGenRptSubType.DataSource = null;
                   rtbpGenReports.Text = "{User Cancelled Display}";
+                  return;
                 }
               }
             }
