@@ -32,8 +32,7 @@ namespace GalvoZa.iCare
             string sFinMsg = string.Empty;
 
             // prior to save determine: does pt have an associated Dx tag?
-            DataRowView drv = (DataRowView)cboRegisters.SelectedItem;
-            string registerName = drv["REGISTER"].ToString();
+            string registerName = m_strCurrentRegister;
             string sTagInfo = GetAssocDxTagInfo(registerName);
             char[] cl = { '^' };
             string[] tagFields = sTagInfo.Split(cl);

@@ -718,7 +718,7 @@ namespace GalvoZa.iCare
                                 }
                                 else
                                 {
-                                    this.pnlRegDataFill.Tag = null;
+                                    this.pnlRegDataFill.Tag = "Unlocked";
                                     this.EnableRegMainForm(true);
                                     this.utbmRegMain.Tools["Save"].SharedProps.Enabled = true;
                                     this.utbmPatientMain.Tools["RegSave"].SharedProps.Enabled = true;

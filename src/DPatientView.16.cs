@@ -511,7 +511,7 @@ namespace GalvoZa.iCare
 						}
 						else
 						{
-							pnlRegDataFill.Tag = null;
+							pnlRegDataFill.Tag = "Unlocked";
 							EnableRegMainForm( true );
 							utbmRegMain.Tools[ "Save" ].SharedProps.Enabled = true;
 						}

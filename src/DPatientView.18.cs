@@ -351,6 +351,17 @@ namespace GalvoZa.iCare
 						// recalculation and the lock attempt are not repeated.
 						if (m_strCurrentRegister == register) return;
 
+						// A non-null panel Tag, such as "Locked", marks a previous register load;
+						// pending binding edits are committed and then checked for unsaved data
+						// before the panel is reset. The save names the loaded register, so this
+						// runs before the new register becomes current.
+						if(pnlRegDataFill.Tag != null)
+						{
+							bsRegData.EndEdit();
+
+							UnSavedDataExists();
+						}
+
 						m_strCurrentRegister = register;
 
 						dmb = new DMsgBox("Recalculating Patient Care Mgmt - " + register + " Data\n\nPlease wait...");
@@ -371,16 +382,6 @@ namespace GalvoZa.iCare
 						// Switching back to the first tab before the reload keeps the user from
 						// staying on a tab that may become hidden.
 						utcRegisters.SelectedTab = utcRegisters.Tabs[0];
-
-						// A non-null panel Tag, such as "Locked", marks a previous register load;
-						// pending binding edits are committed and then checked for unsaved data
-						// before the panel is reset.
-						if(pnlRegDataFill.Tag != null)
-						{
-							bsRegData.EndEdit();
-
-							UnSavedDataExists();
-						}
 
 						pnlRegDataFill.Tag = null;
 						string strDFN = Patient.DFN.ToString();
@@ -492,7 +493,7 @@ namespace GalvoZa.iCare
 								}
 								else
 								{
-									pnlRegDataFill.Tag = null;
+									pnlRegDataFill.Tag = "Unlocked";
 
 									EnableRegMainForm(true);
 									

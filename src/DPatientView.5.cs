@@ -126,7 +126,7 @@ namespace GalvoZa.iCare
                             }
                             else
                             {
-                                pnlRegDataFill.Tag = null;
+                                pnlRegDataFill.Tag = "Unlocked";
                                 EnableRegMainForm(true);
                                 ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Save"].SharedProps.Enabled = true;
                                 ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmPatientMain.Tools)["RegSave"].SharedProps.Enabled = true;

@@ -792,6 +792,24 @@ namespace GalvoZa.iCare.Tests
                     Close(t);
                 }
 
+                // An edit left unsaved when another register is picked is asked about, and saved to its own register.
+                OnUi(v, () =>
+                {
+                    note.Focus();
+                    note.Text = "Spacer at night";
+                });
+                Func<bool> switched = Begin(v, () =>
+                {
+                    ComboBox registers = Get<ComboBox>(v, "cboRegisters");
+                    registers.Focus();
+                    registers.SelectedIndex = registers.FindStringExact("HIV Management System");
+                });
+                Assert.Contains("You have register data entered.", Answer("Yes"));
+                Assert.Contains("Asthma data has been saved successfully", Answer("OK"));
+                WaitUntil(switched, 30);
+                Assert.Equal("Spacer at night", Server("BQI GET REG DATA BY PATIENT^201^Asthma")[0]["ASTNOTE"].ToString());
+                Assert.DoesNotContain("HIV MANAGEMENT SYSTEM REGISTER", Server("BQI PATIENT RPMS REGISTERS^201").Select(x => x["COMBINED"].ToString()));
+
                 // HIV data entered on her record makes the HIV register one of her registers.
                 OnUi(v, () => Get<ComboBox>(v, "cboRegisters").SelectedIndex = Get<ComboBox>(v, "cboRegisters").FindStringExact("HIV Management System"));
                 Idle(v);
