@@ -255,30 +255,33 @@ namespace GalvoZa.iCare
                 return;
             }
 
-            // Get a reference to the UltraGridRow
-            UltraGridRow ugrCtrl = e.Rows[0];
-
-            // Set a reference to the data row and Exit Method if we can't
-            DataRow dr = ((DataRowView)ugrCtrl.ListObject).Row;
-            if (dr == null) return;
-
-            // If this row isn't a new row or an Enterer match
-            if (ugdCtrl.DisplayLayout.Bands[0].Columns.IndexOf("BKMHTAWH") != -1)
+            // Get a reference to each UltraGridRow
+            foreach (UltraGridRow ugrCtrl in e.Rows)
             {
-                // The owner rule matches the edit rule: an empty owner means an unsaved row, which
-                // may be deleted.
-                if (iCareUtilities.RowToValStr(dr, "BKMHTAWH").Length > 0 && iCareUtilities.RowToValStr(dr, "BKMHTAWH") != DocManager.ConnectInfo.DUZ)
+                // Set a reference to the data row and skip the row if we can't
+                DataRow dr = ((DataRowView)ugrCtrl.ListObject).Row;
+                if (dr == null) continue;
+
+                // If this row isn't a new row or an Enterer match
+                if (ugdCtrl.DisplayLayout.Bands[0].Columns.IndexOf("BKMHTAWH") != -1)
                 {
-                    MessageBox.Show("Users may only delete their own entries");
-                    e.Cancel = true;
+                    // The owner rule matches the edit rule: an empty owner means an unsaved row, which
+                    // may be deleted.
+                    if (iCareUtilities.RowToValStr(dr, "BKMHTAWH").Length > 0 && iCareUtilities.RowToValStr(dr, "BKMHTAWH") != DocManager.ConnectInfo.DUZ)
+                    {
+                        MessageBox.Show("Users may only delete their own entries");
+                        e.Cancel = true;
+                        return;
+                    }
                 }
-            }
-            else if (ugdCtrl.DisplayLayout.Bands[0].Columns.IndexOf("BKMHCWHO") != -1)
-            {
-                if (iCareUtilities.RowToValStr(dr, "BKMHCWHO").Length > 0 && iCareUtilities.RowToValStr(dr, "BKMHCWHO") != DocManager.ConnectInfo.DUZ)
+                else if (ugdCtrl.DisplayLayout.Bands[0].Columns.IndexOf("BKMHCWHO") != -1)
                 {
-                    MessageBox.Show("Users may only delete their own entries");
-                    e.Cancel = true;
+                    if (iCareUtilities.RowToValStr(dr, "BKMHCWHO").Length > 0 && iCareUtilities.RowToValStr(dr, "BKMHCWHO") != DocManager.ConnectInfo.DUZ)
+                    {
+                        MessageBox.Show("Users may only delete their own entries");
+                        e.Cancel = true;
+                        return;
+                    }
                 }
             }
 
