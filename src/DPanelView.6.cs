@@ -412,12 +412,16 @@ namespace GalvoZa.iCare
                     listTool.SharedProps.DisplayStyle = ToolDisplayStyle.TextOnlyAlways;
                     listTool.SharedProps.Tag = dr;
 
-                    // Toolbar tools are keyed by report name. An existing tool is reused and keeps
-                    // its older Tag row, while the new listTool instance is dropped. Two reports
+                    // Toolbar tools are keyed by report name. An existing tool is reused and takes
+                    // the current Tag row, while the new listTool instance is dropped. Two reports
                     // with the same name give one menu entry.
                     if (!utbmRegisterMain.Tools.Exists(iCareUtilities.RowToValStr(dr, "REPORT_NAME")))
                     {
                         utbmRegisterMain.Tools.Add(listTool);
+                    }
+                    else
+                    {
+                        utbmRegisterMain.Tools[iCareUtilities.RowToValStr(dr, "REPORT_NAME")].SharedProps.Tag = dr;
                     }
                     registerReports.Tools.AddTool(listTool.Key.ToString());
                 }
@@ -451,7 +455,10 @@ namespace GalvoZa.iCare
                         utbmPanelView.Tools.Add(rtd);
                     }
                     else
+                    {
                         rtd = (ButtonTool)utbmPanelView.Tools[iCareUtilities.RowToValStr(dr, "REPORT_NAME")];
+                        rtd.SharedProps.Tag = dr;
+                    }
 
                     regName.Tools.AddTool(rtd.Key.ToString());
                 }

@@ -564,9 +564,9 @@ namespace GalvoZa.iCare
 							
 							string strReport = drv["REPORT"].ToString();
 
-							// A register with no REPORT value leaves the report box as it was, and
-							// skips the main menu and toolbar refresh below.
-							if (strReport.Length == 0) return;
+							// A register with no REPORT value clears the report box, and skips the
+							// main menu and toolbar refresh below.
+							if (strReport.Length == 0) { rtbpRegMain.Text = ""; return; }
 
 							// The report RPC takes the DFN as its only argument, separated by "^".
 							DataTable dtbl = DocManager.RPMSDataTable(strReport + "^" + strDFN  , "tmp_RegReport");

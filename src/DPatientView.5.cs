@@ -199,8 +199,8 @@ namespace GalvoZa.iCare
                         strReport = dr["REPORT"].ToString();
 
                         // A report view with an empty REPORT command returns early. The report box
-                        // stays visible with its previous text.
-                        if (strReport.Length == 0) return;
+                        // stays visible with its previous text cleared.
+                        if (strReport.Length == 0) { rtbpRegMain.Text = ""; return; }
 
                         System.Data.DataTable dt = DocManager.RPMSDataTable(strReport + "^" + sPatientDFN, "tmp_RegReport");
                         // Any earlier report table is replaced so the data set always holds
@@ -489,7 +489,7 @@ namespace GalvoZa.iCare
                     {
                         Infragistics.Win.UltraWinToolbars.ButtonTool btReport;
                         // REPORT_NAME is the tool key. Two reports with the same name share one
-                        // tool, and that tool keeps the Tag row from whichever was created first.
+                        // tool, and that tool holds the Tag row of the last one listed.
                         if (utbmRegMain.Tools.IndexOf(iCareUtilities.RowToValStr(dr, "REPORT_NAME")) == -1)
                         {
                             btReport = new Infragistics.Win.UltraWinToolbars.ButtonTool(iCareUtilities.RowToValStr(dr, "REPORT_NAME"));
@@ -501,7 +501,11 @@ namespace GalvoZa.iCare
                             btReport.SharedProps.Tag = dr;
                             utbmRegMain.Tools.Add(btReport);
                         }
-                        else btReport = (Infragistics.Win.UltraWinToolbars.ButtonTool)utbmRegMain.Tools[iCareUtilities.RowToValStr(dr, "REPORT_NAME")];
+                        else
+                        {
+                            btReport = (Infragistics.Win.UltraWinToolbars.ButtonTool)utbmRegMain.Tools[iCareUtilities.RowToValStr(dr, "REPORT_NAME")];
+                            btReport.SharedProps.Tag = dr;
+                        }
                         pmtReports.Tools.AddTool(btReport.Key.ToString());
                     }
                 }
@@ -526,7 +530,11 @@ namespace GalvoZa.iCare
                             btReport.SharedProps.Tag = dr;
                             utbmPatientMain.Tools.Add(btReport);
                         }
-                        else btReport = (Infragistics.Win.UltraWinToolbars.ButtonTool)utbmPatientMain.Tools[iCareUtilities.RowToValStr(dr, "REPORT_NAME")];
+                        else
+                        {
+                            btReport = (Infragistics.Win.UltraWinToolbars.ButtonTool)utbmPatientMain.Tools[iCareUtilities.RowToValStr(dr, "REPORT_NAME")];
+                            btReport.SharedProps.Tag = dr;
+                        }
                         pmtPatReports.Tools.AddTool(btReport.Key.ToString());
                     }
                 }
@@ -585,8 +593,8 @@ namespace GalvoZa.iCare
                         if (iCareUtilities.RowToValStr(dr, "REPORT_TYPE") != "POPULATION")
                         {
                             Infragistics.Win.UltraWinToolbars.ButtonTool btReport;
-                            // Tools are keyed by REPORT_NAME and reused across calls. A duplicate
-                            // name keeps the first Tag row.
+                            // Tools are keyed by REPORT_NAME and reused across calls. A reused
+                            // tool takes the current Tag row.
                             if (utbmRegMain.Tools.IndexOf(iCareUtilities.RowToValStr(dr, "REPORT_NAME")) == -1)
                             {
                                 btReport =
@@ -598,7 +606,10 @@ namespace GalvoZa.iCare
                                 utbmRegMain.Tools.Add(btReport);
                             }
                             else
+                            {
                                 btReport = (Infragistics.Win.UltraWinToolbars.ButtonTool)utbmRegMain.Tools[iCareUtilities.RowToValStr(dr, "REPORT_NAME")];
+                                btReport.SharedProps.Tag = dr;
+                            }
                             pmtReports.Tools.AddTool(btReport.Key.ToString());
                         }
                     }
@@ -623,7 +634,10 @@ namespace GalvoZa.iCare
                                 utbmPatientMain.Tools.Add(btReport);
                             }
                             else
+                            {
                                 btReport = (Infragistics.Win.UltraWinToolbars.ButtonTool)utbmPatientMain.Tools[iCareUtilities.RowToValStr(dr, "REPORT_NAME")];
+                                btReport.SharedProps.Tag = dr;
+                            }
                             pmtPatReports.Tools.AddTool(btReport.Key.ToString());
                         }
                     }
