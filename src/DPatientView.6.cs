@@ -189,11 +189,14 @@ namespace GalvoZa.iCare
                   dtbAll.DefaultView.RowFilter = "PROMPT = '" + clin_group.Replace("'", "''") + "'";
                   DataTable tempTable = dtbAll.DefaultView.ToTable();
 
-                  // This assumes exactly one row matches the hovered prompt. If none matches,
-                  // Rows[0] throws instead of leaving the tooltip empty.
-                  string reportText = iCareUtilities.RowToValStr(tempTable.Rows[0], "REPORT_TEXT");
-                  strToolTipTitle = clin_group.ToString();
-                  strToolTipMsg = reportText.ToString();
+                  // This uses the first row that matches the hovered prompt. If none matches,
+                  // the tooltip is left empty.
+                  if (tempTable.Rows.Count > 0)
+                  {
+                     string reportText = iCareUtilities.RowToValStr(tempTable.Rows[0], "REPORT_TEXT");
+                     strToolTipTitle = clin_group.ToString();
+                     strToolTipMsg = reportText.ToString();
+                  }
                }
                break;
 

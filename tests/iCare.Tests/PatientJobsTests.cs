@@ -267,6 +267,19 @@ namespace GalvoZa.iCare.Tests
             Assert.Contains("Glycemic control: poor (HbA1c 9.8)", Column(v, "ugdPatientGPRA", "TEXT"));
             Tab(v, "Treatment Prompts");
             Assert.Equal(new[] { "Consider ACE inhibitor" }, Column(v, "ugdTxPrompts", "PROMPT"));
+            CloseRecord(v);
+            // The pointer on a prompt with no help text, then on one with help text: only the second has a tip.
+            v = Open(5, "Treatment Prompts");
+            try
+            {
+                OnUi(v, () => Mouse(Get<UltraGrid>(v, "ugdTxPrompts"), "PROMPT", "Order mammogram", 0x200));
+                OnUi(v, () => Mouse(Get<UltraGrid>(v, "ugdTxPrompts"), "PROMPT", "Consider ACE inhibitor", 0x200));
+                WaitUntil(() => NoMessageBox() || OnUi(v, () => Get<ToolTip>(v, "ttpCoverSheet")?.ToolTipTitle) == "Consider ACE inhibitor", 30);
+            }
+            finally
+            {
+                CloseRecord(v);
+            }
         }
 
         [Fact]
