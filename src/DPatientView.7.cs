@@ -262,9 +262,16 @@ namespace GalvoZa.iCare
 				}
 				else
 				{
-					// Unlike every other branch, this one has no guard against Panel1MinSize. A
-					// short panel can therefore produce a distance below the minimum.
-					splSnapShotRightCol.SplitterDistance = splSnapShot.Panel2.Height-(splSnapShotRightCol.Panel2MinSize+5);
+					// Like every other branch, this one keeps the distance at or above
+					// Panel1MinSize when the panel is short.
+					if((splSnapShot.Panel2.Height-(splSnapShotRightCol.Panel2MinSize+5)) >= splSnapShotRightCol.Panel1MinSize)
+					{
+						splSnapShotRightCol.SplitterDistance = splSnapShot.Panel2.Height-(splSnapShotRightCol.Panel2MinSize+5);
+					}
+					else
+					{
+						splSnapShotRightCol.SplitterDistance = splSnapShotRightCol.Panel1MinSize;
+					}
 					splSnapShotRightCol.IsSplitterFixed = true;
 				}
 			}
