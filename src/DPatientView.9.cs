@@ -370,18 +370,18 @@ namespace GalvoZa.iCare
                         if (string.IsNullOrEmpty(strFieldValue))
                         {
                             // The message names each empty linked field by its DISPLAY_COLUMN,
-                            // comma-separated. The name is read from the control's Tag, so a
-                            // hidden field with no value reaches a null control here.
+                            // comma-separated. The name is read from the control's Tag; a
+                            // hidden field with no control is named by its field code.
                             if (strDisplayAssociate == string.Empty)
                             {
                                 strDisplayAssociate
                                     = "Please enter values for the following fields: " +
-                                    iCareUtilities.RowToValStr((DataRow)ctlAssociated.Tag, "DISPLAY_COLUMN");
+                                    (ctlAssociated != null ? iCareUtilities.RowToValStr((DataRow)ctlAssociated.Tag, "DISPLAY_COLUMN") : strFieldName);
                             }
                             else
                             {
                                 strDisplayAssociate = strDisplayAssociate + ',' +
-                                iCareUtilities.RowToValStr((DataRow)ctlAssociated.Tag, "DISPLAY_COLUMN"); 
+                                (ctlAssociated != null ? iCareUtilities.RowToValStr((DataRow)ctlAssociated.Tag, "DISPLAY_COLUMN") : strFieldName); 
                             }
                         }
 
