@@ -74,8 +74,7 @@ namespace GalvoZa.iCare
                     catch (Exception ex)
                     {
                         // The server reports these two cases as errors. Only these messages hide
-                        // the panel; any other failure leaves showReproductiveFactors true with
-                        // dtRepro still null.
+                        // the panel; any other failure is thrown again.
                         if (ex.Message.StartsWith("RPC Failed: Patient is not Female"))
                         {
                             showReproductiveFactors = false;
@@ -83,6 +82,10 @@ namespace GalvoZa.iCare
                         if (ex.Message.StartsWith("RPC Failed: Patient is less than 10 years of age"))
                         {
                             showReproductiveFactors = false;
+                        }
+                        if (showReproductiveFactors == true)
+                        {
+                            throw;
                         }
                     }
                     if (showReproductiveFactors == true)
@@ -93,7 +96,11 @@ namespace GalvoZa.iCare
                         DataTable dvRepro = dtRepro.DefaultView.ToTable();
                         // The DataSet receives a copy named "ReproductiveFactors", and the grid
                         // binds to that table by name. Adding a second table with the same name
-                        // throws, so this path depends on the table not being there yet.
+                        // throws, so any earlier table of that name is removed first.
+                        if (this.m_dsPatientView.Tables.IndexOf("ReproductiveFactors") != -1)
+                        {
+                            this.m_dsPatientView.Tables.Remove("ReproductiveFactors");
+                        }
                         this.m_dsPatientView.Tables.Add(dvRepro.Copy());
                         this.ugdReproductiveFactors.DataSource = this.m_dsPatientView.Tables["ReproductiveFactors"];
                         iCareUtilities.SetUGDisplayFormats(this.ugdReproductiveFactors);
@@ -292,8 +299,12 @@ namespace GalvoZa.iCare
                     
                     string rpcName = "BQI PATIENT LAST MEASURES^" + patDFN;
                     DataTable dtLastMeasurements = this.DocManager.RPMSDataTable(rpcName, "LastMeasurements");
-                    // The table is added again each time this block runs, so a second refresh of
-                    // LastMeasurements would add a duplicate table name.
+                    // The table is added again each time this block runs, so any earlier
+                    // LastMeasurements table is removed first.
+                    if (this.m_dsPatientView.Tables.IndexOf("LastMeasurements") != -1)
+                    {
+                        this.m_dsPatientView.Tables.Remove("LastMeasurements");
+                    }
                     this.m_dsPatientView.Tables.Add(dtLastMeasurements.Copy());
                     this.ugdLastMeasurements.DataSource = this.m_dsPatientView.Tables["LastMeasurements"];
                     iCareUtilities.SetUGDisplayFormats(this.ugdLastMeasurements);
@@ -317,6 +328,10 @@ namespace GalvoZa.iCare
                    
                     string rpcName = "BQI GET PATIENT ROUTINE EVENTS^" + patDFN;
                     DataTable rptLastRoutineEvents = this.DocManager.RPMSDataTable(rpcName, "PatLastRoutineEvents");
+                    if (this.m_dsPatientView.Tables.IndexOf("PatLastRoutineEvents") != -1)
+                    {
+                        this.m_dsPatientView.Tables.Remove("PatLastRoutineEvents");
+                    }
                     this.m_dsPatientView.Tables.Add(rptLastRoutineEvents.Copy());
                     this.ugdLastRoutineEvents.DataSource = this.m_dsPatientView.Tables["PatLastRoutineEvents"];
                     iCareUtilities.SetUGDisplayFormats(this.ugdLastRoutineEvents);
