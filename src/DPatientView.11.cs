@@ -739,52 +739,55 @@ namespace GalvoZa.iCare
                             if (iCareUtilities.RowToValStr(drResults, "PARMS").Contains(Convert.ToChar(29).ToString()))
                             {
                                 Control ctrlOutcome = GetControl(pnlRegDataFill, iCareUtilities.RowToValStr(drResults, "SOURCE"));
-                                if (ctrlOutcome.GetType() != typeof(ComboBox))
-                                    break;
-                                ClearComboBoxItems((ComboBox)ctrlOutcome);
-
-                                DataTable dtbSource = null;
-                                Object oDataSource = ((ComboBox)ctrlOutcome).DataSource;
-                                // DataSource must be a DataView or a DataTable. A null source
-                                // throws here, and any other type leaves dtbSource null, which
-                                // throws at NewRow.
-                                if (oDataSource.GetType() == typeof(DataView))
+                                // A list for a control that is not a combo box is skipped; the
+                                // rest of this row and the remaining rows are still processed.
+                                if (ctrlOutcome.GetType() == typeof(ComboBox))
                                 {
-                                    dtbSource = ((DataView)oDataSource).Table;
-                                }
-                                else if (oDataSource.GetType() == typeof(DataTable))
-                                {
-                                    dtbSource = (DataTable)oDataSource;
-                                }
+                                    ClearComboBoxItems((ComboBox)ctrlOutcome);
 
-                                string[] Params = iCareUtilities.RowToValStr(drResults, "PARMS").Split((char)28);
-                                foreach (string strParam in Params)
-                                {
-                                    string[] strValues = strParam.Split((char)29);
-                                    // A malformed pair is skipped rather than failing the whole
-                                    // list.
-                                    if (strValues.Length != 2)
-                                        continue;
-
-                                    DataRow dr = dtbSource.NewRow();
-                                    // Tables with a "Column1" column use IEN/Column1. All others
-                                    // use CHOICE_CODE/CHOICE_TEXT.
-                                    if (dr.Table.Columns.Contains("Column1"))
+                                    DataTable dtbSource = null;
+                                    Object oDataSource = ((ComboBox)ctrlOutcome).DataSource;
+                                    // DataSource must be a DataView or a DataTable. A null source
+                                    // throws here, and any other type leaves dtbSource null, which
+                                    // throws at NewRow.
+                                    if (oDataSource.GetType() == typeof(DataView))
                                     {
-                                        dr["IEN"] = strValues[0];
-                                        dr["Column1"] = strValues[1];
+                                        dtbSource = ((DataView)oDataSource).Table;
                                     }
-                                    else
+                                    else if (oDataSource.GetType() == typeof(DataTable))
                                     {
-                                        dr["CHOICE_CODE"] = strValues[0];
-                                        dr["CHOICE_TEXT"] = strValues[1];
+                                        dtbSource = (DataTable)oDataSource;
                                     }
 
+                                    string[] Params = iCareUtilities.RowToValStr(drResults, "PARMS").Split((char)28);
+                                    foreach (string strParam in Params)
+                                    {
+                                        string[] strValues = strParam.Split((char)29);
+                                        // A malformed pair is skipped rather than failing the whole
+                                        // list.
+                                        if (strValues.Length != 2)
+                                            continue;
 
-                                    dtbSource.Rows.Add(dr);
-                                    // Called after each added row so the dropdown width fits the
-                                    // longest text so far.
-                                    setWidthForDropDown((ComboBox)ctrlOutcome);
+                                        DataRow dr = dtbSource.NewRow();
+                                        // Tables with a "Column1" column use IEN/Column1. All others
+                                        // use CHOICE_CODE/CHOICE_TEXT.
+                                        if (dr.Table.Columns.Contains("Column1"))
+                                        {
+                                            dr["IEN"] = strValues[0];
+                                            dr["Column1"] = strValues[1];
+                                        }
+                                        else
+                                        {
+                                            dr["CHOICE_CODE"] = strValues[0];
+                                            dr["CHOICE_TEXT"] = strValues[1];
+                                        }
+
+
+                                        dtbSource.Rows.Add(dr);
+                                        // Called after each added row so the dropdown width fits the
+                                        // longest text so far.
+                                        setWidthForDropDown((ComboBox)ctrlOutcome);
+                                    }
                                 }
                             }
                             else

@@ -194,10 +194,10 @@ namespace GalvoZa.iCare
                         {
                             hltc = tblpPCCPanel.Controls[iCareUtilities.RowToValStr(dr, "SOURCE")];
                             // A pick list can only be rebuilt on a ComboBox. For any other control
-                            // type this "break" stops processing of all remaining result rows, not
-                            // just this one.
+                            // type only this row is skipped, and the remaining result rows are
+                            // still processed.
                             if (hltc.GetType() != typeof(ComboBox))
-                                break;
+                                continue;
 
                             // Existing choices are removed first, so the list holds only the
                             // choices from this trigger result.
