@@ -225,9 +225,9 @@ namespace GalvoZa.iCare
                     {
                         if (i == 0)
                             required = "Please enter values for the following fields: "
-                                + iCareUtilities.RowToValStr((DataRow)ctl.Tag, "DISPLAY_COLUMN");
+                                + (ctl != null ? iCareUtilities.RowToValStr((DataRow)ctl.Tag, "DISPLAY_COLUMN") : actualName);
                         else
-                            required += "," + iCareUtilities.RowToValStr((DataRow)ctl.Tag, "DISPLAY_COLUMN");
+                            required += "," + (ctl != null ? iCareUtilities.RowToValStr((DataRow)ctl.Tag, "DISPLAY_COLUMN") : actualName);
                     }
 
                     sQuery += actualName + "=" + fieldValue;
@@ -422,9 +422,9 @@ namespace GalvoZa.iCare
                         {
                             if (i == 0)
                                 required = "Please enter values for the following fields: "
-                                    + iCareUtilities.RowToValStr((DataRow)ctl.Tag, "DISPLAY_COLUMN");
+                                    + (ctl != null ? iCareUtilities.RowToValStr((DataRow)ctl.Tag, "DISPLAY_COLUMN") : actualName);
                             else
-                                required += "," + iCareUtilities.RowToValStr((DataRow)ctl.Tag, "DISPLAY_COLUMN");
+                                required += "," + (ctl != null ? iCareUtilities.RowToValStr((DataRow)ctl.Tag, "DISPLAY_COLUMN") : actualName);
                         }
 
                         sQuery += actualName + "=" + fieldValue;
@@ -580,9 +580,9 @@ namespace GalvoZa.iCare
                         {
                             if (i == 0)
                                 required = "Please enter values for the following fields: "
-                                    + iCareUtilities.RowToValStr((DataRow)ctl.Tag, "DISPLAY_COLUMN");
+                                    + (ctl != null ? iCareUtilities.RowToValStr((DataRow)ctl.Tag, "DISPLAY_COLUMN") : actualName);
                             else
-                                required += "," + iCareUtilities.RowToValStr((DataRow)ctl.Tag, "DISPLAY_COLUMN");
+                                required += "," + (ctl != null ? iCareUtilities.RowToValStr((DataRow)ctl.Tag, "DISPLAY_COLUMN") : actualName);
                         }
 
                         sQuery.Append(actualName + "=" + fieldValue);
@@ -853,9 +853,9 @@ namespace GalvoZa.iCare
                         {
                             if (i == 0)
                                 required = "Please enter values for the following fields: "
-                                    + iCareUtilities.RowToValStr((DataRow)ctl.Tag, "DISPLAY_COLUMN");
+                                    + (ctl != null ? iCareUtilities.RowToValStr((DataRow)ctl.Tag, "DISPLAY_COLUMN") : actualName);
                             else
-                                required += "," + iCareUtilities.RowToValStr((DataRow)ctl.Tag, "DISPLAY_COLUMN");
+                                required += "," + (ctl != null ? iCareUtilities.RowToValStr((DataRow)ctl.Tag, "DISPLAY_COLUMN") : actualName);
                         }
 
                         sQuery += actualName + "=" + fieldValue;
