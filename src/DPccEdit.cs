@@ -316,6 +316,7 @@ namespace GalvoZa.iCare
 			int iRow;
 			DataRowView dr;
 			DataRowView drdel;
+			bool bSaving = false;
 
 			try
 			{
@@ -347,6 +348,7 @@ namespace GalvoZa.iCare
 				}
 				// Layout and binding stay suspended while rows are removed, so the grid does not
 				// redraw for each one. The finally block resumes them on every path.
+				bSaving = true;
 				this.SuspendLayout();
 				bsPCC.SuspendBinding();
 				tblpPCCPanel.SuspendLayout();
@@ -403,6 +405,7 @@ namespace GalvoZa.iCare
 				ugdPCC.ResumeLayout();
 				// un-mark all the modified - remove errors markings
 				bsPCC.RaiseListChangedEvents = false;
+				if (bSaving)
 				foreach (DataRowView drClear in bsPCC.List)
 				{
 					drClear["MODIFIED"] = "";
