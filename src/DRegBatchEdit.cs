@@ -1054,11 +1054,12 @@ namespace GalvoZa.iCare
 
                         if (string.IsNullOrEmpty(strColValue))
                         {
+                            string strColDisplay = ctrl != null ? iCareUtilities.RowToValStr((DataRow)ctrl.Tag, "DISPLAY_COLUMN") : strColumn;
                             if (count == 0)
-                                strRequiredMsg = "Please enter values for the following fields: " + iCareUtilities.RowToValStr((DataRow)ctrl.Tag, "DISPLAY_COLUMN");
+                                strRequiredMsg = "Please enter values for the following fields: " + strColDisplay;
                             else
                             {
-                                strRequiredMsg += "," + iCareUtilities.RowToValStr((DataRow)ctrl.Tag, "DISPLAY_COLUMN");
+                                strRequiredMsg += "," + strColDisplay;
                             }
                         }
 
