@@ -1149,6 +1149,7 @@ namespace GalvoZa.iCare
                     SetGridLayoutFormat();
                     break;
                 case "Refresh":
+                    ugdHistory.Tag = "Refresh";
                     PopulateGrid(DFN);
                     SetGridLayoutFormat();
                     break;
