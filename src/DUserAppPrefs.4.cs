@@ -386,10 +386,14 @@ namespace GalvoZa.iCare
                 {
                     Cursor.Current = Cursors.WaitCursor;
                     // PerformClick runs the same validation and save path as OK. If a validation
-                    // fails there, it shows its message and returns without closing, but this
-                    // close still goes ahead unless the check above cancels it.
+                    // fails there, it shows its message and returns without closing, and the
+                    // changes are still pending, so this close is cancelled.
                     ubtnOK.PerformClick();
                     Cursor.Current = Cursors.Default;
+                    if (IsDefDirty || IsFlagDirty || IsStartupDirty || IsPatientViewDirty)
+                    {
+                        e.Cancel = true;
+                    }
                 }
                 else if (dr == DialogResult.Cancel)
                 {
