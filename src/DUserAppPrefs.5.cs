@@ -999,11 +999,17 @@ namespace GalvoZa.iCare
 					case Infragistics.Win.UltraWinGrid.UltraGridAction.FirstCellInBand:
 					case Infragistics.Win.UltraWinGrid.UltraGridAction.FirstCellInGroup:
 						e.Cancel = true;
-						// Re-issuing the same action is safe from recursion only because e.Cancel
-						// is set first; the nested call raises BeforePerformAction again, but
-						// FirstCellInBand and FirstCellInGroup map back to themselves, so the
-						// nested pass cancels and re-issues again unless the grid stops it.
-						grid.PerformAction(e.UltraGridAction);
+						// The same action is re-issued with BeforePerformAction disabled, so the
+						// nested call does not raise this handler again.
+						grid.EventManager.SetEnabled(Infragistics.Win.UltraWinGrid.GridEventIds.BeforePerformAction, false);
+						try
+						{
+							grid.PerformAction(e.UltraGridAction);
+						}
+						finally
+						{
+							grid.EventManager.SetEnabled(Infragistics.Win.UltraWinGrid.GridEventIds.BeforePerformAction, true);
+						}
 						if (grid.ActiveCell != null)
 						{
 							if (grid.ActiveCell.EditorResolved is Infragistics.Win.CheckEditor)

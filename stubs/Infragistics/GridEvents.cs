@@ -19,7 +19,7 @@ namespace Infragistics.Win.UltraWinGrid
     public enum FilterComparisionOperator { Equals, NotEquals, LessThan, LessThanOrEqualTo, GreaterThan, GreaterThanOrEqualTo, Like, NotLike, Match, DoesNotMatch, StartsWith, DoesNotStartWith, EndsWith, DoesNotEndWith, Contains, DoesNotContain, Custom }
     public enum FilterLogicalOperator { And, Or }
     public enum FixedRowSortOrder { Default, Sorted, FixOrder }
-    public enum GridEventIds { AfterCellUpdate, ComboKeyDown, InitializeRow, AfterSelectChange, AfterRowActivate, CellChange }
+    public enum GridEventIds { AfterCellUpdate, ComboKeyDown, InitializeRow, AfterSelectChange, AfterRowActivate, CellChange, BeforePerformAction }
     public enum GroupByRowInitialExpansionState { Default, Expanded, Collapsed }
     public enum GroupBySummaryDisplayStyle { Default, Text, SummaryCells, SummaryCellsAlwaysBelowDescription }
     public enum HeaderClickAction { Default, Select, SortSingle, SortMulti, ExternalSortSingle, ExternalSortMulti }
