@@ -187,7 +187,7 @@ namespace GalvoZa.iCare
 						// ... and if the cell isn't editable, find the first
 						// editable cell in this row and make it active. Then
 						// toggle the check.
-						if (ultraGrid1.ActiveCell.Column.CellActivation != Activation.AllowEdit)
+						if (ultraGrid1.ActiveCell != null && ultraGrid1.ActiveCell.Column.CellActivation != Activation.AllowEdit)
 						{
                             foreach (UltraGridCell cell in ultraGrid1.ActiveRow.Cells)
                             {
@@ -201,7 +201,7 @@ namespace GalvoZa.iCare
                                 }
                             }
                         }
-                        if (ultraGrid1.ActiveCell != null)
+                        else if (ultraGrid1.ActiveCell != null)
                         {
 				            if (ultraGrid1.ActiveCell.EditorResolved is CheckEditor)
 					            ultraGrid1.PerformAction(UltraGridAction.ToggleCheckbox);
@@ -248,7 +248,7 @@ namespace GalvoZa.iCare
 						bool flagResult = ultraGrid1.PerformAction(e.UltraGridAction);
 						// A non-editable landing cell, such as the user column, selects its whole
 						// row instead.
-						if (ultraGrid1.ActiveCell.Column.CellActivation != Activation.AllowEdit)
+						if (ultraGrid1.ActiveCell != null && ultraGrid1.ActiveCell.Column.CellActivation != Activation.AllowEdit)
 							ultraGrid1.ActiveCell.Row.Selected = true;
                         if (ultraGrid1.ActiveCell != null)
                         {
@@ -1169,9 +1169,9 @@ namespace GalvoZa.iCare
                                     {
                                         drAdd[key + "_BOOL"] = (drAdd[key].ToString() == "Y");
                                     }
-                                    if(drAdd.Table.Columns.Contains("EDIT_CANDIDATE_BOOL")) drAdd["EDIT_CANDIDATE_BOOL"] = (drAdd["EDIT_CANDIDATE"].ToString() == "Y");
-                                    if(drAdd.Table.Columns.Contains("TAX_CANDIDATE_BOOL")) drAdd["TAX_CANDIDATE_BOOL"] = (drAdd["TAX_CANDIDATE"].ToString() == "Y");
-                                    drAdd["BQIRPC_BOOL"] = (drAdd["BQIRPC"].ToString() == "Y");
+                                    if(drAdd.Table.Columns.Contains("EDIT_CANDIDATE_BOOL")) drAdd["EDIT_CANDIDATE_BOOL"] = (drAdd["EDIT_CANDIDATE"].ToString() == "Y") ? "Y" : "";
+                                    if(drAdd.Table.Columns.Contains("TAX_CANDIDATE_BOOL")) drAdd["TAX_CANDIDATE_BOOL"] = (drAdd["TAX_CANDIDATE"].ToString() == "Y") ? "Y" : "";
+                                    drAdd["BQIRPC_BOOL"] = (drAdd["BQIRPC"].ToString() == "Y") ? "Y" : "";
                                 }
                             }
                         }

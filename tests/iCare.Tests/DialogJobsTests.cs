@@ -256,6 +256,8 @@ namespace GalvoZa.iCare.Tests
             BeginClick(dlg, "Add", OnUi(dlg, () => ed.UltraToolBarManager));
             LookUp(Wait<DTableLookup>(), "TESTER");
             WaitUntil(() => UiFailed() || NoMessageBox() || Column(g, "BQIUSER").Any(u => u.Contains("TESTER")), 30);
+            // Her existing RPMS editor access is kept as "Y", the value the column's icon list shows.
+            Assert.Equal("Y", OnUi(g, () => Row(g, "BQIUSER", "TESTER").Cells["EDIT_CANDIDATE_BOOL"].Value.ToString()));
             // Her row comes selected, which ticks her first key; untick it. OK with no key ticked
             // warns that she will not be saved, and Cancel keeps the dialog.
             OnUi(g, () => Row(g, "BQIUSER", "TESTER").Cells["BQIZCMED_BOOL"].Value = false);
