@@ -19,12 +19,12 @@ namespace GalvoZa.iCare
 			UltraGridCell ugcX = (UltraGridCell)x;
 			UltraGridCell ugcY = (UltraGridCell)y;
 
-            string strx = ugcX.Value.ToString();
-            string stry = ugcY.Value.ToString();
+            string strx = Convert.ToString(ugcX.Value, CultureInfo.InvariantCulture);
+            string stry = Convert.ToString(ugcY.Value, CultureInfo.InvariantCulture);
 
             // The decimal parse below uses the same invariant culture as the double check, so
             // "1,234.5" is read as 1234.5 and not by the user's locale.
-            if (IsNumeric(ugcX.Value) && IsNumeric(ugcY.Value))
+            if (IsNumeric(strx) && IsNumeric(stry))
             {
                 decimal decx; decimal.TryParse(strx, NumberStyles.Any, NumberFormatInfo.InvariantInfo, out decx);
                 decimal decy; decimal.TryParse(stry, NumberStyles.Any, NumberFormatInfo.InvariantInfo, out decy);
