@@ -24,8 +24,8 @@ namespace GalvoZa.iCare
 			object objx = ugcX.Row.GetCellValue(ugcX.GridItemBase.Band.Columns["VALUE"]);
 			object objy = ugcY.Row.GetCellValue(ugcY.GridItemBase.Band.Columns["VALUE"]);
 
-			decimal decxCellValue = ExtractNumeric(objx.ToString());
-			decimal decyCellValue = ExtractNumeric(objy.ToString());
+			decimal decxCellValue = ExtractNumeric(Convert.ToString(objx));
+			decimal decyCellValue = ExtractNumeric(Convert.ToString(objy));
 
 			System.Diagnostics.Debug.WriteLine("decxCellValue = " + decxCellValue.ToString());
 			System.Diagnostics.Debug.WriteLine("decyCellValue = " + decyCellValue.ToString());
@@ -55,11 +55,10 @@ namespace GalvoZa.iCare
 				}
 			}
 
-			// A value that does not begin with a digit, comma or period throws here, so every
-			// VALUE entry must start with a number.
+			// A value that does not begin with a digit, comma or period sorts as zero.
 			if (strbldNumeric.ToString() == "")
 			{
-				throw new ArgumentException("Age Filter:  Invalid age filter value specified, must be like 4 YRS, 2 DYS, 6 MOS, etc.");
+				return 0m;
 			}
 
 			return  Convert.ToDecimal(strbldNumeric.ToString());

@@ -139,7 +139,7 @@ namespace GalvoZa.iCare.Tests
             UltraGrid g = Grid("DATE,VALUE", "d1", "120/80", "d2", "98.6 F", "d3", "5.6 mg");
             Assert.Equal(new[] { "d3", "d2", "d1" }, Sorted(g, "DATE", new PCCMeasurementSortComparer2()));
             UltraGridRow[] rows = Grid("DATE,VALUE", "d4", "abc", "d1", "120/80").Rows.ToArray();
-            Assert.Throws<ArgumentException>(() => new PCCMeasurementSortComparer2().Compare(rows[0].Cells["DATE"], rows[1].Cells["DATE"]));
+            Assert.True(new PCCMeasurementSortComparer2().Compare(rows[0].Cells["DATE"], rows[1].Cells["DATE"]) < 0);
         }
 
         [Fact]
