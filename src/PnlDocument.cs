@@ -759,7 +759,7 @@ namespace GalvoZa.iCare
 			strRPC = strRPC + "^" + strPanelName;	// Panel Name
 			strRPC = strRPC + "^";
 			// An empty description or source name is sent as "@" rather than left blank.
-			if (this.PanelDesc != string.Empty) 
+			if (!string.IsNullOrEmpty(this.PanelDesc)) 
 				strRPC = strRPC + this.PanelDesc.ToString();
 			else
 				strRPC = strRPC + "@";
@@ -803,6 +803,7 @@ namespace GalvoZa.iCare
 			string strRPC;
 			string strAdds = String.Empty;
 			string strRemoves = String.Empty;
+			if (this.PatientList == null || this.PatientList.GetChanges() == null) return;
 			// Only added, modified and deleted rows are considered. Unchanged rows are never sent.
 			foreach (DataRow dr in this.PatientList.GetChanges().Rows)
 			{
@@ -956,7 +957,7 @@ namespace GalvoZa.iCare
 						strRPC = strRPC +  "^" +  strAction ;
 						strRPC = strRPC +  "^" +  dr["SHARE_ACCESS"].ToString() ;
 						// When the start date is blank, both date fields are sent empty. A start
-						// date without an end date throws on the cast below.
+						// date without an end date sends the end date field empty.
 						if (dr["SHARE_START_DT"].ToString() == string.Empty)
 						{
 							strRPC = strRPC +  "^^";
@@ -964,7 +965,7 @@ namespace GalvoZa.iCare
 						else
 						{
 							strRPC = strRPC +  "^" +  iCareUtilities.FormatDTforRPC((DateTime)dr["SHARE_START_DT"]);
-							strRPC = strRPC +  "^" +  iCareUtilities.FormatDTforRPC((DateTime)dr["SHARE_END_DT"]);
+							strRPC = strRPC +  "^" +  (dr["SHARE_END_DT"].ToString() == string.Empty ? "" : iCareUtilities.FormatDTforRPC((DateTime)dr["SHARE_END_DT"]));
 						}
 						strRPC = strRPC +  "^" +  dr["SHARE_LAYOUTS"].ToString() ;
 						// The trailing "^" adds a final empty field after the layouts.
@@ -975,6 +976,7 @@ namespace GalvoZa.iCare
 					int iResult = (int)drResult["RESULT"] ;
 				}
 			}
+			this.ShareList.AcceptChanges();
 
 		}
 		private void SaveGPRALayout()
@@ -1077,8 +1079,8 @@ namespace GalvoZa.iCare
 			NewPanel.Filters = (PnlFilters)this.Filters.Clone();
 			// The tables are copied so edits to the clone's patients or shares do not change the
 			// original. Layouts are not replaced and stay shared.
-			NewPanel.PatientList = this.PatientList.Copy();
-			NewPanel.ShareList = this.ShareList.Copy();
+			NewPanel.PatientList = this.PatientList == null ? null : this.PatientList.Copy();
+			NewPanel.ShareList = this.ShareList == null ? null : this.ShareList.Copy();
 			return NewPanel;
 		}
 	
