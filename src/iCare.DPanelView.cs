@@ -139,9 +139,10 @@ namespace GalvoZa.iCare
 					#region Page Setup
 
 					case "Page Setup":
-						// GetActiveugtb is not null-checked here, unlike in Print, so Page Setup
-						// assumes an active grid. All five margins are forced to 75 hundredths of
+						// As in Print, Page Setup does nothing when there is no active grid.
+						// All five margins are forced to 75 hundredths of
 						// an inch before the dialog opens.
+						if (this.GetActiveugtb() == null) break;
 						pageSetupDialog1.Document = this.GetActiveugtb().PrintDocument;
 						pageSetupDialog1.Document.DefaultPageSettings.Margins.Top = 75;
 						pageSetupDialog1.Document.DefaultPageSettings.Margins.Left = 75;
@@ -581,7 +582,8 @@ namespace GalvoZa.iCare
 					case "Select All":
 						// Only rows passing the current filter and not group-by rows are selected,
 						// so hidden rows stay unselected.
-						GetActiveugtb().ultraGridBinding.Selected.Rows.AddRange(this.GetActiveugtb().ultraGridBinding.Rows.GetFilteredInNonGroupByRows());
+						if (this.GetActiveugtb() != null)
+							GetActiveugtb().ultraGridBinding.Selected.Rows.AddRange(this.GetActiveugtb().ultraGridBinding.Rows.GetFilteredInNonGroupByRows());
 						break;
 
 						#endregion
@@ -589,7 +591,8 @@ namespace GalvoZa.iCare
 					#region Deselect All Patients
 
 					case "Deselect All":
-						GetActiveugtb().ultraGridBinding.Selected.Rows.Clear();
+						if (this.GetActiveugtb() != null)
+							GetActiveugtb().ultraGridBinding.Selected.Rows.Clear();
 						break;
 
 						#endregion
