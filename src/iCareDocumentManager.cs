@@ -2328,8 +2328,8 @@ namespace GalvoZa.iCare
                     objMsgBox.Show();
                     Application.DoEvents();
 
-                    // Convert.ToInt16 throws for a DUZ above 32767.
-                    PnlDocument PanelDoc = new PnlDocument( System.Convert.ToInt16(Current.ConnectInfo.DUZ));
+                    // The panel owner is the signed-in user's DUZ.
+                    PnlDocument PanelDoc = new PnlDocument( System.Convert.ToInt32(Current.ConnectInfo.DUZ));
                     
                     string sPanelName = "My Patients";
                     int iPanelNumber = 0;
