@@ -387,6 +387,13 @@ namespace GalvoZa.iCare.Tests
                 Begin(dlg, () => Get<Button>(dlg, "ubtnOK").PerformClick());
                 Assert.Contains("Define My Patients settings are invalid", Answer("OK"));
                 Assert.Equal("PROV=1", Rpc("BQI GET USER MY PATIENTS DEF").Select("SOURCE_NAME = 'MY PATIENTS-DPCP'")[0]["PARMS"]);
+
+                // Closed with Yes to saving, the settings are refused again and the dialog stays, the changes kept.
+                Func<bool> closing = Begin(dlg, () => dlg.Close());
+                Assert.Contains("save changes to user preferences", Answer("Yes"));
+                Assert.Contains("Define My Patients settings are invalid", Answer("OK"));
+                WaitUntil(closing, 30);
+                Assert.True(OnUi(dlg, () => dlg.Visible && !Get<CheckBox>(dlg, "chkDPCP").Checked));
             }
             finally
             {

@@ -752,6 +752,16 @@ namespace GalvoZa.iCare.Tests
                 Get<Button>(search, "cmdFindNext").PerformClick();
             });
             Assert.Equal("ROWE,HOMER", OnUi(g, () => g.ActiveRow.Cells["PN"].Text));
+            // Looked for in the patient names alone, an HRN is not found.
+            Func<bool> searched = Begin(search, () =>
+            {
+                Get<ComboBox>(search, "cboLookIn").SelectedIndex = 1;
+                Get<ComboBox>(search, "cboFindWhat").Text = "DH2110";
+                Get<Button>(search, "cmdFindNext").PerformClick();
+            });
+            Assert.Contains("No other occurrences of 'DH2110'", Answer("OK"));
+            WaitUntil(searched, 30);
+            Assert.Equal("ROWE,HOMER", OnUi(g, () => g.ActiveRow.Cells["PN"].Text));
             OnUi(search, () => Get<Button>(search, "cmdCancel").PerformClick());
             CloseView(1, 50);
         }

@@ -579,6 +579,8 @@ namespace GalvoZa.iCare.Tests
         {
             DGenEditForm f = Dialog<DGenEditForm>(v, () => Click(v, "Edit Problem List", "utbmProbList"));
             ClickRecord(f, "APCDTPRN", problem);
+            // Apply Changes lies clear of Cancel, so a click on it reaches it.
+            Assert.False(OnUi(f, () => Get<Control>(f.GenEditControl, "ubtnApply").Bounds.IntersectsWith(Get<Control>(f.GenEditControl, "ubtnCancel").Bounds)));
             OnUi(f, () =>
             {
                 Control onset = f.GenEditControl.TableLayoutPanel.Controls["APCDONST"];
