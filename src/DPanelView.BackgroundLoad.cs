@@ -392,7 +392,7 @@ namespace GalvoZa.iCare
         /// </summary>
         private void ugdDiagnosticTags_InitializeLayout(object sender, InitializeLayoutEventArgs e)
         {
-            ValueList vlDecompensation;
+            ValueList valueList;
             ValueListItem vli;
             if (e.Layout.Bands[0].Columns.Exists("FLAG_INDICATOR"))
             {
@@ -400,20 +400,20 @@ namespace GalvoZa.iCare
                 {
                     if (e.Layout.ValueLists.Exists("FLAG_INDICATOR"))
                     {
-                        vlDecompensation = e.Layout.ValueLists["FLAG_INDICATOR"];
+                        valueList = e.Layout.ValueLists["FLAG_INDICATOR"];
                     }
                     else
                     {
-                        vlDecompensation = e.Layout.ValueLists.Add("FLAG_INDICATOR");
-                        vlDecompensation.DisplayStyle = ValueListDisplayStyle.DisplayTextAndPicture;
+                        valueList = e.Layout.ValueLists.Add("FLAG_INDICATOR");
+                        valueList.DisplayStyle = ValueListDisplayStyle.DisplayTextAndPicture;
 
-                        vli = vlDecompensation.ValueListItems.Add("Y", "Yes");
+                        vli = valueList.ValueListItems.Add("Y", "Yes");
                         // Only the value Y has an item, shown as Yes with a picture.
                         vli.Appearance.Image = this.imageListPanelView.Images[30];
                         vli.Appearance.ImageVAlign = VAlign.Middle;
                     }
 
-                    e.Layout.Bands[0].Columns["FLAG_INDICATOR"].ValueList = vlDecompensation;
+                    e.Layout.Bands[0].Columns["FLAG_INDICATOR"].ValueList = valueList;
                 }
             }
 
@@ -423,18 +423,18 @@ namespace GalvoZa.iCare
                 {
                     if (e.Layout.ValueLists.Exists("STATUS"))
                     {
-                        vlDecompensation = e.Layout.ValueLists["STATUS"];
+                        valueList = e.Layout.ValueLists["STATUS"];
                     }
                     else
                     {
-                        vlDecompensation = e.Layout.ValueLists.Add("STATUS");
+                        valueList = e.Layout.ValueLists.Add("STATUS");
                         DataTable dtStatuses = iCareUtilities.RPMSGetGlobalTable("TagStatuses", false);
                         foreach (DataRow dataRow in dtStatuses.Rows)
                         {
-                            vli = vlDecompensation.ValueListItems.Add(iCareUtilities.RowToValStr(dataRow, "CODE"), iCareUtilities.RowToValStr(dataRow, "Column1"));
+                            vli = valueList.ValueListItems.Add(iCareUtilities.RowToValStr(dataRow, "CODE"), iCareUtilities.RowToValStr(dataRow, "Column1"));
                         }
                     }
-                    e.Layout.Bands[0].Columns["STATUS"].ValueList = vlDecompensation;
+                    e.Layout.Bands[0].Columns["STATUS"].ValueList = valueList;
                 }
             }
 
@@ -444,18 +444,18 @@ namespace GalvoZa.iCare
                 {
                     if (e.Layout.ValueLists.Exists("COMMENT"))
                     {
-                        vlDecompensation = e.Layout.ValueLists["COMMENT"];
+                        valueList = e.Layout.ValueLists["COMMENT"];
                     }
                     else
                     {
-                        vlDecompensation = e.Layout.ValueLists.Add("COMMENT");
+                        valueList = e.Layout.ValueLists.Add("COMMENT");
                         DataTable dtComments = iCareUtilities.RPMSGetGlobalTable("TagComments", false);
                         foreach (DataRow dataRow in dtComments.Rows)
                         {
-                            vli = vlDecompensation.ValueListItems.Add(iCareUtilities.RowToValStr(dataRow, "IEN"), iCareUtilities.RowToValStr(dataRow, "Column1"));
+                            vli = valueList.ValueListItems.Add(iCareUtilities.RowToValStr(dataRow, "IEN"), iCareUtilities.RowToValStr(dataRow, "Column1"));
                         }
                     }
-                    e.Layout.Bands[0].Columns["COMMENT"].ValueList = vlDecompensation;
+                    e.Layout.Bands[0].Columns["COMMENT"].ValueList = valueList;
                 }
             }
         }
