@@ -574,7 +574,7 @@ namespace GalvoZa.iCare
       // sub-type picker and report text are cleared instead.
       if (cboGenRptType.Tag.ToString() != "")
       {
-        ((ToolsCollectionBase)utbmGenReports.Tools)["cboGenRptSubType"].SharedProps.Visible = false;
+        utbmGenReports.Tools["cboGenRptSubType"].SharedProps.Visible = false;
         cboGenRptSubType.DataSource = null;
         rtbpGenReports.Text = string.Empty;
         return;
@@ -594,7 +594,7 @@ namespace GalvoZa.iCare
             switch (reportName)
             {
               case "Health Summary":
-                ((ToolsCollectionBase)utbmGenReports.Tools)["cboGenRptSubType"].SharedProps.Visible = true;
+                utbmGenReports.Tools["cboGenRptSubType"].SharedProps.Visible = true;
                 cboGenRptSubType.DataSource = null;
                 cboGenRptSubType.Refresh();
                 string paramString;
@@ -620,7 +620,7 @@ namespace GalvoZa.iCare
                 }
                 break;
               case "Supplement":
-                ((ToolsCollectionBase)utbmGenReports.Tools)["cboGenRptSubType"].SharedProps.Visible = true;
+                utbmGenReports.Tools["cboGenRptSubType"].SharedProps.Visible = true;
                 cboGenRptSubType.DataSource = null;
                 cboGenRptSubType.Refresh();
                 paramString = "BQI SUPPLEMENT TYPE";
@@ -635,7 +635,7 @@ namespace GalvoZa.iCare
                 this.Update();
                 break;
               case "Patient Wellness Handout":
-                ((ToolsCollectionBase)utbmGenReports.Tools)["cboGenRptSubType"].SharedProps.Visible = true;
+                utbmGenReports.Tools["cboGenRptSubType"].SharedProps.Visible = true;
                 cboGenRptSubType.DataSource = null;
                 cboGenRptSubType.Refresh();
                 paramString = "BQI PATIENT WELLNESS TYPE";
@@ -650,7 +650,7 @@ namespace GalvoZa.iCare
                 this.Update();
                 break;
               default:
-                ((ToolsCollectionBase)utbmGenReports.Tools)["cboGenRptSubType"].SharedProps.Visible = false;
+                utbmGenReports.Tools["cboGenRptSubType"].SharedProps.Visible = false;
                 cboGenRptSubType.DataSource = null;
                 rtbpGenReports.Text = string.Empty;
                 break;
@@ -668,7 +668,7 @@ namespace GalvoZa.iCare
                 // is not requested.
                 if (!iCareUtilities.TaxonomyReportCheck(ichkTax, reportName))
                 {
-                  ((ToolsCollectionBase)utbmGenReports.Tools)["cboGenRptSubType"].SharedProps.Visible = false;
+                  utbmGenReports.Tools["cboGenRptSubType"].SharedProps.Visible = false;
                   cboGenRptSubType.DataSource = null;
                   rtbpGenReports.Text = "{User Cancelled Display}";
                   return;
@@ -679,7 +679,7 @@ namespace GalvoZa.iCare
             paramString = selected["RPC"].ToString();
             string dfn = Patient.DFN.ToString();
             paramString += "^" + dfn;
-            ((ToolsCollectionBase)utbmGenReports.Tools)["cboGenRptSubType"].SharedProps.Visible = false;
+            utbmGenReports.Tools["cboGenRptSubType"].SharedProps.Visible = false;
             cboGenRptSubType.DataSource = null;
             DataTable dt4 = DocManager.RPMSDataTable(paramString, "tmp_Report");
             if (m_dsPatientView.Tables.IndexOf("tmp_Report") != -1)
@@ -702,7 +702,7 @@ namespace GalvoZa.iCare
         }
         else
         {
-          ((ToolsCollectionBase)utbmGenReports.Tools)["cboGenRptSubType"].SharedProps.Visible = false;
+          utbmGenReports.Tools["cboGenRptSubType"].SharedProps.Visible = false;
           cboGenRptSubType.DataSource = null;
           rtbpGenReports.Text = string.Empty;
         }

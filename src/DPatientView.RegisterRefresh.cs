@@ -67,8 +67,8 @@ namespace GalvoZa.iCare
                         // fetches the same data again, so the form is filled from a second call.
                         dtRegData = iCareDocumentManager.Current.RPMSDataTable("BQI GET REG DATA BY PATIENT^" + sPatientDFN + "^" + strRegister, "RegisterData");
 
-                        ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmPatientMain.Tools)["Find"].SharedProps.Visible = false;
-                        ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmPatientMain.Tools)["Find"].SharedProps.Enabled = false;
+                        utbmPatientMain.Tools["Find"].SharedProps.Visible = false;
+                        utbmPatientMain.Tools["Find"].SharedProps.Enabled = false;
 
                         string strUser = "";
                         // If the result has no BKMIENS column, strUser stays empty and the patient
@@ -101,8 +101,8 @@ namespace GalvoZa.iCare
                                 blnLockPatient = true;
                             }
 
-                            ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegisters.Tools)["Enter"].SharedProps.Visible = false;
-                            ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmPatientMain.Tools)["RegEnterData"].SharedProps.Visible = false;
+                            utbmRegisters.Tools["Enter"].SharedProps.Visible = false;
+                            utbmPatientMain.Tools["RegEnterData"].SharedProps.Visible = false;
                             utcRegisters.Enabled = true;
                             // The data has to be loaded before ProcessRegMainTriggers runs,
                             // because the triggers act on the bound values.
@@ -121,15 +121,15 @@ namespace GalvoZa.iCare
                                 // other handlers that check it.
                                 pnlRegDataFill.Tag = "Locked";
                                 EnableRegMainForm(false);
-                                ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Save"].SharedProps.Enabled = false;
-                                ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmPatientMain.Tools)["RegSave"].SharedProps.Enabled = false;
+                                utbmRegMain.Tools["Save"].SharedProps.Enabled = false;
+                                utbmPatientMain.Tools["RegSave"].SharedProps.Enabled = false;
                             }
                             else
                             {
                                 pnlRegDataFill.Tag = "Unlocked";
                                 EnableRegMainForm(true);
-                                ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Save"].SharedProps.Enabled = true;
-                                ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmPatientMain.Tools)["RegSave"].SharedProps.Enabled = true;
+                                utbmRegMain.Tools["Save"].SharedProps.Enabled = true;
+                                utbmPatientMain.Tools["RegSave"].SharedProps.Enabled = true;
                             }
                         }
                         else
@@ -143,16 +143,16 @@ namespace GalvoZa.iCare
                                 blnLockPatient = true;
                             }
 
-                            ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmPatientMain.Tools)["RegMain"].SharedProps.Enabled = false;
+                            utbmPatientMain.Tools["RegMain"].SharedProps.Enabled = false;
 
-                            ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegisters.Tools)["Enter"].SharedProps.Visible = true;
-                            ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmPatientMain.Tools)["RegEnterData"].SharedProps.Visible = true;
+                            utbmRegisters.Tools["Enter"].SharedProps.Visible = true;
+                            utbmPatientMain.Tools["RegEnterData"].SharedProps.Visible = true;
                             // The Enter tools are only switched on here and never switched off in
                             // this method. A disabled state has to come from their initial setup.
                             if (!blnLockPatient)
                             {
-                                ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegisters.Tools)["Enter"].SharedProps.Enabled = true;
-                                ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmPatientMain.Tools)["RegEnterData"].SharedProps.Enabled = true;
+                                utbmRegisters.Tools["Enter"].SharedProps.Enabled = true;
+                                utbmPatientMain.Tools["RegEnterData"].SharedProps.Enabled = true;
                             }
 
                             // Tears down any form left from a previously shown register so it
@@ -188,8 +188,8 @@ namespace GalvoZa.iCare
                         #endregion
                     else if (strViewType == "R")
                     {
-                        ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmPatientMain.Tools)["Find"].SharedProps.Visible = true;
-                        ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmPatientMain.Tools)["Find"].SharedProps.Enabled = true;
+                        utbmPatientMain.Tools["Find"].SharedProps.Visible = true;
+                        utbmPatientMain.Tools["Find"].SharedProps.Enabled = true;
 
                         utcRegisters.Enabled = true;
 
@@ -510,11 +510,11 @@ namespace GalvoZa.iCare
                     }
                 }
 
-                ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmPatientMain.Tools)["RegReports"].SharedProps.Enabled = true;
+                utbmPatientMain.Tools["RegReports"].SharedProps.Enabled = true;
                 // The same report list is built again on the patient main toolbar, because each
                 // toolbar manager has its own tool collection.
                 Infragistics.Win.UltraWinToolbars.PopupMenuTool pmtPatReports =
-                    (Infragistics.Win.UltraWinToolbars.PopupMenuTool)((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmPatientMain.Tools)["RegReports"];
+                    (Infragistics.Win.UltraWinToolbars.PopupMenuTool)utbmPatientMain.Tools["RegReports"];
                 pmtPatReports.Tools.Clear();
                 foreach (System.Data.DataRow dr in dt.Rows)
                 {
@@ -559,24 +559,24 @@ namespace GalvoZa.iCare
                 if (strRegisterType == "F")
                 {
                     // Modify Main Register toolbar
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Refresh"].SharedProps.Enabled = false;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Refresh"].SharedProps.Visible = false;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Find"].SharedProps.Enabled = false;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Find"].SharedProps.Visible = false;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Print"].SharedProps.Enabled = false;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Print"].SharedProps.Visible = false;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Print Preview"].SharedProps.Enabled = false;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Print Preview"].SharedProps.Visible = false;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Save"].SharedProps.Enabled = true;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Save"].SharedProps.Visible = true;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Glossary"].SharedProps.Enabled = true;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Glossary"].SharedProps.Visible = true;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Reports"].SharedProps.Enabled = true;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Reports"].SharedProps.Visible = true;
+                    utbmRegMain.Tools["Refresh"].SharedProps.Enabled = false;
+                    utbmRegMain.Tools["Refresh"].SharedProps.Visible = false;
+                    utbmRegMain.Tools["Find"].SharedProps.Enabled = false;
+                    utbmRegMain.Tools["Find"].SharedProps.Visible = false;
+                    utbmRegMain.Tools["Print"].SharedProps.Enabled = false;
+                    utbmRegMain.Tools["Print"].SharedProps.Visible = false;
+                    utbmRegMain.Tools["Print Preview"].SharedProps.Enabled = false;
+                    utbmRegMain.Tools["Print Preview"].SharedProps.Visible = false;
+                    utbmRegMain.Tools["Save"].SharedProps.Enabled = true;
+                    utbmRegMain.Tools["Save"].SharedProps.Visible = true;
+                    utbmRegMain.Tools["Glossary"].SharedProps.Enabled = true;
+                    utbmRegMain.Tools["Glossary"].SharedProps.Visible = true;
+                    utbmRegMain.Tools["Reports"].SharedProps.Enabled = true;
+                    utbmRegMain.Tools["Reports"].SharedProps.Visible = true;
 
                     // Modify Patient Main toolbar
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmPatientMain.Tools)["RegSave"].SharedProps.Enabled = true;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmPatientMain.Tools)["RegSave"].SharedProps.Visible = true;
+                    utbmPatientMain.Tools["RegSave"].SharedProps.Enabled = true;
+                    utbmPatientMain.Tools["RegSave"].SharedProps.Visible = true;
 
                     // This repeats the report menu build from RefreshRegisterReportsMenu. A change
                     // to one needs to be made in both.
@@ -614,9 +614,9 @@ namespace GalvoZa.iCare
                         }
                     }
 
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmPatientMain.Tools)["RegReports"].SharedProps.Enabled = true;
+                    utbmPatientMain.Tools["RegReports"].SharedProps.Enabled = true;
                     Infragistics.Win.UltraWinToolbars.PopupMenuTool pmtPatReports =
-                        (Infragistics.Win.UltraWinToolbars.PopupMenuTool)((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmPatientMain.Tools)["RegReports"];
+                        (Infragistics.Win.UltraWinToolbars.PopupMenuTool)utbmPatientMain.Tools["RegReports"];
                     pmtPatReports.Tools.Clear();
                     foreach (System.Data.DataRow dr in dt.Rows)
                     {
@@ -645,24 +645,24 @@ namespace GalvoZa.iCare
                 else if (strRegisterType == "R")
                 {
                     // Modify Main Register toolbar
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Refresh"].SharedProps.Enabled = true;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Refresh"].SharedProps.Visible = true;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Find"].SharedProps.Enabled = true;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Find"].SharedProps.Visible = true;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Print"].SharedProps.Enabled = true;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Print"].SharedProps.Visible = true;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Print Preview"].SharedProps.Enabled = true;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Print Preview"].SharedProps.Visible = true;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Glossary"].SharedProps.Enabled = true;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Glossary"].SharedProps.Visible = true;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Save"].SharedProps.Enabled = false;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Save"].SharedProps.Visible = false;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Reports"].SharedProps.Enabled = false;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmRegMain.Tools)["Reports"].SharedProps.Visible = false;
+                    utbmRegMain.Tools["Refresh"].SharedProps.Enabled = true;
+                    utbmRegMain.Tools["Refresh"].SharedProps.Visible = true;
+                    utbmRegMain.Tools["Find"].SharedProps.Enabled = true;
+                    utbmRegMain.Tools["Find"].SharedProps.Visible = true;
+                    utbmRegMain.Tools["Print"].SharedProps.Enabled = true;
+                    utbmRegMain.Tools["Print"].SharedProps.Visible = true;
+                    utbmRegMain.Tools["Print Preview"].SharedProps.Enabled = true;
+                    utbmRegMain.Tools["Print Preview"].SharedProps.Visible = true;
+                    utbmRegMain.Tools["Glossary"].SharedProps.Enabled = true;
+                    utbmRegMain.Tools["Glossary"].SharedProps.Visible = true;
+                    utbmRegMain.Tools["Save"].SharedProps.Enabled = false;
+                    utbmRegMain.Tools["Save"].SharedProps.Visible = false;
+                    utbmRegMain.Tools["Reports"].SharedProps.Enabled = false;
+                    utbmRegMain.Tools["Reports"].SharedProps.Visible = false;
 
                     // Modify Patient Main toolbar
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmPatientMain.Tools)["RegSave"].SharedProps.Enabled = false;
-                    ((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)utbmPatientMain.Tools)["RegSave"].SharedProps.Visible = false;
+                    utbmPatientMain.Tools["RegSave"].SharedProps.Enabled = false;
+                    utbmPatientMain.Tools["RegSave"].SharedProps.Visible = false;
                 }
             }
             finally
