@@ -97,9 +97,9 @@ namespace GalvoZa.iCare
 						// Leaves the collapsed top section at its minimum plus the 5-pixel gap,
 						// then gives half of what is left to each open section. For example, with
 						// Height 405 and Panel1MinSize 25: (405-30)/2+30 = 217.
-						if(((splSnapShot.Panel1.Height-(splSnapShotLeftColTop.Panel1MinSize+5))/2+(splSnapShotLeftColTop.Panel1MinSize+5))>=splSnapShotLeftCol.Panel1MinSize)
+						if(((splSnapShot.Panel1.Height-(splSnapShotLeftColTop.Panel1MinSize+m_conSplitterHgt))/2+(splSnapShotLeftColTop.Panel1MinSize+m_conSplitterHgt))>=splSnapShotLeftCol.Panel1MinSize)
 						{
-							splSnapShotLeftCol.SplitterDistance = (splSnapShot.Panel1.Height-(splSnapShotLeftColTop.Panel1MinSize+5))/2+(splSnapShotLeftColTop.Panel1MinSize+5);
+							splSnapShotLeftCol.SplitterDistance = (splSnapShot.Panel1.Height-(splSnapShotLeftColTop.Panel1MinSize+m_conSplitterHgt))/2+(splSnapShotLeftColTop.Panel1MinSize+m_conSplitterHgt);
 						}
 						else
 						{
@@ -111,9 +111,9 @@ namespace GalvoZa.iCare
 						// With the bottom section collapsed, it keeps only its minimum height plus
 						// the gap, and the top pair takes the rest. The IsSplitterFixed line below
 						// stops the user dragging the splitter into the closed section.
-						if((splSnapShot.Panel1.Height-(splSnapShotLeftCol.Panel2MinSize+5)) >= splSnapShotLeftCol.Panel1MinSize)
+						if((splSnapShot.Panel1.Height-(splSnapShotLeftCol.Panel2MinSize+m_conSplitterHgt)) >= splSnapShotLeftCol.Panel1MinSize)
 						{
-							splSnapShotLeftCol.SplitterDistance = splSnapShot.Panel1.Height-(splSnapShotLeftCol.Panel2MinSize+5);
+							splSnapShotLeftCol.SplitterDistance = splSnapShot.Panel1.Height-(splSnapShotLeftCol.Panel2MinSize+m_conSplitterHgt);
 						}
 						else
 						{
@@ -163,9 +163,9 @@ namespace GalvoZa.iCare
 					}
 					else
 					{
-						if((splSnapShot.Panel1.Height-(splSnapShotLeftCol.Panel2MinSize+5)) >= splSnapShotLeftCol.Panel1MinSize)
+						if((splSnapShot.Panel1.Height-(splSnapShotLeftCol.Panel2MinSize+m_conSplitterHgt)) >= splSnapShotLeftCol.Panel1MinSize)
 						{
-							splSnapShotLeftCol.SplitterDistance = splSnapShot.Panel1.Height-(splSnapShotLeftCol.Panel2MinSize+5);
+							splSnapShotLeftCol.SplitterDistance = splSnapShot.Panel1.Height-(splSnapShotLeftCol.Panel2MinSize+m_conSplitterHgt);
 						}
 						else
 						{
@@ -174,9 +174,9 @@ namespace GalvoZa.iCare
 						splSnapShotLeftCol.IsSplitterFixed = true;
 						// Gives half of what remains above the fixed bottom minimum to each of the
 						// two top sections, after one more 5-pixel gap.
-						if(((splSnapShot.Panel1.Height-(splSnapShotLeftCol.Panel2MinSize+5)-5)/2)>=splSnapShotLeftColTop.Panel1MinSize)
+						if(((splSnapShot.Panel1.Height-(splSnapShotLeftCol.Panel2MinSize+m_conSplitterHgt)-5)/2)>=splSnapShotLeftColTop.Panel1MinSize)
 						{
-							splSnapShotLeftColTop.SplitterDistance = (splSnapShot.Panel1.Height-(splSnapShotLeftCol.Panel2MinSize+5)-5)/2;
+							splSnapShotLeftColTop.SplitterDistance = (splSnapShot.Panel1.Height-(splSnapShotLeftCol.Panel2MinSize+m_conSplitterHgt)-5)/2;
 						}
 						else
 						{
@@ -191,9 +191,9 @@ namespace GalvoZa.iCare
 						// Only uegbSnapDiagTags and uegbReproductiveFactors are open here. The
 						// space left after the collapsed middle section is halved for the outer
 						// splitter.
-						if(((splSnapShot.Panel1.Height-(splSnapShotLeftColTop.Panel2MinSize+5)-5)/2)>=splSnapShotLeftCol.Panel1MinSize)
+						if(((splSnapShot.Panel1.Height-(splSnapShotLeftColTop.Panel2MinSize+m_conSplitterHgt)-5)/2)>=splSnapShotLeftCol.Panel1MinSize)
 						{
-							splSnapShotLeftCol.SplitterDistance = (splSnapShot.Panel1.Height-(splSnapShotLeftColTop.Panel2MinSize+5)-5)/2;
+							splSnapShotLeftCol.SplitterDistance = (splSnapShot.Panel1.Height-(splSnapShotLeftColTop.Panel2MinSize+m_conSplitterHgt)-5)/2;
 						}
 						else
 						{
@@ -202,9 +202,9 @@ namespace GalvoZa.iCare
 						// Uses the live Panel2.Height that results from the outer splitter set
 						// above. Setting the outer splitter first is what makes this value
 						// correct.
-						if((splSnapShot.Panel1.Height-(splSnapShotLeftColTop.Panel2MinSize+5)-(splSnapShotLeftCol.Panel2.Height+5))>=splSnapShotLeftColTop.Panel1MinSize)
+						if((splSnapShot.Panel1.Height-(splSnapShotLeftColTop.Panel2MinSize+m_conSplitterHgt)-(splSnapShotLeftCol.Panel2.Height+m_conSplitterHgt))>=splSnapShotLeftColTop.Panel1MinSize)
 						{
-							splSnapShotLeftColTop.SplitterDistance = (splSnapShot.Panel1.Height-(splSnapShotLeftColTop.Panel2MinSize+5)-(splSnapShotLeftCol.Panel2.Height+5));
+							splSnapShotLeftColTop.SplitterDistance = (splSnapShot.Panel1.Height-(splSnapShotLeftColTop.Panel2MinSize+m_conSplitterHgt)-(splSnapShotLeftCol.Panel2.Height+m_conSplitterHgt));
 						}
 						else
 						{
@@ -214,9 +214,9 @@ namespace GalvoZa.iCare
 					}
 					else
 					{
-						if((splSnapShot.Panel1.Height-(splSnapShotLeftCol.Panel2MinSize+5)) >= splSnapShotLeftCol.Panel1MinSize)
+						if((splSnapShot.Panel1.Height-(splSnapShotLeftCol.Panel2MinSize+m_conSplitterHgt)) >= splSnapShotLeftCol.Panel1MinSize)
 						{
-							splSnapShotLeftCol.SplitterDistance = splSnapShot.Panel1.Height-(splSnapShotLeftCol.Panel2MinSize+5);
+							splSnapShotLeftCol.SplitterDistance = splSnapShot.Panel1.Height-(splSnapShotLeftCol.Panel2MinSize+m_conSplitterHgt);
 						}
 						else
 						{
@@ -226,9 +226,9 @@ namespace GalvoZa.iCare
 						// All three sections are collapsed here. The two lower sections are pinned
 						// to their minimums, and the first section takes whatever height is left
 						// over.
-						if((splSnapShot.Panel1.Height-(splSnapShotLeftColTop.Panel2MinSize+5)-(splSnapShotLeftCol.Panel2MinSize+5)) >= splSnapShotLeftColTop.Panel1MinSize)
+						if((splSnapShot.Panel1.Height-(splSnapShotLeftColTop.Panel2MinSize+m_conSplitterHgt)-(splSnapShotLeftCol.Panel2MinSize+m_conSplitterHgt)) >= splSnapShotLeftColTop.Panel1MinSize)
 						{
-							splSnapShotLeftColTop.SplitterDistance = (splSnapShot.Panel1.Height-(splSnapShotLeftColTop.Panel2MinSize+5)-(splSnapShotLeftCol.Panel2MinSize+5));
+							splSnapShotLeftColTop.SplitterDistance = (splSnapShot.Panel1.Height-(splSnapShotLeftColTop.Panel2MinSize+m_conSplitterHgt)-(splSnapShotLeftCol.Panel2MinSize+m_conSplitterHgt));
 						}
 						else
 						{
@@ -264,9 +264,9 @@ namespace GalvoZa.iCare
 				{
 					// Like every other branch, this one keeps the distance at or above
 					// Panel1MinSize when the panel is short.
-					if((splSnapShot.Panel2.Height-(splSnapShotRightCol.Panel2MinSize+5)) >= splSnapShotRightCol.Panel1MinSize)
+					if((splSnapShot.Panel2.Height-(splSnapShotRightCol.Panel2MinSize+m_conSplitterHgt)) >= splSnapShotRightCol.Panel1MinSize)
 					{
-						splSnapShotRightCol.SplitterDistance = splSnapShot.Panel2.Height-(splSnapShotRightCol.Panel2MinSize+5);
+						splSnapShotRightCol.SplitterDistance = splSnapShot.Panel2.Height-(splSnapShotRightCol.Panel2MinSize+m_conSplitterHgt);
 					}
 					else
 					{
@@ -298,9 +298,9 @@ namespace GalvoZa.iCare
 				{
 					if(uegbProviders.Expanded == true)
 					{
-						if(((splCoverSheet.Panel1.Height-(splCoverSheetLeftColTop.Panel1MinSize+5))/2+(splCoverSheetLeftColTop.Panel1MinSize+5))>=splCoverSheetLeftCol.Panel1MinSize)
+						if(((splCoverSheet.Panel1.Height-(splCoverSheetLeftColTop.Panel1MinSize+m_conSplitterHgt))/2+(splCoverSheetLeftColTop.Panel1MinSize+m_conSplitterHgt))>=splCoverSheetLeftCol.Panel1MinSize)
 						{
-							splCoverSheetLeftCol.SplitterDistance = (splCoverSheet.Panel1.Height-(splCoverSheetLeftColTop.Panel1MinSize+5))/2+(splCoverSheetLeftColTop.Panel1MinSize+5);
+							splCoverSheetLeftCol.SplitterDistance = (splCoverSheet.Panel1.Height-(splCoverSheetLeftColTop.Panel1MinSize+m_conSplitterHgt))/2+(splCoverSheetLeftColTop.Panel1MinSize+m_conSplitterHgt);
 						}
 						else
 						{
@@ -309,9 +309,9 @@ namespace GalvoZa.iCare
 					}
 					else
 					{
-						if((splCoverSheet.Panel1.Height-(splCoverSheetLeftCol.Panel2MinSize+5)) >= splCoverSheetLeftCol.Panel1MinSize)
+						if((splCoverSheet.Panel1.Height-(splCoverSheetLeftCol.Panel2MinSize+m_conSplitterHgt)) >= splCoverSheetLeftCol.Panel1MinSize)
 						{
-							splCoverSheetLeftCol.SplitterDistance = splCoverSheet.Panel1.Height-(splCoverSheetLeftCol.Panel2MinSize+5);
+							splCoverSheetLeftCol.SplitterDistance = splCoverSheet.Panel1.Height-(splCoverSheetLeftCol.Panel2MinSize+m_conSplitterHgt);
 						}
 						else
 						{
@@ -351,18 +351,18 @@ namespace GalvoZa.iCare
 					}
 					else
 					{
-						if((splCoverSheet.Panel1.Height-(splCoverSheetLeftCol.Panel2MinSize+5)) >= splCoverSheetLeftCol.Panel1MinSize)
+						if((splCoverSheet.Panel1.Height-(splCoverSheetLeftCol.Panel2MinSize+m_conSplitterHgt)) >= splCoverSheetLeftCol.Panel1MinSize)
 						{
-							splCoverSheetLeftCol.SplitterDistance = splCoverSheet.Panel1.Height-(splCoverSheetLeftCol.Panel2MinSize+5);
+							splCoverSheetLeftCol.SplitterDistance = splCoverSheet.Panel1.Height-(splCoverSheetLeftCol.Panel2MinSize+m_conSplitterHgt);
 						}
 						else
 						{
 							splCoverSheetLeftCol.SplitterDistance = splCoverSheetLeftCol.Panel1MinSize;
 						}
 						splCoverSheetLeftCol.IsSplitterFixed = true;
-						if(((splCoverSheet.Panel1.Height-(splCoverSheetLeftCol.Panel2MinSize+5)-5)/2)>=splCoverSheetLeftColTop.Panel1MinSize)
+						if(((splCoverSheet.Panel1.Height-(splCoverSheetLeftCol.Panel2MinSize+m_conSplitterHgt)-5)/2)>=splCoverSheetLeftColTop.Panel1MinSize)
 						{
-							splCoverSheetLeftColTop.SplitterDistance = (splCoverSheet.Panel1.Height-(splCoverSheetLeftCol.Panel2MinSize+5)-5)/2;
+							splCoverSheetLeftColTop.SplitterDistance = (splCoverSheet.Panel1.Height-(splCoverSheetLeftCol.Panel2MinSize+m_conSplitterHgt)-5)/2;
 						}
 						else
 						{
@@ -374,17 +374,17 @@ namespace GalvoZa.iCare
 				{
 					if(uegbProviders.Expanded == true)
 					{
-						if(((splCoverSheet.Panel1.Height-(splCoverSheetLeftColTop.Panel2MinSize+5)-5)/2)>=splCoverSheetLeftCol.Panel1MinSize)
+						if(((splCoverSheet.Panel1.Height-(splCoverSheetLeftColTop.Panel2MinSize+m_conSplitterHgt)-5)/2)>=splCoverSheetLeftCol.Panel1MinSize)
 						{
-							splCoverSheetLeftCol.SplitterDistance = (splCoverSheet.Panel1.Height-(splCoverSheetLeftColTop.Panel2MinSize+5)-5)/2;
+							splCoverSheetLeftCol.SplitterDistance = (splCoverSheet.Panel1.Height-(splCoverSheetLeftColTop.Panel2MinSize+m_conSplitterHgt)-5)/2;
 						}
 						else
 						{
 							splCoverSheetLeftCol.SplitterDistance = splCoverSheetLeftCol.Panel1MinSize;
 						}
-						if((splCoverSheet.Panel1.Height-(splCoverSheetLeftColTop.Panel2MinSize+5)-(splCoverSheetLeftCol.Panel2.Height+5))>=splCoverSheetLeftColTop.Panel1MinSize)
+						if((splCoverSheet.Panel1.Height-(splCoverSheetLeftColTop.Panel2MinSize+m_conSplitterHgt)-(splCoverSheetLeftCol.Panel2.Height+m_conSplitterHgt))>=splCoverSheetLeftColTop.Panel1MinSize)
 						{
-							splCoverSheetLeftColTop.SplitterDistance = (splCoverSheet.Panel1.Height-(splCoverSheetLeftColTop.Panel2MinSize+5)-(splCoverSheetLeftCol.Panel2.Height+5));
+							splCoverSheetLeftColTop.SplitterDistance = (splCoverSheet.Panel1.Height-(splCoverSheetLeftColTop.Panel2MinSize+m_conSplitterHgt)-(splCoverSheetLeftCol.Panel2.Height+m_conSplitterHgt));
 						}
 						else
 						{
@@ -394,18 +394,18 @@ namespace GalvoZa.iCare
 					}
 					else
 					{
-						if((splCoverSheet.Panel1.Height-(splCoverSheetLeftCol.Panel2MinSize+5)) >= splCoverSheetLeftCol.Panel1MinSize)
+						if((splCoverSheet.Panel1.Height-(splCoverSheetLeftCol.Panel2MinSize+m_conSplitterHgt)) >= splCoverSheetLeftCol.Panel1MinSize)
 						{
-							splCoverSheetLeftCol.SplitterDistance = splCoverSheet.Panel1.Height-(splCoverSheetLeftCol.Panel2MinSize+5);
+							splCoverSheetLeftCol.SplitterDistance = splCoverSheet.Panel1.Height-(splCoverSheetLeftCol.Panel2MinSize+m_conSplitterHgt);
 						}
 						else
 						{
 							splCoverSheetLeftCol.SplitterDistance = splCoverSheetLeftCol.Panel1MinSize;
 						}
 						splCoverSheetLeftCol.IsSplitterFixed = true;
-						if((splCoverSheet.Panel1.Height-(splCoverSheetLeftColTop.Panel2MinSize+5)-(splCoverSheetLeftCol.Panel2MinSize+5)) >= splCoverSheetLeftColTop.Panel1MinSize)
+						if((splCoverSheet.Panel1.Height-(splCoverSheetLeftColTop.Panel2MinSize+m_conSplitterHgt)-(splCoverSheetLeftCol.Panel2MinSize+m_conSplitterHgt)) >= splCoverSheetLeftColTop.Panel1MinSize)
 						{
-							splCoverSheetLeftColTop.SplitterDistance = (splCoverSheet.Panel1.Height-(splCoverSheetLeftColTop.Panel2MinSize+5)-(splCoverSheetLeftCol.Panel2MinSize+5));
+							splCoverSheetLeftColTop.SplitterDistance = (splCoverSheet.Panel1.Height-(splCoverSheetLeftColTop.Panel2MinSize+m_conSplitterHgt)-(splCoverSheetLeftCol.Panel2MinSize+m_conSplitterHgt));
 						}
 						else
 						{
@@ -431,9 +431,9 @@ namespace GalvoZa.iCare
 				{
 					if(uegbRegisters.Expanded == true)
 					{
-						if(((splCoverSheet.Panel2.Height-(splCoverSheetRightColTop.Panel1MinSize+5))/2+(splCoverSheetRightColTop.Panel1MinSize+5))>=splCoverSheetRightCol.Panel1MinSize)
+						if(((splCoverSheet.Panel2.Height-(splCoverSheetRightColTop.Panel1MinSize+m_conSplitterHgt))/2+(splCoverSheetRightColTop.Panel1MinSize+m_conSplitterHgt))>=splCoverSheetRightCol.Panel1MinSize)
 						{
-							splCoverSheetRightCol.SplitterDistance = (splCoverSheet.Panel2.Height-(splCoverSheetRightColTop.Panel1MinSize+5))/2+(splCoverSheetRightColTop.Panel1MinSize+5);
+							splCoverSheetRightCol.SplitterDistance = (splCoverSheet.Panel2.Height-(splCoverSheetRightColTop.Panel1MinSize+m_conSplitterHgt))/2+(splCoverSheetRightColTop.Panel1MinSize+m_conSplitterHgt);
 						}
 						else
 						{
@@ -442,9 +442,9 @@ namespace GalvoZa.iCare
 					}
 					else
 					{
-						if((splCoverSheet.Panel2.Height-(splCoverSheetRightCol.Panel2MinSize+5)) >= splCoverSheetRightCol.Panel1MinSize)
+						if((splCoverSheet.Panel2.Height-(splCoverSheetRightCol.Panel2MinSize+m_conSplitterHgt)) >= splCoverSheetRightCol.Panel1MinSize)
 						{
-							splCoverSheetRightCol.SplitterDistance = splCoverSheet.Panel2.Height-(splCoverSheetRightCol.Panel2MinSize+5);
+							splCoverSheetRightCol.SplitterDistance = splCoverSheet.Panel2.Height-(splCoverSheetRightCol.Panel2MinSize+m_conSplitterHgt);
 						}
 						else
 						{
@@ -484,18 +484,18 @@ namespace GalvoZa.iCare
 					}
 					else
 					{
-						if((splCoverSheet.Panel2.Height-(splCoverSheetRightCol.Panel2MinSize+5)) >= splCoverSheetRightCol.Panel1MinSize)
+						if((splCoverSheet.Panel2.Height-(splCoverSheetRightCol.Panel2MinSize+m_conSplitterHgt)) >= splCoverSheetRightCol.Panel1MinSize)
 						{
-							splCoverSheetRightCol.SplitterDistance = splCoverSheet.Panel2.Height-(splCoverSheetRightCol.Panel2MinSize+5);
+							splCoverSheetRightCol.SplitterDistance = splCoverSheet.Panel2.Height-(splCoverSheetRightCol.Panel2MinSize+m_conSplitterHgt);
 						}
 						else
 						{
 							splCoverSheetRightCol.SplitterDistance = splCoverSheetRightCol.Panel1MinSize;
 						}
 						splCoverSheetRightCol.IsSplitterFixed = true;
-						if(((splCoverSheet.Panel2.Height-(splCoverSheetRightCol.Panel2MinSize+5)-5)/2)>=splCoverSheetRightColTop.Panel1MinSize)
+						if(((splCoverSheet.Panel2.Height-(splCoverSheetRightCol.Panel2MinSize+m_conSplitterHgt)-5)/2)>=splCoverSheetRightColTop.Panel1MinSize)
 						{
-							splCoverSheetRightColTop.SplitterDistance = (splCoverSheet.Panel2.Height-(splCoverSheetRightCol.Panel2MinSize+5)-5)/2;
+							splCoverSheetRightColTop.SplitterDistance = (splCoverSheet.Panel2.Height-(splCoverSheetRightCol.Panel2MinSize+m_conSplitterHgt)-5)/2;
 						}
 						else
 						{
@@ -507,17 +507,17 @@ namespace GalvoZa.iCare
 				{
 					if(uegbRegisters.Expanded == true)
 					{
-						if(((splCoverSheet.Panel2.Height-(splCoverSheetRightColTop.Panel2MinSize+5)-5)/2)>=splCoverSheetRightCol.Panel1MinSize)
+						if(((splCoverSheet.Panel2.Height-(splCoverSheetRightColTop.Panel2MinSize+m_conSplitterHgt)-5)/2)>=splCoverSheetRightCol.Panel1MinSize)
 						{
-							splCoverSheetRightCol.SplitterDistance = (splCoverSheet.Panel2.Height-(splCoverSheetRightColTop.Panel2MinSize+5)-5)/2;
+							splCoverSheetRightCol.SplitterDistance = (splCoverSheet.Panel2.Height-(splCoverSheetRightColTop.Panel2MinSize+m_conSplitterHgt)-5)/2;
 						}
 						else
 						{
 							splCoverSheetRightCol.SplitterDistance = splCoverSheetRightCol.Panel1MinSize;
 						}
-						if((splCoverSheet.Panel2.Height-(splCoverSheetRightColTop.Panel2MinSize+5)-(splCoverSheetRightCol.Panel2.Height+5))>=splCoverSheetRightColTop.Panel1MinSize)
+						if((splCoverSheet.Panel2.Height-(splCoverSheetRightColTop.Panel2MinSize+m_conSplitterHgt)-(splCoverSheetRightCol.Panel2.Height+m_conSplitterHgt))>=splCoverSheetRightColTop.Panel1MinSize)
 						{
-							splCoverSheetRightColTop.SplitterDistance = (splCoverSheet.Panel2.Height-(splCoverSheetRightColTop.Panel2MinSize+5)-(splCoverSheetRightCol.Panel2.Height+5));
+							splCoverSheetRightColTop.SplitterDistance = (splCoverSheet.Panel2.Height-(splCoverSheetRightColTop.Panel2MinSize+m_conSplitterHgt)-(splCoverSheetRightCol.Panel2.Height+m_conSplitterHgt));
 						}
 						else
 						{
@@ -527,18 +527,18 @@ namespace GalvoZa.iCare
 					}
 					else
 					{
-						if((splCoverSheet.Panel2.Height-(splCoverSheetRightCol.Panel2MinSize+5)) >= splCoverSheetRightCol.Panel1MinSize)
+						if((splCoverSheet.Panel2.Height-(splCoverSheetRightCol.Panel2MinSize+m_conSplitterHgt)) >= splCoverSheetRightCol.Panel1MinSize)
 						{
-							splCoverSheetRightCol.SplitterDistance = splCoverSheet.Panel2.Height-(splCoverSheetRightCol.Panel2MinSize+5);
+							splCoverSheetRightCol.SplitterDistance = splCoverSheet.Panel2.Height-(splCoverSheetRightCol.Panel2MinSize+m_conSplitterHgt);
 						}
 						else
 						{
 							splCoverSheetRightCol.SplitterDistance = splCoverSheetRightCol.Panel1MinSize;
 						}
 						splCoverSheetRightCol.IsSplitterFixed = true;
-						if((splCoverSheet.Panel2.Height-(splCoverSheetRightColTop.Panel2MinSize+5)-(splCoverSheetRightCol.Panel2MinSize+5)) >= splCoverSheetRightColTop.Panel1MinSize)
+						if((splCoverSheet.Panel2.Height-(splCoverSheetRightColTop.Panel2MinSize+m_conSplitterHgt)-(splCoverSheetRightCol.Panel2MinSize+m_conSplitterHgt)) >= splCoverSheetRightColTop.Panel1MinSize)
 						{
-							splCoverSheetRightColTop.SplitterDistance = (splCoverSheet.Panel2.Height-(splCoverSheetRightColTop.Panel2MinSize+5)-(splCoverSheetRightCol.Panel2MinSize+5));
+							splCoverSheetRightColTop.SplitterDistance = (splCoverSheet.Panel2.Height-(splCoverSheetRightColTop.Panel2MinSize+m_conSplitterHgt)-(splCoverSheetRightCol.Panel2MinSize+m_conSplitterHgt));
 						}
 						else
 						{
