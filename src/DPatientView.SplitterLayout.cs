@@ -141,9 +141,9 @@ namespace GalvoZa.iCare
 						// height, after two 5-pixel gaps, to the top pair. For example, Height 610
 						// gives (600)/3*2 = 400. Integer division happens before the multiply, so
 						// any remainder is dropped.
-						if(((splSnapShot.Panel1.Height-10)/3*2)>=splSnapShotLeftCol.Panel1MinSize)
+						if(((splSnapShot.Panel1.Height-2*m_conSplitterHgt)/3*2)>=splSnapShotLeftCol.Panel1MinSize)
 						{
-							splSnapShotLeftCol.SplitterDistance = (splSnapShot.Panel1.Height-10)/3*2;
+							splSnapShotLeftCol.SplitterDistance = (splSnapShot.Panel1.Height-2*m_conSplitterHgt)/3*2;
 						}
 						else
 						{
@@ -152,9 +152,9 @@ namespace GalvoZa.iCare
 						// This line reads Panel1.Height, which the assignment just above has
 						// already changed. The order matters: the inner split has to be worked out
 						// after the outer one.
-						if(((splSnapShotLeftCol.Panel1.Height-5)/2)>=splSnapShotLeftColTop.Panel1MinSize)
+						if(((splSnapShotLeftCol.Panel1.Height-m_conSplitterHgt)/2)>=splSnapShotLeftColTop.Panel1MinSize)
 						{
-							splSnapShotLeftColTop.SplitterDistance = (splSnapShotLeftCol.Panel1.Height-5)/2;
+							splSnapShotLeftColTop.SplitterDistance = (splSnapShotLeftCol.Panel1.Height-m_conSplitterHgt)/2;
 						}
 						else
 						{
@@ -174,9 +174,9 @@ namespace GalvoZa.iCare
 						splSnapShotLeftCol.IsSplitterFixed = true;
 						// Gives half of what remains above the fixed bottom minimum to each of the
 						// two top sections, after one more 5-pixel gap.
-						if(((splSnapShot.Panel1.Height-(splSnapShotLeftCol.Panel2MinSize+m_conSplitterHgt)-5)/2)>=splSnapShotLeftColTop.Panel1MinSize)
+						if(((splSnapShot.Panel1.Height-(splSnapShotLeftCol.Panel2MinSize+m_conSplitterHgt)-m_conSplitterHgt)/2)>=splSnapShotLeftColTop.Panel1MinSize)
 						{
-							splSnapShotLeftColTop.SplitterDistance = (splSnapShot.Panel1.Height-(splSnapShotLeftCol.Panel2MinSize+m_conSplitterHgt)-5)/2;
+							splSnapShotLeftColTop.SplitterDistance = (splSnapShot.Panel1.Height-(splSnapShotLeftCol.Panel2MinSize+m_conSplitterHgt)-m_conSplitterHgt)/2;
 						}
 						else
 						{
@@ -191,9 +191,9 @@ namespace GalvoZa.iCare
 						// Only uegbSnapDiagTags and uegbReproductiveFactors are open here. The
 						// space left after the collapsed middle section is halved for the outer
 						// splitter.
-						if(((splSnapShot.Panel1.Height-(splSnapShotLeftColTop.Panel2MinSize+m_conSplitterHgt)-5)/2)>=splSnapShotLeftCol.Panel1MinSize)
+						if(((splSnapShot.Panel1.Height-(splSnapShotLeftColTop.Panel2MinSize+m_conSplitterHgt)-m_conSplitterHgt)/2)>=splSnapShotLeftCol.Panel1MinSize)
 						{
-							splSnapShotLeftCol.SplitterDistance = (splSnapShot.Panel1.Height-(splSnapShotLeftColTop.Panel2MinSize+m_conSplitterHgt)-5)/2;
+							splSnapShotLeftCol.SplitterDistance = (splSnapShot.Panel1.Height-(splSnapShotLeftColTop.Panel2MinSize+m_conSplitterHgt)-m_conSplitterHgt)/2;
 						}
 						else
 						{
@@ -251,9 +251,9 @@ namespace GalvoZa.iCare
 			{
 				if(uegbLastRoutineEvents.Expanded == true)
 				{
-					if(((splSnapShot.Panel2.Height-5)/2)>=splSnapShotRightCol.Panel1MinSize)
+					if(((splSnapShot.Panel2.Height-m_conSplitterHgt)/2)>=splSnapShotRightCol.Panel1MinSize)
 					{
-						splSnapShotRightCol.SplitterDistance = (splSnapShot.Panel2.Height-5)/2;
+						splSnapShotRightCol.SplitterDistance = (splSnapShot.Panel2.Height-m_conSplitterHgt)/2;
 					}
 					else
 					{
@@ -332,17 +332,17 @@ namespace GalvoZa.iCare
 				{
 					if(uegbProviders.Expanded == true)
 					{
-						if(((splCoverSheet.Panel1.Height-10)/3*2)>=splCoverSheetLeftCol.Panel1MinSize)
+						if(((splCoverSheet.Panel1.Height-2*m_conSplitterHgt)/3*2)>=splCoverSheetLeftCol.Panel1MinSize)
 						{
-							splCoverSheetLeftCol.SplitterDistance = (splCoverSheet.Panel1.Height-10)/3*2;
+							splCoverSheetLeftCol.SplitterDistance = (splCoverSheet.Panel1.Height-2*m_conSplitterHgt)/3*2;
 						}
 						else
 						{
 							splCoverSheetLeftCol.SplitterDistance = splCoverSheetLeftCol.Panel1MinSize;
 						}
-						if(((splCoverSheetLeftCol.Panel1.Height-5)/2)>=splCoverSheetLeftColTop.Panel1MinSize)
+						if(((splCoverSheetLeftCol.Panel1.Height-m_conSplitterHgt)/2)>=splCoverSheetLeftColTop.Panel1MinSize)
 						{
-							splCoverSheetLeftColTop.SplitterDistance = (splCoverSheetLeftCol.Panel1.Height-5)/2;
+							splCoverSheetLeftColTop.SplitterDistance = (splCoverSheetLeftCol.Panel1.Height-m_conSplitterHgt)/2;
 						}
 						else
 						{
@@ -360,9 +360,9 @@ namespace GalvoZa.iCare
 							splCoverSheetLeftCol.SplitterDistance = splCoverSheetLeftCol.Panel1MinSize;
 						}
 						splCoverSheetLeftCol.IsSplitterFixed = true;
-						if(((splCoverSheet.Panel1.Height-(splCoverSheetLeftCol.Panel2MinSize+m_conSplitterHgt)-5)/2)>=splCoverSheetLeftColTop.Panel1MinSize)
+						if(((splCoverSheet.Panel1.Height-(splCoverSheetLeftCol.Panel2MinSize+m_conSplitterHgt)-m_conSplitterHgt)/2)>=splCoverSheetLeftColTop.Panel1MinSize)
 						{
-							splCoverSheetLeftColTop.SplitterDistance = (splCoverSheet.Panel1.Height-(splCoverSheetLeftCol.Panel2MinSize+m_conSplitterHgt)-5)/2;
+							splCoverSheetLeftColTop.SplitterDistance = (splCoverSheet.Panel1.Height-(splCoverSheetLeftCol.Panel2MinSize+m_conSplitterHgt)-m_conSplitterHgt)/2;
 						}
 						else
 						{
@@ -374,9 +374,9 @@ namespace GalvoZa.iCare
 				{
 					if(uegbProviders.Expanded == true)
 					{
-						if(((splCoverSheet.Panel1.Height-(splCoverSheetLeftColTop.Panel2MinSize+m_conSplitterHgt)-5)/2)>=splCoverSheetLeftCol.Panel1MinSize)
+						if(((splCoverSheet.Panel1.Height-(splCoverSheetLeftColTop.Panel2MinSize+m_conSplitterHgt)-m_conSplitterHgt)/2)>=splCoverSheetLeftCol.Panel1MinSize)
 						{
-							splCoverSheetLeftCol.SplitterDistance = (splCoverSheet.Panel1.Height-(splCoverSheetLeftColTop.Panel2MinSize+m_conSplitterHgt)-5)/2;
+							splCoverSheetLeftCol.SplitterDistance = (splCoverSheet.Panel1.Height-(splCoverSheetLeftColTop.Panel2MinSize+m_conSplitterHgt)-m_conSplitterHgt)/2;
 						}
 						else
 						{
@@ -465,17 +465,17 @@ namespace GalvoZa.iCare
 				{
 					if(uegbRegisters.Expanded == true)
 					{
-						if(((splCoverSheet.Panel2.Height-10)/3*2)>=splCoverSheetRightCol.Panel1MinSize)
+						if(((splCoverSheet.Panel2.Height-2*m_conSplitterHgt)/3*2)>=splCoverSheetRightCol.Panel1MinSize)
 						{
-							splCoverSheetRightCol.SplitterDistance = (splCoverSheet.Panel2.Height-10)/3*2;
+							splCoverSheetRightCol.SplitterDistance = (splCoverSheet.Panel2.Height-2*m_conSplitterHgt)/3*2;
 						}
 						else
 						{
 							splCoverSheetRightCol.SplitterDistance = splCoverSheetRightCol.Panel1MinSize;
 						}
-						if(((splCoverSheetRightCol.Panel1.Height-5)/2)>=splCoverSheetRightColTop.Panel1MinSize)
+						if(((splCoverSheetRightCol.Panel1.Height-m_conSplitterHgt)/2)>=splCoverSheetRightColTop.Panel1MinSize)
 						{
-							splCoverSheetRightColTop.SplitterDistance = (splCoverSheetRightCol.Panel1.Height-5)/2;
+							splCoverSheetRightColTop.SplitterDistance = (splCoverSheetRightCol.Panel1.Height-m_conSplitterHgt)/2;
 						}
 						else
 						{
@@ -493,9 +493,9 @@ namespace GalvoZa.iCare
 							splCoverSheetRightCol.SplitterDistance = splCoverSheetRightCol.Panel1MinSize;
 						}
 						splCoverSheetRightCol.IsSplitterFixed = true;
-						if(((splCoverSheet.Panel2.Height-(splCoverSheetRightCol.Panel2MinSize+m_conSplitterHgt)-5)/2)>=splCoverSheetRightColTop.Panel1MinSize)
+						if(((splCoverSheet.Panel2.Height-(splCoverSheetRightCol.Panel2MinSize+m_conSplitterHgt)-m_conSplitterHgt)/2)>=splCoverSheetRightColTop.Panel1MinSize)
 						{
-							splCoverSheetRightColTop.SplitterDistance = (splCoverSheet.Panel2.Height-(splCoverSheetRightCol.Panel2MinSize+m_conSplitterHgt)-5)/2;
+							splCoverSheetRightColTop.SplitterDistance = (splCoverSheet.Panel2.Height-(splCoverSheetRightCol.Panel2MinSize+m_conSplitterHgt)-m_conSplitterHgt)/2;
 						}
 						else
 						{
@@ -507,9 +507,9 @@ namespace GalvoZa.iCare
 				{
 					if(uegbRegisters.Expanded == true)
 					{
-						if(((splCoverSheet.Panel2.Height-(splCoverSheetRightColTop.Panel2MinSize+m_conSplitterHgt)-5)/2)>=splCoverSheetRightCol.Panel1MinSize)
+						if(((splCoverSheet.Panel2.Height-(splCoverSheetRightColTop.Panel2MinSize+m_conSplitterHgt)-m_conSplitterHgt)/2)>=splCoverSheetRightCol.Panel1MinSize)
 						{
-							splCoverSheetRightCol.SplitterDistance = (splCoverSheet.Panel2.Height-(splCoverSheetRightColTop.Panel2MinSize+m_conSplitterHgt)-5)/2;
+							splCoverSheetRightCol.SplitterDistance = (splCoverSheet.Panel2.Height-(splCoverSheetRightColTop.Panel2MinSize+m_conSplitterHgt)-m_conSplitterHgt)/2;
 						}
 						else
 						{
