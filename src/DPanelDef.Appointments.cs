@@ -394,20 +394,17 @@ namespace GalvoZa.iCare
                         m_dsPanelDef.Tables.Remove("RegisterStatus");
                     if (m_dsPanelDef.Tables.IndexOf("RegStatParams") != -1)
                         m_dsPanelDef.Tables.Remove("RegStatParams");
-                    if (m_dsPanelDef.Tables.IndexOf("RegStatParams") == -1)
-                    {
-                        string rIEN = drv["REG_IEN"].ToString();
-                        string rpc = "BQI GET REGISTER STATUS^" + rIEN;
-                        DataTable dtRegist = iCareDocumentManager.Current.RPMSDataTable(rpc, "RegisterStatus");
-                        dtRegist.Columns["STATUS_CODE"].ColumnName = "IEN";
-                        dtRegist.Columns["STATUS_NAME"].ColumnName = "Column1";
+                    string rIEN = drv["REG_IEN"].ToString();
+                    string rpc = "BQI GET REGISTER STATUS^" + rIEN;
+                    DataTable dtRegist = iCareDocumentManager.Current.RPMSDataTable(rpc, "RegisterStatus");
+                    dtRegist.Columns["STATUS_CODE"].ColumnName = "IEN";
+                    dtRegist.Columns["STATUS_NAME"].ColumnName = "Column1";
 
-                        m_dsPanelDef.Tables.Add(dtRegist);
-                        DataTable dt = dtRegist.Clone();
-                        dt.TableName = "RegStatParams";
-                        dt.DefaultView.Sort = "Column1";
-                        m_dsPanelDef.Tables.Add(dt);
-                    }
+                    m_dsPanelDef.Tables.Add(dtRegist);
+                    DataTable dt = dtRegist.Clone();
+                    dt.TableName = "RegStatParams";
+                    dt.DefaultView.Sort = "Column1";
+                    m_dsPanelDef.Tables.Add(dt);
 
                     m_dsPanelDef.Tables["RegStatParams"].Clear();
                     foreach (DataRow dr in m_dsPanelDef.Tables["RegisterStatus"].Rows)

@@ -679,14 +679,12 @@ namespace GalvoZa.iCare
                                 // being opened.
                                 if (m_dsPatientView.Tables.IndexOf("Register Params") != -1)
                                     m_dsPatientView.Tables.Remove("Register Params");
-                                {
-                                    DataTable dtRegParams = iCareDocumentManager.Current.RPMSDataTable("BQI GET VFILE DISPLAY^" + registerName + "^R", "RegisterParams");
-                                    dtRegParams.DefaultView.RowFilter = "VFILE_NAME = '" + registerName + "'";
-                                    DataTable dtRegParamsForVFile = dtRegParams.DefaultView.ToTable();
-                                    dtRegParamsForVFile.TableName = "Register Params";
-                                    dtRegParamsForVFile.Columns.Add("PROPOSED");
-                                    m_dsPatientView.Tables.Add(dtRegParamsForVFile);
-                                }
+                                DataTable dtRegParams = iCareDocumentManager.Current.RPMSDataTable("BQI GET VFILE DISPLAY^" + registerName + "^R", "RegisterParams");
+                                dtRegParams.DefaultView.RowFilter = "VFILE_NAME = '" + registerName + "'";
+                                DataTable dtRegParamsForVFile = dtRegParams.DefaultView.ToTable();
+                                dtRegParamsForVFile.TableName = "Register Params";
+                                dtRegParamsForVFile.Columns.Add("PROPOSED");
+                                m_dsPatientView.Tables.Add(dtRegParamsForVFile);
                                 // Empty strings in the row become DBNull according to the register
                                 // parameters, so blank fields bind as no value rather than as
                                 // empty text.
