@@ -239,9 +239,9 @@ namespace GalvoZa.iCare
 			return List.Contains(PnlFilterValueCheck);
 		}
 
-		public PnlFilter this[int PnlFilterIndex]
+		public string this[int PnlFilterIndex]
 		{
-			get{return (PnlFilter)List[PnlFilterIndex];}
+			get{return (string)List[PnlFilterIndex];}
 			set{List[PnlFilterIndex] = value;}
 		}
 

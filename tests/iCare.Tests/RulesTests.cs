@@ -174,6 +174,8 @@ namespace GalvoZa.iCare.Tests
             Assert.Equal(new[] { "SEX", "AGE" }, back.Cast<PnlFilter>().Select(p => p.FilterName));
             Assert.Equal(new[] { "F" }, back["SEX"].FilterValues.Values);
             Assert.Equal(new[] { ">=40YRS", "<65YRS" }, back["AGE"].FilterValues.Values);
+            // A value read by its index is the string stored.
+            Assert.Equal<object>("<65YRS", back["AGE"].FilterValues[1]);
         }
 
         [Fact]
