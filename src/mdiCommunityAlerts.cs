@@ -988,9 +988,10 @@ namespace GalvoZa.iCare
             }
             finally
             {
-                // This runs for every community-alerts result, stale or not, so each subscription
-                // is used once. The next GetCommunityAlertsAsync subscribes again.
-                if (e.BMXEvent.StartsWith("BMX ASYNC RESULT-COMMUNITY ALERTS LIST-"))
+                // This runs for the newest request's result only, so each subscription is used
+                // once; a stale result leaves the newer request's subscription and handler in place.
+                // The next GetCommunityAlertsAsync subscribes again.
+                if (e.BMXEvent.StartsWith("BMX ASYNC RESULT-COMMUNITY ALERTS LIST-") && BMXNetLib.Piece(e.BMXParam, "~", 1) == m_intAlertSyncTask.ToString())
                 {
                     iCareDocumentManager.Current.ConnectInfo.UnSubscribeEvent(e.BMXEvent);
                     iCareDocumentManager.Current.ConnectInfo.BMXNetEvent -= delCommunityAlertsAsyncEventHandler;

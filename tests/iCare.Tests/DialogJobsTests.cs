@@ -184,9 +184,8 @@ namespace GalvoZa.iCare.Tests
             UltraGrid g = tab.ugdCommunityAlerts;
             UltraToolbarsManager utbm = Get<UltraToolbarsManager>(tab, "utbmCommunityAlerts");
             OnUi(tab, () => Application.DoEvents());
-            // A load still pending (from sign-on or a preferences save) would drop the one Refresh starts.
-            WaitUntil(() => !CommAlertsLoading(tab), 30);
-            OnUi(tab, () => Click(tab, "Refresh"));
+            // Refresh pressed again while its load is pending: the newer load fills the grid.
+            OnUi(tab, () => { Click(tab, "Refresh"); Click(tab, "Refresh"); });
             WaitUntil(() => UiFailed() || OnUi(tab, () => utbm.Tools["View Detail"].SharedProps.Enabled), 30);
             // mary has the E. coli type (BETA's alert) turned off.
             Assert.Equal(new[] { "ALPHA" }, Column(g, "COMMUNITY"));
