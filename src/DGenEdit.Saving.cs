@@ -568,6 +568,7 @@ namespace GalvoZa.iCare
         private bool SaveRowToRPMS(DataRow dr, bool bMore)
         {
             bool bReturn = false;
+            bool bSubItemRejected = false;
 
             DataRow drDefRow;
             string strCallString = string.Empty;
@@ -667,6 +668,7 @@ namespace GalvoZa.iCare
 
                     if (dtMultiple != null)
                     {
+                        bool bListSaved = true;
                         foreach (DataRow drMultipleRec in dtMultiple.Rows)
                         {
                             strCallString = mieCurr.ExternalRPCText.SaveDataCall;
@@ -721,22 +723,23 @@ namespace GalvoZa.iCare
                                 if (drTemp.RowToValStr("RESULT") != "1")
                                 {
                                     MessageBox.Show(this, "Unable to save the record successfully to RPMS.\nRPMS Error: " + drTemp.RowToValStr("MSG"), string.Empty, MessageBoxButtons.OK);
+                                    bListSaved = false;
                                 }
                                 else
                                 {
                                     // Any one successful sub-item call makes the method return
-                                    // true.
+                                    // true, unless a sub-item call was rejected.
                                     bReturn = true;
                                 }
                             }
                         }
-                        // Accepts the list's changes after every row has been tried, including
-                        // rows the server rejected.
-                        mieCurr.AcceptChanges();
+                        // Accepts the list's changes after every row has been tried, only when
+                        // the server took them all; otherwise they stay pending for another save.
+                        if (bListSaved) mieCurr.AcceptChanges(); else bSubItemRejected = true;
                     }
                 }
             }
-            return bReturn;
+            return bReturn && !bSubItemRejected;
         }
 
         /// <summary>

@@ -547,6 +547,27 @@ namespace GalvoZa.iCare.Tests
             Assert.Equal(new[] { "Saline rinse advised" }, Server("BQI PATIENT PROBLEM NOTES^" + Server("BQI PATIENT PROBLEM LIST^7")[0]["PBLIEN"]).Select(r => r["PBNNAR"].ToString()));
             WaitUntil(() => Column(v, "ugdProblemList", "APCDTPRN").SequenceEqual(new[] { "Allergic rhinitis" }), 30);
 
+            // A note's edit that the server refuses (the note deleted meanwhile) stays pending: closing asks to save it again.
+            string pbl = Server("BQI PATIENT PROBLEM LIST^7")[0]["PBLIEN"].ToString();
+            Select(v, "ugdProblemList", "APCDTPRN", "Allergic rhinitis");
+            f = Dialog<DGenEditForm>(v, () => Click(v, "Edit Problem", "utbmPatientMain"));
+            notes = (iCareControlLibrary1.MultipleItemEditor)Field(f, "PBLNOTES");
+            OnUi(f, () => notes.UltraGrid.Rows[0].Cells["PBNNAR"].Value = "Saline rinse twice daily");
+            Rpc("BQI UPDATE PROBLEM NOTE^" + pbl + "^" + Server("BQI PATIENT PROBLEM NOTES^" + pbl)[0]["PBNIEN"] + "^PBNTNB=@");
+            OnUi(f, () =>
+            {
+                Control onset = f.GenEditControl.TableLayoutPanel.Controls["APCDONST"];
+                onset.Focus();
+                onset.Text = "2020";
+                onset.Parent.SelectNextControl(onset, true, true, true, true);
+            });
+            Begin(f, () => Get<Button>(f.GenEditControl, "ubtnApply").PerformClick());
+            AnswerMessageBox("Yes");
+            Assert.Contains("was not found", Answer("OK"));
+            Assert.Contains("data changes pending", Answer("No"));
+            Gone(f);
+            Assert.Empty(Server("BQI PATIENT PROBLEM NOTES^" + pbl));
+
             EditOnset(v, "Allergic rhinitis", "05/2024");
             Assert.Equal("05/2024", Server("BQI PATIENT PROBLEM LIST^7")[0]["APCDONST"]);
             Assert.Equal("All", OnUi(v, () => Get<ComboBox>(v, "cboProbListTimeframe").Text));
