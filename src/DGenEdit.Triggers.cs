@@ -338,10 +338,10 @@ namespace GalvoZa.iCare
 
 
                     // if there's a value to set
-                    if (dr.Table.Columns.Contains("VALUES") && iCareUtilities.RowToValStr(dr, "VALUES") != string.Empty)
+                    if (dr.Table.Columns.Contains("PARMS") && iCareUtilities.RowToValStr(dr, "PARMS") != string.Empty)
                     {
                         //multiple values to construct/change a drop down list are not supported here
-                        if (iCareUtilities.RowToValStr(dr, "VALUES").Contains('\x001D'.ToString()))
+                        if (iCareUtilities.RowToValStr(dr, "PARMS").Contains('\x001D'.ToString()))
                         {
                             // Lists cannot be built in a sub-grid column, so a code/text pair is
                             // rejected here.
@@ -349,7 +349,7 @@ namespace GalvoZa.iCare
                         }
 
                         //sets calculated values
-                        ugc.Row.Cells[ugcVisFormControl.Key].Value = iCareUtilities.RowToValStr(dr, "VALUES");
+                        ugc.Row.Cells[ugcVisFormControl.Key].Value = iCareUtilities.RowToValStr(dr, "PARMS");
                     }
 
 
@@ -357,17 +357,17 @@ namespace GalvoZa.iCare
                 else   //if not visible in the edit form
                 {
                     //see if there's a value to set like the medication stuff
-                    if (iCareUtilities.RowToValStr(dr, "VALUE") != string.Empty)
+                    if (iCareUtilities.RowToValStr(dr, "PARMS") != string.Empty)
                     {
-                        if (iCareUtilities.RowToValStr(dr, "VALUE").Contains('\x001C'.ToString()))
+                        if (iCareUtilities.RowToValStr(dr, "PARMS").Contains('\x001C'.ToString()))
                         {
                             throw new ArgumentException("Multiple return values are not suported for hidden field '" + iCareUtilities.RowToValStr(dr, "SOURCE") + "'", "PARMS");
                         }
 
-                        if (iCareUtilities.RowToValStr(dr, "VALUE").Contains('\x001D'.ToString()))
+                        if (iCareUtilities.RowToValStr(dr, "PARMS").Contains('\x001D'.ToString()))
                         {
 
-                            string[] arrVal = iCareUtilities.RowToValStr(dr, "VALUE").Split('\x001D');
+                            string[] arrVal = iCareUtilities.RowToValStr(dr, "PARMS").Split('\x001D');
                             if (arrVal.Length != 2)
                                 throw new ArgumentException("Invalid code value pair returned from trigger result for field:  '" + iCareUtilities.RowToValStr(dr, "SOURCE") + "'", "PARMS");
 
@@ -389,7 +389,7 @@ namespace GalvoZa.iCare
                             {
                                 if (iCareUtilities.RowToValStr(drDef, "CODE") == iCareUtilities.RowToValStr(dr, "SOURCE"))
                                 {
-                                    SetHiddenMIECellValue(drCurrentMIE, iCareUtilities.RowToValStr(drDef, "CODE"), iCareUtilities.RowToValStr(dr, "VALUE"));
+                                    SetHiddenMIECellValue(drCurrentMIE, iCareUtilities.RowToValStr(drDef, "CODE"), iCareUtilities.RowToValStr(dr, "PARMS"));
                                     break;
                                 }
                             }
