@@ -46,9 +46,9 @@ namespace GalvoZa.iCare
                 errorProvider1.SetError(txt, null);
 
             //Is the value invalid?
-            if (txt.Text.Contains("^"))
+            if (txt.Text.Contains("^") || txt.Text.Contains("\u001C"))
             {
-                errorProvider1.SetError(txt, "The '^' character is not allowed in this field.");
+                errorProvider1.SetError(txt, "The '^' character and the field separator are not allowed in this field.");
                 e.Cancel = true;
                 return;
             }

@@ -32,11 +32,12 @@ namespace GalvoZa.iCare
             }
             errorProvider1.SetError(tbxSender, null);
 
-            // '^' separates the pieces of the server request string built below, so a typed '^'
-            // would split the request in the wrong place.
-            if (tbxSender.Text.Contains("^"))
+            // '^' separates the pieces of the server request string built below, and the field
+            // separator (FS) its field list, so either in a value would split the request in the
+            // wrong place.
+            if (tbxSender.Text.Contains("^") || tbxSender.Text.Contains("\u001C"))
             {
-                errorProvider1.SetError(tbxSender, "The '^' character is not allowed in this field.");
+                errorProvider1.SetError(tbxSender, "The '^' character and the field separator are not allowed in this field.");
                 e.Cancel = true;
                 return;
             }
@@ -357,9 +358,9 @@ namespace GalvoZa.iCare
             }
             errorProvider1.SetError(tbxSender, null);
 
-            if (tbxSender.Text.Contains("^"))
+            if (tbxSender.Text.Contains("^") || tbxSender.Text.Contains("\u001C"))
             {
-                errorProvider1.SetError(tbxSender, "The '^' character is not allowed in this field.");
+                errorProvider1.SetError(tbxSender, "The '^' character and the field separator are not allowed in this field.");
                 e.Cancel = true;
                 return;
             }

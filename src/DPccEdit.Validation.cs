@@ -11,7 +11,7 @@ namespace GalvoZa.iCare
     public partial class DPccEdit : Form
     {
         /// <summary>
-        /// Checks run in a fixed order: required, the '^' character, numeric format, lower and
+        /// Checks run in a fixed order: required, the '^' and FS characters, numeric format, lower and
         /// upper bounds, decimal places or minimum length, then the server check of related fields.
         /// The first failure sets the error text and cancels, so focus stays in the box. Every
         /// passing step clears the error again, so a fixed value removes an earlier message.
@@ -32,11 +32,12 @@ namespace GalvoZa.iCare
             else
                 errorProvider1.SetError(sndr, null);
 
-            // Field values are joined into a '^'-delimited validation query further down. A '^'
-            // inside a value would shift those pieces, so it is rejected here.
-            if (sndr.Text.Contains("^"))
+            // Field values are joined into a '^'-delimited validation query further down, and the
+            // save joins them with the field separator (FS). Either inside a value would shift
+            // those pieces, so both are rejected here.
+            if (sndr.Text.Contains("^") || sndr.Text.Contains("\u001C"))
             {
-                errorProvider1.SetError(sndr, "The '^' character is not allowed in this field.");
+                errorProvider1.SetError(sndr, "The '^' character and the field separator are not allowed in this field.");
                 e.Cancel = true;
                 return;
             }

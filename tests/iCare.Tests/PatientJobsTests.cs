@@ -364,6 +364,9 @@ namespace GalvoZa.iCare.Tests
                 Begin(pcc, () => pcc.Close());
                 Gone(pcc);
             };
+            // A value holding the field separator (pasted) is refused: the save would cut it at the separator.
+            enter("BLOOD PRESSURE", "120\u001c80");
+            Assert.DoesNotContain("Y", OnUi(pcc, () => Get<UltraGrid>(pcc, "ugdPCC").Rows.Cast<UltraGridRow>().Select(r => r.Cells["VALIDATED"].Text).ToArray()));
             enter("WEIGHT", "141");
             enter("WEIGHT", "142");
             Assert.Equal(new[] { "141", "142" }, OnUi(pcc, () => Get<UltraGrid>(pcc, "ugdPCC").Rows.Cast<UltraGridRow>().Where(r => r.Cells["VALIDATED"].Text == "Y").Select(r => r.Cells["VALUE"].Text).OrderBy(x => x).ToArray()));
@@ -761,6 +764,14 @@ namespace GalvoZa.iCare.Tests
             OnUi(f, () => Get<Button>(f.GenEditControl, "ubtnApply").PerformClick());
             Assert.True(OnUi(f, () => f.Visible));
             Assert.Equal("A value is required in this field", OnUi(f, () => Get<ErrorProvider>(f.GenEditControl, "errorProvider1").GetError(problem)));
+            // A problem holding the field separator (pasted) is refused too, as the box is left: the save would cut it there.
+            OnUi(f, () =>
+            {
+                problem.Focus();
+                problem.Text = "Seasonal\u001callergies";
+                problem.Parent.SelectNextControl(problem, true, true, true, true);
+            });
+            Assert.Contains("field separator", OnUi(f, () => Get<ErrorProvider>(f.GenEditControl, "errorProvider1").GetError(problem)));
             Begin(f, () => Get<Button>(f.GenEditControl, "ubtnCancel").PerformClick());
             Gone(f);
             Idle(v);
@@ -797,6 +808,15 @@ namespace GalvoZa.iCare.Tests
             {
                 Control note = Field(Get<Control>(v, "pnlRegDataFill"), "ASTNOTE");
                 Assert.Equal("Uses inhaler.", OnUi(v, () => note.Text));
+                // A comment holding the field separator (pasted) is refused, and nothing is sent.
+                OnUi(v, () =>
+                {
+                    note.Focus();
+                    note.Text = "Peak\u001cflow";
+                });
+                Begin(v, () => Click(v, "Save", "utbmRegMain"));
+                Assert.Contains("Do you want to continue?", Answer("Yes"));
+                Assert.Contains("Validation failed", Answer("OK"));
                 OnUi(v, () =>
                 {
                     note.Focus();
